@@ -1,0 +1,102 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using System.Collections.Generic;
+using System.Collections;
+using Common;
+using Entity;
+using Data;
+using Config;
+
+namespace Web.Admin.Package
+{
+    public class EmailSubscribelist : ManageBasePage
+    {
+        protected Literal litFormIsSearch;
+        protected Literal litPage;
+        protected Repeater replist;
+
+        protected void Page_Init(object sender, EventArgs e)
+        {
+            CheckPower("EmailSubscribeRead");
+        }
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            string strWhere = " WebId =" + ManageBasePage.Get_WebGroupId() + " and LanguageId =" + ManageBasePage.Get_LanguageId();
+
+            string Email = Utils.CutString(CMSRequest.GetString("Email"), 0, 100);
+            string Name = Utils.CutString(CMSRequest.GetString("Name"), 0, 100);
+            string Key = Utils.CutString(CMSRequest.GetString("Key"), 0, 100);
+            string IsChecked = CMSRequest.GetString("IsChecked");
+            string FromDate = CMSRequest.GetString("FromDate");
+            string ToDate = CMSRequest.GetString("ToDate");
+            bool istrue = false;
+
+            if (!Utils.StrIsNullOrEmpty(Email))
+            {
+                strWhere = strWhere + " and (Email like '%" + Email.Replace("'", "''") + "%')";
+                istrue = true;
+            }
+            if (!Utils.StrIsNullOrEmpty(Name))
+            {
+                strWhere = strWhere + " and (Name like '%" + Name.Replace("'", "''") + "%')";
+                istrue = true;
+            }
+            if (!Utils.StrIsNullOrEmpty(Key))
+            {
+                strWhere = strWhere + " and (Email like '%" + Key.Replace("'", "''") + "%')";
+                istrue = true;
+            }
+
+            if (Utils.InArray(IsChecked, new string[] { "", "true", "false" }))
+            {
+                if (IsChecked == "true")
+                {
+                    if (Config.BaseConfig.GetDbType == "SqlServer")
+                        IsChecked = DbHelper.Provider.SqlTrue();
+                }
+                else if (IsChecked == "false")
+                {
+                    if (Config.BaseConfig.GetDbType == "SqlServer")
+                        IsChecked = DbHelper.Provider.SqlFalse();
+                }
+            }
+            else
+            {
+                IsChecked = "";
+            }
+            if (!Utils.StrIsNullOrEmpty(IsChecked))
+            {
+                strWhere = strWhere + " and IsChecked=" + IsChecked;
+                istrue = true;
+            }
+
+            if (Utils.IsDateTime(FromDate))
+            {
+                strWhere = strWhere + " and (Datediff(day,'" + FromDate + "',InDate)>=0)";
+                istrue = true;
+            }
+            if (Utils.IsDateTime(ToDate))
+            {
+                strWhere = strWhere + " and (Datediff(day,InDate,'" + ToDate + "')>=0)";
+                istrue = true;
+            }
+
+            if (istrue == true)
+            {
+                litFormIsSearch.Text = "IsSearch=1";
+            }
+            litFormIsSearch.Text = litFormIsSearch.Text + "&Email=" + Email + "&Name=" + Name + "&Key=" + Key + "&IsChecked=" + IsChecked + "&FromDate=" + FromDate + "&ToDate=" + ToDate;
+
+            pager.Itemcount = Data.EmailSubscribe.EmailSubscribe_SearchCount(strWhere);
+            IList<EmailSubscribeInfo> expertlist_Search = Data.EmailSubscribe.EmailSubscribe_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, strWhere, "", "EmailId desc");
+
+            replist.DataSource = expertlist_Search;
+            replist.DataBind();
+            litPage.Text = pager.AdminPageList;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Web.Admin
+{
+    using WebSite;
+
+    public partial class ManageBasePage : RewritePage
+    {
+    }
+}
