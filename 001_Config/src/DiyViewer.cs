@@ -32,12 +32,12 @@ internal class SiteConfigManager : Config.DefaultConfigFileManager
             if (SiteConfigManager.configFilePath == null) {
                 HttpContext context = HttpContext.Current;
                 if (context == null) {
-                    SiteConfigManager.configFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data/WebSite.config");
+                    SiteConfigManager.configFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data/WebSite.config");
                 }
                 else {
-                    SiteConfigManager.configFilePath = context.Server.MapPath("/Data/WebSite.config");
+                    SiteConfigManager.configFilePath = context.Server.MapPath("/data/WebSite.config");
                     if (!File.Exists(SiteConfigManager.configFilePath as string)) {
-                        SiteConfigManager.configFilePath = context.Server.MapPath("~/Data/WebSite.config");
+                        SiteConfigManager.configFilePath = context.Server.MapPath("~/data/WebSite.config");
                     }
                 }
                 if (!File.Exists(SiteConfigManager.configFilePath as string)) {
@@ -62,7 +62,7 @@ internal class SiteConfigManager : Config.DefaultConfigFileManager
 
     public override bool SaveConfig()
     {
-        return Config.DefaultConfigFileManager.SaveConfig(ResolveConfigFilePath, ConfigInfo);
+        return SaveConfig(ResolveConfigFilePath, ConfigInfo);
     }
 }
 }

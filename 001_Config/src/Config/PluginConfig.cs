@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Timers;
-using GarreLia.Common;
-using Config.OperConfig;
 using PluginConfiguration;
 
 

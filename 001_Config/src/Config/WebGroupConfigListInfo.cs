@@ -7,7 +7,7 @@ namespace Config
     [Serializable]
     public class WebGroupConfigListInfo : IConfigInfo
     {
-        private List<WebGroupConfigInfo> weblist;
+        private List<WebGroupConfigInfo> weblist = new List<WebGroupConfigInfo>();
 
         public List<WebGroupConfigInfo> Weblist
         {

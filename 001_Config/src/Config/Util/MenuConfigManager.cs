@@ -44,15 +44,15 @@ namespace MenuConfigLoading
             {
                 if (context != null)//web环境
                 {
-                    ConfigFilePath2 = context.Server.MapPath(@"~\App_Data\");
+                    ConfigFilePath2 = context.Server.MapPath(@"~/Config/Filter.config");
                     if (!File.Exists((string)ConfigFilePath2))
                     {
-                        ConfigFilePath2 = context.Server.MapPath(@"~/App_Data/");
+                        ConfigFilePath2 = context.Server.MapPath(@"/Config/Filter.config");
                     }
                 }
                 else
                 {
-                    ConfigFilePath2 = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"App_Data\");//window环境
+                    ConfigFilePath2 = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Config/Filter.config");//window环境
                 }
                 if (!File.Exists((string)ConfigFilePath2))
                 {

@@ -11,7 +11,7 @@ namespace Config
     [Serializable]
     public class WatermarkConfigListInfo : Config.IConfigInfo
     {
-        private System.Collections.Generic.List<WatermarkConfigInfo> _WatermarkList;
+        private System.Collections.Generic.List<WatermarkConfigInfo> _WatermarkList = new System.Collections.Generic.List<WatermarkConfigInfo>();
 
         /// <summary>
         /// 模型对话框表

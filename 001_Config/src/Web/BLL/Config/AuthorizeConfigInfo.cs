@@ -7,7 +7,7 @@ namespace Config
     [Serializable]
     public class AuthorizeConfigInfo : IConfigInfo
     {
-        private List<AuthorizeCodeInfo> authorizelist;
+        private List<AuthorizeCodeInfo> authorizelist = new List<AuthorizeCodeInfo>();
         /// <summary>
         /// 农场通行证列表
         /// </summary>

@@ -76,7 +76,7 @@ namespace Config
                 }
                 else
                 {
-                    return null;
+                    return configinfo;
                 }
 
             }

@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Xml.Serialization;
+
+namespace Common
+{
+    /// <summary>
+    /// 通用工具类：HTML 内容、列表与 XML
+    /// </summary>
+    public static partial class Utils
+    {
+        /// <summary>
+        /// HTML 中全部图片地址（img 的 src）
+        /// </summary>
+        public static string[] GetHtmlImageUrlList(string html)
+        {
+            if (string.IsNullOrEmpty(html))
+            {
+                return new string[0];
+            }
+            MatchCollection ms = Regex.Matches(html, @"<img\b[^>]*?\bsrc\s*=\s*[""']?\s*(?<url>[^\s""'<>]+)", RegexOptions.IgnoreCase);
+            return ms.Cast<Match>().Select(m => m.Groups["url"].Value).ToArray();
+        }
+
+        /// <summary>
+        /// HTML 中引用的站内附件地址（src/href 指向带扩展名的站内文件）
+        /// </summary>
+        public static string[] GetContentFiles(string html)
+        {
+            if (string.IsNullOrEmpty(html))
+            {
+                return new string[0];
+            }
+            MatchCollection ms = Regex.Matches(html, @"\b(?:src|href)\s*=\s*[""']?(?<url>/[^\s""'<>?#]+\.\w{1,5})", RegexOptions.IgnoreCase);
+            return ms.Cast<Match>().Select(m => m.Groups["url"].Value).Distinct().ToArray();
+        }
+
+        /// <summary>
+        /// 批量排序：按 sortText（逗号分隔的内容 ID）顺序，对 dt 中存在的 ID 依次给出 [序号, ID, 序号, ID ...]
+        /// </summary>
+        public static string[] GetSortList(DataTable dt, string sortText)
+        {
+            string column = dt.Columns.Contains("Content_ID") ? "Content_ID" : dt.Columns[0].ColumnName;
+            HashSet<string> ids = new HashSet<string>(dt.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[column])));
+            List<string> list = new List<string>();
+            foreach (string id in SplitString(sortText, ",").Select(s => s.Trim()).Where(ids.Contains))
+            {
+                list.Add((list.Count / 2 + 1).ToString());
+                list.Add(id);
+            }
+            return list.ToArray();
+        }
+
+        /// <summary>
+        /// 由 XML 字符串反序列化对象
+        /// </summary>
+        public static T XmlDeserialize<T>(string xml)
+        {
+            return (T)SerializationHelper.DeSerialize(typeof(T), xml);
+        }
+
+        /// <summary>
+        /// 可按属性名排序、可绑定的业务对象列表
+        /// </summary>
+        public class BaseBusinessObjectList<T> : List<T>
+        {
+            /// <summary>
+            /// 按属性名排序
+            /// </summary>
+            public void Sort(string propertyName, bool ascending)
+            {
+                PropertyInfo p = typeof(T).GetProperty(propertyName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+                if (p == null)
+                {
+                    return;
+                }
+                List<T> sorted = ascending ? this.OrderBy(x => p.GetValue(x, null)).ToList() : this.OrderByDescending(x => p.GetValue(x, null)).ToList();
+                Clear();
+                AddRange(sorted);
+            }
+        }
+    }
+}

@@ -1,0 +1,133 @@
+using System;
+using System.Data;
+using System.Data.Common;
+using System.IO;
+using Config;
+using Data;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// 数据层基础：DbHelper 经 Access（SQLite）提供者读写临时数据库文件；GO 分隔脚本；ADOX/JRO 替代品
+    /// </summary>
+    [Collection("Database")]
+    public class DataInfraTests : IDisposable
+    {
+        private readonly string _name = "t" + Guid.NewGuid().ToString("N") + ".mdb";
+        private readonly string _dataDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
+
+        public DataInfraTests()
+        {
+            Directory.CreateDirectory(_dataDir);
+            Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"));
+            BaseConfigInfo info = new BaseConfigInfo();
+            info.Dbconnectstring = "Provider = Microsoft.Jet.OLEDB.4.0;Data Source=|DataDirectory|";
+            info.Dbname = "/data/" + _name;
+            info.Dbtype = "access";
+            info.Tableprefix = "cms_";
+            info.Webpath = "/";
+            Assert.True(BaseConfig.SaveConfig(info));
+            DbHelper.ResetDbProvider();
+        }
+
+        public void Dispose()
+        {
+            foreach (string f in Directory.GetFiles(_dataDir, Path.GetFileNameWithoutExtension(_name) + "*"))
+                File.Delete(f);
+        }
+
+        [Fact]
+        public void AccessProvider_ExecutesAndReadsBackOnSqlite()
+        {
+            Assert.IsType<AccessProvider>(DbHelper.Provider);
+            Assert.Equal("Data Source=" + Path.Combine(_dataDir, _name) + ";Version=3", DbHelper.ConnectionString);
+            Assert.Equal("Mono.Data.Sqlite.SqliteFactory", DbHelper.Factory.GetType().FullName);
+
+            DbHelper.ExecuteNonQuery("CREATE TABLE [cms_Tag] ([ID] INTEGER PRIMARY KEY AUTOINCREMENT, [Name] NVARCHAR(50), [IsShow] BIT, [Addtime] DATETIME)");
+            int rows = DbHelper.ExecuteNonQuery("INSERT INTO [cms_Tag] ([Name],[IsShow],[Addtime]) VALUES (@Name,@IsShow,@Addtime)",
+                DbHelper.MakeInParam("@Name", "标签'a"), DbHelper.MakeInParam("@IsShow", true), DbHelper.MakeInParam("@Addtime", new DateTime(2013, 7, 23, 21, 21, 21)));
+            Assert.Equal(1, rows);
+            int id = DbHelper.ExecuteInsert("INSERT INTO [cms_Tag] ([Name],[IsShow]) VALUES (@Name,@IsShow)",
+                DbHelper.MakeInParam("@Name", null), DbHelper.MakeInParam("@IsShow", false));
+            Assert.Equal(2, id);
+            Assert.True(File.Exists(Path.Combine(_dataDir, _name)));
+
+            Assert.Equal(1, Convert.ToInt32(DbHelper.ExecuteScalar("SELECT COUNT(*) FROM [cms_Tag] WHERE IsShow=" + DbHelper.Provider.SqlTrue())));
+            DataTable dt = DbHelper.ExecuteDataTable("SELECT * FROM [cms_Tag] WHERE ID=@ID", DbHelper.MakeInParam("@ID", 1));
+            Assert.Equal("标签'a", dt.Rows[0]["Name"]);
+            Assert.Equal(true, dt.Rows[0]["IsShow"]);
+            Assert.Equal(new DateTime(2013, 7, 23, 21, 21, 21), dt.Rows[0]["Addtime"]);
+
+            using (DbDataReader reader = DbHelper.ExecuteReader("SELECT [Name] FROM [cms_Tag] WHERE IsShow=" + DbHelper.Provider.SqlFalse()))
+            {
+                Assert.True(reader.Read());
+                Assert.True(reader.IsDBNull(0));
+                Assert.False(reader.Read());
+            }
+        }
+
+        [Fact]
+        public void ExecuteCommandWithSplitter_RunsEachPartBetweenGoLines()
+        {
+            string script = "CREATE TABLE [cms_Log] ([Category] NVARCHAR(20))\r\nGO\r\n"
+                + "INSERT INTO [cms_Log] ([Category]) VALUES ('go')\n  go  \n"
+                + "INSERT INTO [cms_Log] ([Category]) VALUES ('category');\nINSERT INTO [cms_Log] ([Category]) VALUES ('ago')\nGO\n";
+            DbHelper.ExecuteCommandWithSplitter(script);
+            Assert.Equal(3, Convert.ToInt32(DbHelper.ExecuteScalar("SELECT COUNT(*) FROM [cms_Log]")));
+            Assert.Equal(1, Convert.ToInt32(DbHelper.ExecuteScalar("SELECT COUNT(*) FROM [cms_Log] WHERE [Category]='go'")));
+        }
+
+        [Fact]
+        public void AdoxStub_CreatesTablesThatDbHelperInsertsInto_AndJroCompacts()
+        {
+            string file = Path.Combine(_dataDir, _name);
+            string jet = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + file;
+            ADOX.Catalog catalog = new ADOX.CatalogClass();
+            catalog.Create(jet);
+            ADODB.Connection conn = catalog.ActiveConnection as ADODB.Connection;
+            Assert.NotNull(conn);
+
+            ADOX.Table table = new ADOX.TableClass();
+            table.Name = "cms_Ad";
+            ADOX.Column id = new ADOX.ColumnClass();
+            id.ParentCatalog = catalog;
+            id.Name = "ID";
+            id.Type = ADOX.DataTypeEnum.adInteger;
+            id.Properties["AutoIncrement"].Value = true;
+            table.Columns.Append(id, ADOX.DataTypeEnum.adInteger, 9);
+            table.Keys.Append("Ad_PK", ADOX.KeyTypeEnum.adKeyPrimary, id, null, null);
+            ADOX.Column name = new ADOX.ColumnClass();
+            name.Name = "AdName";
+            name.Properties["Default"].Value = "无";
+            table.Columns.Append(name, ADOX.DataTypeEnum.adVarWChar, 50);
+            ADOX.Column hits = new ADOX.ColumnClass();
+            hits.Name = "Hits";
+            hits.Properties["Default"].Value = 0;
+            table.Columns.Append(hits, ADOX.DataTypeEnum.adInteger, 9);
+            ADOX.ColumnClass intro = new ADOX.ColumnClass();
+            intro.Name = "Intro";
+            intro.Properties["Jet OLEDB:Allow Zero Length"].Value = true;
+            intro.Properties["Nullable"].Value = true;
+            table.Columns.Append(intro, ADOX.DataTypeEnum.adLongVarWChar, 16);
+            catalog.Tables.Append(table);
+            conn.Close();
+            catalog.ActiveConnection = null;
+
+            Assert.Throws<IOException>(() => new ADOX.CatalogClass().Create(jet));
+
+            Assert.Equal(1, DbHelper.ExecuteInsert("INSERT INTO [cms_Ad] ([Intro]) VALUES (@Intro)", DbHelper.MakeInParam("@Intro", "x")));
+            Assert.Equal(2, DbHelper.ExecuteInsert("INSERT INTO [cms_Ad] ([AdName],[Hits]) VALUES (@AdName,@Hits)", DbHelper.MakeInParam("@AdName", "b"), DbHelper.MakeInParam("@Hits", 5)));
+            DataTable dt = DbHelper.ExecuteDataTable("SELECT * FROM [cms_Ad] ORDER BY ID");
+            Assert.Equal("无", dt.Rows[0]["AdName"]);
+            Assert.Equal(0, Convert.ToInt32(dt.Rows[0]["Hits"]));
+            Assert.Equal(DBNull.Value, dt.Rows[1]["Intro"]);
+            Assert.ThrowsAny<Exception>(() => DbHelper.ExecuteNonQuery("INSERT INTO [cms_Ad] ([AdName]) VALUES (NULL)"));
+
+            string copy = Path.Combine(_dataDir, Path.GetFileNameWithoutExtension(_name) + "_c.mdb");
+            new JRO.JetEngineClass().CompactDatabase(jet, "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + copy);
+            DbHelper.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + copy;
+            Assert.Equal(2, Convert.ToInt32(DbHelper.ExecuteScalar("SELECT COUNT(*) FROM [cms_Ad]")));
+        }
+    }
+}
