@@ -15,6 +15,11 @@ namespace Tests
     {
         public static readonly string RepoRoot = FindRoot();
         public readonly string Url;
+
+        /// <summary>
+        /// 本次测试用的网站目录（start.sh 和 wwwroot 的新副本）
+        /// </summary>
+        public readonly string Home;
         private readonly Process _site;
 
         public SiteFixture()
@@ -24,11 +29,13 @@ namespace Tests
             int port = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
             Url = "http://127.0.0.1:" + port + "/";
+            Home = Path.Combine(Path.GetTempPath(), "cms-site-" + port);
+            Process.Start("cp", "-r " + RepoRoot + "/wwwroot " + RepoRoot + "/start.sh " + Directory.CreateDirectory(Home).FullName).WaitForExit();
             // 测试运行前已构建，标记为已构建，免得 start.sh 在测试中重新构建
-            File.WriteAllText(Path.Combine(RepoRoot, "wwwroot/bin/.built"), "");
+            File.WriteAllText(Path.Combine(Home, "wwwroot/bin/.built"), "");
             _site = Process.Start(new ProcessStartInfo("bash", "start.sh " + port)
             {
-                WorkingDirectory = RepoRoot,
+                WorkingDirectory = Home,
                 UseShellExecute = false
             });
             for (int i = 0; i < 120 && Get("Web.config") == null; i++)
@@ -64,6 +71,7 @@ namespace Tests
         {
             Process.Start("kill", "-TERM " + _site.Id).WaitForExit();
             _site.WaitForExit(10000);
+            Directory.Delete(Home, true);
         }
 
         private static string FindRoot()
