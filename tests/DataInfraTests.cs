@@ -129,5 +129,28 @@ namespace Tests
             DbHelper.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + copy;
             Assert.Equal(2, Convert.ToInt32(DbHelper.ExecuteScalar("SELECT COUNT(*) FROM [cms_Ad]")));
         }
+
+        [Fact]
+        public void DatabaseProvider_CopiesAccessFile_AndReportsSqlServerConnectionErrors()
+        {
+            DbHelper.ExecuteNonQuery("CREATE TABLE [cms_Im] ([ID] INT)");
+            string backup = Path.GetFileNameWithoutExtension(_name) + "_b.config";
+            Assert.Equal("", DatabaseProvider.GetInstance().BackUpDatabase(_dataDir + "/", "", "", "", "", backup));
+            Assert.True(File.Exists(Path.Combine(_dataDir, backup)));
+            Assert.Equal("", DatabaseProvider.GetInstance().RestoreDatabase(_dataDir + "/", "", "", "", "", backup));
+            Assert.Equal("", DatabaseProvider.GetInstance().ShrinkDataBase("", "1"));
+
+            BaseConfigInfo info = BaseConfig.GetConfig();
+            info.Dbtype = "SqlServer";
+            info.Dbconnectstring = "Data Source=127.0.0.1,1;User ID=sa;Password=x;Initial Catalog=cms;Connect Timeout=2";
+            BaseConfig.SaveConfig(info);
+            DbHelper.ResetDbProvider();
+            Assert.IsType<SqlServerProvider>(DbHelper.Provider);
+            Assert.Equal("1", DbHelper.Provider.SqlTrue());
+            Assert.Equal(info.Dbconnectstring, DbHelper.ConnectionString);
+            Assert.NotEqual("", DatabaseProvider.GetInstance().BackUpDatabase(_dataDir + "/", "127.0.0.1,1", "sa", "x", "cms", backup));
+            Assert.NotEqual("", DatabaseProvider.GetInstance().ShrinkDataBase("cms", "1"));
+            Assert.ThrowsAny<Exception>(() => DbHelper.ExecuteNonQuery("SELECT 1"));
+        }
     }
 }

@@ -1,0 +1,60 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using Entity;
+
+namespace WebSite
+{
+    /// <summary>
+    /// 页面基类：当前请求的站点与语言
+    /// </summary>
+    public class RewritePage : Page
+    {
+        /// <summary>
+        /// 后台当前语言 ID
+        /// </summary>
+        public static int LanguageID
+        {
+            get { return CallChannel.LanguageID; }
+        }
+
+        /// <summary>
+        /// 后台当前站点 ID
+        /// </summary>
+        public static int GroupID
+        {
+            get { return CallChannel.WebGroupID; }
+        }
+
+        /// <summary>
+        /// "http://" + 当前访问的域名（含非默认端口）
+        /// </summary>
+        public string HTTPRUSH
+        {
+            get { return "http://" + Request.Url.Authority.ToLower(); }
+        }
+
+        /// <summary>
+        /// 文本转成可放进 HTML 与 JS 字符串（alert('…')）的形式
+        /// </summary>
+        public string HTMLEncode(string text)
+        {
+            return HttpUtility.HtmlEncode(text ?? "").Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "").Replace("\n", "\\n");
+        }
+
+        /// <summary>
+        /// 把站点设为后台当前站点（语言为其默认语言）；matched 为 false 时只在尚未设置时设置
+        /// </summary>
+        public void SetVisitWebLanguage(VisitWebInfo web, bool matched)
+        {
+            if (web == null)
+            {
+                return;
+            }
+            if (matched || CallChannel.WebGroupID < 1)
+            {
+                CallChannel.SetWebLanguage(web.WebId, web.DefaultLanguageId);
+            }
+        }
+    }
+}

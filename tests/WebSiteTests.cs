@@ -1,0 +1,273 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Numerics;
+using System.Reflection;
+using System.Text;
+using Config;
+using Data;
+using Entity;
+using WebSite;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// 站点运行时：按域名找站点、WebBI 大数运算、静态页生成、计划任务配置（临时 SQLite 数据库）
+    /// </summary>
+    [Collection("Database")]
+    public class WebSiteTests : IDisposable
+    {
+        private readonly string _name = "w" + Guid.NewGuid().ToString("N") + ".mdb";
+        private readonly string _root = AppDomain.CurrentDomain.BaseDirectory;
+
+        public WebSiteTests()
+        {
+            Directory.CreateDirectory(Path.Combine(_root, "data"));
+            Directory.CreateDirectory(Path.Combine(_root, "Config"));
+            BaseConfigInfo info = new BaseConfigInfo();
+            info.Dbconnectstring = "Provider = Microsoft.Jet.OLEDB.4.0;Data Source=|DataDirectory|";
+            info.Dbname = "/data/" + _name;
+            info.Dbtype = "access";
+            info.Tableprefix = "cms_";
+            info.Webpath = "/";
+            Assert.True(BaseConfig.SaveConfig(info));
+            DbHelper.ResetDbProvider();
+            string filter = Path.Combine(_root, "Config", "Filter.config");
+            if (!File.Exists(filter))
+                File.WriteAllText(filter, "<?xml version=\"1.0\"?><FilterConfigInfo><Filterstring></Filterstring><Isused>false</Isused></FilterConfigInfo>");
+            foreach (Type t in new Type[] { typeof(WebGroupInfo), typeof(LanguageInfo), typeof(TemplateInfo), typeof(ChannelInfo), typeof(Module_ContentInfo), typeof(TagInfo), typeof(LanguageFieldInfo), typeof(TaskInfo) })
+            {
+                CreateTable(t);
+            }
+            WebSiteDictionary.ResetWebSite();
+        }
+
+        public void Dispose()
+        {
+            WebSiteDictionary.ResetWebSite();
+            foreach (string f in Directory.GetFiles(Path.Combine(_root, "data"), Path.GetFileNameWithoutExtension(_name) + "*"))
+                File.Delete(f);
+        }
+
+        /// <summary>
+        /// 按实体的简单属性建表（表名 cms_ + 实体名去掉 Info）
+        /// </summary>
+        private static void CreateTable(Type t)
+        {
+            StringBuilder sql = new StringBuilder("CREATE TABLE [cms_" + t.Name.Substring(0, t.Name.Length - 4) + "] ([ID] INTEGER PRIMARY KEY AUTOINCREMENT");
+            foreach (PropertyInfo p in t.GetProperties())
+            {
+                Type pt = p.PropertyType;
+                if (p.Name.Equals("ID", StringComparison.OrdinalIgnoreCase) || !p.CanWrite || !(pt.IsPrimitive || pt == typeof(string) || pt == typeof(DateTime)))
+                    continue;
+                string type = pt == typeof(string) ? "NTEXT" : pt == typeof(DateTime) ? "DATETIME" : pt == typeof(bool) ? "BIT" : pt == typeof(float) || pt == typeof(double) ? "REAL" : "INTEGER";
+                sql.Append(", [" + p.Name + "] " + type);
+            }
+            DbHelper.ExecuteNonQuery(sql.Append(")").ToString());
+        }
+
+        private static int AddSite(string name, string url, params string[] languagePaths)
+        {
+            WebGroupInfo g = new WebGroupInfo();
+            g.WebName = name;
+            g.WebUrl = url;
+            g.WebFolder = "";
+            g.WebManagePath = "admin";
+            g.PageType = "0";
+            g.Addtime = DateTime.Now;
+            g.ID = WebGroup.WebGroup_Add(g);
+            for (int i = 0; i < languagePaths.Length; i++)
+            {
+                LanguageInfo l = new LanguageInfo();
+                l.WebGroup_ID = g.ID;
+                l.LanguageName = name + languagePaths[i];
+                l.LanguageMark = languagePaths[i] == "" ? "zh-cn" : languagePaths[i];
+                l.LanguagePath = languagePaths[i];
+                l.IsDefault = i == 0;
+                l.Addtime = DateTime.Now;
+                Language.Language_Add(l);
+            }
+            return g.ID;
+        }
+
+        [Fact]
+        public void GetVisitWeb_MatchesTheRequestHostAmongSeveralSites()
+        {
+            int a = AddSite("A", "http://www.a.com/", "", "en");
+            int b = AddSite("B", "b.example.org:8080", "");
+            int c = AddSite("C", "www.c.net", "");
+
+            Dictionary<string, VisitWebInfo> list = WebSiteDictionary.GetWebList;
+            Assert.Equal(3, list.Count);
+            Assert.Equal(b, list["b.example.org:8080"].WebId);
+
+            VisitWebInfo web = WebSiteDictionary.GetVisitWeb("www.c.net", "/");
+            Assert.Equal(c, web.WebId);
+            Assert.Equal("C", web.WebName);
+
+            web = WebSiteDictionary.GetVisitWeb("WWW.A.COM", "/index.html");
+            Assert.Equal(a, web.WebId);
+            Assert.Equal("A", web.LanguageInfo.LanguageName);
+            Assert.Equal(2, web.LanguageList.Count);
+
+            web = WebSiteDictionary.GetVisitWeb("www.a.com", "/en/news/1.html");
+            Assert.Equal(a, web.WebId);
+            Assert.Equal("Aen", web.LanguageInfo.LanguageName);
+            Assert.Equal(web.LanguageInfo.LanguageId, web.LanguageId);
+            // 改了副本不影响缓存
+            Assert.Equal("A", WebSiteDictionary.GetVisitWeb("www.a.com", "/").LanguageInfo.LanguageName);
+
+            Assert.Equal(b, WebSiteDictionary.GetVisitWeb("b.example.org:8080", "/").WebId);
+            Assert.Null(WebSiteDictionary.GetVisitWeb("b.example.org", "/"));
+            Assert.Null(WebSiteDictionary.GetVisitWeb("www.d.com", "/"));
+
+            // 改域名后按新域名找到，旧域名找不到
+            WebGroupInfo g = WebGroup.WebGroup_GetModel(c);
+            g.WebUrl = "new.c.net";
+            WebSiteDictionary.Update_WebLanguage_Webgroup(g);
+            Assert.Null(WebSiteDictionary.GetVisitWeb("www.c.net", "/"));
+            Assert.Equal(c, WebSiteDictionary.GetVisitWeb("new.c.net", "/").WebId);
+            WebSiteDictionary.Remove_WebLanguage_Webgroup("http://new.c.net");
+            Assert.Null(WebSiteDictionary.GetVisitWeb("new.c.net", "/"));
+            Assert.Equal(2, WebSiteDictionary.GetWebList.Count);
+        }
+
+        [Fact]
+        public void WebBI_ModPowAndBytesAgreeWithBigInteger()
+        {
+            Random r = new Random(7);
+            for (int i = 0; i < 20; i++)
+            {
+                byte[] nb = new byte[64], xb = new byte[60], eb = new byte[3];
+                r.NextBytes(nb);
+                r.NextBytes(xb);
+                r.NextBytes(eb);
+                nb[0] |= 0x80;
+                BigInteger n = ToBig(nb), x = ToBig(xb), e = ToBig(eb);
+                string hex = x.ToString("x").TrimStart('0');
+                WebBI result = new WebBI(hex, 16).modPow(new WebBI(eb), new WebBI(nb));
+                Assert.Equal(BigInteger.ModPow(x, e, n), ToBig(result.getBytes()));
+            }
+            Assert.Equal(new byte[] { 1, 0, 1 }, new WebBI(Convert.FromBase64String("AQAB")).getBytes());
+            Assert.Equal(new byte[] { 0x12, 0xab }, new WebBI("12AB", 16).getBytes());
+            Assert.Equal(new byte[] { 0xff }, new WebBI(new byte[] { 0, 0xff }).getBytes());
+            Assert.Throws<FormatException>(() => new WebBI("12G", 16));
+        }
+
+        private static BigInteger ToBig(byte[] be)
+        {
+            byte[] le = new byte[be.Length + 1];
+            for (int i = 0; i < be.Length; i++)
+                le[i] = be[be.Length - 1 - i];
+            return new BigInteger(le);
+        }
+
+        [Fact]
+        public void CreatHtml_WritesChannelAndDetailPagesFromTheLanguageTemplate()
+        {
+            int web = AddSite("Site", "www.html.com", "cn");
+            LanguageInfo lang = Language.Language_GetModel(1);
+            Assert.NotNull(lang);
+            string folder = "t" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            TemplateInfo t = new TemplateInfo();
+            t.TemplateName = "test";
+            t.TemplatePath = folder;
+            t.WebGroup_Id = web;
+            t.Language_Id = lang.ID;
+            t.ID = Template.Template_Add(t);
+            WebSiteDictionary.Update_WebLanguage_Template(t);
+            string tplDir = Path.Combine(_root, "templet", folder);
+            Directory.CreateDirectory(tplDir);
+            File.WriteAllText(Path.Combine(tplDir, "news_list.html"), "<h1>{$Channel.ChannelName}</h1>{$ContentList}");
+            File.WriteAllText(Path.Combine(tplDir, "news_detail.html"), "<title>{$Content.Title} - {$Web.WebName}</title>{$Content.Content}");
+
+            ChannelInfo ch = new ChannelInfo();
+            ch.ChannelName = "新闻";
+            ch.DirName = "news";
+            ch.NodePath = "0";
+            ch.PageListTemplate = "news_list.html";
+            ch.PageDetailTemplate = "news_detail.html";
+            ch.RewriteList = "list.aspx";
+            ch.IsShow = true;
+            ch.WebGroup_Id = web;
+            ch.Language_Id = lang.ID;
+            ch.Addtime = DateTime.Now;
+            ch.LastEditTime = DateTime.Now;
+            ch.ID = Channel.Channel_Add(ch);
+
+            Module_ContentInfo mc = new Module_ContentInfo();
+            mc.Title = "第一篇";
+            mc.Content = "关于CMS的介绍";
+            mc.Channel_ID = ch.ID;
+            mc.IsShow = true;
+            mc.WebGroup_Id = web;
+            mc.Language_Id = lang.ID;
+            mc.AddTime = DateTime.Now;
+            mc.EditTime = DateTime.Now;
+            mc.ID = Module_Content.Module_Content_Add(mc);
+
+            TagInfo tag = new TagInfo();
+            tag.TagName = "CMS";
+            tag.TagLink = "/tag/cms.html";
+            tag.Language_Id = lang.ID;
+            tag.WebGroup_Id = web;
+            tag.Addtime = DateTime.Now;
+            tag.ID = Tag.Tag_Add(tag);
+            WebSiteDictionary.Update_Tag(tag);
+
+            Dictionary<string, object> p = new Dictionary<string, object>();
+            p.Add("_languagemodel", lang);
+            p.Add("_webgroupmodel", WebSiteDictionary.GetWebLanguageInfo(lang.ID));
+            p.Add("_channelidlist", "0," + ch.ID);
+            p.Add("_time", 0);
+            p.Add("_starttime", DateTime.MinValue);
+            p.Add("_endtime", DateTime.MaxValue);
+            WebAction.CreatChannelHtml(p);
+            WebAction.CreatDetailHtml(p);
+
+            string list = Path.Combine(_root, "cn", "news", "list.html");
+            string detail = Path.Combine(_root, "cn", "news", "detail_" + mc.ID + ".html");
+            try
+            {
+                Assert.Equal("<h1>新闻</h1><ul><li><a href=\"/cn/news/detail_" + mc.ID + ".html\">第一篇</a></li></ul>", File.ReadAllText(list));
+                Assert.Equal("<title>第一篇 - Site</title>关于<a href=\"/tag/cms.html\" title=\"CMS\">CMS</a>的介绍", File.ReadAllText(detail));
+                Assert.Empty(WebAction.WorkOnLine);
+
+                WebAction.DelDetailHtml(p);
+                Assert.False(File.Exists(detail));
+                Assert.True(File.Exists(list));
+            }
+            finally
+            {
+                Directory.Delete(Path.Combine(_root, "cn"), true);
+                Directory.Delete(tplDir, true);
+            }
+        }
+
+        [Fact]
+        public void SaveTaskToConfig_WritesEachTaskAsAnEvent()
+        {
+            string file = Path.Combine(_root, "Config", "event.config");
+            File.WriteAllText(file, "<?xml version=\"1.0\"?><ScheduleConfigInfo><enabled>false</enabled><events><Event key=\"sys\" hour=\"1\" minute=\"0\" type=\"x\" enabled=\"true\" is_system_event=\"true\" /></events></ScheduleConfigInfo>");
+            TaskInfo task = new TaskInfo();
+            task.TaskName = "备份";
+            task.Hour = 3;
+            task.Minute = 30;
+            task.DayOfWeek = 2;
+            task.TaskType = "DataBase";
+            task.TaskXml = "";
+            task.AddTime = DateTime.Now;
+            task.LastTime = DateTime.Now;
+            task.ID = Data.Task.Task_Add(task);
+
+            Assert.True(WebSite.Schedule.EventManager.SaveTaskToConfig());
+            string xml = File.ReadAllText(file);
+            Assert.Contains("key=\"sys\"", xml);
+            Assert.Contains("key=\"" + task.ID + "\"", xml);
+            Assert.Contains("type=\"DataBase\"", xml);
+            Assert.Contains("hour=\"3\"", xml);
+            Assert.Contains("<enabled>true</enabled>", xml);
+        }
+    }
+}
