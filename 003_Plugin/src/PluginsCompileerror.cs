@@ -48,7 +48,7 @@ namespace Plugin.Orders.Tenpay
         /// </summary>
         public string Create_partner_trade_by_buyer(RequestHandler reqHandler)
         {
-           return commonCreateUrl(reqHandler, "servlet/gateway/ExppayGateway");
+           return commonCreateUrl(reqHandler, "servlet/gateway/ExppayGateway", "2");
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace Plugin.Orders.Tenpay
         /// </summary>
         public string Create_direct_pay_by_user(RequestHandler reqHandler)
         {
-               return commonCreateUrl(reqHandler, "servlet/gateway/ExppayGateway");
+               return commonCreateUrl(reqHandler, "servlet/gateway/ExppayGateway", "1");
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace Plugin.Orders.Tenpay
         public string Trade_create_by_buyer(RequestHandler reqHandler)
         {
           
-                return commonCreateUrl(reqHandler, "servlet/gateway/ExppayGateway");
+                return commonCreateUrl(reqHandler, "servlet/gateway/ExppayGateway", "3");
             
         }
 
@@ -73,8 +73,10 @@ namespace Plugin.Orders.Tenpay
         /// 构造链接数据
         /// </summary>
         /// 
-        private string commonCreateUrl(RequestHandler reqHandler, string service)
+        private string commonCreateUrl(RequestHandler reqHandler, string service, string mode)
         {
+            //插件已设的参数不覆盖
+            Action<string, string> def = (k, v) => { if (reqHandler.getParameter(k) == "") reqHandler.setParameter(k, v); };
             //密钥
             reqHandler.setKey(key);
 
@@ -90,7 +92,7 @@ namespace Plugin.Orders.Tenpay
             reqHandler.setParameter("service", service);
 
             //交易模式
-            reqHandler.setParameter("trade_mode", trade_mode);
+            def("trade_mode", mode);
 
             reqHandler.setParameter("input_charset", "GBK");
 
@@ -104,14 +106,14 @@ namespace Plugin.Orders.Tenpay
             reqHandler.setParameter("bargainor_id", cmdno);
 
             //商户订单号
-            reqHandler.setParameter("sp_billno", "");
+            def("sp_billno", reqHandler.getParameter("out_trade_no"));
 
-            reqHandler.setParameter("attach", "");
+            def("attach", "");
 
             //货币类型(目前支持人民币)
             reqHandler.setParameter("fee_type", "1");
             //处理运费
-            reqHandler.setParameter("transport_fee", "");
+            def("transport_fee", "");
             //处理服务费用
             reqHandler.setParameter("serv_fee", "");
             
@@ -119,19 +121,20 @@ namespace Plugin.Orders.Tenpay
             reqHandler.setParameter("need_buyerinfo", "2");
 
             //商品名称
-            reqHandler.setParameter("desc", "");
+            def("desc", "");
 
 
             reqHandler.setParameter("spbill_create_ip", Common.CMSRequest.GetIP());   
             
             //支出支用
-            reqHandler.setParameter("time_start", "");
+            def("time_start", "");
             //支出支用
             reqHandler.setParameter("time_expire", "");
             //争议处理期
             reqHandler.setParameter("transport_desc", "");
             
-            reqHandler.setParameter("sign_type", "MD50");
+            reqHandler.setParameter("sign_type", "MD5");
+            reqHandler.createSign();
             
             StringBuilder sb = new StringBuilder();
             sb.Append("<Form><Url>" + reqHandler.getGateUrl() + "</Url>");

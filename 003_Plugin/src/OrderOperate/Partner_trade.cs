@@ -20,14 +20,14 @@ namespace Plugin.Orders.Tenpay
         public string GetToPayHtml(OrderInfo model, VisitWebInfo vweb, Order_PayTypeInfo payttypemodel)
         {
             model.Productlist = Order_Product.Order_Product_Search_IList(1000, 1000, 1,
-                "SELECT * FROM [zcms_order_product] where [OrderID]=" + model.ID, "*", "");
+                "Order_Id=" + model.ID, "*", "");
 
             RequestHandler reqHandler = new RequestHandler(HttpContext.Current);
 
             reqHandler.init();
 
             reqHandler.setParameter("out_trade_no", model.NO);
-            reqHandler.setParameter("total_fee", (model.TotalPrice * 100).ToString());
+            reqHandler.setParameter("total_fee", ((int)Math.Round(model.TotalPrice * 100)).ToString());
 
             if (model.Productlist.Count > 1)
             {
@@ -57,7 +57,7 @@ namespace Plugin.Orders.Tenpay
                     reqHandler.setParameter("attach", Utils.GetSubString(vweb.WebName, 32, ""));
                 }
             }
-            reqHandler.setParameter("product_fee", ((model.ProductPrice + model.InsuredPrice + model.Payfees) * 100).ToString());
+            reqHandler.setParameter("product_fee", ((int)Math.Round((model.ProductPrice + model.InsuredPrice + model.Payfees) * 100)).ToString());
             reqHandler.setParameter("transport_fee", (model.ExpressPrice * 100).ToString());
             reqHandler.setParameter("time_stamp", model.Addtime.ToString("yyyyMMddHHmmss"));
             if (!Utils.StrIsNullOrEmpty(model.Bank) && model.Bank != "0" && Utils.IsInt(model.Bank))
@@ -67,13 +67,13 @@ namespace Plugin.Orders.Tenpay
 
             XmlDocumentExtender xml_ext = new XmlDocumentExtender();
             xml_ext.LoadXml(payttypemodel.PayCode);
-            XmlNode node = xml_ext.SelectSingleNode("root");
+            XmlNode node = xml_ext.SelectSingleNode("/xml");
 
             Config confg = new Config();
 
-            confg.Bargainor_id = xml_ext.GetSingleNodeValue(node,"Bargainor_id");
-            confg.Tenpay_key = xml_ext.GetSingleNodeValue(node,"Tenpay_key");
-            confg.Goodstype = xml_ext.GetSingleNodeValue(node,"Goodstype");
+            confg.Bargainor_id = xml_ext.GetSingleNodeValue(node,"bargainor_id");
+            confg.Tenpay_key = xml_ext.GetSingleNodeValue(node,"tenpay_key");
+            confg.Goodstype = xml_ext.GetSingleNodeValue(node,"goodstype");
 
             confg.Web_url = vweb.WebUrl;
 
@@ -89,9 +89,9 @@ namespace Plugin.Orders.Tenpay
         public IList<Module_FieldInfo> GetInputSetting()
         {
             IList<Module_FieldInfo> infolist = new List<Module_FieldInfo>();
-            infolist.Add(Service.AddModuleField("bargainor_id", "财付通商户号", "", "", ""));
-            infolist.Add(Service.AddModuleField("tenpay_key", "财付通密钥", "", "", ""));
-            infolist.Add(Service.AddModuleField("goodstype", "商品类型", "", "", "0|虚拟类商品,1|实物类商品"));
+            infolist.Add(Service.AddModuleField("财付通商户号", "bargainor_id", "", "", ""));
+            infolist.Add(Service.AddModuleField("财付通密钥", "tenpay_key", "", "", ""));
+            infolist.Add(Service.AddModuleField("商品类型", "goodstype", "", "", "0|虚拟类商品,1|实物类商品"));
             return infolist;
         }
         #endregion
@@ -132,10 +132,10 @@ namespace Plugin.Orders.Tenpay
                     {
                         Common.XmlDocumentExtender xml_ext = new Common.XmlDocumentExtender();
                         xml_ext.LoadXml(payttypemodel.PayCode);
-                        XmlNode node = xml_ext.SelectSingleNode("root");
+                        XmlNode node = xml_ext.SelectSingleNode("/xml");
 
-                        confg.Tenpay_key = xml_ext.GetSingleNodeValue(node, "Tenpay_key");
-                        confg.Bargainor_id = xml_ext.GetSingleNodeValue(node, "Bargainor_id");
+                        confg.Tenpay_key = xml_ext.GetSingleNodeValue(node, "tenpay_key");
+                        confg.Bargainor_id = xml_ext.GetSingleNodeValue(node, "bargainor_id");
                         confg.Web_url = "";
                     }
                     catch { return null; }

@@ -9,13 +9,13 @@ using System.Xml;
 namespace Plugin.Orders.Tenpay
 {
 	[OrderOperate("财付通即时到帐", Version = "1.0", Author = "ExampleSoft", DllFileName = "PlugIn.dll", Marked = "tenpay_direct_pay")]
-	public class Direct_pay : Plugin.Orders.Interface.IOrderOperate
+	public class Direct_pay : IOrderOperate
 	{
 		#region IOrderOperate 成员
 
 		public string GetToPayHtml(Entity.OrderInfo model, Entity.VisitWebInfo vweb, Entity.Order_PayTypeInfo payttypemodel)
 		{
-			model.Productlist = Data.Order_Product.Order_Product_Search_IList(1000, 1000, 1, " and onlyid=" + model.ID.ToString(), "id", "Desc");
+			model.Productlist = Data.Order_Product.Order_Product_Search_IList(1000, 1000, 1, "Order_Id=" + model.ID.ToString(), "id", "Desc");
 
 			// 生成请求对象
 			RequestHandler reqHandler = new RequestHandler(System.Web.HttpContext.Current);
@@ -26,7 +26,7 @@ namespace Plugin.Orders.Tenpay
 			//商户订单
 			reqHandler.setParameter("out_trade_no", model.NO);
 			// 金额,以分为单位
-			reqHandler.setParameter("total_fee", (model.TotalPrice * 100f).ToString());
+			reqHandler.setParameter("total_fee", ((int)Math.Round(model.TotalPrice * 100f)).ToString());
 
 			if (model.Productlist.Count == 1)
 			{
@@ -55,7 +55,7 @@ namespace Plugin.Orders.Tenpay
 			}
 
 			// 商品费用
-			reqHandler.setParameter("product_fee", ((model.ProductPrice + model.InsuredPrice + model.Payfees) * 100f).ToString());
+			reqHandler.setParameter("product_fee", ((int)Math.Round((model.ProductPrice + model.InsuredPrice + model.Payfees) * 100f)).ToString());
 			// 物流费
 			reqHandler.setParameter("transport_fee", (model.ExpressPrice * 100).ToString());
 			reqHandler.setParameter("time_start", model.Addtime.ToString("yyyyMMddHHmmss"));
@@ -72,8 +72,8 @@ namespace Plugin.Orders.Tenpay
 
 			Config config = new Config();
 
-			config.Tenpay_key = docx.GetSingleNodeValue(node, "partner_key");
-			config.Bargainor_id = docx.GetSingleNodeValue(node, "partner");
+			config.Tenpay_key = docx.GetSingleNodeValue(node, "tenpay_key");
+			config.Bargainor_id = docx.GetSingleNodeValue(node, "bargainor_id");
 			config.Goodstype = docx.GetSingleNodeValue(node, "goodstype");
 			//网站域名
 			config.Web_url = vweb.WebUrl;
@@ -91,9 +91,9 @@ namespace Plugin.Orders.Tenpay
 		public IList<Entity.Module_FieldInfo> GetInputSetting()
 		{
 			IList<Entity.Module_FieldInfo> model = new List<Entity.Module_FieldInfo>();
-			model.Add(Service.AddModuleField("商户号(partner)","partner","","",""));
-			model.Add(Service.AddModuleField("商户密钥(partner_key)", "partner_key", "", "", ""));
-            model.Add(Service.AddModuleField("服务器通知(notify_url)", "notify_url", "", "", "不填写则不采用服务器通知"));
+			model.Add(Service.AddModuleField("商户号(partner)","bargainor_id","","",""));
+			model.Add(Service.AddModuleField("商户密钥(partner_key)", "tenpay_key", "", "", ""));
+            model.Add(Service.AddModuleField("商品类型", "goodstype", "", "", "0|虚拟类商品,1|实物类商品"));
 			return model;
 		}
 
@@ -140,9 +140,9 @@ namespace Plugin.Orders.Tenpay
 			docx.LoadXml(payttypemodel.PayCode);
 			node = docx.SelectSingleNode("xml");
 
-			config.Tenpay_key = docx.GetSingleNodeValue(node, "partner_key");
+			config.Tenpay_key = docx.GetSingleNodeValue(node, "tenpay_key");
 			//商户号
-			config.Bargainor_id = docx.GetSingleNodeValue(node, "partner");
+			config.Bargainor_id = docx.GetSingleNodeValue(node, "bargainor_id");
 			config.Web_url = "";
 			}catch{
 			return null;
@@ -164,7 +164,7 @@ namespace Plugin.Orders.Tenpay
 			
 			//初始化请求
 			queryReq.init();
-			queryReq.setGateUrl(config.Web_url);
+			queryReq.setGateUrl("https://gw.tenpay.com/gateway/simpleverifynotifyid.xml");
 
 			queryReq.setKey(config.Tenpay_key);
 

@@ -14,7 +14,7 @@ namespace Plugin.Orders.Alipay
         /// <returns></returns>
         public string GetToPayHtml(OrderInfo model, VisitWebInfo vweb, Order_PayTypeInfo payttypemodel)
         {
-            model.Productlist = Data.Order_Product.Order_Product_Search_IList(1000, 1000, 1, "" + model.ID, "", "");
+            model.Productlist = Data.Order_Product.Order_Product_Search_IList(1000, 1000, 1, "Order_Id=" + model.ID, "", "");
 
             string showUrl = vweb.WebUrl;
 
@@ -119,9 +119,9 @@ namespace Plugin.Orders.Alipay
         public IList<Module_FieldInfo> GetInputSetting()
         {
             IList<Module_FieldInfo> fieldlist = new List<Module_FieldInfo>();
-            fieldlist.Add(Service.AddModuleField("account", "支付宝账户", "支付宝账户", "", ""));
-            fieldlist.Add(Service.AddModuleField("partner", "商户ID", "商户ID", "", ""));
-            fieldlist.Add(Service.AddModuleField("key", "KEY", "KEY", "", ""));
+            fieldlist.Add(Service.AddModuleField("支付宝账户", "account", "", "", ""));
+            fieldlist.Add(Service.AddModuleField("商户ID", "partner", "", "", ""));
+            fieldlist.Add(Service.AddModuleField("KEY", "key", "", "", ""));
 
             return fieldlist;
         }

@@ -113,7 +113,7 @@ namespace Plugin.Orders.Alipay
             string sbHtml = "";
             string strMethod = "get";
             Submit submit = new Submit(this.config);
-            sbHtml = submit.BuildRequest(sParaTemp, "RegisterEmailServlet", strMethod);
+            sbHtml = submit.BuildRequest(sParaTemp, strMethod, "确认");
 
             return sbHtml;
         }
@@ -198,7 +198,7 @@ namespace Plugin.Orders.Alipay
             string sbHtml = "";
             string strMethod = "get";
             Submit submit = new Submit(this.config);
-            sbHtml = submit.BuildRequest(sParaTemp, "RegisterEmailServlet", strMethod);
+            sbHtml = submit.BuildRequest(sParaTemp, strMethod, "确认");
 
             return sbHtml;
         }
@@ -281,7 +281,7 @@ namespace Plugin.Orders.Alipay
             string sbHtml = "";
             string strMethod = "get";
             Submit submit = new Submit(this.config);
-            sbHtml = submit.BuildRequest(sParaTemp, "RegisterEmailServlet", strMethod);
+            sbHtml = submit.BuildRequest(sParaTemp, strMethod, "确认");
 
             return sbHtml;
 
@@ -301,11 +301,11 @@ namespace Plugin.Orders.Alipay
             //基本参数
             if (sParaTemp.ContainsKey("service"))
             {
-                sParaTemp["service"] = "send_goods_by_platform";
+                sParaTemp["service"] = "send_goods_confirm_by_platform";
             }
             else
             {
-                sParaTemp.Add("service", "send_goods_by_platform");
+                sParaTemp.Add("service", "send_goods_confirm_by_platform");
             }
             //合作者身份ID
             if (sParaTemp.ContainsKey("partner"))

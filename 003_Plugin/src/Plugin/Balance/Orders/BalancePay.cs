@@ -25,7 +25,7 @@ namespace Plugin.Orders.Balance
         public string GetToPayHtml(OrderInfo model, VisitWebInfo vweb, Order_PayTypeInfo payttypemodel)
         {
             UserInfo membermodel = Data.User.User_GetModel(model.User_Id);
-            if (membermodel == null || membermodel.Balance < model.TotalPrice)
+            if (model.IsPay || membermodel == null || membermodel.Balance < model.TotalPrice)
             {
                 return "status=0&NO=" + model.NO + "";
             }
@@ -47,7 +47,7 @@ namespace Plugin.Orders.Balance
 
             int integral = 0;
             ///加载站点设置
-            IList<WebConfigInfo> webconfiglist = Data.WebConfig.WebConfig_Search_IList(1, 1, 1, "Language_Id=" + model.WebGroup_Id + "", "1", "1");
+            IList<WebConfigInfo> webconfiglist = Data.WebConfig.WebConfig_Search_IList(1, 1, 1, "WebGroup_Id=" + model.WebGroup_Id + " and Language_Id=" + model.Language_Id, "1", "1");
             string gradeList = "";
 
             if (webconfiglist.Count > 0)
@@ -64,7 +64,7 @@ namespace Plugin.Orders.Balance
                     }
                     if (gradeList == "1")
                     {
-                        integral = Utils.ObjectToInt(xd.GetSingleNodeValue(oNode, "Discount")) * (Utils.ObjectToInt(model.TotalPrice) / 100);
+                        integral = (int)(Utils.ObjectToInt(xd.GetSingleNodeValue(oNode, "Discount")) * model.TotalPrice / 100);
                     }
                     else
                     {
@@ -135,7 +135,7 @@ namespace Plugin.Orders.Balance
             OrderInfo model;
             NO = CMSRequest.GetString("no");
             model = Data.Order.Order_GetModel_No(NO);
-            if (model.WebGroup_Id == vweb.WebId)
+            if (model != null && model.WebGroup_Id == vweb.WebId)
             {
                 return model;
             }

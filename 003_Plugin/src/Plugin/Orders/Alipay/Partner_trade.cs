@@ -18,7 +18,7 @@ namespace Plugin.Orders.Alipay
         public string GetToPayHtml(OrderInfo model, VisitWebInfo vweb, Order_PayTypeInfo payttypemodel)
         {
             string show_url, price, pay_body, pay_subject, receive_zip, receive_address, receive_phone, receive_mobile, receive_name;
-            model.Productlist = Data.Order_Product.Order_Product_Search_IList(1000, 1000, 1, "orderid=" + model.ID, "ID", "ASC");
+            model.Productlist = Data.Order_Product.Order_Product_Search_IList(1000, 1000, 1, "Order_Id=" + model.ID, "ID", "ASC");
             pay_subject = vweb.WebName;
             pay_body = "";
             price = (model.ProductPrice + model.InsuredPrice + model.Payfees).ToString();
@@ -47,10 +47,6 @@ namespace Plugin.Orders.Alipay
                     pay_subject = "在线充值";
                     pay_body = "在线充值";
                 }
-                else
-                {
-                    show_url = "";
-                }
             }
 
             SortedDictionary<string, string> sArray = new SortedDictionary<string, string>();
@@ -75,11 +71,11 @@ namespace Plugin.Orders.Alipay
 
             XmlDocumentExtender xmlDoc = new XmlDocumentExtender();
             xmlDoc.LoadXml(payttypemodel.PayCode);
-            System.Xml.XmlNode node = xmlDoc.SelectSingleNode("/SerializableDictionary/string[@name='Uploadfilenames']");
+            System.Xml.XmlNode node = xmlDoc.SelectSingleNode("/xml");
             Config alipay_config = new Config();
-            alipay_config.Key = xmlDoc.GetSingleNodeValue(node, "SerializableDictionary/string[@name='Key']");
-            alipay_config.Partner = xmlDoc.GetSingleNodeValue(node, "SerializableDictionary/string[@name='Partner']");
-            alipay_config.Seller_email = xmlDoc.GetSingleNodeValue(node, "SerializableDictionary/string[@name='Seller_email']");
+            alipay_config.Key = xmlDoc.GetSingleNodeValue(node, "key");
+            alipay_config.Partner = xmlDoc.GetSingleNodeValue(node, "partner");
+            alipay_config.Seller_email = xmlDoc.GetSingleNodeValue(node, "account");
             alipay_config.Web_url = vweb.WebUrl;
             Service alipayService = new Service(alipay_config);
             string result = alipayService.Create_partner_trade_by_buyer(sArray);
@@ -89,7 +85,7 @@ namespace Plugin.Orders.Alipay
         /// 发货
         /// </summary>
         public bool SendGoods(Entity.OrderInfo model, Entity.VisitWebInfo vweb, Entity.Order_SendInfoInfo sendmodel, Entity.Order_PayTypeInfo payttypemodel) {
-            IList<Entity.Order_PayInfoInfo> paymodel = Data.Order_PayInfo.Order_PayInfo_Search_IList(1, 1, 1, "WebGroup_Id=" + model.ID + " and paysubject='充值'", "paydatetime", "desc");
+            IList<Entity.Order_PayInfoInfo> paymodel = Data.Order_PayInfo.Order_PayInfo_Search_IList(1, 1, 1, "Order_Id=" + model.ID, "PayTime", "desc");
             if (paymodel.Count <= 0)
             {
                 return true;
@@ -102,11 +98,11 @@ namespace Plugin.Orders.Alipay
 
             XmlDocumentExtender xmlDoc = new XmlDocumentExtender();
             xmlDoc.LoadXml(payttypemodel.PayCode);
-            System.Xml.XmlNode node = xmlDoc.SelectSingleNode("/SerializableDictionary/string[@name='Uploadfilenames']");
+            System.Xml.XmlNode node = xmlDoc.SelectSingleNode("/xml");
             Config alipay_config = new Config();
-            alipay_config.Key = xmlDoc.GetSingleNodeValue(node, "SerializableDictionary/string[@name='Key']");
-            alipay_config.Partner = xmlDoc.GetSingleNodeValue(node, "SerializableDictionary/string[@name='Partner']");
-            alipay_config.Seller_email = xmlDoc.GetSingleNodeValue(node, "SerializableDictionary/string[@name='Seller_email']");
+            alipay_config.Key = xmlDoc.GetSingleNodeValue(node, "key");
+            alipay_config.Partner = xmlDoc.GetSingleNodeValue(node, "partner");
+            alipay_config.Seller_email = xmlDoc.GetSingleNodeValue(node, "account");
             alipay_config.Web_url = vweb.WebUrl;
             Service alipayService = new Service(alipay_config);
             return alipayService.Send_goods_confirm_by_platform(sPara);
@@ -118,9 +114,9 @@ namespace Plugin.Orders.Alipay
         public IList<Module_FieldInfo> GetInputSetting()
         {
             IList<Module_FieldInfo> list = new List<Module_FieldInfo>();
-            list.Add(Service.AddModuleField("Partner", "合作身份者ID", "以2088开头纯16位数字", "", ""));
-            list.Add(Service.AddModuleField("Key", "安全检验码", "以数字和字母组成的字符", "", ""));
-            list.Add(Service.AddModuleField("Seller_email", "支付帐号", ",支付宝账号", "", ""));
+            list.Add(Service.AddModuleField("合作身份者ID", "partner", "", "以2088开头纯16位数字", ""));
+            list.Add(Service.AddModuleField("安全检验码", "key", "", "以数字和字母组成的字符", ""));
+            list.Add(Service.AddModuleField("支付帐号", "account", "", "支付宝账号", ""));
             return list;
         }
         /// <summary>
@@ -165,10 +161,10 @@ namespace Plugin.Orders.Alipay
                     {
                         XmlDocumentExtender xmlDoc = new XmlDocumentExtender();
                         xmlDoc.LoadXml(paymodel.PayCode);
-                        System.Xml.XmlNode node = xmlDoc.SelectSingleNode("/SerializableDictionary/string[@name='Uploadfilenames']");
-                        alipay_config.Key = xmlDoc.GetSingleNodeValue(node, "SerializableDictionary/string[@name='Key']");
-                        alipay_config.Partner = xmlDoc.GetSingleNodeValue(node, "SerializableDictionary/string[@name='Partner']");
-                        alipay_config.Seller_email = xmlDoc.GetSingleNodeValue(node, "SerializableDictionary/string[@name='Seller_email']");
+                        System.Xml.XmlNode node = xmlDoc.SelectSingleNode("/xml");
+                        alipay_config.Key = xmlDoc.GetSingleNodeValue(node, "key");
+                        alipay_config.Partner = xmlDoc.GetSingleNodeValue(node, "partner");
+                        alipay_config.Seller_email = xmlDoc.GetSingleNodeValue(node, "account");
                         alipay_config.Web_url="";
                     }
                     catch

@@ -11,12 +11,12 @@ namespace Plugin.Orders.Tenpay
 	{
 		public string GetToPayHtml(OrderInfo model,VisitWebInfo vweb,Order_PayTypeInfo payttypemodel)
 		{
-			model.Productlist = Data.Order_Product.Order_Product_Search_IList(1000, 1000, 1, "orderid=" + model.ID , "ID", "asc");
+			model.Productlist = Data.Order_Product.Order_Product_Search_IList(1000, 1000, 1, "Order_Id=" + model.ID , "ID", "asc");
 			RequestHandler reqHandler = new RequestHandler(HttpContext.Current);
 			reqHandler.init();
 			string product_info = "";
 			reqHandler.setParameter("out_trade_no",model.NO);
-			reqHandler.setParameter("total_fee",(model.TotalPrice * 100).ToString());
+			reqHandler.setParameter("total_fee",((int)Math.Round(model.TotalPrice * 100)).ToString());
 			//如果只有1种商品
 			if(model.Productlist.Count == 1)
 			{
@@ -43,7 +43,7 @@ namespace Plugin.Orders.Tenpay
 				reqHandler.setParameter("desc","");
 				reqHandler.setParameter("title",Common.Utils.GetSubString(vweb.WebName,32,""));
 			}
-			reqHandler.setParameter("cost_price",((model.ProductPrice + model.InsuredPrice + model.Payfees) * 100).ToString());
+			reqHandler.setParameter("cost_price",((int)Math.Round((model.ProductPrice + model.InsuredPrice + model.Payfees) * 100)).ToString());
 			reqHandler.setParameter("transfee",(model.ExpressPrice * 100).ToString());
 			reqHandler.setParameter("time_start",model.Addtime.ToString("yyyyMMddHHmmss"));
 			if(!Common.Utils.StrIsNullOrEmpty(model.Bank) && model.Bank != "0" && Common.Utils.IsInt(model.Bank))
@@ -52,11 +52,11 @@ namespace Plugin.Orders.Tenpay
 			}
 			Common.XmlDocumentExtender xml=new Common.XmlDocumentExtender();
 			xml.LoadXml(payttypemodel.PayCode);
-			XmlNode node=(XmlNode)xml.SelectSingleNode("/ExpressConfig");
+			XmlNode node=(XmlNode)xml.SelectSingleNode("/xml");
 			Config config = new Config();
-			config.Tenpay_key = xml.GetSingleNodeValue(node,"Key");
-			config.Bargainor_id = xml.GetSingleNodeValue(node,"BargainorID");
-			config.Goodstype = xml.GetSingleNodeValue(node,"Goodstype");
+			config.Tenpay_key = xml.GetSingleNodeValue(node,"tenpay_key");
+			config.Bargainor_id = xml.GetSingleNodeValue(node,"bargainor_id");
+			config.Goodstype = xml.GetSingleNodeValue(node,"goodstype");
 			config.Web_url = vweb.WebUrl;
 			Service timeService = new Service(config);
 			string requrl = (string)timeService.Trade_create_by_buyer(reqHandler);
@@ -82,9 +82,9 @@ namespace Plugin.Orders.Tenpay
 		public IList<Module_FieldInfo> GetInputSetting()
 		{
 			IList<Module_FieldInfo> ls = new List<Module_FieldInfo>();
-			ls.Add(Service.AddModuleField("财付通账号", "Bargainor_id","", "", ""));
-			ls.Add(Service.AddModuleField("密钥", "Key", "", "", ""));
-			ls.Add(Service.AddModuleField("货物类型", "Goodstype", "1","","1：实物，2：虚拟类"));
+			ls.Add(Service.AddModuleField("财付通账号", "bargainor_id","", "", ""));
+			ls.Add(Service.AddModuleField("密钥", "tenpay_key", "", "", ""));
+			ls.Add(Service.AddModuleField("货物类型", "goodstype", "","1：实物，2：虚拟类","1"));
 			return ls;
 		}
 		/// <summary>
@@ -98,7 +98,7 @@ namespace Plugin.Orders.Tenpay
 			OrderInfo orderModel = null;
 			Config config = new Config();
 			Order_PayTypeInfo Order_PayType_Model = null;
-			orderNumber = (string)Common.CMSRequest.GetString("xml");
+			orderNumber = (string)Common.CMSRequest.GetString("out_trade_no");
 			orderModel = (OrderInfo)Data.Order.Order_GetModel_No(orderNumber);
 			if(orderModel == null)
 			{
@@ -117,9 +117,9 @@ namespace Plugin.Orders.Tenpay
 			{
 				Common.XmlDocumentExtender xml=new Common.XmlDocumentExtender();
 				xml.LoadXml(Order_PayType_Model.PayCode);
-				XmlNode node=(XmlNode)xml.SelectSingleNode("/ExpressConfig");
-				config.Tenpay_key = xml.GetSingleNodeValue(node,"Key");
-				config.Bargainor_id = xml.GetSingleNodeValue(node, "BargainorID");
+				XmlNode node=(XmlNode)xml.SelectSingleNode("/xml");
+				config.Tenpay_key = xml.GetSingleNodeValue(node,"tenpay_key");
+				config.Bargainor_id = xml.GetSingleNodeValue(node, "bargainor_id");
 				config.Web_url = "";
 			}
 			catch
@@ -135,7 +135,7 @@ namespace Plugin.Orders.Tenpay
 					return null;
 				}
 				decimal paidFee;
-				if(!decimal.TryParse(resHandler.getParameter("total_fee"), out paidFee) || paidFee != Convert.ToDecimal(orderModel.TotalPrice * 100))
+				if(!decimal.TryParse(resHandler.getParameter("total_fee"), out paidFee) || paidFee != (int)Math.Round(orderModel.TotalPrice * 100))
 				{
 					return null;
 				}

@@ -15,7 +15,7 @@ namespace Plugin.Orders.Alipay
         #region 生成强制form表单
         public string GetToPayHtml(OrderInfo model, VisitWebInfo vweb, Order_PayTypeInfo payttypemodel)
         {
-            model.Productlist = Data.Order_Product.Order_Product_Search_IList(1000, 1000, 1, "" + model.ID, "", "");
+            model.Productlist = Data.Order_Product.Order_Product_Search_IList(1000, 1000, 1, "Order_Id=" + model.ID, "", "");
             string out_trade_no = model.NO;
             string subject = vweb.WebName;
             string body = "";
@@ -63,11 +63,11 @@ namespace Plugin.Orders.Alipay
             XmlDocumentExtender xmlDoc = new XmlDocumentExtender();
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(payttypemodel.PayCode);
-            System.Xml.XmlNode node = xmlDoc.SelectSingleNode("/config/params/item");
+            System.Xml.XmlNode node = xmlDoc.SelectSingleNode("/xml");
             Config projkey = new Config();
-            projkey.Key = xmlDoc.GetSingleNodeValue(node, "config/key");
-            projkey.Partner = xmlDoc.GetSingleNodeValue(node, "config/partner");
-            projkey.Seller_email = xmlDoc.GetSingleNodeValue(node, "config/seller_email");
+            projkey.Key = xmlDoc.GetSingleNodeValue(node, "key");
+            projkey.Partner = xmlDoc.GetSingleNodeValue(node, "partner");
+            projkey.Seller_email = xmlDoc.GetSingleNodeValue(node, "account");
             projkey.Web_url = vweb.WebUrl;
             Service alipay = new Service(projkey);
             string sHtmlText = alipay.Create_direct_pay_by_user(sParaTemp);
@@ -90,9 +90,9 @@ namespace Plugin.Orders.Alipay
         public IList<Module_FieldInfo> GetInputSetting()
         {
             IList<Module_FieldInfo> list = new List<Module_FieldInfo>();
-            list.Add(Service.AddModuleField("keys.Key", "安全检验码(key)", "", "", ""));
-            list.Add(Service.AddModuleField("keys.Partner", "合作商(partner)", "", "", ""));
-            list.Add(Service.AddModuleField("keys.Seller_email", "商家邮箱", "", "", ""));
+            list.Add(Service.AddModuleField("安全检验码(key)", "key", "", "", ""));
+            list.Add(Service.AddModuleField("合作商(partner)", "partner", "", "", ""));
+            list.Add(Service.AddModuleField("商家邮箱", "account", "", "", ""));
 
             return list;
         }
@@ -137,10 +137,10 @@ namespace Plugin.Orders.Alipay
                             {
                                 xmlDoc.LoadXml(ordertypemodel.PayCode);
                                 System.Xml.XmlNode node;
-                                node = xmlDoc.SelectSingleNode("/config/params/item");
-                                keys.Key = xmlDoc.GetSingleNodeValue(node, "config/key");
-                                keys.Partner = xmlDoc.GetSingleNodeValue(node, "config/partner");
-                                keys.Seller_email = xmlDoc.GetSingleNodeValue(node, "config/seller_email");
+                                node = xmlDoc.SelectSingleNode("/xml");
+                                keys.Key = xmlDoc.GetSingleNodeValue(node, "key");
+                                keys.Partner = xmlDoc.GetSingleNodeValue(node, "partner");
+                                keys.Seller_email = xmlDoc.GetSingleNodeValue(node, "account");
                                 keys.Web_url = "";
                             }
                             catch

@@ -19,7 +19,7 @@ namespace Plugin.Orders.Tenpay
         /// <param name="e">A list of event parameters.</param>
         protected void Page_Load(object sender, EventArgs e)
         {
-            OrderInfo OrderModel = Data.Order.Order_GetModel_No(CMSRequest.GetString("orderId"));
+            OrderInfo OrderModel = Data.Order.Order_GetModel_No(CMSRequest.GetString("out_trade_no"));
             if (OrderModel == null)
             {
                 Response.Write("无此订单信息!");
@@ -46,8 +46,8 @@ namespace Plugin.Orders.Tenpay
                 XmlDocumentExtender XmlDoc = new XmlDocumentExtender();
                 XmlDoc.LoadXml(model.PayCode);
                 XmlNode xmlNode = XmlDoc.SelectSingleNode("/xml");
-                config.Bargainor_id = XmlDoc.GetSingleNodeValue(xmlNode, "Tenpay_mch");
-                config.Tenpay_key = XmlDoc.GetSingleNodeValue(xmlNode, "Tenpay_key");
+                config.Bargainor_id = XmlDoc.GetSingleNodeValue(xmlNode, "bargainor_id");
+                config.Tenpay_key = XmlDoc.GetSingleNodeValue(xmlNode, "tenpay_key");
                 config.Web_url = "";
             }
             catch
@@ -75,25 +75,11 @@ namespace Plugin.Orders.Tenpay
                 string trade_state = resHandler.getParameter("trade_state");
                 if ("0".Equals(trade_state))
                 {
-                    if ("0".Equals(discount))
-                    {
-                        Response.Write("success");
-                    }
-                    else
-                    {
-                        Response.Write("<br/>" + "支付失败" + "<br/>");
-                    }
+                    Response.Write("success");
                 }
-                else if ("1".Equals(trade_state))
+                else
                 {
-                    if ("0".Equals(discount))
-                    {
-                        Response.Write("success");
-                    }
-                    else
-                    {
-                        Response.Write("<br/>支付失败：" + Server.HtmlEncode(discount));
-                    }
+                    Response.Write("<br/>支付失败：" + Server.HtmlEncode(trade_state));
                 }
             }
             else

@@ -1,0 +1,276 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Web;
+using System.Xml;
+using Config;
+using Data;
+using Entity;
+using Plugin.Orders;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// PlugIn.dll：余额支付经数据层真扣款；支付宝/财付通的网关替身答“未支付”；按反射从 PlugIn.dll 找到支付插件；SMTP 邮件插件
+    /// </summary>
+    [Collection("Database")]
+    public class PluginTests : IDisposable
+    {
+        private readonly string _name = "p" + Guid.NewGuid().ToString("N") + ".mdb";
+        private readonly string _dataDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
+        private readonly VisitWebInfo _web = new VisitWebInfo { WebId = 1, WebName = "测试站", WebUrl = "http://localhost/" };
+
+        private static string WebFile(string path)
+        {
+            DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(dir.FullName, "wwwroot")))
+                dir = dir.Parent;
+            return Path.Combine(dir.FullName, "wwwroot", path);
+        }
+
+        public PluginTests()
+        {
+            Directory.CreateDirectory(_dataDir);
+            Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"));
+            BaseConfigInfo info = new BaseConfigInfo();
+            info.Dbconnectstring = "Provider = Microsoft.Jet.OLEDB.4.0;Data Source=|DataDirectory|";
+            info.Dbname = "/data/" + _name;
+            info.Dbtype = "access";
+            info.Tableprefix = "cms_";
+            info.Webpath = "/";
+            Assert.True(BaseConfig.SaveConfig(info));
+            DbHelper.ResetDbProvider();
+            XmlDocument doc = new XmlDocument();
+            doc.Load(WebFile("Install/Config/TableList.Config"));
+            Dictionary<string, string> types = new Dictionary<string, string> { { "wint", "INTEGER PRIMARY KEY AUTOINCREMENT" }, { "wchar", "NVARCHAR(255)" },
+                { "nvarchar", "NVARCHAR(255)" }, { "int", "INTEGER DEFAULT 0" }, { "bool", "BIT DEFAULT 0" }, { "currency", "REAL" }, { "double", "REAL" }, { "date", "DATETIME" }, { "memo", "TEXT" } };
+            foreach (XmlNode table in doc.SelectNodes("/TableListInfo/TableList/TableInfo"))
+            {
+                IEnumerable<string> cols = table.SelectNodes("Fieldlist/FieldInfo").Cast<XmlNode>()
+                    .Select(f => "[" + f["FieldName"].InnerText + "] " + types[f["FieldType"].InnerText]);
+                DbHelper.ExecuteNonQuery("CREATE TABLE [cms_" + table["Tablename"].InnerText + "] (" + string.Join(",", cols) + ")");
+            }
+            PaymentGateway.Reset();
+        }
+
+        public void Dispose()
+        {
+            HttpContext.Current = null;
+            PaymentGateway.Reset();
+            foreach (string f in Directory.GetFiles(_dataDir, Path.GetFileNameWithoutExtension(_name) + "*"))
+                File.Delete(f);
+        }
+
+        /// <summary>
+        /// 建会员、支付方式和一张未付订单，返回订单
+        /// </summary>
+        private OrderInfo MakeOrder(string no, float total, float balance, string payCode)
+        {
+            int userId = Data.User.User_Add(new UserInfo { UserName = "u" + no, Balance = balance, Integral = 2, WebGroup_Id = 1, Language_Id = 1, Addtime = DateTime.Now });
+            int payTypeId = Order_PayType.Order_PayType_Add(new Order_PayTypeInfo { PayName = "p" + no, PayCode = payCode, IsUsed = true, WebGroup_Id = 1, Language_Id = 1, Addtime = DateTime.Now });
+            DbHelper.ExecuteNonQuery("INSERT INTO [cms_Order] ([NO],[ProductPrice],[TotalPrice],[User_Id],[PayTypeID],[WebGroup_Id],[Language_Id],[Status],[IsPay],[Addtime]) VALUES (@NO,@P,@P,@U,@T,1,1,1,0,@D)",
+                DbHelper.MakeInParam("@NO", no), DbHelper.MakeInParam("@P", total), DbHelper.MakeInParam("@U", userId), DbHelper.MakeInParam("@T", payTypeId), DbHelper.MakeInParam("@D", DateTime.Now));
+            return Data.Order.Order_GetModel_No(no);
+        }
+
+        /// <summary>
+        /// 当前请求 = 网关跳回的返回页，带这些查询参数
+        /// </summary>
+        private static void Return(IDictionary<string, string> query)
+        {
+            string q = string.Join("&", query.Select(p => p.Key + "=" + HttpUtility.UrlEncode(p.Value)));
+            HttpContext.Current = new HttpContext(new HttpRequest("return_url.aspx", "http://localhost/return_url.aspx", q), new HttpResponse(new StringWriter()));
+        }
+
+        [Fact]
+        public void Balance_PaysOrderFromMemberBalance()
+        {
+            Data.WebConfig.WebConfig_Add(new WebConfigInfo { WebGroup_Id = 1, Language_Id = 1, Type = "webconfig",
+                Xml = "<webconfig><userbalance><item><GradeList>1</GradeList><Discount>10</Discount></item></userbalance></webconfig>" });
+            OrderInfo order = MakeOrder("B1", 30f, 100f, "<xml/>");
+            IOrderOperate pay = new Plugin.Orders.Balance.Balance_Pay();
+
+            Assert.Equal("status=1&NO=B1", pay.GetToPayHtml(order, _web, null));
+            UserInfo user = Data.User.User_GetModel(order.User_Id);
+            Assert.Equal(70f, user.Balance);
+            Assert.Equal(30f, user.ConsumeMoney);
+            Assert.Equal(5, user.Integral);      // 2 + 10 * 30 / 100
+            UserConsumeInfo consume = Assert.Single(Data.UserConsume.UserConsume_Search_IList(0, 10, 1, "User_ID=" + user.ID, "", ""));
+            Assert.Equal(30f, consume.Money);
+            Assert.Equal(order.ID, consume.OrderID);
+            Assert.Equal(2, consume.IncomePayout);
+            Assert.Single(Data.UserIntegral.UserIntegral_Search_IList(0, 10, 1, "User_ID=" + user.ID, "", ""));
+            OrderInfo paid = Data.Order.Order_GetModel(order.ID);
+            Assert.True(paid.IsPay);
+            Assert.Equal((int)OrderStatusEnum.TRADE_SUCCESS, paid.Status);
+
+            // 已付的订单不再扣款
+            Assert.Equal("status=0&NO=B1", pay.GetToPayHtml(paid, _web, null));
+            Assert.Equal(70f, Data.User.User_GetModel(order.User_Id).Balance);
+            Return(new Dictionary<string, string> { { "no", "B1" } });
+            Assert.Equal(order.ID, pay.PayReturn(_web).ID);
+            Return(new Dictionary<string, string> { { "no", "none" } });
+            Assert.Null(pay.PayReturn(_web));
+        }
+
+        [Fact]
+        public void Balance_RefusesWhenBalanceIsShort()
+        {
+            OrderInfo order = MakeOrder("B2", 30f, 10f, "<xml/>");
+            Assert.Equal("status=0&NO=B2", new Plugin.Orders.Balance.Balance_Pay().GetToPayHtml(order, _web, null));
+            Assert.Equal(10f, Data.User.User_GetModel(order.User_Id).Balance);
+            Assert.False(Data.Order.Order_GetModel(order.ID).IsPay);
+            Assert.Equal(0, Data.UserConsume.UserConsume_SearchCount("User_ID=" + order.User_Id));
+        }
+
+        [Fact]
+        public void Alipay_ReturnIsRefusedUnlessTheGatewayStandInSaysPaid()
+        {
+            const string key = "alikey";
+            OrderInfo order = MakeOrder("A1", 19.99f, 0f, "<xml><key>" + key + "</key><partner>2088000000000000</partner><account>shop@example.com</account></xml>");
+            IOrderOperate[] plugins = { new Plugin.Orders.Alipay.Direct_pay(), new Plugin.Orders.Alipay.Trade_create(), new Plugin.Orders.Alipay.Partner_trade() };
+            SortedDictionary<string, string> query = new SortedDictionary<string, string> { { "out_trade_no", "A1" }, { "notify_id", "forged" }, { "trade_status", "TRADE_SUCCESS" } };
+            query["sign"] = Plugin.Orders.Alipay.Submit.BuildMysign(query, key);
+            Return(query);
+            foreach (IOrderOperate p in plugins)
+                Assert.Null(p.PayReturn(_web));     // 签名对，但网关替身答未支付
+
+            string notifyId = PaymentGateway.SetPaid("A1", key);
+            query = new SortedDictionary<string, string> { { "out_trade_no", "A1" }, { "notify_id", notifyId }, { "trade_status", "TRADE_SUCCESS" } };
+            query["sign"] = "0123456789abcdef0123456789abcdef";
+            Return(query);
+            foreach (IOrderOperate p in plugins)
+                Assert.Null(p.PayReturn(_web));     // 签名错
+            query["sign"] = Plugin.Orders.Alipay.Submit.BuildMysign(query, key);
+            Return(query);
+            foreach (IOrderOperate p in plugins)
+                Assert.Equal(order.ID, p.PayReturn(_web).ID);   // 只有测试自己登记的交易才通过
+            Assert.False(Data.Order.Order_GetModel(order.ID).IsPay);
+
+            // 支付请求：表单带 MD5 签名，发货确认按网关的答复
+            string html = plugins[0].GetToPayHtml(order, _web, Order_PayType.Order_PayType_GetModel(order.PayTypeID));
+            Assert.Contains("name=\"sign_type\" value=\"MD5\"", html);
+            Assert.Contains("name=\"seller_email\" value=\"shop@example.com\"", html);
+            Assert.Contains("name=\"total_fee\" value=\"19.99\"", html);
+            order.Status = 2;
+            Assert.True(plugins[1].SendGoods(order, _web, new Order_SendInfoInfo { ExpressCompany = "EMS", SendNo = "E1" }, Order_PayType.Order_PayType_GetModel(order.PayTypeID)));
+            PaymentGateway.Reset();
+            Assert.False(plugins[1].SendGoods(order, _web, new Order_SendInfoInfo { ExpressCompany = "EMS", SendNo = "E1" }, Order_PayType.Order_PayType_GetModel(order.PayTypeID)));
+        }
+
+        [Fact]
+        public void Tenpay_ReturnIsRefusedUnlessTheGatewayStandInSaysPaid()
+        {
+            const string key = "tenkey";
+            OrderInfo order = MakeOrder("T1", 19.99f, 0f, "<xml><bargainor_id>1900000109</bargainor_id><tenpay_key>" + key + "</tenpay_key><goodstype>1</goodstype></xml>");
+            IOrderOperate[] plugins = { new Plugin.Orders.Tenpay.Direct_pay(), new Plugin.Orders.Tenpay.Trade_create(), new Plugin.Orders.Tenpay.Partner_trade() };
+            Func<string, Hashtable> signed = tid =>
+            {
+                Hashtable h = new Hashtable { { "out_trade_no", "T1" }, { "sp_billno", "T1" }, { "transaction_id", tid }, { "total_fee", "1999" }, { "trade_state", "0" } };
+                h["sign"] = Plugin.Orders.Tenpay.TenpayUtil.Sign(h, key);
+                return h;
+            };
+            Return(signed("1900000109201").Cast<DictionaryEntry>().ToDictionary(e => (string)e.Key, e => (string)e.Value));
+            foreach (IOrderOperate p in plugins)
+                Assert.Null(p.PayReturn(_web));
+
+            string tid2 = PaymentGateway.SetPaid("T1", key);
+            Hashtable forged = signed(tid2);
+            forged["total_fee"] = "1";
+            Return(forged.Cast<DictionaryEntry>().ToDictionary(e => (string)e.Key, e => (string)e.Value));
+            foreach (IOrderOperate p in plugins)
+                Assert.Null(p.PayReturn(_web));
+            Return(signed(tid2).Cast<DictionaryEntry>().ToDictionary(e => (string)e.Key, e => (string)e.Value));
+            foreach (IOrderOperate p in plugins)
+                Assert.Equal(order.ID, p.PayReturn(_web).ID);
+            Assert.False(Data.Order.Order_GetModel(order.ID).IsPay);
+
+            // 支付请求：金额以分计、带签名、交易模式为数字
+            string form = plugins[2].GetToPayHtml(order, _web, Order_PayType.Order_PayType_GetModel(order.PayTypeID));
+            Assert.Contains("Key=\"total_fee\" Value=\"1999\"", form);
+            Assert.Contains("Key=\"sp_billno\" Value=\"T1\"", form);
+            Assert.Contains("Key=\"trade_mode\" Value=\"2\"", form);
+            Assert.Contains("Key=\"sign_type\" Value=\"MD5\"", form);
+            Assert.Contains("Key=\"sign\" Value=\"", form);
+        }
+
+        [Fact]
+        public void PlugInDll_LoadedByReflection_ListsThePaymentPlugins()
+        {
+            // 同后台的加载方式：Assembly.LoadFrom(bin 目录 + DllFileName)，按类名 GetType、Activator.CreateInstance
+            Assembly assembly = Assembly.LoadFrom(WebFile("bin/PlugIn.dll"));
+            List<string> found = new List<string>();
+            foreach (Type t in assembly.GetTypes())
+            {
+                object attr = t.GetCustomAttributes(false).FirstOrDefault(a => a.GetType().FullName == "Plugin.Orders.OrderOperateAttribute");
+                if (attr != null && t.GetInterface("Plugin.Orders.IOrderOperate") != null)
+                {
+                    Assert.Equal("PlugIn.dll", attr.GetType().GetProperty("DllFileName").GetValue(attr, null));
+                    found.Add(t.FullName + "|" + attr.GetType().GetProperty("Marked").GetValue(attr, null));
+                }
+            }
+            found.Sort(StringComparer.Ordinal);
+            Assert.Equal(new[] {
+                "Plugin.Orders.Alipay.Direct_pay|alipay_direct_pay", "Plugin.Orders.Alipay.Partner_trade|alipay_partner_trade",
+                "Plugin.Orders.Alipay.Trade_create|alipay_trade_create", "Plugin.Orders.Balance.Balance_Pay|balance_pay",
+                "Plugin.Orders.Tenpay.Direct_pay|tenpay_direct_pay", "Plugin.Orders.Tenpay.Partner_trade|tenpay_partner_trade",
+                "Plugin.Orders.Tenpay.Trade_create|tenpay_trade_create" }, found);
+            object plugin = Activator.CreateInstance(assembly.GetType("plugin.orders.balance.balance_pay", false, true));
+            Assert.NotNull(plugin.GetType().GetInterface("Plugin.Orders.IOrderOperate"));
+            Assert.NotNull(Assembly.Load("PlugIn").GetType("Plugin.Mail.SmtpMail", false).GetInterface("Plugin.Mail.ISmtpMail"));
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task SmtpMail_SendsThroughAnSmtpServer()
+        {
+            TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            int port = ((IPEndPoint)server.LocalEndpoint).Port;
+            StringBuilder received = new StringBuilder();
+            System.Threading.Tasks.Task serve = System.Threading.Tasks.Task.Run(() =>
+            {
+                using (TcpClient c = server.AcceptTcpClient())
+                using (StreamReader r = new StreamReader(c.GetStream()))
+                using (StreamWriter w = new StreamWriter(c.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
+                {
+                    w.WriteLine("220 test");
+                    string line;
+                    bool data = false;
+                    while ((line = r.ReadLine()) != null)
+                    {
+                        received.AppendLine(line);
+                        if (data) { if (line == ".") { data = false; w.WriteLine("250 ok"); } continue; }
+                        string cmd = line.Length >= 4 ? line.Substring(0, 4).ToUpper() : line.ToUpper();
+                        if (cmd == "DATA") { data = true; w.WriteLine("354 go"); }
+                        else if (cmd == "QUIT") { w.WriteLine("221 bye"); break; }
+                        else w.WriteLine("250 ok");
+                    }
+                }
+            });
+            Plugin.Mail.ISmtpMail mail = new Plugin.Mail.SmtpMail();
+            mail.MailDomain = "127.0.0.1";
+            mail.MailDomainPort = port;
+            mail.From = "shop@example.com";
+            mail.FromName = "Shop";
+            mail.Subject = "Hello";
+            mail.Body = "<b>Body text</b>";
+            mail.Html = true;
+            Assert.False(mail.Send());   // 没有收件人
+            Assert.True(mail.AddRecipient("user@example.com"));
+            Assert.True(mail.Send());
+            Assert.Same(serve, await System.Threading.Tasks.Task.WhenAny(serve, System.Threading.Tasks.Task.Delay(5000)));
+            server.Stop();
+            string log = received.ToString();
+            Assert.Contains("RCPT TO:<user@example.com>", log);
+            Assert.Contains("text/html", log);
+            Assert.True(log.Contains("<b>Body text</b>") || log.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("<b>Body text</b>"))), log);
+        }
+    }
+}
