@@ -33,10 +33,6 @@ namespace Common
             {
                 return HttpContext.Current.Server.MapPath("~/" + rel);
             }
-            if (HostingEnvironment.IsHosted)
-            {
-                return HostingEnvironment.MapPath("~/" + rel);
-            }
             return Path.Combine(root, rel.Replace('/', Path.DirectorySeparatorChar));
         }
 

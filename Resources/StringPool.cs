@@ -13,7 +13,7 @@ namespace Resources
             { 270, "~/bin/Data.dll" },
             { 302, "<li><font color=red>/Config/DB.config 不可写或没有放置正确，相关问题详见安装文档！</font></li>" },
             { 430, "<li>对 DB.config 验证通过！</li>" },
-            { 496, "Config,Data,Template,UploadFiles,Plugins,App_Data" },
+            { 496, "Config,data,Template,UploadFiles,Plugins,App_Data" }, // data 小写：与 /data/WebSite.config、数据库文件同一目录
             { 602, "<li><font color=red>对 " },
             { 646, " 目录没有写入和删除权限！</font></li>" },
             { 688, "<li>对 " },
@@ -55,7 +55,7 @@ namespace Resources
             { 1782, "systemfile.aspx" },
             { 1816, "systemfile.aspx" },
             { 1850, " " },
-            { 1856, "~/Data/WebSite.config" },
+            { 1856, "~/data/WebSite.config" },
             { 1908, "_" }, // AdminCookieKey 后缀
             { 1914, "master" },
             { 1930, "Data Source={0};User ID={1};Password={2};Initial Catalog={3};Pooling=true;" },

@@ -11,6 +11,14 @@ namespace WebSite
     public class RewritePage : Page
     {
         /// <summary>
+        /// 站点页面首次使用时启动计划任务
+        /// </summary>
+        static RewritePage()
+        {
+            Schedule.EventManager.Start();
+        }
+
+        /// <summary>
         /// 后台当前语言 ID
         /// </summary>
         public static int LanguageID

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Numerics;
-using System.Reflection;
-using System.Text;
 using Config;
 using Data;
 using Entity;
@@ -13,7 +11,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 站点运行时：按域名找站点、WebBI 大数运算、静态页生成、计划任务配置（临时 SQLite 数据库）
+    /// 站点运行时：按域名找站点、WebBI 大数运算、静态页生成、计划任务（安装程序建的临时 SQLite 数据库）
     /// </summary>
     [Collection("Database")]
     public class WebSiteTests : IDisposable
@@ -23,23 +21,11 @@ namespace Tests
 
         public WebSiteTests()
         {
-            Directory.CreateDirectory(Path.Combine(_root, "data"));
             Directory.CreateDirectory(Path.Combine(_root, "Config"));
-            BaseConfigInfo info = new BaseConfigInfo();
-            info.Dbconnectstring = "Provider = Microsoft.Jet.OLEDB.4.0;Data Source=|DataDirectory|";
-            info.Dbname = "/data/" + _name;
-            info.Dbtype = "access";
-            info.Tableprefix = "cms_";
-            info.Webpath = "/";
-            Assert.True(BaseConfig.SaveConfig(info));
-            DbHelper.ResetDbProvider();
             string filter = Path.Combine(_root, "Config", "Filter.config");
             if (!File.Exists(filter))
                 File.WriteAllText(filter, "<?xml version=\"1.0\"?><FilterConfigInfo><Filterstring></Filterstring><Isused>false</Isused></FilterConfigInfo>");
-            foreach (Type t in new Type[] { typeof(WebGroupInfo), typeof(LanguageInfo), typeof(TemplateInfo), typeof(ChannelInfo), typeof(Module_ContentInfo), typeof(TagInfo), typeof(LanguageFieldInfo), typeof(TaskInfo) })
-            {
-                CreateTable(t);
-            }
+            DataTablesTests.InstallAccessDb(_name);
             WebSiteDictionary.ResetWebSite();
         }
 
@@ -48,23 +34,6 @@ namespace Tests
             WebSiteDictionary.ResetWebSite();
             foreach (string f in Directory.GetFiles(Path.Combine(_root, "data"), Path.GetFileNameWithoutExtension(_name) + "*"))
                 File.Delete(f);
-        }
-
-        /// <summary>
-        /// 按实体的简单属性建表（表名 cms_ + 实体名去掉 Info）
-        /// </summary>
-        private static void CreateTable(Type t)
-        {
-            StringBuilder sql = new StringBuilder("CREATE TABLE [cms_" + t.Name.Substring(0, t.Name.Length - 4) + "] ([ID] INTEGER PRIMARY KEY AUTOINCREMENT");
-            foreach (PropertyInfo p in t.GetProperties())
-            {
-                Type pt = p.PropertyType;
-                if (p.Name.Equals("ID", StringComparison.OrdinalIgnoreCase) || !p.CanWrite || !(pt.IsPrimitive || pt == typeof(string) || pt == typeof(DateTime)))
-                    continue;
-                string type = pt == typeof(string) ? "NTEXT" : pt == typeof(DateTime) ? "DATETIME" : pt == typeof(bool) ? "BIT" : pt == typeof(float) || pt == typeof(double) ? "REAL" : "INTEGER";
-                sql.Append(", [" + p.Name + "] " + type);
-            }
-            DbHelper.ExecuteNonQuery(sql.Append(")").ToString());
         }
 
         private static int AddSite(string name, string url, params string[] languagePaths)
@@ -122,6 +91,13 @@ namespace Tests
             Assert.Null(WebSiteDictionary.GetVisitWeb("b.example.org", "/"));
             Assert.Null(WebSiteDictionary.GetVisitWeb("www.d.com", "/"));
 
+            // 新加的站点与语言在重置缓存后才看得到
+            int d = AddSite("D", "www.d.com", "", "jp");
+            Assert.Null(WebSiteDictionary.GetVisitWeb("www.d.com", "/"));
+            WebSiteDictionary.ResetWebSite();
+            Assert.Equal("Djp", WebSiteDictionary.GetVisitWeb("www.d.com", "/jp/").LanguageInfo.LanguageName);
+            Assert.Equal(d, WebSiteDictionary.GetWebList["www.d.com"].WebId);
+
             // 改域名后按新域名找到，旧域名找不到
             WebGroupInfo g = WebGroup.WebGroup_GetModel(c);
             g.WebUrl = "new.c.net";
@@ -130,7 +106,7 @@ namespace Tests
             Assert.Equal(c, WebSiteDictionary.GetVisitWeb("new.c.net", "/").WebId);
             WebSiteDictionary.Remove_WebLanguage_Webgroup("http://new.c.net");
             Assert.Null(WebSiteDictionary.GetVisitWeb("new.c.net", "/"));
-            Assert.Equal(2, WebSiteDictionary.GetWebList.Count);
+            Assert.Equal(3, WebSiteDictionary.GetWebList.Count);
         }
 
         [Fact]
@@ -164,7 +140,7 @@ namespace Tests
         }
 
         [Fact]
-        public void CreatHtml_WritesChannelAndDetailPagesFromTheLanguageTemplate()
+        public void CreatHtml_WritesHomeChannelAndDetailPages_AndTheScheduledUpdateRewritesThemAfterAChange()
         {
             int web = AddSite("Site", "www.html.com", "cn");
             LanguageInfo lang = Language.Language_GetModel(1);
@@ -181,6 +157,8 @@ namespace Tests
             Directory.CreateDirectory(tplDir);
             File.WriteAllText(Path.Combine(tplDir, "news_list.html"), "<h1>{$Channel.ChannelName}</h1>{$ContentList}");
             File.WriteAllText(Path.Combine(tplDir, "news_detail.html"), "<title>{$Content.Title} - {$Web.WebName}</title>{$Content.Content}");
+            File.WriteAllText(Path.Combine(tplDir, "home.html"), "<h1>{$Web.WebName}</h1>{$ChannelNav}");
+            Channel.Channel_Add(new ChannelInfo { ChannelName = "首页", NodePath = "ChannelLay", PageHomeTemplate = "home.html", WebGroup_Id = web, Language_Id = lang.ID });
 
             ChannelInfo ch = new ChannelInfo();
             ch.ChannelName = "新闻";
@@ -190,6 +168,7 @@ namespace Tests
             ch.PageDetailTemplate = "news_detail.html";
             ch.RewriteList = "list.aspx";
             ch.IsShow = true;
+            ch.ShowIndex = true;
             ch.WebGroup_Id = web;
             ch.Language_Id = lang.ID;
             ch.Addtime = DateTime.Now;
@@ -223,16 +202,36 @@ namespace Tests
             p.Add("_time", 0);
             p.Add("_starttime", DateTime.MinValue);
             p.Add("_endtime", DateTime.MaxValue);
+            WebAction.CreatHomeHtml(p);
             WebAction.CreatChannelHtml(p);
             WebAction.CreatDetailHtml(p);
 
+            string home = Path.Combine(_root, "cn", "index.html");
             string list = Path.Combine(_root, "cn", "news", "list.html");
             string detail = Path.Combine(_root, "cn", "news", "detail_" + mc.ID + ".html");
             try
             {
                 Assert.Equal("<h1>新闻</h1><ul><li><a href=\"/cn/news/detail_" + mc.ID + ".html\">第一篇</a></li></ul>", File.ReadAllText(list));
                 Assert.Equal("<title>第一篇 - Site</title>关于<a href=\"/tag/cms.html\" title=\"CMS\">CMS</a>的介绍", File.ReadAllText(detail));
+                Assert.Equal("<h1>Site</h1><ul><li><a href=\"/cn/news/list.html\">新闻</a></li></ul>", File.ReadAllText(home));
                 Assert.Empty(WebAction.WorkOnLine);
+
+                // 改栏目名和标题后，计划任务“系统更新”（类型 0）按任务的栏目重写栏目页和详细页
+                ch.ChannelName = "要闻";
+                Channel.Channel_Update(ch);
+                WebSiteDictionary.Update_ChannelPath(ch);
+                mc.Title = "第一篇(改)";
+                Module_Content.Module_Content_Update(mc);
+                TaskInfo task = new TaskInfo { TaskName = "更新", TaskType = "0", Hour = 4, Minute = 5, DayOfWeek = 7, Language_Id = lang.ID, WebGroup_Id = web,
+                    TaskXml = "<?xml version=\"1.0\" encoding=\"utf-8\"?><ServerInfo><channel>," + ch.ID + "</channel><time>0</time><starttime>1900-1-1</starttime><endtime>1900-1-1</endtime></ServerInfo>" };
+                Data.Task.Task_Add(task);
+                File.WriteAllText(Path.Combine(_root, "Config", "event.config"), "<?xml version=\"1.0\"?><ScheduleConfigInfo><enabled>false</enabled><events /></ScheduleConfigInfo>");
+                Assert.True(WebSite.Schedule.EventManager.SaveTaskToConfig());
+                Assert.Equal(1, WebSite.Schedule.EventManager.Execute(new DateTime(2024, 3, 6, 4, 5, 0)));
+                WebAction.CreatHomeHtml(p);
+                Assert.Equal("<h1>要闻</h1><ul><li><a href=\"/cn/news/detail_" + mc.ID + ".html\">第一篇(改)</a></li></ul>", File.ReadAllText(list));
+                Assert.StartsWith("<title>第一篇(改) - Site</title>", File.ReadAllText(detail));
+                Assert.Contains(">要闻</a>", File.ReadAllText(home));
 
                 WebAction.DelDetailHtml(p);
                 Assert.False(File.Exists(detail));
@@ -246,7 +245,7 @@ namespace Tests
         }
 
         [Fact]
-        public void SaveTaskToConfig_WritesEachTaskAsAnEvent()
+        public void ScheduledBackup_RunsAtItsTime_FromTheTaskWrittenToEventConfig()
         {
             string file = Path.Combine(_root, "Config", "event.config");
             File.WriteAllText(file, "<?xml version=\"1.0\"?><ScheduleConfigInfo><enabled>false</enabled><events><Event key=\"sys\" hour=\"1\" minute=\"0\" type=\"x\" enabled=\"true\" is_system_event=\"true\" /></events></ScheduleConfigInfo>");
@@ -268,6 +267,17 @@ namespace Tests
             Assert.Contains("type=\"DataBase\"", xml);
             Assert.Contains("hour=\"3\"", xml);
             Assert.Contains("<enabled>true</enabled>", xml);
+
+            // 备份页的星期 2 为周一（2024-01-01）；别的分钟、别的星期、未知类型的系统事件都不执行
+            Assert.Equal(0, WebSite.Schedule.EventManager.Execute(new DateTime(2024, 1, 1, 3, 29, 0)));
+            Assert.Equal(0, WebSite.Schedule.EventManager.Execute(new DateTime(2024, 1, 2, 3, 30, 0)));
+            Assert.Equal(0, WebSite.Schedule.EventManager.Execute(new DateTime(2024, 1, 1, 1, 0, 0)));
+            string backup = Path.Combine(_root, "data", "20240101033000.config");
+            Assert.False(File.Exists(backup));
+            Assert.Equal(1, WebSite.Schedule.EventManager.Execute(new DateTime(2024, 1, 1, 3, 30, 0)));
+            Assert.True(new FileInfo(backup).Length > 0);
+            File.Delete(backup);
+            Assert.Equal(new DateTime(2024, 1, 1, 3, 30, 0), Data.Task.Task_GetModel(task.ID).LastTime);
         }
     }
 }

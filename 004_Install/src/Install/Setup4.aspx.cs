@@ -64,8 +64,9 @@ namespace Install
             Webmanage = Common.CMSRequest.GetFormString(StringPool.sHwEMWMAq(9812)).ToLower().Trim();
             Webicp = Common.CMSRequest.GetFormString(StringPool.sHwEMWMAq(9834));
             Username = Common.CMSRequest.GetFormString(StringPool.sHwEMWMAq(9850));
+            Email = Common.CMSRequest.GetFormString("email");
 
-            if (Config.BaseConfig.GetDbType == StringPool.sHwEMWMAq(9870) && !Common.Utils.FileExists(Common.Utils.GetMapPath(Config.BaseConfig.GetDBName)))
+            if (string.Equals(Config.BaseConfig.GetDbType, StringPool.sHwEMWMAq(9870), StringComparison.OrdinalIgnoreCase) && !Common.Utils.FileExists(Common.Utils.GetMapPath(Config.BaseConfig.GetDBName)))
             {
                 ErrorMsg = string.Concat(new string[] { StringPool.sHwEMWMAq(9886), Config.BaseConfig.GetDBName, StringPool.sHwEMWMAq(9934), Config.BaseConfig.GetDBName, StringPool.sHwEMWMAq(9980) });
                 return;
@@ -73,7 +74,7 @@ namespace Install
 
             string password = Common.CMSRequest.GetFormString(StringPool.sHwEMWMAq(9992));
             string password2 = Common.CMSRequest.GetFormString(StringPool.sHwEMWMAq(10012));
-            Addtest = StringPool.sHwEMWMAq(10040);
+            Addtest = Common.CMSRequest.GetFormString("addtest");
             mulitweb = Common.CMSRequest.GetFormInt(StringPool.sHwEMWMAq(10046));
             mulitlanguage = Common.CMSRequest.GetFormInt(StringPool.sHwEMWMAq(10066));
 
@@ -101,7 +102,7 @@ namespace Install
             {
                 ErrorMsg += StringPool.sHwEMWMAq(10420);
             }
-            if (ErrorMsg != "")
+            if (!string.IsNullOrEmpty(ErrorMsg))
             {
                 ErrorMsg = StringPool.sHwEMWMAq(10492) + ErrorMsg + StringPool.sHwEMWMAq(10538);
                 return;
@@ -110,7 +111,6 @@ namespace Install
             Config.WebSiteConfigInfo siteConfig = Config.WebSiteConfig.GetConfig();
             siteConfig.Adminname = Username;
             siteConfig.Gzip = true;
-            siteConfig.Installation = true;
             siteConfig.Webclosed = false;
             siteConfig.Webcloseintro = "";
             siteConfig.Mulitwebgroup = (mulitweb == 0) ? false : (true);
@@ -156,7 +156,7 @@ namespace Install
             language.TemplateId = 0;
             language.WebGroup_ID = webGroup.ID;
             language.ID = Data.Language.Language_Add(language);
-            if (webGroup.ID < 1)
+            if (language.ID < 1)
             {
                 ErrorMsg = StringPool.sHwEMWMAq(10766);
                 return;
@@ -172,7 +172,7 @@ namespace Install
             admingroup.Powerstr = "";
             admingroup.WebGroup_Id = webGroup.ID.ToString();
             admingroup.Id = Data.AdminGroup.AdminGroup_Add(admingroup);
-            if (webGroup.ID < 1)
+            if (admingroup.Id < 1)
             {
                 ErrorMsg = StringPool.sHwEMWMAq(10846);
                 return;
@@ -193,6 +193,11 @@ namespace Install
             adminuser.Sex = "";
             adminuser.Username = Username;
             adminuser.Id = Data.AdminUser.AdminUser_Add(adminuser);
+            if (adminuser.Id < 1)
+            {
+                ErrorMsg = "<li>建立管理员失败，请检查数据库是否创建成功！</li>";
+                return;
+            }
             #endregion
 
             #region 建立模板配置表
@@ -202,11 +207,16 @@ namespace Install
             template.TemplatePath = StringPool.sHwEMWMAq(10976);
             template.WebGroup_Id = webGroup.ID;
             template.ID = Data.Template.Template_Add(template);
+            if (template.ID < 1)
+            {
+                ErrorMsg = "<li>建立模板配置失败，请检查数据库是否创建成功！</li>";
+                return;
+            }
             WebSite.WebSiteDictionary.Update_WebLanguage_Template(template);
             #endregion
 
             #region 建立站点配置表
-            List<Config.WebGroupConfigInfo> List = Config.WebGroupConfig.GetWeblist;
+            List<Config.WebGroupConfigInfo> List = Config.WebGroupConfig.GetWeblist ?? new List<Config.WebGroupConfigInfo>();
             int webId = webGroup.ID;
             if (Config.WebGroupConfig.GetWebGroupDic.ContainsKey(webId))
             {
@@ -237,6 +247,8 @@ namespace Install
             {
                 Config.WebGroupConfig.ResetRealConfig();
             }
+            siteConfig.Installation = true;
+            Config.WebSiteConfig.SaveConfig(siteConfig);
             #endregion
 
             #region 建立菜单
@@ -254,16 +266,9 @@ namespace Install
 
             Config.SubMenuListInfo sub = tag.SubMenulist[tag.SubMenulist.Count - 1];
             ThrMenuTagAdd(ref sub, StringPool.sHwEMWMAq(11724), StringPool.sHwEMWMAq(11744), StringPool.sHwEMWMAq(11802), StringPool.sHwEMWMAq(11822));
-            tag.SubMenulist[tag.SubMenulist.Count - 1] = sub;
-            sub = tag.SubMenulist[tag.SubMenulist.Count - 1];
             ThrMenuTagAdd(ref sub, StringPool.sHwEMWMAq(11844), StringPool.sHwEMWMAq(11864), StringPool.sHwEMWMAq(11928), StringPool.sHwEMWMAq(11948));
-            tag.SubMenulist[tag.SubMenulist.Count - 1] = sub;
-            sub = tag.SubMenulist[tag.SubMenulist.Count - 1];
             ThrMenuTagAdd(ref sub, StringPool.sHwEMWMAq(11970), StringPool.sHwEMWMAq(11990), StringPool.sHwEMWMAq(12052), StringPool.sHwEMWMAq(12072));
-            tag.SubMenulist[tag.SubMenulist.Count - 1] = sub;
-            sub = tag.SubMenulist[tag.SubMenulist.Count - 1];
             ThrMenuTagAdd(ref sub, StringPool.sHwEMWMAq(12094), StringPool.sHwEMWMAq(12110), StringPool.sHwEMWMAq(12166), StringPool.sHwEMWMAq(12182));
-            tag.SubMenulist[tag.SubMenulist.Count - 1] = sub;
 
             tag.TagName = StringPool.sHwEMWMAq(12204);
             tag.Title = StringPool.sHwEMWMAq(12212);
@@ -390,7 +395,7 @@ namespace Install
             if (Addtest == StringPool.sHwEMWMAq(17612))
             {
                 string dbType = Config.BaseConfig.GetDbType;
-                if (dbType == StringPool.sHwEMWMAq(17618))
+                if (string.Equals(dbType, StringPool.sHwEMWMAq(17618), StringComparison.OrdinalIgnoreCase))
                 {
                     try
                     {
@@ -405,8 +410,9 @@ namespace Install
                             }
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        Session["installerror"] = "<li>导入测试数据出错：" + Server.HtmlEncode(ex.Message) + "</li>";
                     }
                 }
                 else
@@ -424,8 +430,9 @@ namespace Install
                             }
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        Session["installerror"] = "<li>导入测试数据出错：" + Server.HtmlEncode(ex.Message) + "</li>";
                     }
                 }
             }

@@ -31,8 +31,10 @@ namespace Install
         {
             _webPath = dbname;
             _DbTypeString = dbtype;
-            _Catalog = new ADOX.CatalogClass();
             _TablePrefix = prefix;
+            _NowIndex = 0;
+            _Count = 0;
+            _ErrorMsg = "";
         }
 
         /// <summary>
@@ -73,13 +75,13 @@ namespace Install
                 if (BaseConfig.GetTablePrefix.ToLower() == "cms_")
                     DbHelper.ExecuteCommandWithSplitter(sql.ToString());
                 else
-                    DbHelper.ExecuteCommandWithSplitter(sql.ToString().Replace("cms_", BaseConfig.GetTablePrefix));
+                    DbHelper.ExecuteCommandWithSplitter(sql.ToString().Replace("[cms_", "[" + BaseConfig.GetTablePrefix));
 
 
                 _NowIndex = 1;
                 sql.Length = 0;
 
-                System.IO.StreamReader sr1 = new System.IO.StreamReader(Common.Utils.GetMapPath("Install/Sql/CreatTable/CreatMsSql.sql"), System.Text.Encoding.UTF8);
+                System.IO.StreamReader sr1 = new System.IO.StreamReader(Common.Utils.GetMapPath("Install/Sql/CreatTable/MsSqlData.sql"), System.Text.Encoding.UTF8);
                 try
                 {
                     sql.Append(sr1.ReadToEnd());
@@ -91,9 +93,9 @@ namespace Install
                         sr1.Dispose();
                 }
                 if (BaseConfig.GetTablePrefix.ToLower() == "cms_")
-                    DbHelper.ExecuteCommandWithSplitter(sql.ToString().Trim().Replace("CREATE TABLE [dbo].[cms_", "INSERT INTO [dbo].[cms_"));
+                    DbHelper.ExecuteCommandWithSplitter(sql.ToString().Trim());
                 else
-                    DbHelper.ExecuteCommandWithSplitter(sql.ToString().Trim().Replace("CREATE TABLE [dbo].[cms_", "INSERT INTO [dbo].[cms_").Replace("cms_", BaseConfig.GetTablePrefix));
+                    DbHelper.ExecuteCommandWithSplitter(sql.ToString().Trim().Replace("[cms_", "[" + BaseConfig.GetTablePrefix));
 
                 _NowIndex = 2;
             }
@@ -113,9 +115,9 @@ namespace Install
                 string dbFilePath = GetDbFilePath();
                 if (dbFilePath == null)
                     throw new ArgumentException("数据库文件名无效: " + _webPath);
-                System.Data.OleDb.OleDbConnectionStringBuilder connBuilder = new System.Data.OleDb.OleDbConnectionStringBuilder();
-                connBuilder.Provider = "Microsoft.Jet.OLEDB.4.0";
-                connBuilder.DataSource = dbFilePath;
+                System.Data.Common.DbConnectionStringBuilder connBuilder = new System.Data.Common.DbConnectionStringBuilder(); // Mono 没有 OleDbConnectionStringBuilder
+                connBuilder["Provider"] = "Microsoft.Jet.OLEDB.4.0";
+                connBuilder["Data Source"] = dbFilePath;
                 this._Catalog = new ADOX.CatalogClass();
                 this._Catalog.Create(connBuilder.ToString());
                 ADODB.Connection ADOXConnection = this._Catalog.ActiveConnection as ADODB.Connection;
@@ -162,8 +164,6 @@ namespace Install
                             case "int":
                                 column.Type = ADOX.DataTypeEnum.adInteger;
                                 column.Name = field.FieldName;
-                                column.Precision = 3;
-                                column.NumericScale = 2;
                                 column.Properties["Default"].Value = 0;
                                 if (!Utils.StrIsNullOrEmpty(field.DefaultValue))
                                     column.Properties["Default"].Value = Utils.StrToInt(field.DefaultValue);
@@ -237,7 +237,7 @@ namespace Install
 
                 _BaseConfigInfo.Dbconnectstring = "Provider = Microsoft.Jet.OLEDB.4.0;Data Source=|DataDirectory|";
                 _BaseConfigInfo.Dbname = "/data/" + _webPath;
-                _BaseConfigInfo.Dbtype = _DbTypeString;
+                _BaseConfigInfo.Dbtype = "Access";
                 _BaseConfigInfo.Tableprefix = _TablePrefix;
                 _BaseConfigInfo.Webpath = "/";
 
@@ -256,7 +256,6 @@ namespace Install
             {
                 _ErrorMsg = "创建Access过程中 产生错误！原因：<br>请检查相关配置后再试<br>" + err.ToString() + "<br>请将此报错信息复制报告问题！<br>";
             }
-            Thread.CurrentThread.Abort();
         }
 
         /// <summary>

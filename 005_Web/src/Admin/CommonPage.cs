@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using WebSite;
 using System.Web.UI;
-using Web.Admin.Resource;
-using Plugin.Management;
 using Config;
 using Entity;
 using System.Web;
@@ -47,7 +45,7 @@ namespace Web.Admin
                 {
                     return;
                 }
-                Response.Write(bodyhtml + Resource.english.plugin.PluginForm.PluginForm_js + (new PluginInfo()).ToJson() + @"</script>" + bodyendhtml);
+                Response.Write(bodyhtml + "<script>alert('" + HTMLEncode("没有权限!") + "');history.go(-1);</script>没有权限!" + bodyendhtml);
                 Response.End();
                 return;
             }
@@ -67,7 +65,7 @@ namespace Web.Admin
             {
                 webinfo = new VisitWebInfo();
             }
-            Response.Write(bodyhtml + Resource.english.plugin.PluginForm.PluginForm_js + webinfo.ToJson() + @"</script>" + bodyendhtml);
+            Response.Redirect(ManagePath + "Login.aspx?ActionUrl=" + Server.UrlEncode(Request.RawUrl));
             Response.End();
         }
 

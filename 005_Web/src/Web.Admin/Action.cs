@@ -6,7 +6,6 @@ using Data;
 using Common;
 using Entity;
 using Cache;
-using BLL = Business;
 namespace Web.Admin
 {
     public partial class Action : IHttpHandler, IRequiresSessionState
@@ -20,19 +19,10 @@ namespace Web.Admin
             return true;
         }
         
-        protected bool CheckCreatorPowerBool()
-        {
-            if (!CheckIsCreator())
-            {
-                return false;
-            }
-            return true;
-        }
-        
         private void CheckPower(string powerName)
         {
             if (!HasPower(powerName))
-                RedirectMessage("只允许 POST 提交表单!");
+                RedirectMessage("没有权限!");
         }
         
         private void CheckCreatorPower()
@@ -51,7 +41,7 @@ namespace Web.Admin
             }
             int num = DeleteFiles("/temp/" + t + "/");
             if (num > 0)
-                RedirectMessage("成功清除 {0} 个文件!");
+                RedirectMessage(string.Format("成功清除 {0} 个文件!", num));
             else
                 RedirectMessage("无任何文件需清除!");
         }
@@ -89,7 +79,7 @@ namespace Web.Admin
                 ClearCacheByIds(filericha);
                 ClearFilesByIds(filericha);
             }
-            RedirectMessage("获取 IIS 版本失败请尝试浏览器插件重试!");
+            RedirectMessage("缓存已清除!");
         }
         
         private void DeleteAdmin(HttpContext context)
@@ -108,30 +98,30 @@ namespace Web.Admin
             foreach (string item in s1.Split(','))
             {
                 int num3 = StrToInt(item);
-                AdminUserInfo adminInfo = BLL.Administrator.Instance[num3];
+                AdminUserInfo adminInfo = Data.AdminUser.AdminUser_GetModel(num3);
                 if (adminInfo == null)
                 {
                     continue;
                 }
-                if (adminInfo.UserName.ToLower() == CreatorName.ToLower())
+                if (adminInfo.Username.ToLower() == CreatorName.ToLower())
                 {
                     RedirectMessage("不能操作创始人!");
                 }
                 if (CheckIsCreator())
                 {
-                    if (BLL.Administrator.Instance.Delete(num3) > 0)
+                    if (Data.AdminUser.AdminUser_Delete(num3) > 0)
                         RedirectMessage("删除成功!");
                     else
                         RedirectMessage("删除失败!");
                     continue;
                 }
                 CheckPower("delete");
-                AdminGroupInfo groupInfo = BLL.AdminGroup.Instance[adminInfo.GID];
+                AdminGroupInfo groupInfo = Data.AdminGroup.AdminGroup_GetModel(adminInfo.GroupId);
                 if (groupInfo == null)
                 {
                     RedirectMessage("管理组不存在!");
                 }
-                if (("," + groupInfo.Path + ",").IndexOf("," + AdminGID + ",") < 0)
+                if (("," + groupInfo.Id + ",").IndexOf("," + AdminGID + ",") < 0)
                 {
                     RedirectMessage("权限不足!");
                 }
@@ -148,7 +138,7 @@ namespace Web.Admin
                 httpCookie.Expires=DateTime.Now.AddDays(-1);
                 e.Response.Cookies.Add(httpCookie);
             }
-            e.Response.Redirect("login.aspx");
+            e.Response.Redirect("Login.aspx");
         }
     }
 }

@@ -32,7 +32,6 @@ namespace Install
 			StringBuilder stringBuilder = new StringBuilder();
 			AppendText(stringBuilder, Resources.StringPool.sHwEMWMAq(258));
 			GetHttpContext();
-			GetMapPath(Resources.StringPool.sHwEMWMAq(270));
 			AppendText(stringBuilder, IISSystemBINCheck(ref error));
 			if (HasRootDntconfig())
 			{
@@ -179,21 +178,13 @@ namespace Install
 				{
 					text = (string)GetMapPath(Resources.StringPool.sHwEMWMAq(1654));
 				}
-				if (CommonFileExists(text))
-				{
-					StreamReader streamReader = new StreamReader(text);
-					string text2 = (string)ReadToEnd2(streamReader);
-					CloseReader(streamReader);
-					text2 = (string)ConcatStrings(text2, Resources.StringPool.sHwEMWMAq(1702));
-					StreamWriter streamWriter = new StreamWriter(text, false);
-					WriteText(streamWriter, text2);
-					CloseWriter(streamWriter);
-					result = true;
-				}
-				else
-				{
-					result = false;
-				}
+				// 在配置文件旁写一个临时文件再删除，以检测目录可写（不改动配置文件本身）
+				text = (string)ConcatStrings(text, NewGuid().ToString());
+				StreamWriter streamWriter = new StreamWriter(text, false);
+				WriteText(streamWriter, Resources.StringPool.sHwEMWMAq(1702));
+				CloseWriter(streamWriter);
+				DeleteFile(text);
+				result = true;
 			}
 			catch
 			{
@@ -327,6 +318,7 @@ namespace Install
 					{
 						DisposeObject(streamReader);
 					}
+					DeleteFile(path);
 				}
 			}
 			catch
@@ -340,6 +332,7 @@ namespace Install
 		public static string CheckDBConnection(string sqlserver, string sqlUsername, string sqlPassword, string dbName)
 		{
 			string errMsg = "";
+			SqlConnection connection = new SqlConnection();
 			if (IsNullOrEmpty(dbName))
 			{
 				dbName = Resources.StringPool.sHwEMWMAq(1914);
@@ -404,6 +397,7 @@ namespace Install
 		public static void ExcuteSQL(string commandText, string connectionString)
 		{
 			SqlCommand sqlCommand = new SqlCommand();
+			SqlConnection connection = new SqlConnection();
 			try
 			{
 				try
@@ -417,14 +411,14 @@ namespace Install
 					sqlCommand = new SqlCommand(commandText, connection);
 					ExecuteNonQuery2(sqlCommand);
 				}
-				catch (SqlException ex)
+				catch (SqlException)
 				{
-					throw ex;
+					throw;
 				}
 			}
 			finally
 			{
-				CloseConnection(GetCommandConnection(sqlCommand));
+				CloseConnection(connection);
 			}
 		}
 

@@ -21,11 +21,9 @@ namespace ConfigStorage
                 if (context != null)
                 {
                     _xmlfilename = context.Server.MapPath("/Install/Config/TableList.Config");
-                    if (!File.Exists(_xmlfilename))
-                        _xmlfilename = context.Server.MapPath("/Install/Config/TableList.Config");
                 }
                 else
-                    _xmlfilename = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "/Install/Config/TableList.Config");
+                    _xmlfilename = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Install/Config/TableList.Config");
 
                 if (!File.Exists(_xmlfilename))
                 {

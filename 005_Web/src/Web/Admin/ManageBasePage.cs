@@ -37,16 +37,8 @@ namespace Web.Admin
             {
                 Dictionary<string, string> list = null;
                 list = new Dictionary<string, string>();
-                list.Add(fieldtypearray[0], fieldtypearray[1]);
-                list.Add(fieldtypearray[6], fieldtypearray[7]);
-                list.Add(fieldtypearray[12], fieldtypearray[13]);
-                list.Add(fieldtypearray[18], fieldtypearray[19]);
-                list.Add(fieldtypearray[25], fieldtypearray[26]);
-                list.Add(fieldtypearray[30], fieldtypearray[31]);
-                list.Add(fieldtypearray[38], fieldtypearray[39]);
-                list.Add(fieldtypearray[45], fieldtypearray[46]);
-                list.Add(fieldtypearray[52], fieldtypearray[53]);
-                list.Add(fieldtypearray[58], fieldtypearray[59]);
+                string[] regexarray = { "数字", "^\\d+$", "整数", "^-?\\d+$", "小数", "^-?\\d+(\\.\\d+)?$", "英文", "^[A-Za-z]+$", "中文", "^[\\u4e00-\\u9fa5]+$", "电子邮件", "^[\\w.-]+@[\\w-]+(\\.[\\w-]+)+$", "网址", "^https?://\\S+$", "电话", "^[\\d-]{7,20}$", "手机", "^1\\d{10}$", "邮政编码", "^\\d{6}$" };
+                for (int i = 0; i < regexarray.Length; i += 2) { list.Add(regexarray[i], regexarray[i + 1]); }
                 return list;
             }
         }
@@ -82,24 +74,22 @@ namespace Web.Admin
                     foreach (KeyValuePair<string, VisitWebInfo> item in WebSiteDictionary.GetWebList)
                     {
                         vmodel = item.Value;
-                        if (string.Compare(curhost, "http://" + vmodel.Domain.ToLower()) == 0) { SetVisitWebLanguage(vmodel, true); break; }
+                        if (string.Compare(curhost, "http://" + vmodel.WebHost) == 0) { SetVisitWebLanguage(vmodel, true); break; }
                         SetVisitWebLanguage(vmodel, false);
-                        break;
                     }
                 }
                 if (vmodel == null)
                 {
-                    vmodel = new VisitWebInfo();
-                    vmodel.WebType = CallChannel.DefaultWebType;
-                    vmodel.Domain = "localhost";
+                    Response.Write("当前域名没有对应的站点!"); Response.End();
                 }
-                Response.Write(bodyhtml + "<script>window.location.href='http://" + vmodel.Domain.ToLower() + "';</script>" + bodyendhtml);
+                Response.Write(bodyhtml + "<script>window.location.href='http://" + vmodel.WebHost + "';</script>" + bodyendhtml);
                 Response.End();
             }
             if (CallChannel.WebGroupID < 1 || CallChannel.LanguageID < 1)
             {
                 if (!Regex.IsMatch(Callsys.GetScriptName.ToLower(), "login\\.aspx")) { Response.Write("当前页面所属语言不能为空!"); Response.End(); }//当前页面所属语言不能为空
             }
+            if (!CheckAdminLogin() && !Regex.IsMatch(Callsys.GetScriptName.ToLower(), "login\\.aspx")) { Response.Redirect(ManagePath + "Login.aspx?ActionUrl=" + Server.UrlEncode(Request.RawUrl)); }//未登录转到登录页
             #endregion
             if (Callsys.GetQueryInt("pagesize") > 0)
             {
@@ -119,7 +109,7 @@ namespace Web.Admin
             {
                 if (HttpContext.Current.Request.Cookies[CallParamter.CookiePrefix + "_AdminID"] != null)
                 {
-                    return Convert.ToInt32(Web.Helpers.UrlEncrypt.Decrypt(HttpContext.Current.Request.Cookies[CallParamter.CookiePrefix + "_AdminID"].Value));
+                    return Utils.StrToInt(Web.Helpers.UrlEncrypt.Decrypt(HttpContext.Current.Request.Cookies[CallParamter.CookiePrefix + "_AdminID"].Value), 0);
                 }
                 return 0;
             }
@@ -149,7 +139,7 @@ namespace Web.Admin
             {
                 if (HttpContext.Current.Request.Cookies[CallParamter.CookiePrefix + "_WebPageSize"] != null)
                 {
-                    return Convert.ToInt32(Web.Helpers.UrlEncrypt.Decrypt(HttpContext.Current.Request.Cookies[CallParamter.CookiePrefix + "_WebPageSize"].Value));
+                    return Utils.StrToInt(Web.Helpers.UrlEncrypt.Decrypt(HttpContext.Current.Request.Cookies[CallParamter.CookiePrefix + "_WebPageSize"].Value), 0);
                 }
                 return 0;
             }
@@ -167,7 +157,7 @@ namespace Web.Admin
         protected void PrintOk(string e, bool eisstring)
         {
             if (eisstring) { Response.Write(bodyhtml + "<script>alert('" + HTMLEncode(e) + "');</script>" + bodyendhtml); }
-            else { Response.Write(bodyhtml + "<script>alert('" + e + "');</script>" + bodyendhtml); }
+            else { Response.Write(bodyhtml + "<script>alert('" + HTMLEncode(e) + "');</script>" + bodyendhtml); }
             Response.End();
         }
 
@@ -179,7 +169,7 @@ namespace Web.Admin
         protected void PrintOkGoBack(string e, bool eisstring)
         {
             if (eisstring) { Response.Write(bodyhtml + "<script>alert('" + HTMLEncode(e) + "');history.go(-1);</script>" + bodyendhtml); }
-            else { Response.Write(bodyhtml + "<script>alert('" + e + "');history.go(-1);</script>" + bodyendhtml); }
+            else { Response.Write(bodyhtml + "<script>alert('" + HTMLEncode(e) + "');history.go(-1);</script>" + bodyendhtml); }
             Response.End();
         }
 
@@ -192,7 +182,7 @@ namespace Web.Admin
         protected void PrintOk(string e, string url, bool eisstring)
         {
             if (eisstring) { Response.Write(bodyhtml + "<script>alert('" + HTMLEncode(e) + "');window.location.href='" + url + "';</script>" + bodyendhtml); }
-            else { Response.Write(bodyhtml + "<script>alert('" + e + "');window.location.href='" + url + "';</script>" + bodyendhtml); }
+            else { Response.Write(bodyhtml + "<script>alert('" + HTMLEncode(e) + "');window.location.href='" + url + "';</script>" + bodyendhtml); }
             Response.End();
         }
 
@@ -204,7 +194,7 @@ namespace Web.Admin
         protected void PrintError(string e, bool eisstring)
         {
             if (eisstring) { Response.Write(bodyhtml + "<script>alert('" + HTMLEncode(e) + "');</script>" + bodyendhtml); }
-            else { Response.Write(bodyhtml + "<script>alert('错误信息:" + e + "');</script>" + bodyendhtml); }
+            else { Response.Write(bodyhtml + "<script>alert('错误信息:" + HTMLEncode(e) + "');</script>" + bodyendhtml); }
             Response.End();
         }
 
@@ -216,7 +206,7 @@ namespace Web.Admin
         protected void PrintErrorGoBack(string e, bool eisstring)
         {
             if (eisstring) { Response.Write(bodyhtml + "<script>alert('" + HTMLEncode(e) + "');history.go(-1);</script>" + bodyendhtml); }
-            else { Response.Write(bodyhtml + "<script>alert('错误信息:" + e + "');history.go(-1);</script>" + bodyendhtml); }
+            else { Response.Write(bodyhtml + "<script>alert('错误信息:" + HTMLEncode(e) + "');history.go(-1);</script>" + bodyendhtml); }
             Response.End();
         }
     }

@@ -24,7 +24,7 @@ namespace Install
                 Entity.VisitWebInfo vw = WebSiteDictionary.GetVisitWeb();
                 if (vw != null)
                 {
-                    Response.Redirect("/Install/SetupMysql.aspx?RedirectPath=" + vw.WebUrl + (Utils.StrIsNullOrEmpty(vw.LanguageInfo.LanguagePath) ? "" : "&RedirectPathLanguage=/" + vw.LanguageInfo.LanguagePath));
+                    Response.Redirect("http://" + vw.WebUrl + (Utils.StrIsNullOrEmpty(vw.LanguageInfo.LanguagePath) ? "" : "/" + vw.LanguageInfo.LanguagePath));
                 }
                 //判断系统数据
                 else if (WebSiteDictionary.GetWebList.Count <= 0)
@@ -39,7 +39,7 @@ namespace Install
                         vw = item.Value;
                         if (vw.IsClose)
                             continue;
-                        Response.Redirect("/Install/SetupMysql.aspx?RedirectPath=" + vw.WebUrl + (Utils.StrIsNullOrEmpty(vw.LanguageInfo.LanguagePath) ? "" : "&RedirectPathLanguage=/" + vw.LanguageInfo.LanguagePath));
+                        Response.Redirect("http://" + vw.WebUrl + (Utils.StrIsNullOrEmpty(vw.LanguageInfo.LanguagePath) ? "" : "/" + vw.LanguageInfo.LanguagePath));
                     }
 
                     Response.Write("站点信息加载失败，请修改默认网站或者添加网站信息");
@@ -54,6 +54,7 @@ namespace Install
                 try
                 {
                     string s = SystemValid(ref SystemConfigStatus);
+                    SystemConfigStatus = !SystemConfigStatus; // SystemValid 传回的是“有错误”
                     ErrorMsg += s;
                 }
                 catch

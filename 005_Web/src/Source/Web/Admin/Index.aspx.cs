@@ -44,7 +44,7 @@ namespace Web.Admin
 			}
 			else
 			{
-				WebGroupInfoList = Data.WebGroup.WebGroup_Search_IList(100, 100, 1, string.Format("WebGroupID in ({0})", SafeIDList(AdminGroupInfo.WebGroupIDList)), "ID", "DESC");
+				WebGroupInfoList = Data.WebGroup.WebGroup_Search_IList(100, 100, 1, string.Format("ID in ({0})", SafeIDList(AdminGroupInfo.WebGroup_Id)), "ID", "DESC");
 			}
 
 			if (ShowSystemMenu())
@@ -70,23 +70,23 @@ namespace Web.Admin
 					sb.Append("<ul class=\"l-list\">");
 				}
 				sb.Append("<li class=\"l-list-header\">");
-				sb.Append("<span>" + WebGroupInfoList[i].Name + "</span>");
+				sb.Append("<span>" + WebGroupInfoList[i].WebName + "</span>");
 				sb.Append("</li>");
 				sb.Append("<li class=\"l-list-content\">");
 
 				//搜索网站的语言版本列表
 				if (IsSuperAdmin())
 				{
-					LanguageInfoList = Data.Language.Language_Search_IList(100, 100, 1, string.Format("WebGroupID = {0}", WebGroupInfoList[i].ID), "ID", "DESC");
+					LanguageInfoList = Data.Language.Language_Search_IList(100, 100, 1, string.Format("WebGroup_ID = {0}", WebGroupInfoList[i].ID), "ID", "DESC");
 				}
 				else
 				{
-					LanguageInfoList = Data.Language.Language_Search_IList(100, 100, 1, string.Format("LanguageID in ({0}) and WebGroupID = {1}", SafeIDList(AdminGroupInfo.LanguageIDList), WebGroupInfoList[i].ID), "ID", "DESC");
+					LanguageInfoList = Data.Language.Language_Search_IList(100, 100, 1, string.Format("ID in ({0}) and WebGroup_ID = {1}", SafeIDList(AdminGroupInfo.Language_Id), WebGroupInfoList[i].ID), "ID", "DESC");
 				}
 
 				for (int j = 0; j < LanguageInfoList.Count; j++)
 				{
-					sb.Append(string.Format("<a href=\"Index.{0}.{1}.admin\">{2}</a>", LanguageInfoList[j].ID, LanguageInfoList[j].WebGroupID, LanguageInfoList[j].Name));
+					sb.Append(string.Format("<a href=\"Index.aspx?langid={0}&amp;webid={1}\">{2}</a>", LanguageInfoList[j].ID, LanguageInfoList[j].WebGroup_ID, LanguageInfoList[j].LanguageName));
 					if (j < LanguageInfoList.Count - 1)
 					{
 						sb.Append(" | ");
@@ -100,7 +100,7 @@ namespace Web.Admin
 			sb.Append("<div class=\"l-clear\">");
 			sb.Append("</div>");
 
-			this.Response.Write(sb.ToString());
+			litWeb.Text = sb.ToString();
 		}
 
 		private static string SafeIDList(string IDList)

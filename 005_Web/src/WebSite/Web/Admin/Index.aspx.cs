@@ -13,6 +13,7 @@ namespace Web.Admin
                 Response.Redirect("Login.aspx?ActionUrl=" + Page.Request.ServerVariables["SCRIPT_NAME"]);
                 return;
             }
+            ShowMenu();
             LoadPluginList();
             value = Request.QueryString["Action"];
             if (value != null)
@@ -21,12 +22,12 @@ namespace Web.Admin
                 {
                     if (value == "ClearCookie")
                     {
-                        CookieHelper.CleanCookie();
+                        CleanCookie();
                     }
                 }
                 else
                 {
-                    CacheService.RemoveAllCache();
+                    global::Cache.CMSCache.GetCacheService().FlushAll();
                 }
             }
         }
@@ -36,7 +37,7 @@ namespace Web.Admin
             var dataRow = AdminId;
             if (dataRow != null)
             {
-                return StringHelper.SerializeObject(dataRow.Value);
+                return dataRow.Value.ToString();
             }
 
             return "";

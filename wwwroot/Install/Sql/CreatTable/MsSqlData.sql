@@ -1,0 +1,2 @@
+-- SqlServer 默认数据（ThreadCreatDb 建表后第二遍执行）：与 Access 相同，站点、语言、管理员等由第四步建立，这里没有要预置的行。
+-- SQL Server default rows for the installer's second pass: none beyond what step 4 creates (same as Access).
