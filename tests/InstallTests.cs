@@ -109,7 +109,7 @@ namespace Tests
 
                 var s1 = Send(site, "Install/Setup1.aspx", null);
                 Assert.Equal(200, s1.Item1);
-                Assert.Contains("系统环境检测", s1.Item3);
+                Assert.Contains("系统环境检测 : <font style=\"color:green\">通过", s1.Item3);
                 Assert.Contains("Setup2.aspx", s1.Item3);
 
                 Assert.Contains("name=\"accessfile\"", Send(site, "Install/Setup2.aspx", null).Item3);

@@ -3,6 +3,7 @@
 using System;
 using System.Data;
 using Mono.Data.Sqlite;
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Interop.ADOX")]
 
 namespace ADODB
 {

@@ -88,6 +88,9 @@ namespace Install
 
             // 建表在单独的线程中进行，第三步页面显示进度
             new Thread(new ThreadCreatDb(dbname, DbType, Prefix).CreatDb).Start();
+            // 等线程建好数据库文件、开始建表（或出错）后再转到第三步，否则进度页会先报文件没有生成
+            for (int i = 0; i < 300 && ThreadCreatDb._Count < 1 && ThreadCreatDb._ErrorMsg == ""; i++)
+                Thread.Sleep(100);
             Response.Redirect("Setup3.aspx");
         }
     }
