@@ -40,7 +40,7 @@ namespace Web.Admin.Content
                 if (id == 0)
                 {
                     //默认值
-                    strAreaJson = "{\"name\":\"宋体\"},{\"name\":\"14pt\"},{\"name\":\"\"},{\"name\":\"\"},{\"name\":\"\"},{\"name\":\"0mm\"},{\"name\":\"0mm\"},{\"name\":\"220mm\"},{\"name\":\"140mm\"},{\"name\":\"杨XX\"}]";
+                    strAreaJson = "[[{\"name\":\"宋体\"},{\"name\":\"14pt\"},{\"name\":\"\"},{\"name\":\"\"},{\"name\":\"\"},{\"name\":\"0mm\"},{\"name\":\"0mm\"},{\"name\":\"220mm\"},{\"name\":\"140mm\"},{\"name\":\"杨XX\"}]]";
                 }
                 else
                 {
@@ -61,7 +61,7 @@ namespace Web.Admin.Content
                         foreach (ExpressPrintAreaInfo item in model1.List)
                         {
                             if (i > 0) ExpressPrintAreaJson.Append(",");
-                            ExpressPrintAreaJson.Append("{");
+                            ExpressPrintAreaJson.Append("[");
                             ExpressPrintAreaJson.Append(String.Format("{{\"name\":\"{0}\"}}", HttpUtility.JavaScriptStringEncode(item.Fontfamily)));
                             ExpressPrintAreaJson.Append(String.Format(",{{\"name\":\"{0}\"}}", HttpUtility.JavaScriptStringEncode(item.Fontsize)));
                             ExpressPrintAreaJson.Append(String.Format(",{{\"name\":\"{0}\"}}", HttpUtility.JavaScriptStringEncode(item.Letterspacing)));
@@ -72,7 +72,7 @@ namespace Web.Admin.Content
                             ExpressPrintAreaJson.Append(String.Format(",{{\"name\":\"{0}\"}}", HttpUtility.JavaScriptStringEncode(item.Height)));
                             ExpressPrintAreaJson.Append(String.Format(",{{\"name\":\"{0}\"}}", HttpUtility.JavaScriptStringEncode(item.Width)));
                             ExpressPrintAreaJson.Append(String.Format(",{{\"name\":\"{0}\"}}", HttpUtility.JavaScriptStringEncode(item.Text)));
-                            ExpressPrintAreaJson.Append("}");
+                            ExpressPrintAreaJson.Append("]");
                             i++;
                         }
                     }
@@ -81,7 +81,7 @@ namespace Web.Admin.Content
                     }
                     ExpressPrintAreaJson.Append("]");
                     strAreaJson = ExpressPrintAreaJson.ToString();
-                    BtnName = "设为默认";
+                    BtnName = "修改";
                 }
 
                 //绑定对应布局信息
@@ -128,6 +128,7 @@ namespace Web.Admin.Content
                 foreach (string attr in attrs)
                 {
                     string[] val = Utils.SplitString(attr, ":");
+                    if (val.Length < 2) continue;
 
                     string typeStr = val[0].ToLower();
                     switch (typeStr)
@@ -175,7 +176,7 @@ namespace Web.Admin.Content
             {
                 if (Data.ExpressTemplate.ExpressTemplate_Update(model) > 0)
                 {
-                    PrintOk("恭喜您，提交成功！", "恭喜您，提交成功，如果发现模板错误，请及时联系开发商。", false);
+                    PrintOk("恭喜您，提交成功！", "ExpressTemplateList.aspx", false);
                 }
                 else
                 {
@@ -189,7 +190,7 @@ namespace Web.Admin.Content
                 model.ID = Data.ExpressTemplate.ExpressTemplate_Add(model);
                 if (model.ID > 0)
                 {
-                    PrintOk("恭喜您，提交成功！", "恭喜您，提交成功，如果发现模板错误，请及时联系开发商。", false);
+                    PrintOk("恭喜您，提交成功！", "ExpressTemplateList.aspx", false);
                 }
                 else
                 {

@@ -7,7 +7,7 @@ using System.Collections;
 
 namespace Web.Admin
 {
-    public class ManageBasePage : WebSite.RewritePage
+    public partial class ManageBasePage : WebSite.RewritePage
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected void Files_Add(System.Collections.ArrayList filearray, string action, string cid)
@@ -27,7 +27,7 @@ namespace Web.Admin
                 total = filearray.Count / 10;
             }
 
-            if (SiteConfig.GetConfig().DbType == Web.UI.Language.Str(31990))
+            if (Config.BaseConfig.GetDbType == Web.UI.Language.Str(31990))
             {
                 if (action == Web.UI.Language.Str(32006))
                 {
@@ -53,9 +53,9 @@ namespace Web.Admin
                             IList<FilesInfo> files = Data.Files.Files_Search_IList(10, 10, 1, keywords, Web.UI.Language.Str(32080), Web.UI.Language.Str(32088));
                             foreach (FilesInfo item in files)
                             {
-                                if (item.File_Cids.IndexOf(cid) < 0)
+                                if (item.CIDList.IndexOf(cid) < 0)
                                 {
-                                    item.File_Cids = item.File_Cids + cid;
+                                    item.CIDList = item.CIDList + cid;
                                     Data.Files.Files_Update(item);
                                 }
                             }
@@ -86,7 +86,7 @@ namespace Web.Admin
                             IList<FilesInfo> files = Data.Files.Files_Search_IList(10, 10, 1, keywords, Web.UI.Language.Str(32172), Web.UI.Language.Str(32180));
                             foreach (FilesInfo item in files)
                             {
-                                item.File_Cids = item.File_Cids.Replace(cid, "");
+                                item.CIDList = item.CIDList.Replace(cid, "");
                                 Data.Files.Files_Update(item);
                             }
                         }

@@ -24,12 +24,12 @@ namespace Web.Admin.Package
         
         protected void Page_Init(object sender, EventArgs e)
         {
-            if(CMSRequest.GetQueryInt("added") >= 1 && CMSRequest.GetQueryInt("id") == 0 && CMSRequest.GetInt("id") == 0)
+            if(CMSRequest.GetQueryInt("id") == 0 && CMSRequest.GetInt("id") == 0)
             {
-                CheckPower(Power.AddShopNotice);
+                CheckPower("adplan");
                 return;
             }
-            CheckPower(Power.ModifyShopNotice);
+            CheckPower("adplan");
         }
 
         protected void Page_Load(object sender, EventArgs e)
@@ -53,7 +53,7 @@ namespace Web.Admin.Package
                 model = AdPlan.AdPlan_GetModel(Id);
                 if(model == null)
                 {
-                    PrintError("ShowAdPlanList.aspx", Request.UrlReferrer.ToString(), true);
+                    PrintError("该广告方案不存在！", "AdPlanList.aspx", true);
                 }
                 txbADPlanName.Text = model.ADPlanName;
                 txbPlanIndex.Text = model.Index;
@@ -70,7 +70,7 @@ namespace Web.Admin.Package
                     txbStartTime.Text = model.StartTime.ToString("yyyy-MM-dd HH:mm:ss");
                     txbEndTime.Text = model.EndTime.ToString("yyyy-MM-dd HH:mm:ss");
                 }
-                BtnName = "添加";
+                BtnName = "修改";
             }
             litActionName.Text = BtnName + "新广告方案";
             lnbBtn.Text = "<em>" + BtnName + "</em>";
@@ -98,7 +98,7 @@ namespace Web.Admin.Package
                     PrintErrorGoBack("对不起，该广告方案不存在！", false);
                 }
             }
-            model.Addtime = DateTime.Now;
+            if(Id == 0) model.Addtime = DateTime.Now;
             model.ADPlanName = txbADPlanName.Text;
             model.Index = txbPlanIndex.Text;
             model.Carousel = ddlCarousel.SelectedValue;

@@ -31,18 +31,18 @@ namespace Web.Admin.Package
             {
                 if (Utils.StrIsNullOrEmpty(GetOrderBy))
                 {
-                    GetOrderBy = "SendMail_ReturnId";
+                    GetOrderBy = "ID";
                     GetOrderSort = "desc";
                 }
 
                 const string strIdKey = "sid";
                 int Get_SendMail_Id = CMSRequest.GetInt(strIdKey);
 
-                string strWhere = string.Concat(new object[] { "WebGroupId=", Get_WebGroupId(), " and LanguageId=", Get_LanguageId() });
+                string strWhere = string.Concat(new object[] { "WebGroup_Id=", Get_WebGroupId(), " and Language_Id=", Get_LanguageId() });
 
                 if (Get_SendMail_Id > 0)
                 {
-                    strWhere = string.Concat(strWhere, " and SendMail_Id=", Get_SendMail_Id);
+                    strWhere = string.Concat(strWhere, " and History_Id=", Get_SendMail_Id);
                 }
 
                 sendmailhistorymodel = SendMailHistory.SendMailHistory_GetModel(Get_SendMail_Id);
@@ -62,8 +62,8 @@ namespace Web.Admin.Package
 
                 litPage.Text = pager.AdminPageList;
 
-                litTopReturn.Text = "<div class=\"top_return\"><a href=\"SendMailReturnList.aspx?sid="
-                    + sendmailhistorymodel.SendMail_Id + "\">返回电邮退信管理</a></div>";
+                litTopReturn.Text = sendmailhistorymodel == null ? "" : "<div class=\"top_return\"><a href=\"SendMaillist.aspx?sid="
+                    + sendmailhistorymodel.SendMail_Id + "\">返回群发邮件管理</a></div>";
             }
         }
     }

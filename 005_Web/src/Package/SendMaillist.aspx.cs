@@ -29,11 +29,11 @@ namespace Web.Admin.Package
             {
                 if (Utils.StrIsNullOrEmpty(GetOrderBy))
                 {
-                    GetOrderBy = "SendMail_Id";
+                    GetOrderBy = "ID";
                     GetOrderSort = "desc";
                 }
 
-                string Strwhere = string.Concat(new object[] { "WebGroupId=", Get_WebGroupId(), " and LanguageId=", Get_LanguageId() });
+                string Strwhere = string.Concat(new object[] { "WebGroup_Id=", Get_WebGroupId(), " and Language_Id=", Get_LanguageId() });
 
                 pager.Itemcount = SendMail.SendMail_SearchCount(Strwhere);
 

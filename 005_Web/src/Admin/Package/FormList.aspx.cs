@@ -27,8 +27,8 @@ namespace Web.Admin.Package
                     this.GetOrderSort = "desc";
                 }
                 strWhere = string.Concat(new object[] {
-                    " AND WebGroupId=", ManageBasePage.Get_WebGroupId(),
-                    " AND LanguageId=", ManageBasePage.Get_LanguageId()
+                    " AND WebGroup_Id=", ManageBasePage.Get_WebGroupId(),
+                    " AND Language_Id=", ManageBasePage.Get_LanguageId()
                 });
                 this.pager.Itemcount = Data.FormDiy.Form_SearchCount(strWhere);
                 ilist = Data.FormDiy.Form_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, strWhere, GetOrderBy, GetOrderSort);

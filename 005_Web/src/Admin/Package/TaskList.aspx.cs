@@ -28,9 +28,9 @@ namespace Web.Admin.Package
                 if (Common.Utils.StrIsNullOrEmpty(GetOrderBy))
                 {
                     GetOrderSort = "Desc";
-                    GetOrderBy = "CreateTime Desc,DataTable_TaskId Desc";//默认排序
+                    GetOrderBy = "ID";//默认排序
                 }
-                string strWhere = "WebGroupId=" + Get_WebGroupId();
+                string strWhere = "WebGroup_Id=" + Get_WebGroupId();
                 pager.Itemcount = Data.Task.Task_SearchCount(strWhere);
                 IList<TaskInfo> list = Data.Task.Task_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, strWhere, GetOrderBy, GetOrderSort);
                 replist.DataSource = list;
@@ -54,7 +54,7 @@ namespace Web.Admin.Package
 
                     //执行周期
                     lt = (Literal)e.Item.FindControl("litStatus");
-                    if (model.DayOfWeek != 0)
+                    if (model.DayOfWeek != 7)
                     {
                         lt.Text = "每周" + model.DayOfWeek;
                     }
@@ -87,7 +87,7 @@ namespace Web.Admin.Package
                     int w = DateTime.Now.Day;
                     string hour = model.Hour != -1 ? model.Hour.ToString() : "00";
 
-                    if (model.DayOfWeek != 0)
+                    if (model.DayOfWeek != 7)
                     {
                         //周
                         if (_week > model.DayOfWeek)
@@ -154,7 +154,7 @@ namespace Web.Admin.Package
                         }
                         else if (w != model.DayOfMonth)
                         {
-                            DateTime nextMonth = DateTime.Now.AddMonths(1);
+                            DateTime nextMonth = DateTime.Now;
                             if (model.DayOfMonth > 31)
                             {
                                 model.DayOfMonth = 31;
@@ -162,7 +162,7 @@ namespace Web.Admin.Package
                             if (model.DayOfMonth > DateTime.DaysInMonth(nextMonth.Year, nextMonth.Month))
                             {
                                 nextMonth = nextMonth.AddMonths(1);
-                                while (model.DayOfMonth != DateTime.DaysInMonth(nextMonth.Year, nextMonth.Month))
+                                while (model.DayOfMonth > DateTime.DaysInMonth(nextMonth.Year, nextMonth.Month))
                                 {
                                     nextMonth = nextMonth.AddMonths(1);
                                 }

@@ -61,12 +61,12 @@ namespace Web.Admin.Sys
 
                 if (xuanjie > 0 && (xuanjie == Get_WebGroupId() || CheckCreatorPowerBool()))
                 {
-                    sqlWhere = sqlWhere + " Where " + (Config.BaseConfig.GetDbType == "access" ? "[WebGroup_Id]" : "WebGroup_Id") + "=" + xuanjie + "";
-                    litTopReturn.Text = "<ul class='content_title_with_href_ul'><li class='con_t_current'><a href='AdminUserAdd.aspx?xuanjie=" + xuanjie + "'>添加管理员</a></li><li><a href='AdminUser.aspx'>返回</a></li></ul>";
+                    sqlWhere = sqlWhere + " Where ([WebGroup_Id]='" + xuanjie + "' or [WebGroup_Id] like '" + xuanjie + ",%' or [WebGroup_Id] like '%," + xuanjie + "' or [WebGroup_Id] like '%," + xuanjie + ",%')";
+                    litTopReturn.Text = "<ul class='content_title_with_href_ul'><li class='con_t_current'><a href='AdminUserAdd.aspx?xuanjie=" + xuanjie + "'>添加管理员</a></li><li><a href='AdminUserList.aspx'>返回</a></li></ul>";
                 }
                 else if (CheckCreatorPowerBool())
                 {
-                    litTopReturn.Text = "<ul class='content_title_with_href_ul'><li class='con_t_current'><a href='AdminUserAdd.aspx'>添加管理员</a></li><li><a href='AdminUser.aspx'>返回</a></li></ul>";
+                    litTopReturn.Text = "<ul class='content_title_with_href_ul'><li class='con_t_current'><a href='AdminUserAdd.aspx'>添加管理员</a></li><li><a href='AdminUserList.aspx'>返回</a></li></ul>";
                 }
                 else
                 {
@@ -76,12 +76,12 @@ namespace Web.Admin.Sys
                         PrintError("这个用户所属的前台分组不存在,或者已被删除", Request.UrlReferrer.ToString(), true);
                     }
                     sqlWhere = sqlWhere + " Where Id=" + group.Id;
-                    litTopReturn.Text = "<ul class='content_title_with_href_ul'><li class='con_t_current'><a href='AdminUserAdd.aspx?xuanjie=" + Get_WebGroupId() + "'>添加管理员</a></li><li><a href='AdminUser.aspx'>返回</a></li></ul>";
+                    litTopReturn.Text = "<ul class='content_title_with_href_ul'><li class='con_t_current'><a href='AdminUserAdd.aspx?xuanjie=" + Get_WebGroupId() + "'>添加管理员</a></li><li><a href='AdminUserList.aspx'>返回</a></li></ul>";
                 }
 
                 //给组件绑定数据源
                 int count = Data.AdminGroup.AdminGroup_SearchCount(sqlWhere);
-                ddlGroupid.DataSource = Data.AdminGroup.AdminGroup_Search_IList(count, count, 1, sqlWhere, "*", "islimit desc,id");
+                ddlGroupid.DataSource = Data.AdminGroup.AdminGroup_Search_IList(count, count, 1, sqlWhere, "Id", "asc");
                 ddlGroupid.DataTextField = "Groupname";
                 ddlGroupid.DataValueField = "Id";
                 ddlGroupid.DataBind();
@@ -148,7 +148,7 @@ namespace Web.Admin.Sys
                 PrintErrorGoBack("所选的管理员分组不存在,或者已被删除", false);
             }
 
-            if (!CheckCreatorPowerBool() && group.WebGroup_Id.ToString() != ddlGroupid.SelectedValue)
+            if (!CheckCreatorPowerBool() && ("," + group.WebGroup_Id + ",").IndexOf("," + Get_WebGroupId() + ",") < 0)
             {
                 PrintErrorGoBack("没有权限把用户添加到这个分组", false);
             }
@@ -169,12 +169,12 @@ namespace Web.Admin.Sys
             }
 
             UserInfo.Username = txbUserName.Text;
-            UserInfo.Addtime = DateTime.Now;
+            if (EditId == 0) UserInfo.Addtime = DateTime.Now;
             UserInfo.Sex = ddlSex.SelectedValue;
             UserInfo.Info = txbInfo.Text;
             UserInfo.GroupId = Utils.StrToInt(ddlGroupid.SelectedValue);
 
-            string returnUrl = "AdminUser.aspx" + (Utils.StrIsNullOrEmpty(CMSRequest.GetString("xuanjie")) ? "" : "?xuanjie=" + CMSRequest.GetString("xuanjie"));
+            string returnUrl = "AdminUserList.aspx" + (Utils.StrIsNullOrEmpty(CMSRequest.GetString("xuanjie")) ? "" : "?xuanjie=" + CMSRequest.GetString("xuanjie"));
 
             //若执行ADD //若用户存在则更新 
             if (EditId == 0)

@@ -1,6 +1,3 @@
-using Pritenex.Entity;
-using Pritenex.Common;
-using Pritenex.Data;
 
 namespace Web.Admin.Sys
 {

@@ -48,7 +48,7 @@ namespace Web.Admin.Sys
 
                                 if (AdminUser.AdminUser_Update(model) > 0)
                                 {
-                                    this.PrintOk("密码更改成功！", "成功 Success!", false);
+                                    this.PrintOk("密码更改成功！", "Password.aspx", false);
                                 }
 
                                 else

@@ -55,7 +55,7 @@ namespace Web.Admin.Sys
             {
                 bool IsSelect = false;
                 //模板是否已在使用
-                if (Data.Template.Template_SearchCount("where TemplatePath = '" + strPath[i].ToLower().Replace("'", "''") + "' and WebGroup_Id = " + Get_WebGroupId() + " and Language_Id = " + Get_LanguageId()) > 0)
+                if (Data.Template.Template_SearchCount("where TemplatePath = '" + strPath[i].ToLower().Replace("'", "''") + "' and WebGroup_Id = " + Get_WebGroupId() + " and Language_Id <> " + Get_LanguageId()) > 0)
                 {
                     IsSelect = true;
                 }
@@ -96,7 +96,7 @@ namespace Web.Admin.Sys
                 PrintErrorGoBack("请选择模板！", false);
             }
 
-            if (Data.Template.Template_SearchCount("where TemplatePath = '" + strTemplate.Replace("'", "''") + "' and WebGroup_Id = " + Get_WebGroupId() + " and Language_Id = " + Get_LanguageId()) > 0)
+            if (Data.Template.Template_SearchCount("where TemplatePath = '" + strTemplate.Replace("'", "''") + "' and WebGroup_Id = " + Get_WebGroupId() + " and Language_Id <> " + Get_LanguageId()) > 0)
             {
                 PrintErrorGoBack("模板选择失败！双击重试", false);
             }
@@ -126,7 +126,7 @@ namespace Web.Admin.Sys
                 WebSite.WebSiteDictionary.Update_WebLanguage_Template(_model);
             }
 
-            PrintOk("模板选择成功", "站点路径", false);
+            PrintOk("模板选择成功", "TemplateList.aspx", false);
         }
         #endregion
 

@@ -25,11 +25,11 @@ namespace Web.Admin.Content
             //检查权限
             if (CMSRequest.GetQueryInt("id") >= 1)
             {
-                CheckPower(Power.Group_Module_Edit);
+                CheckPower("Group_Module_Edit");
             }
             else
             {
-                CheckPower(Power.Group_Module_Add);
+                CheckPower("Group_Module_Add");
             }
 
         }
@@ -177,9 +177,9 @@ namespace Web.Admin.Content
                 lnbBtn.Text = "<span>" + BtnName + "</span>";
 
                 //返回
-                litReturn.Text = "<input class=\"inputButton\" type=\"button\" value=\"返回\" onclick=\"window.location.href=('Module.aspx?model=edit&id=" + modulemodel.ID + "');\" />";
+                litReturn.Text = "<input class=\"inputButton\" type=\"button\" value=\"返回\" onclick=\"window.location.href=('ModuleFieldList.aspx?mid=" + modulemodel.ID + "');\" />";
 
-                litTopReturn.Text = @"<a href=""Module.aspx?model=edit&id=" + modulemodel.ID + @""" class=""return"">返回上一级</a>";
+                litTopReturn.Text = @"<a href=""ModuleFieldList.aspx?mid=" + modulemodel.ID + @""" class=""return"">返回上一级</a>";
             }
         }
 
@@ -346,7 +346,7 @@ namespace Web.Admin.Content
                 {
                     //重新成重置模块内存缓存
                     WebSiteDictionary.ResetModuleFieldsList(field.Module_ID);
-                    PrintOk("修改模块【" + mid + "】字段信息成功！", "Module.aspx?model=edit&id=" + mid, false);
+                    PrintOk("修改模块【" + mid + "】字段信息成功！", "ModuleFieldList.aspx?mid=" + mid, false);
                 }
                 else
                 {
@@ -367,7 +367,7 @@ namespace Web.Admin.Content
                 ResetModule_ContentXml(modulemodel, field);
                 //重新成重置模块内存缓存
                 WebSiteDictionary.ResetModuleFieldsList(modulemodel.ID);
-                PrintOk("修改模块【" + mid + "】字段信息成功！", "Module.aspx?model=edit&id=" + mid, false);
+                PrintOk("修改模块【" + mid + "】字段信息成功！", "ModuleFieldList.aspx?mid=" + mid, false);
             }
             else//新增
             {
@@ -395,7 +395,7 @@ namespace Web.Admin.Content
                     //重新成重置模块内存缓存
                     WebSiteDictionary.ResetModuleFieldsList(field.Module_ID);
 
-                    PrintOk("新增模块【" + mid + "】字段信息成功！", "Module.aspx?model=edit&id=" + mid, false);
+                    PrintOk("新增模块【" + mid + "】字段信息成功！", "ModuleFieldList.aspx?mid=" + mid, false);
                 }
                 else
                 {

@@ -26,7 +26,7 @@ namespace Web.Admin.Content
         {
             if (!IsPostBack)
             {
-                string where = "and WebGroupId=" + Get_WebGroupId() + " and LanguageInfoList =" + Get_LanguageId();
+                string where = "WebGroup_Id=" + Get_WebGroupId() + " and Language_Id=" + Get_LanguageId();
                 pager.Itemcount = Data.EmailTemplate.EmailTemplate_SearchCount(where);
                 IList<EmailTemplateInfo> artlist = Data.EmailTemplate.EmailTemplate_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, where, "", "");
                 replist.DataSource = artlist;

@@ -43,6 +43,8 @@ namespace Web.Admin
                     DeleteAdmin(context);
                     break;
                 default:
+                    if (RouteUsers(action, context) || RouteOrders(action, context))
+                        break;
                     RedirectMessage("未知的操作!");
                     break;
             }

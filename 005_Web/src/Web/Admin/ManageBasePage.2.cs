@@ -40,15 +40,15 @@ namespace Web.Admin
             string branch;
             //【变量】i循环索引
             int i = 0;
-            object[] objArray1 = new object[] { " WHERE Channel_ParentID=", p_id, " AND Channel_LanguageID=", LanguageID, " AND Channel_GroupID=", GroupID };
+            object[] objArray1 = new object[] { " WHERE [P_ID]=", p_id, " AND [Language_Id]=", LanguageID, " AND [WebGroup_Id]=", GroupID };
             //【执行】统计当前父频道下的子频道数量
             count = Channel.Channel_Count(string.Concat(objArray1));
             //【判断】如果没有子频道，则结束“递归操作”
             if (count <= 0) { return; }
             //【执行】根据父频道ID、语言版本ID、网站分组ID加载子频道
             channels = Channel.Channel_Search_IList(count, count, 1, 
-                " WHERE Channel_ParentID=" + p_id 
-                + " AND Channel_LanguageID=" + LanguageID + " AND " + "Channel_GroupID=" + GroupID, "Channel_DisplayOrder", "ASC");
+                " WHERE [P_ID]=" + p_id 
+                + " AND [Language_Id]=" + LanguageID + " AND [WebGroup_Id]=" + GroupID, "Order_ID", "ASC");
             //【判断】如果该频道内对应的子频道结果集为空，则结束“递归操作”
             if (channels.Count <= 0) { return; }
             //【执行】按层级生成缩进空格
@@ -70,17 +70,15 @@ namespace Web.Admin
                     branch = "├ ";
                 }
                 //【执行】添加列表项并附加频道属性
-                ddlchannel.Items.Add(new ListItem(line + tits + branch + channels[i].ChannelName, channels[i].ChannelID.ToString()));
-                ddlchannel.Items[ddlchannel.Items.Count - 1].Attributes.Add("bgcolor", channels[i].BackgroundColor.ToString());
-                ddlchannel.Items[ddlchannel.Items.Count - 1].Attributes.Add("islink", channels[i].IsLink.ToString().ToLower());
-                ddlchannel.Items[ddlchannel.Items.Count - 1].Attributes.Add("status", channels[i].Status.ToString().ToLower());
+                ddlchannel.Items.Add(new ListItem(line + tits + branch + channels[i].ChannelName, channels[i].ID.ToString()));
+                ddlchannel.Items[ddlchannel.Items.Count - 1].Attributes.Add("status", channels[i].IsShow.ToString().ToLower());
                 //【判断】如果当前迭代的频道下没有子频道，则继续扫描下一个子频道
-                if (channels[i].SubCount <= 0)
+                if (channels[i].ChildCount <= 0)
                 {
                     continue;
                 }
                 //【执行】根据当前“父频道ID”进入子频道迭代扫描
-                BindListBoxChannel(ddlchannel, channels[i].ChannelID, i == channels.Count - 1 ? true : false, (islast == true ? nbsp + 1 : 1), string.Concat(line, tits, (i == channels.Count - 1) ? vline.ToString() : "┋     "));
+                BindListBoxChannel(ddlchannel, channels[i].ID, i == channels.Count - 1 ? true : false, (islast == true ? nbsp + 1 : 1), string.Concat(line, tits, (i == channels.Count - 1) ? vline.ToString() : "┋     "));
             }
         }
 
@@ -145,14 +143,14 @@ namespace Web.Admin
             //【变量】i循环索引
             int i = 0;
             //【执行】统计当前父频道下的子频道数量
-            object[] objArray3 = new object[] { " WHERE Channel_ParentID=", p_id, " AND Channel_LanguageID=", LanguageID, " AND Channel_GroupID=", GroupID };
+            object[] objArray3 = new object[] { " WHERE [P_ID]=", p_id, " AND [Language_Id]=", LanguageID, " AND [WebGroup_Id]=", GroupID };
             count = Channel.Channel_Count(string.Concat(objArray3));
             //【判断】如果没有子频道，则结束“递归操作”
             if (count <= 0) {return "";}
             //【执行】根据父频道ID、语言版本ID、网站分组ID加载子频道
             channels = Channel.Channel_Search_IList(count, count, 1,
-                " WHERE Channel_ParentID=" + p_id 
-                + " AND Channel_LanguageID=" + LanguageID + " AND "+"Channel_GroupID=" + GroupID, "Channel_DisplayOrder", "ASC");
+                " WHERE [P_ID]=" + p_id 
+                + " AND [Language_Id]=" + LanguageID + " AND [WebGroup_Id]=" + GroupID, "Order_ID", "ASC");
             //【判断】如果该频道内对应的子频道结果集为空，则结束“递归操作”
             if (channels.Count <= 0) { return ""; }
             sbHTML = new StringBuilder();
@@ -173,12 +171,12 @@ namespace Web.Admin
                 {
                     branch = "├ ";
                 }
-                object[] objArray4 = new object[] { "<option value='", channels[i].ChannelID.ToString(), "' ", (defaultvalue == channels[i].ChannelID.ToString() ? "selected" : ""), " style='background-color:", channels[i].BackgroundColor, "'>", line, names, branch, channels[i].ChannelName, "</option>" };
+                object[] objArray4 = new object[] { "<option value='", channels[i].ID.ToString(), "' ", (defaultvalue == channels[i].ID.ToString() ? "selected" : ""), ">", line, names, branch, channels[i].ChannelName, "</option>" };
                 sbHTML.Append(string.Concat(objArray4));
                 //【判断】如果当前迭代的频道下没有子频道，则继续扫描下一个子频道
-                if (channels[i].SubCount <= 0) { continue; }
+                if (channels[i].ChildCount <= 0) { continue; }
                 //【执行】根据当前“父频道ID”进入子频道迭代扫描
-                sbHTML.Append(BindListChannel(defaultvalue, channels[i].ChannelID, i == channels.Count - 1 ? true : false, (islast == true ? nbsp + 1 : 1), string.Concat(line, names, (i == channels.Count - 1) ? vline.ToString() : "┋     ")));
+                sbHTML.Append(BindListChannel(defaultvalue, channels[i].ID, i == channels.Count - 1 ? true : false, (islast == true ? nbsp + 1 : 1), string.Concat(line, names, (i == channels.Count - 1) ? vline.ToString() : "┋     ")));
             }
             //【执行】返回调用者一个查询完毕的HTML频道分类结构字符串
             return sbHTML.ToString();
@@ -204,7 +202,7 @@ namespace Web.Admin
                 spaces += vline;
             }
             //【执行】加载全部网站分组
-            IList<WebGroupInfo> webgroups = WebGroup.WebGroup_Search_IList(idss, idss, 1, "", "WebGroup_ID", "ASC");
+            IList<WebGroupInfo> webgroups = WebGroup.WebGroup_Search_IList(idss, idss, 1, "", "ID", "ASC");
             //【判断】如果查询到的信息实体结果集数量大于0
             if (webgroups.Count > 0)
             {
@@ -212,17 +210,17 @@ namespace Web.Admin
                 foreach (WebGroupInfo item in webgroups)
                 {
                     //【执行】添加列表框的值Value和列表框文本Text
-                    ddlwebgrouplang.Items.Add(new ListItem(item.WebGroupName, item.WebGroupID.ToString()));
+                    ddlwebgrouplang.Items.Add(new ListItem(item.WebName, item.ID.ToString()));
                     //【变量】统计该网站分组下的语言版本数量
-                    int langCount = Language.Language_Count("WebGroup_ID=" + item.WebGroupID);
+                    int langCount = Language.Language_Count("WebGroup_ID=" + item.ID);
                     //【变量】根据网站分组ID查询语言版本
-                    IList<LanguageInfo> langs = Language.Language_Search_IList(langCount, langCount, 1, "WebGroup_ID=" + item.WebGroupID, "Language_ID", "ASC");
+                    IList<LanguageInfo> langs = Language.Language_Search_IList(langCount, langCount, 1, "WebGroup_ID=" + item.ID, "ID", "ASC");
                     //【变量】foreach循环输出
                     foreach (LanguageInfo subitem in langs)
                     {
                         //【执行】添加列表框的值Value和列表框文本Text
                         ddlwebgrouplang.Items.Add(new ListItem(spaces + subitem.LanguageName,
-                                string.Concat(item.WebGroupID.ToString(), ".", subitem.LanguageID.ToString())));
+                                string.Concat(item.ID.ToString(), ".", subitem.ID.ToString())));
                     }
                 }
             }
@@ -239,13 +237,13 @@ namespace Web.Admin
         {
             //【变量】根级文件夹数量
             int idss;
-            idss = Folder.Folder_Count("WHERE FolderParentID = -1 AND WebGroup_ID=" + LanguageID);
+            idss = Folder.Folder_Count("WHERE [WebGroup_Id]=" + GroupID);
             //【变量】加载根级文件夹
-            IList<FolderInfo> folders = Folder.Folder_Search_IList(idss, idss, 1, "WHERE FolderParentID = -1 AND WebGroup_ID=" + LanguageID, "Folder_ID", "ASC");
+            IList<FolderInfo> folders = Folder.Folder_Search_IList(idss, idss, 1, "WHERE [WebGroup_Id]=" + GroupID, "ID", "ASC");
             //【循环】遍历对象folders
             foreach (FolderInfo item in folders)
             {
-                ddlFolder.Items.Add(new ListItem(item.FolderName, item.Folder_ID.ToString()));
+                ddlFolder.Items.Add(new ListItem(item.FolderName, item.ID.ToString()));
             }
             
         }

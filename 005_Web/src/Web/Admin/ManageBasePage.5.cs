@@ -32,8 +32,8 @@ namespace Web.Admin
                 fieldmodel.FieldType = doc.GetSingleNodeValue(node, "FieldType");
                 fieldmodel.Tips = doc.GetSingleNodeValue(node, "Tips");
                 fieldmodel.Values = doc.GetSingleNodeValue(node, "Values");
-                fieldmodel.IsShow = doc.GetSingleNodeValue(node, "IsShow") == "是" ? true : false;
-                fieldmodel.IsNull = doc.GetSingleNodeValue(node, "IsNull") == "是" ? true : false;//必填
+                fieldmodel.IsShow = Utils.InArray(doc.GetSingleNodeValue(node, "IsShow"), new string[] { "true", "是" });
+                fieldmodel.IsNull = Utils.InArray(doc.GetSingleNodeValue(node, "IsNull"), new string[] { "true", "是" });//必填
                 fieldmodel.Height = Utils.StrToInt(doc.GetSingleNodeValue(node, "Height"));//输入框的高度
                 fieldmodel.Width = Utils.StrToInt(doc.GetSingleNodeValue(node, "Width"));//输入框的宽度
                 fieldmodel.ErrorTips = "";
@@ -66,8 +66,8 @@ namespace Web.Admin
                     fieldmodel.FieldType = doc.GetSingleNodeValue(node, "FieldType");
                     fieldmodel.Tips = doc.GetSingleNodeValue(node, "Tips");
                     fieldmodel.Values = doc.GetSingleNodeValue(node, "Values");
-                    fieldmodel.IsShow = doc.GetSingleNodeValue(node, "IsShow") == "是" ? true : false;
-                    fieldmodel.IsNull = doc.GetSingleNodeValue(node, "IsNull") == "是" ? true : false;//必填
+                    fieldmodel.IsShow = Utils.InArray(doc.GetSingleNodeValue(node, "IsShow"), new string[] { "true", "是" });
+                    fieldmodel.IsNull = Utils.InArray(doc.GetSingleNodeValue(node, "IsNull"), new string[] { "true", "是" });//必填
                     fieldmodel.Height = Utils.StrToInt(doc.GetSingleNodeValue(node, "Height"));//输入框的高度
                     fieldmodel.Width = Utils.StrToInt(doc.GetSingleNodeValue(node, "Width"));//输入框的宽度
                     fieldmodel.ErrorTips = "";

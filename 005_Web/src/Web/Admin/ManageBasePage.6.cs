@@ -23,7 +23,7 @@ namespace Web.Admin
         protected string GetFilePathList(string str)
         {
             ArrayList arr = new ArrayList();
-            string[] list1 = str.Split(new string[] { ">" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] list1 = (str ?? "").Split(new string[] { ">" }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string t1 in list1)
             {
                 string[] temp1 = t1.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
@@ -35,6 +35,7 @@ namespace Web.Admin
             return string.Join("|", (string[])arr.ToArray(typeof(string)));
         }
 
+#if FOREIGN // 远程图片本地化与附件链接过滤依赖其他产品的 Tools、Config.DataContent，只有缺失的内容编辑页调用：不编入
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         //远程图片本地化
         protected string RemotImg(string str)
@@ -176,5 +177,6 @@ namespace Web.Admin
             }
             return str;
         }
+#endif
     }
 }

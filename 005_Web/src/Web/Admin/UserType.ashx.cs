@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using Common;
 using BLL = Web.Admin;
-using Common.Code;
 using System.Web.SessionState;
 using Web.Admin;
 using Entity;
@@ -13,9 +12,9 @@ namespace Web.Admin
     {
         private void Delete(HttpContext context)
         {
-            CheckPermission("");
-            int id = GetInt("");
-            string ids = GetStr("");
+            CheckPermission("usertype");
+            int id = GetInt("id");
+            string ids = GetStr("ids");
             if (id > 0)
             {
                 DeleteUserType(id, GetSiteId(), GetUserId());
@@ -24,14 +23,14 @@ namespace Web.Admin
             {
                 DeleteUserTypes(ids, GetSiteId(), GetUserId());
             }
-            WriteMessage("");
+            WriteMessage("删除成功!");
         }
 
         private void Enable(HttpContext context)
         {
-            CheckPermission("");
-            int id = GetInt("");
-            string ids = GetStr("");
+            CheckPermission("usertype");
+            int id = GetInt("id");
+            string ids = GetStr("ids");
             if (id > 0)
             {
                 EnableUserType(id, GetSiteId(), GetUserId());
@@ -40,14 +39,14 @@ namespace Web.Admin
             {
                 EnableUserTypes(ids, GetSiteId(), GetUserId());
             }
-            WriteMessage("");
+            WriteMessage("启用成功!");
         }
 
         private void Disable(HttpContext context)
         {
-            CheckPermission("");
-            int id = GetInt("");
-            string ids = GetStr("");
+            CheckPermission("usertype");
+            int id = GetInt("id");
+            string ids = GetStr("ids");
             if (id > 0)
             {
                 DisableUserType(id, GetSiteId(), GetUserId());
@@ -56,14 +55,14 @@ namespace Web.Admin
             {
                 DisableUserTypes(ids, GetSiteId(), GetUserId());
             }
-            WriteMessage("");
+            WriteMessage("停用成功!");
         }
 
         private void Lock(HttpContext context)
         {
-            CheckPermission("");
-            int id = GetInt("");
-            string ids = GetStr("");
+            CheckPermission("usertype");
+            int id = GetInt("id");
+            string ids = GetStr("ids");
             if (id > 0)
             {
                 LockUserType(id, GetSiteId(), GetUserId());
@@ -72,14 +71,14 @@ namespace Web.Admin
             {
                 LockUserTypes(ids, GetSiteId(), GetUserId());
             }
-            WriteMessage("");
+            WriteMessage("锁定成功!");
         }
 
         private void Unlock(HttpContext context)
         {
-            CheckPermission("");
-            int id = GetInt("");
-            string ids = GetStr("");
+            CheckPermission("usertype");
+            int id = GetInt("id");
+            string ids = GetStr("ids");
             if (id > 0)
             {
                 UnlockUserType(id, GetSiteId(), GetUserId());
@@ -88,14 +87,14 @@ namespace Web.Admin
             {
                 UnlockUserTypes(ids, GetSiteId(), GetUserId());
             }
-            WriteMessage("");
+            WriteMessage("解锁成功!");
         }
 
         private void Restore(HttpContext context)
         {
-            CheckPermission("");
-            int id = GetInt("");
-            string ids = GetStr("");
+            CheckPermission("usertype");
+            int id = GetInt("id");
+            string ids = GetStr("ids");
             if (id > 0)
             {
                 RestoreUserType(id, GetSiteId(), GetUserId());
@@ -104,60 +103,58 @@ namespace Web.Admin
             {
                 RestoreUserTypes(ids, GetSiteId(), GetUserId());
             }
-            WriteMessage("");
+            WriteMessage("恢复成功!");
         }
 
         private void Add(HttpContext context)
         {
-            CheckPermission("");
-            string name = GetStr("");
+            CheckPermission("usertype");
+            string name = GetStr("name");
             if (string.IsNullOrEmpty(name))
             {
-                WriteMessage("");
+                WriteMessage("请填写会员类型名称!");
             }
             UserTypeInfo info = new UserTypeInfo();
-            info.UpdateTime = DateTime.Now;
-            info.IsEnabled = true;
-            info.UserId = GetUserId();
-            info.SiteId = GetSiteId();
-            info.Name = name;
-            info.SortId = NextSortId(info);
+            info.Addtime = DateTime.Now;
+            info.IsUsed = true;
+            info.Language_Id = ManageBasePage.Get_LanguageId();
+            info.WebGroup_Id = GetSiteId();
+            info.TypeName = name;
             if (AddUserType(info) > 0)
             {
-                WriteMessage("");
+                WriteMessage("添加成功!");
                 return;
             }
-            WriteMessage("");
+            WriteMessage("添加失败!");
         }
 
         private void Edit(HttpContext context)
         {
-            CheckPermission("");
-            int id = GetInt("");
+            CheckPermission("usertype");
+            int id = GetInt("id");
             if (id < 1)
             {
-                WriteMessage("");
+                WriteMessage("请选择会员类型!");
             }
-            string name = GetStr("");
+            string name = GetStr("name");
             if (string.IsNullOrEmpty(name))
             {
-                WriteMessage("");
+                WriteMessage("请填写会员类型名称!");
             }
-            bool enabled = GetInt("") == 1;
+            bool enabled = GetInt("enabled") == 1;
             UserTypeInfo info = GetUserType(id);
-            if (info.SiteId != GetSiteId() || info.UserId != GetUserId())
+            if (info == null || info.WebGroup_Id != GetSiteId())
             {
-                WriteMessage("");
+                WriteMessage("会员类型不存在!");
             }
-            info.UpdateTime = DateTime.Now;
-            info.IsEnabled = enabled;
-            info.Name = name;
+            info.IsUsed = enabled;
+            info.TypeName = name;
             if (UpdateUserType(info) > 0)
             {
-                WriteMessage("");
+                WriteMessage("修改成功!");
                 return;
             }
-            WriteMessage("");
+            WriteMessage("修改失败!");
         }
     }
 }

@@ -7,9 +7,6 @@ namespace Web.Admin.Content
 	using Common;
 	using Entity;
 	using Config;
-	using Plugin.Article;
-	using Plugin.Feed;
-	using BLL = Business;
 	
 	public partial class LabelDiyAdd : ManageBasePage
 	{

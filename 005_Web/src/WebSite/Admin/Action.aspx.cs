@@ -43,7 +43,7 @@ namespace Web.Admin
         internal static void SetOrderIsPay(object e, bool n) =>
             ((OrderInfo)e).IsPay = n;
         internal static int UpdateOrder(object e) =>
-            Order.Order_Update((OrderInfo)e);
+            Data.Order.Order_Update((OrderInfo)e);
         internal static bool GetOrderIsPay(object e) =>
             ((OrderInfo)e).IsPay;
         internal static void SetSendInfoAddtime(object e, DateTime n) =>
@@ -119,13 +119,13 @@ namespace Web.Admin
         internal static int DeleteContentById(int e) =>
             Module_Content.Module_Content_Delete(e);
         internal static int DecreaseChannelItemCount(int e) =>
-            Channel.Channel_DelItemCount(e);
+            Data.Channel.Channel_DelItemCount(e);
         internal static int DeleteValues(object e) =>
             Module_Value.Module_Value_Delete((string)e);
         internal static int DeleteContents(object e, int n, int o) =>
             Module_Content.Module_Content_Delete((string)e, n, o);
         internal static int DeleteChannels(object e, int n, int o) =>
-            Channel.Channel_Delete((string)e, n, o);
+            Data.Channel.Channel_Delete((string)e, n, o);
         internal static void StartThread(object e, object n) =>
             ((System.Threading.Thread)e).Start(n);
         internal static object GetFileCidList(object e) =>
@@ -227,22 +227,22 @@ namespace Web.Admin
         internal static object GetChannelPageType(object e) =>
             ((ChannelInfo)e).PageType;
         internal static int CloseUser(int e, int n) =>
-            User.User_Close(e, n);
+            Data.User.User_Close(e, n);
         internal static int CloseUsers(object e, int n) =>
-            User.User_Close((string)e, n);
+            Data.User.User_Close((string)e, n);
         internal static int OpenUser(int e, int n) =>
-            User.User_Open(e, n);
+            Data.User.User_Open(e, n);
         internal static int OpenUsers(object e, int n) =>
-            User.User_Open((string)e, n);
+            Data.User.User_Open((string)e, n);
         internal static int GagUser(int e, int n) =>
-            User.User_Gag(e, n);
+            Data.User.User_Gag(e, n);
         internal static int GagUsers(object e, int n) =>
-            User.User_Gag((string)e, n);
+            Data.User.User_Gag((string)e, n);
         internal static int UngagUser(int e, int n) =>
-            User.User_NoGag(e, n);
+            Data.User.User_NoGag(e, n);
         internal static int UngagUsers(object e, int n) =>
-            User.User_NoGag((string)e, n);
+            Data.User.User_NoGag((string)e, n);
         internal static int ActivateUser(int e, int n) =>
-            User.User_Act(e, n);
+            Data.User.User_Act(e, n);
     }
 }

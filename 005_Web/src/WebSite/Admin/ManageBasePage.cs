@@ -22,6 +22,7 @@ namespace Web.Admin
         /// </summary>
         /// <param name="str"></param>
         /// <returns></returns>
+#if FOREIGN
         protected string Revert_Attachment(string str)
         {
             string[] strArr = str.Split(new string[] { "http://" }, StringSplitOptions.None);
@@ -95,6 +96,7 @@ namespace Web.Admin
             return str;
 
         }
+#endif
 
 
 
@@ -106,12 +108,13 @@ namespace Web.Admin
                 return;
             }
             SysLogInfo log = new SysLogInfo();
-            log.LogAction = action;
-            log.LogMessage = message;
-            log.LogIp = Pub.GetRealIP();
-            log.LogType = Pub.CurrentLogType;
-            log.LogUser = Pub.CurrentUserName;
-            log.LogDate = System.DateTime.Now;
+            log.Action = action;
+            log.Message = message;
+            log.Ip = Common.CMSRequest.GetIP();
+            log.WebGroup_Id = Get_WebGroupId();
+            log.Language_Id = Get_LanguageId();
+            log.AdminUser = AdminName;
+            log.Addtime = System.DateTime.Now;
             Data.SysLog.SysLog_Add(log);
         }
         #endregion

@@ -28,11 +28,11 @@ namespace Web.Admin.User
 
             if (Utils.StrIsNullOrEmpty(GetOrderBy))
             {
-                GetOrderBy = "UserGroup_ID";
+                GetOrderBy = "ID";
                 GetOrderSort = "DESC";//字段排序方式
             }
 
-            where = "WEB_GROUP_ID=" + Get_WebGroupId();//默认搜索内容
+            where = "WebGroup_Id=" + Get_WebGroupId();//默认搜索内容
 
             pager.Itemcount = UserGroup.UserGroup_SearchCount(where);//总条数
             alllist = UserGroup.UserGroup_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, where, GetOrderBy, GetOrderSort);

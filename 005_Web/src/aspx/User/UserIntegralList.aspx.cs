@@ -24,11 +24,12 @@ namespace Web.Admin.User
 
             if (!IsPostBack)
             {
-                GetOrderBy = "U_Integral_ID";
-                GetOrderSort = "DESC";//字段排序方式
+                if (Utils.StrIsNullOrEmpty(GetOrderBy)) { GetOrderBy = "ID"; GetOrderSort = "DESC"; }//字段排序方式
 
                 //搜索条件
-                where = " WEB_GROUP_ID=" + Get_WebGroupId();//默认搜索内容
+                where = " WebGroup_Id=" + Get_WebGroupId();//默认搜索内容
+                UserInfo user = Data.User.User_GetModel(CMSRequest.GetString("username"), Get_WebGroupId());
+                if (CMSRequest.GetString("username") != "") where += " and User_ID=" + (user == null ? 0 : user.ID);
 
                 //绑定数据
                 pager.Itemcount = UserIntegral.UserIntegral_SearchCount(where);//总条数
@@ -73,7 +74,7 @@ namespace Web.Admin.User
             tempLiteral = (Literal)e.Item.FindControl("Literal2");
             if (item.From_Type == "订单" && item.From_ID > 0)
             {
-                orderInfo = Order.Order_GetModel(item.From_ID);
+                orderInfo = Data.Order.Order_GetModel(item.From_ID);
                 if (orderInfo != null)
                 {
                     tempLiteral.Text = "订单号：" + orderInfo.NO;

@@ -98,7 +98,7 @@ namespace Web.Admin.Package
                     model.WebGroup_Id = Get_WebGroupId();
                     model.Language_Id = Get_LanguageId();
                 }
-                model.Addtime = DateTime.Now;
+                if (Pid == 0) model.Addtime = DateTime.Now;
 
             }
             else

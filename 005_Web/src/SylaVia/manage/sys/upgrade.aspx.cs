@@ -22,7 +22,7 @@ namespace Web.Admin.Sys
             if (!this.IsPostBack)
             {
                 MasterPage masterPage = (MasterPage)this.Master;
-                ContentPlaceHolder cph = (ContentPlaceHolder)masterPage.FindControl("mainContent");
+                ContentPlaceHolder cph = (ContentPlaceHolder)masterPage.FindControl("ContentPlaceHolder1");
                 Literal message = new Literal();
                 message.Text = "Powered by " + WebSiteDictionary.AssemblyFileVersion.FileMajorPart + "." + WebSiteDictionary.AssemblyFileVersion.FileMinorPart + "." + WebSiteDictionary.AssemblyFileVersion.FileBuildPart + "." + WebSiteDictionary.AssemblyFileVersion.FileTempPart + " " + Utils.CreateRandom;
                 cph.Controls.Add(message);

@@ -112,9 +112,9 @@ namespace Web.Admin.Content
             //绑定当前语言编辑模型
             string where = " and [IsShow]=" + Data.DbHelper.Provider.SqlTrue() + " and [WebGroup_Id]=" + Get_WebGroupId() + " and [Language_Id]=" + Get_LanguageId();
             int moduleCount = Data.Module.Module_SearchCount(where);
-            modulelist = Data.Module.Module_Search_IList(moduleCount, moduleCount, 1, where, "[ModuleName]", "ASC");
+            modulelist = Data.Module.Module_Search_IList(moduleCount, moduleCount, 1, where, "[Module_Name]", "ASC");
             ddlModule_id.DataSource = modulelist;
-            ddlModule_id.DataTextField = "ModuleName";
+            ddlModule_id.DataTextField = "Module_Name";
             ddlModule_id.DataValueField = "ID";
             ddlModule_id.DataBind();
             ddlModule_id.Items.Insert(0, new ListItem("<<请选择>>", ""));
@@ -355,6 +355,7 @@ namespace Web.Admin.Content
             }
             bool parentChanged = false;
             string oldNodePath = "";
+            int oldParentId = model.P_ID;
             string oldRewriteList = "";
             ArrayList addFiles = new ArrayList();
             ArrayList delFiles = new ArrayList();
@@ -454,7 +455,7 @@ namespace Web.Admin.Content
                         pmodel.PageType = rdbPageType.SelectedValue;
                     }
                     pmodel.PageHomeTemplate = "";
-                    model.LastEditTime = DateTime.Now;
+                    pmodel.LastEditTime = DateTime.Now;
                     pmodel.ID = Data.Channel.Channel_Add(pmodel);
                     WebSite.WebSiteDictionary.Update_ChannelPath(pmodel);
                 }
@@ -495,7 +496,6 @@ namespace Web.Admin.Content
                     foreach (Entity.ChannelInfo child in children)
                     {
                         child.NodePath = child.NodePath.Replace(oldNodePath + ",", model.NodePath + ",");
-                        child.NodePath = child.NodePath.Substring(0, child.NodePath.Length - 2);
                         Data.Channel.Channel_Update(child);
                     }
                 }
@@ -504,6 +504,8 @@ namespace Web.Admin.Content
                 {
                     pmodel.ChildCount = pmodel.ChildCount + 1;
                     Data.Channel.Channel_Update(pmodel);
+                    Entity.ChannelInfo oldParent = Data.Channel.Channel_GetModel(oldParentId);
+                    if (oldParent != null && oldParent.ChildCount > 0) { oldParent.ChildCount = oldParent.ChildCount - 1; Data.Channel.Channel_Update(oldParent); }
                 }
                 WebSite.WebSiteDictionary.Update_ChannelPath(model);
                 WebSite.WebSiteDictionary.Update_ChannelPath(pmodel);
@@ -542,11 +544,7 @@ namespace Web.Admin.Content
             }
             if (rdbFolderIsDiy.SelectedValue == "1")
             {
-                if (Utils.StrIsNullOrEmpty(pmodel.DirName))
-                {
-                    dirName = dirName;
-                }
-                else
+                if (!Utils.StrIsNullOrEmpty(pmodel.DirName))
                 {
                     dirName = pmodel.DirName + "/" + dirName;
                 }

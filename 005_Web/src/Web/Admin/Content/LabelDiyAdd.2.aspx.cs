@@ -2,10 +2,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using BLL = AlnoTo.BLL;
-using Entity = AlnoTo.Model;
-using DBUtility;
-using AlnoTo;
 
 namespace Web.Admin.Content
 {

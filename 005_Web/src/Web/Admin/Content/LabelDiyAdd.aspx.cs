@@ -7,8 +7,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Common;
 using Entity;
-using DAL;
-using BLL;
 using System.Xml;
 using System.Web.Caching;
 using System.Text;
@@ -32,7 +30,7 @@ namespace Web.Admin.Content
                 try
                 {
                     XmlDocumentExtender doc = new XmlDocumentExtender();
-                    doc.LoadXml(model.CategoryKey);
+                    doc.LoadXml(model.LblXml);
                     XmlNode node = (XmlNode)doc.SelectSingleNode(StringTable.Get(349502));
                     if (node != null)
                     {

@@ -12,8 +12,6 @@ using System.Web.UI.HtmlControls;
 using System.Text;
 using Entity;
 using Common;
-using Plugin.Message;
-using Plugin.LiuYan;
 
 namespace Web.Admin.Content
 {

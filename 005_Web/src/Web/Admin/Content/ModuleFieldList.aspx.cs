@@ -19,7 +19,7 @@ namespace Web.Admin.Content
 
         protected int itemcount;
         protected ModuleInfo model;
-        protected string[] arrayfieldname;
+        protected string[] arrayfieldname = new string[] { "modifytime", "category_id", "writer_id", "articlegroup_id", "module_id", "articletitle", "articletag", "categoryalias", "modelname", "articleauthor", "articlesource", "articleabstract", "content", "articlepicture", "articlecreatetime", "keywords", "description", "templetname", "modeltemplet", "addtime", "istop", "isdel", "ishot", "hitcount", "newstype", "downsite", "downurl", "downpath", "downfile", "downerror", "downtime", "albumpath", "orderid" };
         protected Literal litActionName;
         protected Literal litAdd;
         protected HtmlForm Form1;
@@ -27,7 +27,7 @@ namespace Web.Admin.Content
 
         protected void Page_Init(object sender, EventArgs e)
         {
-            CheckPower(GeneralConfigs.EnumAdminManagePowerKeys.Content_Model_Browse);
+            CheckPower("ModuleCode");
         }
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -214,6 +214,11 @@ namespace Web.Admin.Content
                     fieldInfo = f;
             }
 
+            if (fieldInfo == null)
+            {
+                PrintErrorGoBack("字段不存在", false);
+                return;
+            }
             //与前一个元素交换序号
             Module_FieldInfo second = new Module_FieldInfo();
             second.ID = 0;
@@ -258,12 +263,12 @@ namespace Web.Admin.Content
             Label lb = (Label)e.Item.FindControl("lb_fixed");
             if (Index >= 0 && Index < 33)
             {
-                lit.Text = string.Format("<a href=\"ModuleFieldEdit.aspx?mid={0}&amp;id={1}\">修改</a>", fieldInfo.Module_ID, fieldInfo.ID);
+                lit.Text = string.Format("<a href=\"ModuleFieldAdd.aspx?mid={0}&amp;fieldname={1}\">修改</a>", fieldInfo.Module_ID, fieldInfo.FieldName);
                 lb.Text = string.Format("<div class=\"eb_fixed_ckture\" onmousedown=\"Get_Parameter('{0}',{1})\" id=\"check_{0}_{1}\"></div>", fieldInfo.FieldName, fieldInfo.Module_ID);
             }
             else
             {
-                lit.Text = string.Format("<a href=\"ModuleFieldEdit.aspx?id={0}\">修改</a>", fieldInfo.ID);
+                lit.Text = string.Format("<a href=\"ModuleFieldAdd.aspx?id={0}\">修改</a>", fieldInfo.ID);
                 lb.Text = string.Format("<div class=\"eb_fixed_ckfalse\" onmousedown=\"Get_Parameter({0})\" id=\"check_{0}\"></div>", fieldInfo.ID);
                 lb = (Label)e.Item.FindControl("lb_open");
                 lb.Text = string.Format("<span id=\"open_{0}\"></span>", fieldInfo.ID);
@@ -317,10 +322,10 @@ namespace Web.Admin.Content
             //初始页加载每个模型数据
             #region 获取数据库中字段集合
 
-            string sql = "module_id=" + id + " and " + Config.BaseConfig.GetTablePrefix + "web_id=" + ManageBasePage.Get_WebGroupId() + " and " + Config.BaseConfig.GetTablePrefix + "language_id=" + ManageBasePage.Get_LanguageId() + "  and field_type  not in(9,95,13,14,18,19,20,21,36)";
+            string sql = "[Module_ID]=" + id + " and [Language_ID]=" + ManageBasePage.Get_LanguageId();
 
-            pager.Pagesize = pager.Itemcount;
             pager.Itemcount = Data.Module_Field.Module_Field_SearchCount(sql);
+            pager.Pagesize = pager.Itemcount;
             IList<Module_FieldInfo> dblist = Data.Module_Field.Module_Field_Search_IList(pager.Itemcount, pager.Itemcount, 1, sql, "*", "");
 
             #endregion

@@ -29,10 +29,10 @@ namespace Web.Admin.Content
             {
                 if (Common.Utils.StrIsNullOrEmpty(this.GetOrderBy))
                 {
-                    this.GetOrderBy = "linkurl";
-                    this.GetOrderSort = "desc";
+                    this.GetOrderBy = "Order_ID";
+                    this.GetOrderSort = "asc";
                 }
-                string where = "where isdel=0 and webgroupid=" + Get_WebGroupId() + " and languageid=" + Get_LanguageId();
+                string where = "where WebGroup_Id=" + Get_WebGroupId() + " and Language_Id=" + Get_LanguageId();
                 pager.Itemcount = Data.Module.Module_SearchCount(where);
                 IList<ModuleInfo> models = Data.Module.Module_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, where, GetOrderBy, GetOrderSort);//取得结果集数据
                 replist.DataSource = models;

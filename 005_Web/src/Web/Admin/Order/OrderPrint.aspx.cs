@@ -47,7 +47,7 @@ namespace Web.Admin.Order {
         }
 
         protected void Express() {
-            int id = CMSRequest.GetInt("id");
+            int id = CMSRequest.GetInt("tid");
             ExpressTemplateInfo model = ExpressTemplate.ExpressTemplate_GetModel(id);
             if (model == null) {
                 PrintError("模板不存在!", false);
@@ -62,7 +62,7 @@ namespace Web.Admin.Order {
 
             StringBuilder sb = new StringBuilder();
             sb.Append("<div style=\"position:relative;\">");
-            sb.Append("<div style=\"width:" + model.PicUrl + ";\">");
+            sb.Append("<div style=\"background-image:url(" + HttpUtility.HtmlAttributeEncode(model.PicUrl) + ");\">");
             int i;
             try {
                 ExpressPrintAreaListInfo m = (ExpressPrintAreaListInfo)SerializationHelper.DeSerialize(typeof(ExpressPrintAreaListInfo), model.Config);
@@ -81,7 +81,7 @@ namespace Web.Admin.Order {
                     sb.Append("top:" + item.Top + ";");
                     sb.Append("height:" + item.Height + ";");
                     sb.Append("width:" + item.Width + ";");
-                    sb.Append("\">" + HttpUtility.HtmlEncode(ReplaceText(item.Text.Replace("\r", "<br>"))) + "</div>");
+                    sb.Append("\">" + HttpUtility.HtmlEncode(ReplaceText(item.Text)).Replace("\r", "<br>") + "</div>");
                     sb.Append("\n");
                 }
             }
@@ -92,7 +92,7 @@ namespace Web.Admin.Order {
         }
 
         protected string ReplaceText(string text) {
-            string res = "";
+            string res = text;
             switch (text.Trim()) {
                 case "{#bookername#}":
                     res = model.TrueName;
@@ -136,7 +136,7 @@ namespace Web.Admin.Order {
                 case "{#receiverphone#}":
                     res = parammodel.Tel;
                     break;
-                case "{#sellerzip}":
+                case "{#sellerzip#}":
                     res = parammodel.Zip;
                     break;
                 case "{#total#}":
@@ -172,7 +172,7 @@ namespace Web.Admin.Order {
             sb.Append("<table width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"0\">");
             sb.Append("<tbody>");
             sb.Append("<tr>");
-            sb.Append("<td colspan=\"5\">订单编号：" + HttpUtility.HtmlEncode(model.NO) + "&nbsp;&nbsp;&nbsp;&nbsp;订单下单时间：" + model.Addtime.ToString("yyyy-MM-dd hh:mm") + "</td>");
+            sb.Append("<td colspan=\"5\">订单编号：" + HttpUtility.HtmlEncode(model.NO) + "&nbsp;&nbsp;&nbsp;&nbsp;订单下单时间：" + model.Addtime.ToString("yyyy-MM-dd HH:mm") + "</td>");
             sb.Append("</tr>");
             sb.Append("<tr>");
             sb.Append("<td colspan=\"5\">订单物品清单</td>");
@@ -185,7 +185,7 @@ namespace Web.Admin.Order {
             sb.Append("<td width=\"25%\" align=\"center\">价格小计</td>");
             sb.Append("</tr>");
 
-            IList<Order_ProductInfo> list = Order_Product.Order_Product_Search_IList(100, 100, 1, "OrderId=" + model.ID, "Id", "ASC");
+            IList<Order_ProductInfo> list = Order_Product.Order_Product_Search_IList(100, 100, 1, "Order_Id=" + model.ID, "ID", "ASC");
             foreach (Order_ProductInfo item in list) {
                 sb.Append("<tr align=\"center\">");
                 sb.Append("<td height=\"20\">" + item.ProductId + "</td>");
@@ -221,17 +221,17 @@ namespace Web.Admin.Order {
             sb.Append("<table width=\"100%\" border=\"1\" cellspacing=\"0\" cellpadding=\"0\">");
             sb.Append("<tbody>");
             sb.Append("<tr>");
-            sb.Append("<td height=\"20\" colspan=\"5\" align=\"left\">订单编号：" + HttpUtility.HtmlEncode(model.NO) + "&nbsp;&nbsp;&nbsp;&nbsp;订单下单时间：" + model.Addtime.ToString("yyyy-MM-dd hh:mm") + "</td>");
+            sb.Append("<td height=\"20\" colspan=\"5\" align=\"left\">订单编号：" + HttpUtility.HtmlEncode(model.NO) + "&nbsp;&nbsp;&nbsp;&nbsp;订单下单时间：" + model.Addtime.ToString("yyyy-MM-dd HH:mm") + "</td>");
             sb.Append("</tr>");
             sb.Append("<tr>");
-            sb.Append("<td width=\"25%\" align=\"center\">序号</td>");
-            sb.Append("<td width=\"25%\" align=\"center\">商品名称</td>");
-            sb.Append("<td width=\"25%\" align=\"center\">商品数量</td>");
-            sb.Append("<td width=\"25%\" align=\"center\">单价</td>");
-            sb.Append("<td width=\"25%\" align=\"center\">小计</td>");
+            sb.Append("<td width=\"20%\" align=\"center\">序号</td>");
+            sb.Append("<td width=\"20%\" align=\"center\">商品名称</td>");
+            sb.Append("<td width=\"20%\" align=\"center\">商品数量</td>");
+            sb.Append("<td width=\"20%\" align=\"center\">单价</td>");
+            sb.Append("<td width=\"20%\" align=\"center\">小计</td>");
             sb.Append("</tr>");
 
-            IList<Order_ProductInfo> list = Order_Product.Order_Product_Search_IList(100, 100, 1, "OrderId=" + model.ID, "Id", "ASC");
+            IList<Order_ProductInfo> list = Order_Product.Order_Product_Search_IList(100, 100, 1, "Order_Id=" + model.ID, "ID", "ASC");
             foreach (Order_ProductInfo item in list) {
                 sb.Append("<tr>");
                 sb.Append("<td align=\"center\">" + item.ProductId + "</td>");

@@ -22,14 +22,14 @@ namespace Web.Admin.Order
 
         protected void Page_Init(object sender, EventArgs e)
         {
-            this.CheckPower("TheUserApprove");
+            this.CheckPower("send_list");
         }
 
         protected void Page_Load(object sender, EventArgs e)
         {
             int groupid = Get_WebGroupId();
 
-            String orderHql = " 1=1 and ssi_GroupId=" + groupid;
+            String orderHql = " 1=1 and WebGroup_Id=" + groupid;
 
             String name = Utils.CutString(CMSRequest.GetString("name"), 0, 100);
             String wp = Utils.CutString(CMSRequest.GetString("wp"), 0, 100);
@@ -42,46 +42,46 @@ namespace Web.Admin.Order
 
             if (!Utils.StrIsNullOrEmpty(wp))
             {
-                orderHql += " and ssi_Code like '%" + wp.Replace("'", "''") + "%' ";
+                orderHql += " and Order_No like '%" + wp.Replace("'", "''") + "%' ";
                 IsSearch = true;
             }
             if (!Utils.StrIsNullOrEmpty(name))
             {
-                orderHql += " and boi_NickName like '%" + name.Replace("'", "''") + "%' ";
+                orderHql += " and AdminUserName like '%" + name.Replace("'", "''") + "%' ";
                 IsSearch = true;
             }
             if (!Utils.StrIsNullOrEmpty(logistics))
             {
-                orderHql += " and osi_WaybillCode like '%" + logistics.Replace("'", "''") + "%' ";
+                orderHql += " and SendNo like '%" + logistics.Replace("'", "''") + "%' ";
                 IsSearch = true;
             }
             if (!Utils.StrIsNullOrEmpty(receiver))
             {
-                orderHql += " and osi_Receiver like '%" + receiver.Replace("'", "''") + "%' ";
+                orderHql += " and SendContent like '%" + receiver.Replace("'", "''") + "%' ";
                 IsSearch = true;
             }
 
             if (Utils.IsDateTime(startTime))//起始日期
             {
-                orderHql += " and (ssi_CreateTime>='" + startTime + "')";
+                orderHql += " and (SendTime>='" + startTime + "')";
                 IsSearch = true;
             }
 
             if (Utils.IsDateTime(endTime))//截止日期
             {
-                orderHql += " and (ssi_CreateTime<='" + endTime + "')";
+                orderHql += " and (SendTime<='" + endTime + "')";
                 IsSearch = true;
             }
 
             if (IsSearch)
             {
-                litFormIsSearch.Text = "1";
+                litFormIsSearch.Text = "<script>var IsSearch = true;</script>";
             }
-            litFormIsSearch.Text = litFormIsSearch.Text + wp + name + logistics + receiver + startTime + endTime;
+            litFormIsSearch.Text = litFormIsSearch.Text + "<script>var SearchStr = \"" + HttpUtility.JavaScriptStringEncode(wp + "^" + name + "^" + logistics + "^" + receiver + "^" + startTime + "^" + endTime) + "\";</script>";
 
             if (Utils.StrIsNullOrEmpty(GetOrderBy))
             {
-                GetOrderBy = "ssi_ID";
+                GetOrderBy = "ID";
                 GetOrderSort = "DESC";
             }
 

@@ -38,11 +38,11 @@ namespace Web.Admin.Order
             //是否存在权限访问
             if (CMSRequest.GetQueryInt("id") >= 1)
             {
-                CheckPower(WebConstEnum.MANAGE_PERMISSION_EDIT);
+                CheckPower("order_sendtype");
             }
             else
             {
-                CheckPower(WebConstEnum.MANAGE_PERMISSION_ADD);
+                CheckPower("order_sendtype");
             }
         }
 
@@ -61,7 +61,7 @@ namespace Web.Admin.Order
                     Order_SendTypeInfo model = (Order_SendTypeInfo)Order_SendType.Order_SendType_GetModel(id);
                     if (model == null)
                     {
-                        PrintError("栏目不存在或者已被删除！", Request.UrlReferrer.ToString(), true);
+                        PrintError("配送方式不存在或者已被删除！", Request.UrlReferrer.ToString(), true);
                     }
 
                     txbTypeName.Text = model.TypeName;
@@ -136,12 +136,12 @@ namespace Web.Admin.Order
                 model.WebGroup_Id = Get_WebGroupId();
                 model.Language_Id = Get_LanguageId();
 
-                model.Order_ID = Order_SendType.Order_SendType_GetMaxOrderID("" + Get_WebGroupId()) + 1;
+                model.Order_ID = Order_SendType.Order_SendType_GetMaxOrderID("WebGroup_Id=" + Get_WebGroupId()) + 1;
 
                 model.ID = Order_SendType.Order_SendType_Add(model);
                 if (model.ID > 0)
                 {
-                    PrintOk("添加配送方式成功", ManagePath + "Order/OrderSendType.aspx", false);
+                    PrintOk("添加配送方式成功", ManagePath + "Order/OrderSendTypeList.aspx", false);
                 }
                 else
                 {
@@ -152,7 +152,7 @@ namespace Web.Admin.Order
             {
                 if (Order_SendType.Order_SendType_Update(model) > 0)
                 {
-                    PrintOk("修改配送方式成功", ManagePath + "Order/OrderSendType.aspx", false);
+                    PrintOk("修改配送方式成功", ManagePath + "Order/OrderSendTypeList.aspx", false);
                 }
                 else
                 {

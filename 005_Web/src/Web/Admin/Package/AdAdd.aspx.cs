@@ -30,13 +30,13 @@ namespace Web.Admin.Package
         protected void Page_Init(object sender, EventArgs e)
         {
             //检查非法页面请求
-            if   (Common.CMSRequest.GetQueryInt("action")>=1)
+            if   (Common.CMSRequest.GetQueryInt("ID")>=1)
             {
-                CheckPower(TypePower.Ads_Modify);
+                CheckPower("adplan");
             }
             else
             {
-                CheckPower(TypePower.Ads_Add);
+                CheckPower("adplan");
             }
         }
 
@@ -124,7 +124,7 @@ namespace Web.Admin.Package
             }
             al_add = new ArrayList();
             al_del = new ArrayList();
-            model.Addtime = System.DateTime.Now;
+            if (id == 0) model.Addtime = System.DateTime.Now;
             model.AdName = this.txbAdName.Text;
             CheckFilesAddOrDel(GetFilePathList(model.FileUrl), GetFilePathList(this.txbFileUrl.Text), ref al_add, ref al_del);
             model.FileUrl = this.txbFileUrl.Text;
@@ -150,8 +150,8 @@ namespace Web.Admin.Package
                     return;
                 }
 
-                Files_Add(al_add, "AddProc", "CMSMAKERADADDPROCPRE" + model.ID); //添加触发器文件引用
-                Files_Add(al_del, "AdProcess", "CMSMAKERADPROCESSPRE" + model.ID); //添加模版程序文件引用
+                Files_Add(al_add, "add", "CMSMAKERADADDPROCPRE" + model.ID); //添加触发器文件引用
+                Files_Add(al_del, "del", "CMSMAKERADPROCESSPRE" + model.ID); //添加模版程序文件引用
                 PrintOk("广告添加成功。<br>返回广告列表页 或 <a href='?PlanId=" + plan_id + "' target='_self'>继续添加广告</a>", "AdList.aspx?PlanId=" + plan_id, false);
                 return;
             }
@@ -162,8 +162,8 @@ namespace Web.Admin.Package
                     PrintErrorGoBack("数据库访问失败，或者本次操作与上次操作的内容重复。", false);
                     return;
                 }
-                Files_Add(al_add, "AddProc", "CMSMAKERADADDPROCPRE" + model.ID); //添加触发器文件引用
-                Files_Add(al_del, "AdProcess", "CMSMAKERADPROCESSPRE" + model.ID); //添加模版程序文件引用
+                Files_Add(al_add, "add", "CMSMAKERADADDPROCPRE" + model.ID); //添加触发器文件引用
+                Files_Add(al_del, "del", "CMSMAKERADPROCESSPRE" + model.ID); //添加模版程序文件引用
                 PrintOk("广告修改成功。<br><a href='AdList.aspx?PlanId=" + model.Plan_id + "'>返回广告列表页</a>", "AdList.aspx?PlanId=" + model.Plan_id, false);
             }
         }

@@ -9,6 +9,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Entity;
 using Data;
+using Label = System.Web.UI.WebControls.Label;
 /// <summary>
 ///FolderList 的摘要说明
 /// </summary>
@@ -32,13 +33,13 @@ public class FolderList : ManageBasePage
         {
             if (Common.Utils.StrIsNullOrEmpty(this.GetOrderBy))
             {
-                this.GetOrderBy = "displaysort";
+                this.GetOrderBy = "ID";
                 this.GetOrderSort = "asc";
             }
 
             string strwhere = string.Empty;
 
-            strwhere += "and WebGroupId=" + Get_WebGroupId();
+            strwhere += "and WebGroup_Id=" + Get_WebGroupId();
 
             this.pager.Itemcount = Data.Folder.Folder_SearchCount(strwhere);
             IList<FolderInfo> listFolder = Data.Folder.Folder_Search_IList(this.pager.Itemcount, this.pager.Pagesize, this.pager.Pageno, strwhere, this.GetOrderBy, this.GetOrderSort);

@@ -47,8 +47,8 @@ namespace Web.Admin.Package
                 rdbSendEmail.Items.Add(new ListItem("发送邮件", "true"));
                 rdbEmailSysBody.Items.Add(new ListItem("系统正文", "true"));
                 rdbEmailSysBody.Items.Add(new ListItem("自定义正文", "false"));
-                ddlEmailType.Items.Add(new ListItem("指定邮箱内容", "false"));
-                ddlEmailType.Items.Add(new ListItem("读取选择内容", "true"));
+                ddlEmailType.Items.Add(new ListItem("指定邮箱内容", "0"));
+                ddlEmailType.Items.Add(new ListItem("读取选择内容", "1"));
                 ddlEmailType.Items.Add(new ListItem("读取字段内容", "2"));
 
                 ddlAssociateModule_ID.DataSource = Data.Module.Module_Search_IList(1000, 1000, 1, "where WebGroup_Id=" + Get_WebGroupId() + " and  Language_Id=" + Get_LanguageId() , "", "");
@@ -57,7 +57,7 @@ namespace Web.Admin.Package
                 ddlAssociateModule_ID.DataBind();
                 ddlAssociateModule_ID.Items.Insert(0,new ListItem("不需要绑定",""));
                 ddlEmailID.DataSource = Email.Email_Search_IList(100, 100, 1, "where WebGroup_Id=" + Get_WebGroupId(), "", "");
-                ddlEmailID.DataTextField = "Email";
+                ddlEmailID.DataTextField = "Emailname";
                 ddlEmailID.DataValueField = "ID";
                 ddlEmailID.DataBind();
                 if (InfoID != 0)
@@ -105,7 +105,7 @@ namespace Web.Admin.Package
                     }
                     else
                     {
-                        litJs.Text = litJs.Text + "<script type=\"text/javascript\">$(function () {$('select').change(function () {var selectID = $(this).attr('id');if (selectID == 'rdbSendEmail') {if ($(this).val() == 'true') {$('#tdEmail').show();} else {$('#tdEmail').hide();}return;}if (selectID == 'ddlEmailType'){if ($(this).val() == 'false') {$('#tdEmailValue').show();$('#tdEmailField').hide();} else {$('#tdEmailValue').hide();$('#tdEmailField').show();}return;}if (selectID == 'rdbEmailSysBody') {if ($(this).val() == 'true') {$('#tdEmailSysBody').show();} else {$('#tdEmailSysBody').hide();}return;}if (selectID == 'rdbTemplateSysType') {if ($(this).val() == 'true') {$('#tdTemplateHtml').show();$('#tdTemplateJs').hide();$('#tdTemplateCss').hide();} else {$('#tdTemplateHtml').hide();$('#tdTemplateJs').show();$('#tdTemplateCss').show();}return;}});});</script>";
+                        litJs.Text = litJs.Text + "<script type=\"text/javascript\">$(function () {$('select').change(function () {var selectID = $(this).attr('id');if (selectID == 'rdbSendEmail') {if ($(this).val() == 'true') {$('#tdEmail').show();} else {$('#tdEmail').hide();}return;}if (selectID == 'ddlEmailType'){if ($(this).val() == '0') {$('#tdEmailValue').show();$('#tdEmailField').hide();} else {$('#tdEmailValue').hide();$('#tdEmailField').show();}return;}if (selectID == 'rdbEmailSysBody') {if ($(this).val() == 'true') {$('#tdEmailSysBody').show();} else {$('#tdEmailSysBody').hide();}return;}if (selectID == 'rdbTemplateSysType') {if ($(this).val() == 'true') {$('#tdTemplateHtml').show();$('#tdTemplateJs').hide();$('#tdTemplateCss').hide();} else {$('#tdTemplateHtml').hide();$('#tdTemplateJs').show();$('#tdTemplateCss').show();}return;}});});</script>";
                     }
                 }
                 else
@@ -172,7 +172,7 @@ namespace Web.Admin.Package
                 model.Language_Id = Get_LanguageId();
 
                 
-                if (Data.FormDiy.Form_Add(model) <= 0)
+                if ((model.ID = Data.FormDiy.Form_Add(model)) <= 0)
                 {
                     PrintErrorGoBack("添加失败，请重試。", false);
                     return;
@@ -182,13 +182,13 @@ namespace Web.Admin.Package
                     IList<AdminGroupInfo> ddd = AdminGroup.AdminGroup_Search_IList(1000, 1000, 1, "where Language_Id=" + model.Language_Id, "", "");
                     foreach (AdminGroupInfo dr in ddd)
                     {
-                        dr.PowerIdList = dr.PowerIdList + "|form_update:编辑表单:" + model.Language_Id + "|form_recycle:收藏表单:" + model.ID;
+                        dr.PowerIdList = dr.PowerIdList + "|form_update:编辑表单:" + model.ID + "|form_recycle:收藏表单:" + model.ID;
                         AdminGroup.AdminGroup_Update(dr);
                     }
 
                 }
 
-                PrintOk("修改成功", "FormList.aspx", false);
+                PrintOk("添加成功", "FormList.aspx", false);
             }
             else
             {
@@ -205,7 +205,6 @@ namespace Web.Admin.Package
 
                 model.Form_name = txbForm_Name.Text;
                 model.IsOpen = rdbIsOpen.SelectedValue == "true" ? true : false;
-                model.Addtime = DateTime.Now;
                 model.NeedAudit = rdbNeedAudit.SelectedValue == "true" ? true : false;
                 model.NeedReply = rdbNeedReply.SelectedValue == "true" ? true : false;
                 model.SuccessInfo = txbSuccessInfo.Text;

@@ -14,9 +14,9 @@ namespace Web.Admin.Package
     /// </summary>
     public class FormContentAdd : ManageBasePage
     {
-        protected int formid = 0;
-        protected int contentid = 0;
-        protected int id = 0;
+        protected int formid = Common.CMSRequest.GetInt("formid");
+        protected int contentid = Common.CMSRequest.GetInt("contentid");
+        protected int id = Common.CMSRequest.GetInt("id");
         protected Entity.FormInfo formmodel = null;
 
         protected Literal litActionName;
@@ -331,11 +331,11 @@ namespace Web.Admin.Package
 
                 if (contentid > 0)
                 {
-                    litTopReturn.Text = litTopReturn.Text + "?modelId=" + this.formid + "&contentid=" + this.contentid + "&pageno=" + this.pageno + "&OrderBy=" + GetOrderBy + "&OrderSort=" + GetOrderSort + "&contentorderBy=" + Common.CMSRequest.GetInt("contentorderBy") + "&contentorderSort=" + Common.CMSRequest.GetInt("contentorderSort") + "&commentorderBy=" + Common.CMSRequest.GetString("commentorderBy") + "&commentorderSort=" + Common.CMSRequest.GetString("commentorderSort");
+                    litTopReturn.Text = litTopReturn.Text + "?id=" + this.formid + "&contentid=" + this.contentid + "&pageno=" + this.pageno + "&OrderBy=" + GetOrderBy + "&OrderSort=" + GetOrderSort + "&contentorderBy=" + Common.CMSRequest.GetInt("contentorderBy") + "&contentorderSort=" + Common.CMSRequest.GetInt("contentorderSort") + "&commentorderBy=" + Common.CMSRequest.GetString("commentorderBy") + "&commentorderSort=" + Common.CMSRequest.GetString("commentorderSort");
                 }
                 else
                 {
-                    litTopReturn.Text = litTopReturn.Text + "?modelId=" + this.formid + "&pageno=" + this.pageno + "&OrderBy=" + GetOrderBy + "&OrderSort=" + GetOrderSort;
+                    litTopReturn.Text = litTopReturn.Text + "?id=" + this.formid + "&pageno=" + this.pageno + "&OrderBy=" + GetOrderBy + "&OrderSort=" + GetOrderSort;
                 }
 
                 litReturn.Text = litTopReturn.Text;
@@ -436,19 +436,19 @@ namespace Web.Admin.Package
                 SaveValue(model.ID, formmodel, ref files_add, ref files_del);
 
                 //文件处理
-                Files_Add(files_add, "Form_Content.ID", "'" + model.ID + "'");
+                Files_Add(files_add, "add", "'" + model.ID + "'");
 
-                Files_Add(files_del, "Form_Content.ID", "'" + model.ID + "'");
+                Files_Add(files_del, "del", "'" + model.ID + "'");
 
                 string returnurl = "";
 
                 if (contentid > 0)
                 {
-                    returnurl = "FormContentList.aspx?modelId=" + formid + "&contentid=" + contentid + "&pageno=" + pageno + "&OrderBy=" + GetOrderBy + "&OrderSort=" + GetOrderSort + "&contentorderBy=" + Common.CMSRequest.GetInt("contentorderBy") + "&contentorderSort=" + Common.CMSRequest.GetInt("contentorderSort") + "&commentorderBy=" + Common.CMSRequest.GetString("commentorderBy") + "&commentorderSort=" + Common.CMSRequest.GetString("commentorderSort");
+                    returnurl = "FormContentList.aspx?id=" + formid + "&contentid=" + contentid + "&pageno=" + pageno + "&OrderBy=" + GetOrderBy + "&OrderSort=" + GetOrderSort + "&contentorderBy=" + Common.CMSRequest.GetInt("contentorderBy") + "&contentorderSort=" + Common.CMSRequest.GetInt("contentorderSort") + "&commentorderBy=" + Common.CMSRequest.GetString("commentorderBy") + "&commentorderSort=" + Common.CMSRequest.GetString("commentorderSort");
                 }
                 else
                 {
-                    returnurl = "FormContentList.aspx?modelId=" + model.Form_Id + "&pageno=" + pageno + "&OrderBy=" + GetOrderBy + "&OrderSort=" + GetOrderSort;
+                    returnurl = "FormContentList.aspx?id=" + model.Form_Id + "&pageno=" + pageno + "&OrderBy=" + GetOrderBy + "&OrderSort=" + GetOrderSort;
                 }
 
                 PrintOk("修改成功，<a href=\"" + returnurl + "\">返回列表</a>", returnurl, false);
@@ -481,17 +481,17 @@ namespace Web.Admin.Package
                 SaveValue(model.ID, formmodel, ref files_add, ref files_del);
 
                 //文件处理
-                Files_Add(files_add, "Form_Content.ID", "'" + model.ID + "'");
+                Files_Add(files_add, "add", "'" + model.ID + "'");
 
                 string returnurl = "";
 
                 if (contentid > 0)
                 {
-                    returnurl = "FormContentList.aspx?modelId=" + formid + "&contentid=" + contentid + "&contentorderBy=" + Common.CMSRequest.GetInt("contentorderBy") + "&contentorderSort=" + Common.CMSRequest.GetInt("contentorderSort") + "&commentorderBy=" + Common.CMSRequest.GetString("commentorderBy") + "&commentorderSort=" + Common.CMSRequest.GetString("commentorderSort");
+                    returnurl = "FormContentList.aspx?id=" + formid + "&contentid=" + contentid + "&contentorderBy=" + Common.CMSRequest.GetInt("contentorderBy") + "&contentorderSort=" + Common.CMSRequest.GetInt("contentorderSort") + "&commentorderBy=" + Common.CMSRequest.GetString("commentorderBy") + "&commentorderSort=" + Common.CMSRequest.GetString("commentorderSort");
                 }
                 else
                 {
-                    returnurl = "FormContentList.aspx?modelId=" + model.Form_Id + "&pageno=" + pageno + "&OrderBy=" + GetOrderBy + "&OrderSort=" + GetOrderSort;
+                    returnurl = "FormContentList.aspx?id=" + model.Form_Id + "&pageno=" + pageno + "&OrderBy=" + GetOrderBy + "&OrderSort=" + GetOrderSort;
                 }
 
                 PrintOk("添加成功，<a href=\"" + returnurl + "\">返回列表</a>", returnurl, false);
@@ -560,6 +560,7 @@ namespace Web.Admin.Package
                     }
                 }
 
+                valueinfo.Field_Value = Common.CMSRequest.GetFormString("field_" + item.FieldName);
                 //编辑器
                 if (item.FieldType == "editor")
                 {
@@ -580,7 +581,7 @@ namespace Web.Admin.Package
                 {
                     valueinfo.Field_Value = Common.CMSRequest.GetFormString("field_" + item.FieldName).Replace(" ", "");
                 }
-                else
+                else if (item.FieldType != "editor")
                 {
                     valueinfo.Field_Value = Common.CMSRequest.GetFormString("field_" + item.FieldName);
                 }

@@ -11,7 +11,7 @@ using Data;
 
 using Entity;
 
-using Web.UI.Page;
+
 
 using Common;
 
@@ -25,7 +25,7 @@ namespace Web.Admin.Package
         protected int itemcount;
         protected void Page_Init(object sender, EventArgs e)
         {
-            CheckPower(AdminGroupPowerTab.表单字段管理);
+            CheckPower("form");
         }
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -100,7 +100,7 @@ namespace Web.Admin.Package
 
                 pager.Itemcount = totalCount;
                 #endregion
-                IList<Entity.Form_FieldInfo> dt = Data.Form_Field.Form_Field_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, sqlwhere, "*", "form_field_sort asc");
+                IList<Entity.Form_FieldInfo> dt = Data.Form_Field.Form_Field_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, sqlwhere, "Order_ID", "asc");
                 itemcount = dt.Count;
                 replist.DataSource = dt;
                 replist.DataBind();
@@ -109,7 +109,7 @@ namespace Web.Admin.Package
 
                 litActionName.Text = string.Format("{0}-表单填写顺序设置", model.Form_name);
 
-                litAdd.Text = string.Concat("<a href=FormFieldAdd.aspx?form_id=", model.ID, " ><button type='button' class='btn btn-success' onserverclick='AddBtnClick' runat='server'><i class='fa fa-plus'></i> 添加</button></a>");
+                litAdd.Text = string.Concat("<a href=FormFieldAdd.aspx?mid=", model.ID, " ><button type='button' class='btn btn-success' onserverclick='AddBtnClick' runat='server'><i class='fa fa-plus'></i> 添加</button></a>");
 
             }
         }

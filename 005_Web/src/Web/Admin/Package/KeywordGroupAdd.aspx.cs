@@ -98,7 +98,7 @@ namespace Web.Admin.Package
                 }
             }
 
-            model.Addtime = DateTime.Now;
+            if (id == 0) model.Addtime = DateTime.Now;
             model.PageTitle = txbPageTitle.Text;
             model.GroupName = txbGroupName.Text;
             model.Keywords = txbKeywords.Text;

@@ -38,7 +38,7 @@ namespace Web.Admin.Package
                 if (Utils.StrIsNullOrEmpty(GetOrderBy))
                 {
 
-                    GetOrderBy = "Id";
+                    GetOrderBy = "ID";
                     GetOrderSort = "DESC";
                 }
                 //列表查询初始化实现：按站点及语言筛选

@@ -62,7 +62,7 @@ namespace Web.Admin.Package
                     PrintErrorGoBack(StringPlus.GetString(215946), false);
                 }
             }
-            info.Addtime = DateTime.Now;
+            if (id == 0) info.Addtime = DateTime.Now;
             info.Title = txbTitle.Text;
             info.Content = txbContent.Text;
             if (id == 0)

@@ -144,9 +144,9 @@ namespace Web.Admin.Package
                 else
                 {
                     LitFormName.Text = "\"" + model.Form_name + "\"";
-                    litAdd.Text = "<div class=\"LocationAdd\" onclick=\"self.location.href='formcontent_set.aspx?type=add&formid=" + id + "'\"><img class=\"op_bigico_img\" src=\"images/icon_add.gif\" border=\"0\" align=\"absmiddle\" />发布新内容</div>";
+                    litAdd.Text = "<div class=\"LocationAdd\" onclick=\"self.location.href='FormContentAdd.aspx?formid=" + id + "'\"><img class=\"op_bigico_img\" src=\"images/icon_add.gif\" border=\"0\" align=\"absmiddle\" />发布新内容</div>";
                 }
-                litReturnFormList.Text = "<input type='button' value='返回' onclick=\"location='formlist.aspx'\" class=\"asBtn\" />";
+                litReturnFormList.Text = "<input type='button' value='返回' onclick=\"location='FormList.aspx'\" class=\"asBtn\" />";
 
                 pager.Itemcount = Data.Form_Content.Form_Content_SearchCount(where);
                 IList<Form_ContentInfo> list = Data.Form_Content.Form_Content_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, where, GetOrderBy, GetOrderSort);
@@ -176,7 +176,7 @@ namespace Web.Admin.Package
                 }
                 if (fieldlist.ContainsKey("replytime"))
                 {
-                    form.Add("replytime", (info.ReplyTime == Utils.StrToDateTime("1900-01-01 12:00:00") ? "" : info.ReplyTime.ToString("yyyy-MM-dd HH:mm")));
+                    form.Add("replytime", (info.ReplyTime == Utils.StrToDateTime("2010-10-10 10:10:10") ? "" : info.ReplyTime.ToString("yyyy-MM-dd HH:mm")));
                 }
                 if (fieldlist.ContainsKey("username"))
                 {
@@ -233,22 +233,22 @@ namespace Web.Admin.Package
                 }
                 if (model.NeedAudit)
                 {
-                    sb.Append("<td align=\"center\" nowrap=\"nowrap\" bgcolor=\"#FFFFFF\"><a href=\"formcontent_set.aspx?type=audit&id=" + info.ID + "\">" + (info.IsAudit ? "<span style=\"color:green\">已审核</span>" : "<span style=\"color:red\">未审核</span>") + "</a></td>");
+                    sb.Append("<td align=\"center\" nowrap=\"nowrap\" bgcolor=\"#FFFFFF\"><a href=\"FormContentAdd.aspx?id=" + info.ID + "\">" + (info.IsAudit ? "<span style=\"color:green\">已审核</span>" : "<span style=\"color:red\">未审核</span>") + "</a></td>");
                 }
                 if (model.NeedReply)
                 {
-                    sb.Append("<td align=\"center\" nowrap=\"nowrap\" bgcolor=\"#FFFFFF\"><a href=\"replyadd.aspx?contentid=" + info.ID + "\">" + (!Utils.StrIsNullOrEmptyNoSpace(info.Reply) ? "<span style=\"color:green\">已回复</span>" : "<span style=\"color:red\">未回复</span>") + "</a></td>");
+                    sb.Append("<td align=\"center\" nowrap=\"nowrap\" bgcolor=\"#FFFFFF\"><a href=\"FormContentAdd.aspx?id=" + info.ID + "\">" + (!Utils.StrIsNullOrEmptyNoSpace(info.Reply) ? "<span style=\"color:green\">已回复</span>" : "<span style=\"color:red\">未回复</span>") + "</a></td>");
                 }
                 literal.Text = sb.ToString();
 
                 label = (Label)e.Item.FindControl("lblEdit");
                 label.Text = "[";
-                label.Text = label.Text + "<a href=\"formcontent_set.aspx?type=adminedit&id=" + info.ID + "&page=" + pageno + "&formid=" + info.Form_Id + "&orderby=" + GetOrderBy + "&ordersort=" + GetOrderSort + pageorderstr;
+                label.Text = label.Text + "<a href=\"FormContentAdd.aspx?id=" + info.ID + "&page=" + pageno + "&formid=" + info.Form_Id + "&orderby=" + GetOrderBy + "&ordersort=" + GetOrderSort + pageorderstr;
                 label.Text = label.Text + "\">修改</a>]";
 
                 label = (Label)e.Item.FindControl("lblDelete");
                 label.Text = "[";
-                label.Text = label.Text + "<a href=\"formcontent_set.aspx?type=delete&id=" + info.ID + "\"";
+                label.Text = label.Text + "<a href=\"../Action.ashx?action=FormContent_Delete&id=" + info.ID + "\"";
                 label.Text = label.Text + " onclick=\"return confirm('确定要删除该内容吗？');\">删除</a>]";
             }
         }

@@ -11,6 +11,7 @@ using System.Web.UI.WebControls.WebParts;
 using Common;
 using Entity;
 using Data;
+using Label = System.Web.UI.WebControls.Label;
 using Config;
 
 namespace Web.Admin.Sys
@@ -35,14 +36,14 @@ namespace Web.Admin.Sys
             {
                 if (Utils.StrIsNullOrEmpty(GetOrderBy))
                 {
-                    GetOrderBy = "UserID";
+                    GetOrderBy = "Id";
                     GetOrderSort = "Desc";
                 }
 
                 // 绑定到用户班组下拉列表
-                ddlgroupid.DataSource = AdminGroup.AdminGroup_Search_IList(1000, 1000, 1, "", "WebId", "Desc");
+                ddlgroupid.DataSource = AdminGroup.AdminGroup_Search_IList(1000, 1000, 1, "", "Id", "Desc");
                 ddlgroupid.DataTextField = "GroupName";
-                ddlgroupid.DataValueField = "GroupId";
+                ddlgroupid.DataValueField = "Id";
                 ddlgroupid.DataBind();
                 ddlgroupid.Items.Insert(0, new ListItem("不限", ""));
 
@@ -65,7 +66,7 @@ namespace Web.Admin.Sys
                 else if (CMSRequest.GetInt("langid") > 0)
                 {
                     isset = false;
-                    WebGroupID = CMSRequest.GetInt("webid");
+                    LanguageId = CMSRequest.GetInt("langid");
                 }
                 else if (GroupID > 0 && !CheckCreatorPowerBool())
                 {
@@ -80,9 +81,9 @@ namespace Web.Admin.Sys
                     isset = false;
                 }
 
-                if (CMSRequest.GetQueryString("weblang").IndexOf(",") > -1)
+                if (CMSRequest.GetQueryString("weblang").IndexOf(".") > -1)
                 {
-                    string[] webLang = Utils.SplitString(CMSRequest.GetQueryString("weblang"), ",");
+                    string[] webLang = Utils.SplitString(CMSRequest.GetQueryString("weblang"), ".");
                     WebGroupID = Utils.StrToInt(webLang[0]);
                     LanguageId = Utils.StrToInt(webLang[1]);
                 }
@@ -99,24 +100,18 @@ namespace Web.Admin.Sys
 
                 if (WebGroupID > 0)
                 {
-                    if (Config.BaseConfig.GetDbType == "Access")
-                        condition = condition + " and u.[WebId]=" + WebGroupID + " ";
-                    else
-                        condition = condition + " and u.WebId=" + WebGroupID + " ";
+                    condition = condition + " and (g.[WebGroup_Id]='" + WebGroupID + "' or g.[WebGroup_Id] like '" + WebGroupID + ",%' or g.[WebGroup_Id] like '%," + WebGroupID + "' or g.[WebGroup_Id] like '%," + WebGroupID + ",%')";
 
                     WebGroupInfo webGroupInfo = WebGroup.WebGroup_GetModel(WebGroupID);
                     if (webGroupInfo != null)
                         searchstr = searchstr + webGroupInfo.WebName + " > ";
 
-                    litAdd.Text = "<a href='AdminUserAdd.aspx?wgid=" + WebGroupID + "'>添加人员</a>";
+                    litAdd.Text = "<a href='AdminUserAdd.aspx?xuanjie=" + WebGroupID + "'>添加人员</a>";
                 }
 
                 if (LanguageId > 0)
                 {
-                    if (Config.BaseConfig.GetDbType == "Access")
-                        condition = condition + " and u.[LanguageId]=" + LanguageId + " ";
-                    else
-                        condition = condition + " and u.LanguageId=" + LanguageId + " ";
+                    condition = condition + " and (g.[Language_Id]='" + LanguageId + "' or g.[Language_Id] like '" + LanguageId + ",%' or g.[Language_Id] like '%," + LanguageId + "' or g.[Language_Id] like '%," + LanguageId + ",%')";
 
                     LanguageInfo langinfo = Data.Language.Language_GetModel(LanguageId);
                     if (langinfo != null)
@@ -137,7 +132,7 @@ namespace Web.Admin.Sys
                 // 绑定页码
                 pager.Itemcount = AdminUser.AdminUser_SearchCount_JoinGroup(condition);
 
-                string orderBy = IsColumnName(GetOrderBy) ? GetOrderBy : "UserID";
+                string orderBy = IsColumnName(GetOrderBy) ? GetOrderBy : "Id";
                 string orderSort = GetOrderSort;
                 if (!Utils.StrIsNullOrEmpty(orderSort)
                     && !string.Equals(orderSort, "Asc", StringComparison.OrdinalIgnoreCase)
@@ -192,9 +187,9 @@ namespace Web.Admin.Sys
                 AdminUserInfo model = (AdminUserInfo)e.Item.DataItem;
 
                 Label lbOperate = (Label)e.Item.FindControl("lbOperate");
-                lbOperate.Text = "<a href='AdminUserPower.aspx?uid=" + model.Id
-                    + "'>权限</a>&nbsp;|&nbsp;<a href='AdminUserLog.aspx?uid=" + model.Id
-                    + "'>日志</a>&nbsp;|&nbsp;<a href='AdminUserPassword.aspx?uid=" + model.Id
+                lbOperate.Text = "<a href='AdminGroupAdd.aspx?id=" + model.GroupId
+                    + "'>权限</a>&nbsp;|&nbsp;<a href='SysLogList.aspx?uid=" + model.Id
+                    + "'>日志</a>&nbsp;|&nbsp;<a href='AdminUserAdd.aspx?action=modify&uid=" + model.Id
                     + "'>密码</a>";
 
                 Label lbData = (Label)e.Item.FindControl("lbData");
@@ -205,7 +200,7 @@ namespace Web.Admin.Sys
                 else
                 {
                     lbData.Text = "<a href='AdminUserAdd.aspx?action=modify&uid=" + model.Id
-                        + "'>编辑</a>&nbsp;|&nbsp;<a href='AdminUserConfirmDelete.aspx?uid=" + model.Id + "'>删除</a>";
+                        + "'>编辑</a>&nbsp;|&nbsp;<a href='../Action.ashx?action=DeleteAdmin&uin=" + model.Id + "'>删除</a>";
                 }
             }
         }

@@ -55,19 +55,19 @@ namespace Web.Admin.Sys
                 WebAuthorize wa = (WebAuthorize)e.Item.DataItem;
                 Literal litShili = (Literal)e.Item.FindControl("litShili");
                 litShili.Text = wa.D;
-                litShili.Text = string.Concat(litShili.Text, "<br />有效期：," +wa.DT.ToString()  );
+                litShili.Text = string.Concat(litShili.Text, "<br />有效期：" + wa.ST + " - " + wa.ET);
                 if (wa.WC < 9999)
                 {
-                    litShili.Text = string.Concat(litShili.Text, "<br />限制站点个数：," +wa.WC.ToString() );
+                    litShili.Text = string.Concat(litShili.Text, "<br />限制站点个数：" +wa.WC.ToString() );
                 }
                 if (wa.LC < 9999)
                 {
-                    litShili.Text = string.Concat(litShili.Text, "<br /> 限制栏目个数：," + wa.LC.ToString());
+                    litShili.Text = string.Concat(litShili.Text, "<br /> 限制栏目个数：" + wa.LC.ToString());
                 }
-                litShili.Text = string.Concat(litShili.Text, "<br /> 生效时间：," +wa.ST );
+                litShili.Text = string.Concat(litShili.Text, "<br /> 生效时间：" +wa.ST );
                 if (wa.ET.Year - wa.ST.Year < 1000)
                 {
-                    litShili.Text = string.Concat(litShili.Text, "<br /> 生效结束时间：," +wa.ET );
+                    litShili.Text = string.Concat(litShili.Text, "<br /> 生效结束时间：" +wa.ET );
                 }
                
             }
@@ -92,9 +92,11 @@ namespace Web.Admin.Sys
             {
                 PrintErrorGoBack("授权码不合法", false);
             }
+            if (entity == null || string.IsNullOrEmpty(entity.D))
+                PrintErrorGoBack("授权码不合法", false);
             msg = "";
             //加入域名改变存储，多站点授权
-            iNewAuthorizelist = AuthorizeConfig.GetAuthorizelist;
+            iNewAuthorizelist = new List<AuthorizeCodeInfo>(AuthorizeConfig.GetAuthorizelist);
             if (AuthorizeConfig.GetAuthorizeDic.ContainsKey(entity.D))
             {
                 for (i = 0; i < iNewAuthorizelist.Count; i++)

@@ -27,7 +27,7 @@ namespace Web.Admin.Sys
             Config.WebGroupConfig.ResetRealConfig();
             Config.WebSiteConfig.ResetRealConfig();
             WebSite.WebSiteDictionary.ResetWebSite();
-            PrintOk("OK", "一切正常",false);
+            PrintOk("缓存已清除，一切正常", "ClearCache.aspx",false);
         }
 
         #endregion

@@ -47,7 +47,7 @@ namespace Web.Admin.Sys
 			{
 				if (Common.Utils.StrIsNullOrEmpty(GetOrderBy))
 				{
-					GetOrderBy = "LanguageField_ID";
+					GetOrderBy = "ID";
 					GetOrderSort = "asc";
 				}
 
@@ -57,10 +57,10 @@ namespace Web.Admin.Sys
 				//绑定数据
 				if (this.id > 0)
 				{
-					strTemp += "&LanguageID=" + this.id;
+					strTemp += "Language_ID=" + this.id;
 					if (!ManageBasePage.CheckCreatorPowerBool())
 					{ 
-						strTemp += "&WebGroupid=" + ManageBasePage.Get_WebGroupId(); 
+						strTemp += " and WebGroup_ID=" + ManageBasePage.Get_WebGroupId(); 
 					}
 					//加载数据
 					tsInfo = Data.Language.Language_GetModel(this.id);
@@ -74,7 +74,7 @@ namespace Web.Admin.Sys
 
 				//绑定列表
 				pager.Itemcount = Data.LanguageField.LanguageField_SearchCount(GetSearch);
-				IList<Entity.LanguageFieldInfo> listTemplate = Data.LanguageField.LanguageField_Search_IList(pager.Pageno, pager.Pagesize, pager.Itemcount, GetSearch, GetOrderBy, GetOrderSort);
+				IList<Entity.LanguageFieldInfo> listTemplate = Data.LanguageField.LanguageField_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, GetSearch, GetOrderBy, GetOrderSort);
 				replist.DataSource = listTemplate;
 				replist.DataBind();
 				litPage.Text = pager.AdminPageList;
@@ -91,7 +91,7 @@ namespace Web.Admin.Sys
 				//操作名表示
 				litActionName.Text = "字段列表 - (" + languagestr + ")";
 				//新加字段链接表示
-				litAdd.Text = "<a href=LanguageFieldAddEdit.aspx?LanguageID=" + this.id +">新加字段</a>" ;
+				litAdd.Text = "<a href=LanguageFieldAdd.aspx?LanguageId=" + this.id +">新加字段</a>" ;
 			}
 		}
 

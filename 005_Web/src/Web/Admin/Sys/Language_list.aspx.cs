@@ -11,7 +11,7 @@ namespace Web.Admin.Sys
     /// <summary>
     /// 语言管理（又分站点管理使用的是相同版本）
     /// </summary>
-    public partial class Language_list : System.Web.UI.Page
+    public partial class Language_list : ManageBasePage
     {
         //全局变量
         protected int pageSize;//每页数
@@ -24,6 +24,7 @@ namespace Web.Admin.Sys
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
+            CheckCreatorPower();
             //定义Request
             if (Request["action"] != null)
             {

@@ -174,13 +174,13 @@ namespace Web.Admin.Sys
             if (nodes.Count > 0)
             {
                 total++;
-                if (BaseConfig.GetDbType == dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203178))
+                if (string.Equals(BaseConfig.GetDbType, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203178), StringComparison.OrdinalIgnoreCase))
                 {
                     sql = xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203194)) != null
                         ? xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203210))
                         : "";
                 }
-                else if (BaseConfig.GetDbType == dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203226))
+                else if (string.Equals(BaseConfig.GetDbType, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203226), StringComparison.OrdinalIgnoreCase))
                 {
                     sql = xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203248)) != null
                         ? xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203270))
@@ -331,7 +331,7 @@ namespace Web.Admin.Sys
                             Response.End();
                         }
                     }
-                    catch (Exception ex)
+                    catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
                     {
                         PrintErrorGoBack(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204846) + ex.ToString() +
                                          dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204876), false);
@@ -340,7 +340,6 @@ namespace Web.Admin.Sys
                 }
             }
 
-            if (forms.Count > 0)
             {
                 step++;
                 Response.Clear();
@@ -398,13 +397,13 @@ namespace Web.Admin.Sys
             if (nodes.Count > 0)
             {
                 total++;
-                if (BaseConfig.GetDbType == dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205706))
+                if (string.Equals(BaseConfig.GetDbType, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205706), StringComparison.OrdinalIgnoreCase))
                 {
                     sql = xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205722)) != null
                         ? xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205738))
                         : "";
                 }
-                else if (BaseConfig.GetDbType == dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205754))
+                else if (string.Equals(BaseConfig.GetDbType, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205754), StringComparison.OrdinalIgnoreCase))
                 {
                     sql = xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205776)) != null
                         ? xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205798))
@@ -540,7 +539,7 @@ namespace Web.Admin.Sys
                             Response.End();
                         }
                     }
-                    catch (Exception ex)
+                    catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
                     {
                         PrintErrorGoBack(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(207180) + ex.ToString() +
                                          dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(207210), false);
@@ -549,7 +548,6 @@ namespace Web.Admin.Sys
                 }
             }
 
-            if (forms.Count > 0)
             {
                 step++;
                 Response.Clear();
@@ -587,7 +585,7 @@ namespace Web.Admin.Sys
 
         private void Upgrade(string folder, XmlDocumentExtender xml, XmlNodeList nodes)
         {
-            if ((PluginConfig.GetConfigDic() as PluginConfigInfoDic).PluginDic.ContainsKey(folder))
+            if (!(PluginConfig.GetConfigDic() as PluginConfigInfoDic).PluginDic.ContainsKey(folder))
                 PrintErrorGoBack(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(207762), false);
 
             int total = 0;
@@ -596,13 +594,13 @@ namespace Web.Admin.Sys
             if (nodes.Count > 0)
             {
                 total++;
-                if (BaseConfig.GetDbType == dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208036))
+                if (string.Equals(BaseConfig.GetDbType, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208036), StringComparison.OrdinalIgnoreCase))
                 {
                     sql = xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208052)) != null
                         ? xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208068))
                         : "";
                 }
-                else if (BaseConfig.GetDbType == dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208084))
+                else if (string.Equals(BaseConfig.GetDbType, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208084), StringComparison.OrdinalIgnoreCase))
                 {
                     sql = xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208106)) != null
                         ? xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208128))
@@ -808,7 +806,7 @@ namespace Web.Admin.Sys
                             Response.End();
                         }
                     }
-                    catch (Exception ex)
+                    catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
                     {
                         PrintErrorGoBack(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(210280) + ex.ToString() +
                                          dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(210310), false);

@@ -11,11 +11,12 @@ namespace Web.Admin.Sys
     /// <summary>
     /// 模板增加页面
     /// </summary>
-    public partial class TemplateAdd : System.Web.UI.Page
+    public partial class TemplateAdd : ManageBasePage
     {
         #region 初始加载函数
         protected void Page_Load(object sender, EventArgs e)
         {
+            CheckCreatorPower();
             if (Request["TemplateType"] == null)
             {
                 return;
@@ -47,7 +48,7 @@ namespace Web.Admin.Sys
             }
             Data.Template.Template_Add(model);
 
-            Response.Write("<script>alert('添加成功');window.location='" + this.Request.ServerVariables["HTTP_REFERER"] + "';</script>");
+            Response.Write("<script>alert('添加成功');window.location='TemplateList.aspx';</script>");
         }
         #endregion
     }

@@ -6,7 +6,7 @@ using System.Text;
 
 namespace Web.Admin.Sys
 {
-    public class TemplateFileList : Web.ManageBasePage
+    public class TemplateFileList : Web.Admin.ManageBasePage
     {
         protected string folderpath = "";
         protected string parentpath = "";
@@ -30,7 +30,7 @@ namespace Web.Admin.Sys
             {
                 return;
             }
-            folderpath = CMSRequest.GetString("folderpath").ToLower().Trim().Trim(new char[] { '/' }).Trim(new char[] { '~' });
+            folderpath = CMSRequest.GetString("folderpath").ToLower().Trim().Trim(new char[] { '/' }).Trim(new char[] { '~' }).Replace("..", "");
             parentpath = "";
 
             if (!Utils.StrIsNullOrEmpty(folderpath))
@@ -48,7 +48,6 @@ namespace Web.Admin.Sys
             }
             folderpath = "/templates/" + model.TemplatePath + folderpath + "/";
 
-            CMSRequest.GetFormString("Template.aspx");
 
             string[] folderList;
             string[] fileList;
@@ -74,9 +73,9 @@ namespace Web.Admin.Sys
                 if (!Utils.StrIsNullOrEmpty(fileList[j]) && Utils.GetFileExtName(fileList[j]) == "html")
                 {
                     strTmp.Append("<tr align=\"left\" bgcolor=\"#FFFFFF\" id=\"tr" + j + "\" onMouseMove=\"javascript:this.bgColor='#FAFAF1';\" onMouseOut=\"javascript:this.bgColor='#FFFFFF';\">");
-                    strTmp.Append("  <td height=\"22\">　<img src=\"images/file.gif\" width=\"15\" height=\"13\"> <a href=\"EditTemplateFile.aspx?filepath=" + folderpath + fileList[j] + "&PreviewHtml=N\">" + fileList[j] + "</a></td>");
+                    strTmp.Append("  <td height=\"22\">　<img src=\"images/file.gif\" width=\"15\" height=\"13\"> <a href=\"EditTemplateFile.aspx?path=" + folderpath + fileList[j] + "&PreviewHtml=N\">" + fileList[j] + "</a></td>");
                     strTmp.Append("  <td>" + fileList[j].ToLower().Replace(".html", "") + "</td><td>" + Utils.GetAutoSizeString(Utils.GetFileSize(Utils.GetMapPath(folderpath + fileList[j])), 2) + " </td>");
-                    strTmp.Append("  <td> <a href=\"EditTemplateFile.aspx?filepath=" + folderpath + fileList[j] + "&PreviewHtml=N\">编辑</a>  　　<a id=\"visual" + j + "\" href=\"EditTemplateFile.aspx?filepath=" + folderpath + fileList[j] + "&PreviewHtml=Y\">可视化编辑</a></td>");
+                    strTmp.Append("  <td> <a href=\"EditTemplateFile.aspx?path=" + folderpath + fileList[j] + "&PreviewHtml=N\">编辑</a>  　　<a id=\"visual" + j + "\" href=\"EditTemplateFile.aspx?path=" + folderpath + fileList[j] + "&PreviewHtml=Y\">可视化编辑</a></td>");
                     strTmp.Append(" </tr> ");
                 }
             }

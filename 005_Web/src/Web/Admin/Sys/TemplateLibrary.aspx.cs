@@ -27,7 +27,7 @@ namespace Web.Admin.Sys
         {
             int totalRecord = Template.Template_SearchCount("");
 
-            IList<TemplateInfo> alllanguage = Template.Template_Search_IList(totalRecord, totalRecord, 1, "", AllLanguageTemplateName, AllLanguageTemplatePath);
+            IList<TemplateInfo> alllanguage = Template.Template_Search_IList(totalRecord, totalRecord, 1, "", "ID", "asc");
 
             //模板目录 -> 使用该模板的站点及语种
             Dictionary<string, string> dic = new Dictionary<string, string>();

@@ -30,12 +30,12 @@ namespace Web.Admin.Sys
             {
                 //分页查询
                 pager.Itemcount = Data.WebGroup.WebGroup_SearchCount("");
-                System.Collections.Generic.IList<Entity.WebGroupInfo> list = Data.WebGroup.WebGroup_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, "", "Create_Time", "Desc");
+                System.Collections.Generic.IList<Entity.WebGroupInfo> list = Data.WebGroup.WebGroup_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, "", "Addtime", "Desc");
                 //绑定数据
                 replist.DataSource = list;
                 replist.DataBind();
                 litPage.Text = pager.AdminPageList;
-                litWebGroup_Id.Text = "http://" + Get_WebGroupId();
+                litWebGroup_Id.Text = "http://" + Data.WebGroup.WebGroup_GetModel(Get_WebGroupId()).WebUrl;
             }
         }
 

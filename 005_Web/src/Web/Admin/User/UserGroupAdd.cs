@@ -22,11 +22,11 @@ namespace Web.Admin.User
         {
             if (CMSRequest.GetQueryInt("GroupID") >= 1)
             {
-                this.CheckPower((int)Web.UI.ManageCenter.Common.PowerCheckType.Edit);
+                this.CheckPower("usergroup");
             }
             else
             {
-                this.CheckPower((int)Web.UI.ManageCenter.Common.PowerCheckType.Add);
+                this.CheckPower("usergroup");
             }
         }
         
@@ -39,7 +39,7 @@ namespace Web.Admin.User
                 {
                     //添加页面
                     chbIsUsed.Checked = true;
-                    lnbBtn.Text = BtnName;
+                    lnbBtn.Text = BtnName = "添加";
                 }
                 else
                 {
@@ -116,7 +116,7 @@ namespace Web.Admin.User
 
                 if (modle.ID > 0)
                 {
-                    PrintOk("添加数据成功！", "", false);
+                    PrintOk("添加数据成功！", "UserGroupList.aspx", false);
                 }
                 else
                 {
@@ -133,14 +133,13 @@ namespace Web.Admin.User
                     return;
                 }
 
-                modle.Addtime = System.DateTime.Now;
                 modle.GroupName = txbGroupName.Text.Trim();
                 modle.Index = txbIndex.Text.Trim();
                 modle.Integral = Integral;
                 modle.IsUsed = chbIsUsed.Checked;
                 if (Data.UserGroup.UserGroup_Update(modle) > 0)
                 {
-                    PrintOk("修改数据成功！","", false);
+                    PrintOk("修改数据成功！", "UserGroupList.aspx", false);
                 }
                 else
                 {

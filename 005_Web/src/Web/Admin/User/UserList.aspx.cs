@@ -20,13 +20,13 @@ namespace Web.Admin.User
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void Page_Init(object sender, EventArgs e)
         {
-            base.CheckPower(AdminAction.AllowUser);
+            base.CheckPower("user");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void Page_Load(object sender, EventArgs e)
         {
-            string whereSql = "WebGroupID=" + ManageBasePage.Get_WebGroupId();
+            string whereSql = "WebGroup_Id=" + ManageBasePage.Get_WebGroupId();
             string keyword = Utils.CutString(CMSRequest.GetString("keyword"), 0, 100);
             int groupid = CMSRequest.GetInt("groupid");
             int integralGroupId = CMSRequest.GetInt("groupidint");
@@ -36,14 +36,14 @@ namespace Web.Admin.User
             string endtime = CMSRequest.GetString("endtime");
             bool flag = false;
             List<string> list = new List<string>();
-            IList<UserGroupInfo> list2 = Data.UserGroup.UserGroup_Search_IList(100, 100, 1, "IsBuiltIn=" + Data.DbHelper.Provider.SqlTrue() + " and LanguageID=" + ManageBasePage.Get_LanguageId(), "Integral", "asc");
+            IList<UserGroupInfo> list2 = Data.UserGroup.UserGroup_Search_IList(100, 100, 1, "IsUsed=" + Data.DbHelper.Provider.SqlTrue() + " and Language_Id=" + ManageBasePage.Get_LanguageId(), "Integral", "asc");
             List<string> list4 = new List<string>();
             foreach (UserGroupInfo info in list2)
             {
                 list.Add("<option value=\"" + info.ID + "\">" + info.GroupName + "</option>");
-                this.usergroup.Add(info.Integral, info.GroupName);
+                this.usergroup[info.Integral] = info.GroupName;
             }
-            IList<UserTypeInfo> list5 = Data.UserType.UserType_Search_IList(100, 100, 1, "GroupID=0 or GroupID=" + ManageBasePage.Get_WebGroupId(), "TypeName", "desc");
+            IList<UserTypeInfo> list5 = Data.UserType.UserType_Search_IList(100, 100, 1, "WebGroup_Id=" + ManageBasePage.Get_WebGroupId(), "TypeName", "desc");
             foreach (UserTypeInfo info2 in list5)
             {
                 list4.Add("<option value=\"" + info2.ID + "\">" + info2.TypeName + "</option>");
@@ -84,12 +84,12 @@ namespace Web.Admin.User
             }
             if (groupid > 0)
             {
-                whereSql = whereSql + " AND GroupID=" + groupid;
+                whereSql = whereSql + " AND TypeID=" + groupid;
                 flag = true;
             }
             else if (groupid == -1)
             {
-                whereSql = whereSql + " AND GroupID=0";
+                whereSql = whereSql + " AND TypeID=0";
                 flag = true;
             }
 
@@ -99,21 +99,21 @@ namespace Web.Admin.User
             }
             else if (islock == "1")
             {
-                if (Config.BaseConfig.GetDbType == "Access")
+                if (Config.BaseConfig.GetDbType == "access")
                 {
                     islock = Data.DbHelper.Provider.SqlTrue();
                 }
             }
             else if (islock == "0")
             {
-                if (Config.BaseConfig.GetDbType == "Access")
+                if (Config.BaseConfig.GetDbType == "access")
                 {
                     islock = Data.DbHelper.Provider.SqlFalse();
                 }
             }
             if (!Utils.StrIsNullOrEmpty(islock))
             {
-                whereSql = whereSql + " AND IsLock=" + islock;
+                whereSql = whereSql + " AND IsClose=" + islock;
                 flag = true;
             }
 
@@ -123,32 +123,32 @@ namespace Web.Admin.User
             }
             else if (isverify == "1")
             {
-                if (Config.BaseConfig.GetDbType == "Access")
+                if (Config.BaseConfig.GetDbType == "access")
                 {
                     isverify = Data.DbHelper.Provider.SqlTrue();
                 }
             }
             else if (isverify == "0")
             {
-                if (Config.BaseConfig.GetDbType == "Access")
+                if (Config.BaseConfig.GetDbType == "access")
                 {
                     isverify = Data.DbHelper.Provider.SqlFalse();
                 }
             }
             if (!Utils.StrIsNullOrEmpty(isverify))
             {
-                whereSql = whereSql + " AND IsVerify=" + isverify;
+                whereSql = whereSql + " AND IsAct=" + isverify;
                 flag = true;
             }
 
             if (Utils.IsDateTime(starttime))
             {
-                whereSql = whereSql + " AND (RegTime>='" + starttime + "')";
+                whereSql = whereSql + " AND (Addtime>='" + starttime + "')";
                 flag = true;
             }
             if (Utils.IsDateTime(endtime))
             {
-                whereSql = whereSql + " AND (RegTime<='" + endtime + "')";
+                whereSql = whereSql + " AND (Addtime<='" + endtime + "')";
                 flag = true;
             }
             if (flag)

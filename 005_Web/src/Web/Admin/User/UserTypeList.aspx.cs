@@ -17,7 +17,7 @@ namespace Web.Admin.User
 
         protected void Page_Init(object sender, EventArgs e)
         {
-            this.CheckPower(PageValue.GameList);
+            this.CheckPower("usertype");
         }
 
         protected void Page_Load(object sender, System.EventArgs e)
@@ -27,12 +27,12 @@ namespace Web.Admin.User
                 //排序条件
                 if (Utils.StrIsNullOrEmpty(GetOrderBy))
                 {
-                    GetOrderBy = "1";
+                    GetOrderBy = "ID";
                     GetOrderSort = "desc";
                 }
 
                 //查询条件.
-                string strWhere = String.Format(" 1=1 and webid={0}", ManageBasePage.Get_WebGroupId());
+                string strWhere = String.Format(" 1=1 and WebGroup_Id={0}", ManageBasePage.Get_WebGroupId());
 
                 pager.Itemcount = UserType.UserType_SearchCount(strWhere);
 

@@ -20,11 +20,11 @@ namespace Web.Admin.Package
         {
             if (Common.CMSRequest.GetQueryInt("gid") >= 1)
             {
-                CheckPower(UserPower.Power_content_SubGroupSite); //检查权限
+                CheckPower("im"); //检查权限
             }
             else
             {
-                CheckPower(UserPower.Power_content_WebGroup); //检查权限
+                CheckPower("im"); //检查权限
             }
         }
 
@@ -157,7 +157,7 @@ namespace Web.Admin.Package
             info.Im_Style = hidIm_Style.Value;
             info.Im_Type = hidIm_Type.Value;
             info.IsShow = (rdbIsShow.SelectedValue == "true");
-            info.Addtime = DateTime.Now;
+            if (id == 0) info.Addtime = DateTime.Now;
             info.Im_Alt = txbIm_Alt.Text;
 
             if (id != 0)
@@ -165,10 +165,10 @@ namespace Web.Admin.Package
                 info.ID = id;
                 if (Data.Im.Im_Update(info) > 0)
                 {
-                    Files_Add(addList, "Im", "ID=" + info.ID + ";");
-                    Files_Add(deleteList, "Im", "ID=" + info.ID + ";");
+                    Files_Add(addList, "add", "ID=" + info.ID + ";");
+                    Files_Add(deleteList, "del", "ID=" + info.ID + ";");
 
-                    PrintOk("修改成功！<a href=\"ImAdd.aspx?id=" + id + "\">继续修改</a>", "修改IM设置，ID：" + id, false);
+                    PrintOk("修改成功！<a href=\"ImAdd.aspx?id=" + id + "\">继续修改</a>", "ImList.aspx", false);
                 }
                 else
                 {
@@ -183,10 +183,10 @@ namespace Web.Admin.Package
                 info.ID = Data.Im.Im_Add(info);
                 if (info.ID > 0)
                 {
-                    Files_Add(addList, "Im", "ID=" + info.ID + ";");
-                    Files_Add(deleteList, "Im", "ID=" + info.ID + ";");
+                    Files_Add(addList, "add", "ID=" + info.ID + ";");
+                    Files_Add(deleteList, "del", "ID=" + info.ID + ";");
 
-                    PrintOk("IM设置添加成功！", "IM设置添加成功！", false);
+                    PrintOk("IM设置添加成功！", "ImList.aspx", false);
                 }
                 else
                 {

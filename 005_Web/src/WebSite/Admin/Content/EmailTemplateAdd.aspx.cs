@@ -15,7 +15,7 @@ namespace Web.Admin.Content
         protected void Page_Init(object sender, EventArgs e)
         {
 
-            if (Common.CMSRequest.GetQueryInt("action") < 1)
+            if (Common.CMSRequest.GetQueryInt("id") < 1)
             {
                 CheckPower("Content_EmailTemplate_Add");
             }
@@ -31,7 +31,7 @@ namespace Web.Admin.Content
             if (!this.IsPostBack)
             {
                 ddlTemplateType.Items.Add(new ListItem("全局系统通知", ""));
-                ddlTemplateType.Items.Add(new ListItem("全局系统通知", "Auth"));
+                ddlTemplateType.Items.Add(new ListItem("认证通知", "Auth"));
                 ddlTemplateType.Items.Add(new ListItem("悬赏模块", "Reward"));
                 int id = Common.CMSRequest.GetQueryInt("id");
                 if (id != 0)
@@ -101,7 +101,8 @@ namespace Web.Admin.Content
             model.TemplateAction = templateAction;
             model.SendTitle = txbSendTitle.Text;
             model.SendContent = txbSendContent.Text;
-            model.Addtime = DateTime.Now;
+            if (id == 0) model.Addtime = DateTime.Now;
+            model.TemplateType = ddlTemplateType.SelectedValue;
 
             if (id != 0)
             {

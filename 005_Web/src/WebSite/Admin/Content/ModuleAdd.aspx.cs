@@ -21,11 +21,11 @@ namespace Web.Admin.Content
             if (CMSRequest.GetQueryInt("id") >= 1)
             {
 
-                CheckPower(Power.ModuleEdit);
+                CheckPower("ModuleEdit");
             }
             else
             {
-                CheckPower(Power.ModuleAdd);
+                CheckPower("ModuleAdd");
             }
         }
 
@@ -44,7 +44,7 @@ namespace Web.Admin.Content
                 this.rdbSinglePage.Items.Add(new ListItem("下载信息", ModuleType.Download.ToString().ToLower()));
                 this.rdbSinglePage.Items.Add(new ListItem("单页信息", ModuleType.Single.ToString().ToLower()));
 
-                this.ddlAssociateModule_ID.DataSource = Data.Module.Module_Search_IList(1000, 1000, 1, " And Module_Name<>@Module_Name And  WebGroup_Id=" + ManageBasePage.Get_WebGroupId().ToString() + "  And  Language_Id=" + ManageBasePage.Get_LanguageId(), "Order_ID", "Order_ID");
+                this.ddlAssociateModule_ID.DataSource = Data.Module.Module_Search_IList(1000, 1000, 1, " And  WebGroup_Id=" + ManageBasePage.Get_WebGroupId().ToString() + "  And  Language_Id=" + ManageBasePage.Get_LanguageId(), "Order_ID", "ASC");
                 this.ddlAssociateModule_ID.DataTextField = "Module_Name";
                 this.ddlAssociateModule_ID.DataValueField = "ID";
                 this.ddlAssociateModule_ID.DataBind();
@@ -64,7 +64,7 @@ namespace Web.Admin.Content
                     modelInfo = Data.Module.Module_GetModel(ParentID);
                     if (modelInfo == null)
                     {
-                        PrintError("该模块不存在！", Request.UrlReferrer.ToString(), true);
+                        PrintError("该模块不存在！", Convert.ToString(Request.UrlReferrer), true);
                     }
                     this.txbModule_Name.Text = modelInfo.Module_Name;
                     this.txbIndex.Text = modelInfo.Index;
@@ -89,7 +89,7 @@ namespace Web.Admin.Content
 
             if (this.txbModule_Name.Text.Trim() == "")
             {
-                PrintErrorGoBack("名称不正确！");
+                PrintErrorGoBack("名称不正确！", false);
             }
 
             int ID = Common.CMSRequest.GetQueryInt("id");
@@ -101,7 +101,7 @@ namespace Web.Admin.Content
                 modelInfo = Data.Module.Module_GetModel(ID);
                 if (modelInfo == null)
                 {
-                    PrintErrorGoBack("该模块不存在！");
+                    PrintErrorGoBack("该模块不存在！", false);
                 }
             }
 
@@ -122,7 +122,7 @@ namespace Web.Admin.Content
                 {
                     if (modelInfo.AssociateModule_ID < 1)
                     {
-                        PrintErrorGoBack("单页信息必须选择关联模块！");
+                        PrintErrorGoBack("单页信息必须选择关联模块！", false);
                     }
                     modelInfo.ModuleType = this.rdbSinglePage.SelectedValue.ToString().ToLower();
                 }
@@ -133,19 +133,19 @@ namespace Web.Admin.Content
 
                 modelInfo.WebGroup_Id = ManageBasePage.Get_WebGroupId();
                 modelInfo.Language_Id = ManageBasePage.Get_LanguageId();
-                modelInfo.Order_ID = Module.Module_GetMaxOrderID("WebGroup_Id=" + modelInfo.WebGroup_Id + " And Language_Id=" + modelInfo.Language_Id);
+                modelInfo.Order_ID = Data.Module.Module_GetMaxOrderID("WebGroup_Id=" + modelInfo.WebGroup_Id + " And Language_Id=" + modelInfo.Language_Id) + 1;
                 modelInfo.ContentXml = ResetModule_ContentXml(modelInfo);
 
-                modelInfo.ID = Module.Module_Add(modelInfo);
+                modelInfo.ID = Data.Module.Module_Add(modelInfo);
                 if (modelInfo.ID > 0)
                 {
                     WebSiteDictionary.ResetModuleFieldsList(modelInfo.ID);
-                    PrintOk("新增内容成功", "成功添加内容模块");
+                    PrintOk("新增内容成功", "ModuleList.aspx", false);
 
                 }
                 else
                 {
-                    PrintErrorGoBack("添加内容出错!");
+                    PrintErrorGoBack("添加内容出错!", false);
 
                 }
             }
@@ -153,13 +153,13 @@ namespace Web.Admin.Content
             {
                 modelInfo.ID = ID;
 
-                if (Module.Module_Update(modelInfo) > 0)
+                if (Data.Module.Module_Update(modelInfo) > 0)
                 {
-                    PrintOk("内容修改成功(ID:" + ID.ToString() + ")", "成功修改内容模块" + ID.ToString());
+                    PrintOk("内容修改成功(ID:" + ID.ToString() + ")", "ModuleList.aspx", false);
                 }
                 else
                 {
-                    PrintErrorGoBack("修改内容出错!");
+                    PrintErrorGoBack("修改内容出错!", false);
                 }
             }
 

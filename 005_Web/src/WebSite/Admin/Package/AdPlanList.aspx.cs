@@ -22,7 +22,7 @@ namespace Web.Admin.Package
 
         protected void Page_Init(object sender, EventArgs e)
         {
-            CheckPower(Power.Type.List);
+            CheckPower("adplan");
         }
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -30,10 +30,10 @@ namespace Web.Admin.Package
             {
                 //搜索条件
                 string strwhere = "";
-                strwhere += " AND [FK_WebGroupId] = " + Get_WebGroupId();//按站点筛选[Start]
-                strwhere += " AND [FK_LanguageId] = " + Get_LanguageId();//按语种筛选[Start]
+                strwhere += " AND [WebGroup_Id] = " + Get_WebGroupId();//按站点筛选[Start]
+                strwhere += " AND [Language_Id] = " + Get_LanguageId();//按语种筛选[Start]
                 pager.Itemcount = AdPlan.AdPlan_SearchCount(strwhere);
-                IList<AdPlanInfo> listOfIL = AdPlan.AdPlan_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, strwhere, "[Guid]", "DESC");
+                IList<AdPlanInfo> listOfIL = AdPlan.AdPlan_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, strwhere, "[ID]", "DESC");
                 replist.DataSource = listOfIL;
                 replist.DataBind();   
                 litPage.Text = pager.AdminPageList;

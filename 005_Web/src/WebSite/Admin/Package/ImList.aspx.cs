@@ -17,7 +17,7 @@ namespace Web.Admin.Package
 
         protected void Page_Init(object sender, EventArgs e)
         {
-            CheckPower(Entity.GeneralPermissions.IMPackageModule);
+            CheckPower("im");
         }
 
         protected void Page_Load(object sender, EventArgs e)
@@ -48,7 +48,7 @@ namespace Web.Admin.Package
                     {
                         PrintError("未与采取有效的操作，或者您没有足够的权限执行该操作。", true);
                     }
-                    if (GetOrderSort == "asc")
+                    if (GetOrderSort == "desc")
                     {
                         Data.Im.Im_MoveSort(imid, "up", movenum, Get_LanguageId());
                     }
@@ -66,7 +66,7 @@ namespace Web.Admin.Package
                     {
                         PrintError("未与采取有效的操作，或者您没有足够的权限执行该操作。", true);
                     }
-                    if (GetOrderSort == "asc")
+                    if (GetOrderSort == "desc")
                     {
                         Data.Im.Im_MoveSort(imid, "down", movenum, Get_LanguageId());
                     }
@@ -78,9 +78,9 @@ namespace Web.Admin.Package
                     PrintOk("操作成功，返回刚才操作的页面：“ " + backurl + " ”。", backurl ?? "", false);
                 }
 
-                string SearchString = " AND IM_WebGroupId= " + Get_WebGroupId() + " AND IM_LanguageId= " + Get_LanguageId();
+                string SearchString = " AND WebGroup_Id= " + Get_WebGroupId() + " AND Language_Id= " + Get_LanguageId();
                 pager.Itemcount = Data.Im.Im_SearchCount(SearchString);
-                IList<ImInfo> tmp = Data.Im.Im_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, SearchString, "IM_ID", "Desc");
+                IList<ImInfo> tmp = Data.Im.Im_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, SearchString, "Order_id", "Asc");
 
                 itemcount = tmp.Count;
                 replist.DataSource = tmp;
@@ -100,7 +100,7 @@ namespace Web.Admin.Package
             if (e.CommandName == "up" || e.CommandName == "down")
             {
                 tempid = Utils.ObjectToInt(e.CommandArgument);
-                if (GetOrderSort == "asc")
+                if (GetOrderSort == "desc")
                 {
                     if (e.CommandName.ToLower() == "up")
                     {

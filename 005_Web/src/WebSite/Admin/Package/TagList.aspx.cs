@@ -99,15 +99,12 @@ namespace Web.Admin.Package
 
             if (Utils.StrIsNullOrEmpty(GetOrderBy))
             {
-                GetOrderBy = "Tag_AddTime";
+                GetOrderBy = "Addtime";
                 GetOrderSort = "desc";
             }
-            if (GetOrderBy != "Tag_Myorder")
-            {
-                canorder = false;
-            }
+            canorder = GetOrderBy == "Order_Id";
 
-            where = " Tag_WebGroupId=" + Get_WebGroupId() + " and Tag_LanguageId=" + Get_LanguageId();
+            where = " WebGroup_Id=" + Get_WebGroupId() + " and Language_Id=" + Get_LanguageId();
             pager.Itemcount = Data.Tag.Tag_SearchCount(where);
             tags = Data.Tag.Tag_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, where, GetOrderBy, GetOrderSort);
             itemcount = tags.Count;
@@ -167,7 +164,7 @@ namespace Web.Admin.Package
                     }
 
                     lbtnDown = (System.Web.UI.WebControls.LinkButton)e.Item.FindControl("lbtndown");
-                    if (e.Item.ItemIndex >= pager.Itemcount - 1)
+                    if (e.Item.ItemIndex >= itemcount - 1)
                     {
                         lbtnDown.CssClass = "YINGCss";
                         lbtnDown.Enabled = false;

@@ -14,11 +14,12 @@ namespace Web.Admin.Sys
     {
         protected bool isset = false;
         protected int id = 0;
-        protected WebGroupInfo model = null;
+        protected WebGroupInfo model = new WebGroupInfo();
         protected Dictionary<string,string[]> dicweb = new Dictionary<string, string[]>();
         #region Method
         protected void Page_Init(object sender, EventArgs e)
         {
+            isset = CheckCreatorPowerBool();
             if (!isset)
             {
                 CheckPower(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(546422));

@@ -15,8 +15,8 @@ namespace Web.Admin.Sys
 {
     public class SysLogList : ManageBasePage
     {
-        protected Dictionary<int, string> dicweb;
-        protected Dictionary<int, string> diclanguage;
+        protected Dictionary<int, string> dicweb = new Dictionary<int, string>();
+        protected Dictionary<int, string> diclanguage = new Dictionary<int, string>();
         protected Literal litPage;
         protected Repeater replist;
 
@@ -37,14 +37,14 @@ namespace Web.Admin.Sys
                 {
                     foreach (DataRow dr in dtweb.Rows)
                     {
-                        dicweb.Add(Utils.ObjectToInt(dr["Id"]), dr["Title"].ToString());
+                        dicweb.Add(Utils.ObjectToInt(dr["Id"]), dr["WebName"].ToString());
                     }
                 }
                 using (DataTable dtlanguage = Data.Language.Language_Search(1000, 1000, 1, "", "", ""))
                 {
                     foreach (DataRow dr in dtlanguage.Rows)
                     {
-                        diclanguage.Add(Utils.ObjectToInt(dr["Id"]), dr["Title"].ToString());
+                        diclanguage.Add(Utils.ObjectToInt(dr["Id"]), dr["LanguageName"].ToString());
                     }
                 }
                 string strWhere = "";

@@ -9,7 +9,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Common;
 using Data;
-using Plugin.FileUpload;
 
 namespace Web.Admin.User
 {
@@ -20,7 +19,7 @@ namespace Web.Admin.User
         /// </summary>
         protected void Page_Init(object sender, EventArgs e)
         {
-            CheckPower(Entity.ManagePowerList.UserConsume_List);
+            CheckPower("consume_log");
         }
         
         /// <summary>
@@ -30,9 +29,10 @@ namespace Web.Admin.User
         {
             if (!IsPostBack)
             {
-                GetOrderBy = "ID";
-                GetOrderSort = "DESC";
-                string cmdText = "WebGroup_ID=" + Get_WebGroupId();
+                if (Utils.StrIsNullOrEmpty(GetOrderBy)) { GetOrderBy = "ID"; GetOrderSort = "DESC"; }
+                string cmdText = "WebGroup_Id=" + Get_WebGroupId();
+                Entity.UserInfo user = Data.User.User_GetModel(CMSRequest.GetString("username"), Get_WebGroupId());
+                if (CMSRequest.GetString("username") != "") cmdText += " and User_ID=" + (user == null ? 0 : user.ID);
                 pager.Itemcount = Data.UserConsume.UserConsume_SearchCount(cmdText);
                 IList<Entity.UserConsumeInfo> modelList = Data.UserConsume.UserConsume_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, cmdText, GetOrderBy, GetOrderSort);
                 replist.DataSource = modelList;

@@ -20,25 +20,25 @@ namespace Web.Admin.Sys
             {
                 CheckCreatorPower();
             }
-            else if (Common.CMSRequest.GetQueryInt("") >= 1)
+            else if (Common.CMSRequest.GetQueryInt("id") >= 1)
             {
-                CheckPower("");
+                CheckPower("modifyEmail");
             }
             else
             {
-                CheckPower("");
+                CheckPower("addEmail");
             }
         }
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!IsPostBack)
             {
-                webgroupid = Common.CMSRequest.GetQueryInt("");
-                int id = Common.CMSRequest.GetInt("");
-                int count = Data.WebGroup.WebGroup_SearchCount("" + Data.DbHelper.Provider.SqlFalse());
-                ddlWebGroup_ID.DataSource = Data.WebGroup.WebGroup_Search_IList(count, count, 1, "" + Data.DbHelper.Provider.SqlFalse(), "", "");
-                ddlWebGroup_ID.DataTextField = "";
-                ddlWebGroup_ID.DataValueField = "";
+                webgroupid = Common.CMSRequest.GetQueryInt("webgroupid");
+                int id = Common.CMSRequest.GetInt("id");
+                int count = Data.WebGroup.WebGroup_SearchCount("IsClosed=" + Data.DbHelper.Provider.SqlFalse());
+                ddlWebGroup_ID.DataSource = Data.WebGroup.WebGroup_Search_IList(count, count, 1, "IsClosed=" + Data.DbHelper.Provider.SqlFalse(), "ID", "asc");
+                ddlWebGroup_ID.DataTextField = "WebName";
+                ddlWebGroup_ID.DataValueField = "ID";
                 ddlWebGroup_ID.DataBind();
                 if (id == 0)
                 {
@@ -49,39 +49,39 @@ namespace Web.Admin.Sys
                     EmailInfo model = Data.Email.Email_GetModel(id);
                     if (model == null)
                     {
-                        PrintError("", Request.UrlReferrer.ToString(), true);
+                        PrintError("邮件账号不存在", "Emaillist.aspx", true);
                     }
                     txbEmailname.Text = model.Emailname;
-                    txbPassword.Attributes.Add("", model.Password);
+                    txbPassword.Attributes.Add("placeholder", "不修改请留空");
                     txbPort.Text = model.Port.ToString();
                     txbSmtp.Text = model.Smtp;
                     txbUserName.Text = model.UserName;
                     ddlWebGroup_ID.SelectedValue = model.WebGroup_Id.ToString();
                     ddlWebGroup_ID.Enabled = false;
-                    BtnName = "";
+                    BtnName = "修改";
                 }
-                litActionName.Text = BtnName + "";
-                lnbBtn.Text = "" + BtnName + "";
+                litActionName.Text = BtnName + "邮件账号";
+                lnbBtn.Text = "<span>" + BtnName + "</span>";
             }
         }
         protected void lnbBtn_Click(object sender, EventArgs e)
         {
-            int id = Common.CMSRequest.GetQueryInt("");
+            int id = Common.CMSRequest.GetQueryInt("id");
             if (txbEmailname.Text.Trim() == "")
             {
-                PrintErrorGoBack("", false);
+                PrintErrorGoBack("邮箱地址不能为空", false);
             }
-            if (txbPassword.Text.Trim() == "")
+            if (txbPassword.Text.Trim() == "" && id == 0)
             {
-                PrintErrorGoBack("", false);
+                PrintErrorGoBack("密码不能为空", false);
             }
             if (txbPort.Text.Trim() == "")
             {
-                PrintErrorGoBack("", false);
+                PrintErrorGoBack("端口不能为空", false);
             }
             if (Common.Utils.ObjectToInt(txbPort.Text) <= 0)
             {
-                PrintErrorGoBack("", false);
+                PrintErrorGoBack("端口必须是正整数", false);
             }
             EmailInfo model = new EmailInfo();
             if (id != 0)
@@ -89,24 +89,24 @@ namespace Web.Admin.Sys
                 model = Data.Email.Email_GetModel(id);
                 if (model == null)
                 {
-                    PrintErrorGoBack("", false);
+                    PrintErrorGoBack("邮件账号不存在", false);
                 }
             }
             model.Addtime = DateTime.Now;
             model.Emailname = txbEmailname.Text;
             model.Smtp = txbSmtp.Text;
-            model.Password = txbPassword.Text;
+            model.Password = txbPassword.Text == "" ? model.Password : txbPassword.Text;
             model.Port = Common.Utils.ObjectToInt(txbPort.Text);
             model.UserName = txbUserName.Text;
             if (id != 0)
             {
                 if (Data.Email.Email_Update(model) > 0)
                 {
-                    PrintOk("" + model.WebGroup_Id + "", "" + model.WebGroup_Id, false);
+                    PrintOk("邮件账号保存成功", "Emaillist.aspx?id=" + model.WebGroup_Id, false);
                 }
                 else
                 {
-                    PrintErrorGoBack("", false);
+                    PrintErrorGoBack("邮件账号保存失败", false);
                 }
             }
             else
@@ -114,11 +114,11 @@ namespace Web.Admin.Sys
                 model.WebGroup_Id = Common.Utils.ObjectToInt(ddlWebGroup_ID.SelectedValue);
                 if (Data.Email.Email_Add(model) > 0)
                 {
-                    PrintOk("" + model.WebGroup_Id + "", "" + model.WebGroup_Id, false);
+                    PrintOk("邮件账号保存成功", "Emaillist.aspx?id=" + model.WebGroup_Id, false);
                 }
                 else
                 {
-                    PrintErrorGoBack("", false);
+                    PrintErrorGoBack("邮件账号保存失败", false);
                 }
             }
         }

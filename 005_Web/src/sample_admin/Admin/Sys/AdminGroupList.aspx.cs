@@ -40,7 +40,7 @@ namespace Web.Admin.Sys
 
             if (Utils.StrIsNullOrEmpty(GetOrderBy))
             {
-                GetOrderBy = "CreatateTime";
+                GetOrderBy = "AddTime";
                 GetOrderSort = "DESC";
             }
 
@@ -75,10 +75,7 @@ namespace Web.Admin.Sys
             StringBuilder sb = new StringBuilder();
             if (webgroup_id == "") return "";
 
-            int webGroupId;
-            if (!int.TryParse(webgroup_id, out webGroupId)) return "";
-
-            IList<WebGroupInfo> list = WebGroup.WebGroup_Search_IList(1000, 1000, 1, "AND (CopyId = 0 OR ID = 0) AND (ID = " + webGroupId + ")", "", "");
+            IList<WebGroupInfo> list = WebGroup.WebGroup_Search_IList(1000, 1000, 1, "ID IN (" + SafeIdList(webgroup_id) + ")", "", "");
             foreach (WebGroupInfo model in list)
             {
                 sb.Append("<strong>" + model.WebName + "</strong><br/>");

@@ -41,9 +41,10 @@ namespace Web.Admin.Package
             {
                 int id = Common.CMSRequest.GetQueryInt("id");
                 ddlFieldType.Items.Add(new System.Web.UI.WebControls.ListItem("请选择字段类型", ""));
-                for (int j = 0; j < fieldtypearray.Length; j++)
+                // 表单字段类型：与 FormContentAdd 生成输入框所认的类型一致
+                foreach (string type in new string[] { "text", "textarea", "editor", "password", "email", "number", "date", "datetime", "time", "file", "image", "images", "select", "radio", "checkbox", "url", "textselect", "link", "video" })
                 {
-                    ddlFieldType.Items.Add(fieldtypearray[j]);
+                    ddlFieldType.Items.Add(type);
                 }
 
                 if (id != 0)
@@ -95,10 +96,10 @@ namespace Web.Admin.Package
                 }
 
                 litActionName.Text = BtnName + "[" + modulemodel.Form_name + "]中的自定义字段";
-                litTopReturn.Text = "&nbsp;&nbsp;–&nbsp;&nbsp;<a href=\"FormFieldList.aspx?mid=" + modulemodel.ID + "\">★返回自定义表单</a>";
+                litTopReturn.Text = "&nbsp;&nbsp;–&nbsp;&nbsp;<a href=\"FormFieldList.aspx?form_id=" + modulemodel.ID + "\">★返回自定义表单</a>";
                 litFormName.Text = modulemodel.Form_name;
                 lnbBtn.Text = "<i class=\"layui-icon\">&#xe605;</i> " + BtnName + "自定义字段";
-                litReturn.Text = "&nbsp;&nbsp;–&nbsp;&nbsp;<a href=\"FormFieldList.aspx?mid=" + modulemodel.ID + "\">★返回自定义表单</a>";
+                litReturn.Text = "&nbsp;&nbsp;–&nbsp;&nbsp;<a href=\"FormFieldList.aspx?form_id=" + modulemodel.ID + "\">★返回自定义表单</a>";
             }
         }
 
@@ -175,7 +176,7 @@ namespace Web.Admin.Package
                 model.IsShow = chbIsShow.Checked;
                 model.Tips = txbTips.Text;
                 model.DesTitle = txbDesTitle.Text;
-                model.Addtime = DateTime.Now;
+                if (n == 0) model.Addtime = DateTime.Now;
                 int j = 0;
                 if (n == 0)
                 {
@@ -196,7 +197,7 @@ namespace Web.Admin.Package
                 }
                 if (j > 0)
                 {
-                    PrintOk("成功保存了 " + mid + " 的自定义字段", "FormFieldList.aspx?mid=" + mid, false);//成功提示
+                    PrintOk("成功保存了 " + mid + " 的自定义字段", "FormFieldList.aspx?form_id=" + mid, false);//成功提示
                 }
 
                 else

@@ -25,7 +25,7 @@ namespace Web.Admin.Package
         }
         protected void Page_Load(object sender, EventArgs e)
         {
-            string strWhere = " WebId =" + ManageBasePage.Get_WebGroupId() + " and LanguageId =" + ManageBasePage.Get_LanguageId();
+            string strWhere = " WebGroup_Id =" + ManageBasePage.Get_WebGroupId() + " and Language_Id =" + ManageBasePage.Get_LanguageId();
 
             string Email = Utils.CutString(CMSRequest.GetString("Email"), 0, 100);
             string Name = Utils.CutString(CMSRequest.GetString("Name"), 0, 100);
@@ -42,12 +42,12 @@ namespace Web.Admin.Package
             }
             if (!Utils.StrIsNullOrEmpty(Name))
             {
-                strWhere = strWhere + " and (Name like '%" + Name.Replace("'", "''") + "%')";
+                strWhere = strWhere + " and (NickName like '%" + Name.Replace("'", "''") + "%')";
                 istrue = true;
             }
             if (!Utils.StrIsNullOrEmpty(Key))
             {
-                strWhere = strWhere + " and (Email like '%" + Key.Replace("'", "''") + "%')";
+                strWhere = strWhere + " and (NickName like '%" + Key.Replace("'", "''") + "%' or Tel like '%" + Key.Replace("'", "''") + "%')";
                 istrue = true;
             }
 
@@ -55,13 +55,9 @@ namespace Web.Admin.Package
             {
                 if (IsChecked == "true")
                 {
-                    if (Config.BaseConfig.GetDbType == "SqlServer")
-                        IsChecked = DbHelper.Provider.SqlTrue();
                 }
                 else if (IsChecked == "false")
                 {
-                    if (Config.BaseConfig.GetDbType == "SqlServer")
-                        IsChecked = DbHelper.Provider.SqlFalse();
                 }
             }
             else
@@ -70,18 +66,18 @@ namespace Web.Admin.Package
             }
             if (!Utils.StrIsNullOrEmpty(IsChecked))
             {
-                strWhere = strWhere + " and IsChecked=" + IsChecked;
+                strWhere = strWhere + " and IsClose=" + (IsChecked == "true" ? DbHelper.Provider.SqlFalse() : DbHelper.Provider.SqlTrue());
                 istrue = true;
             }
 
             if (Utils.IsDateTime(FromDate))
             {
-                strWhere = strWhere + " and (Datediff(day,'" + FromDate + "',InDate)>=0)";
+                strWhere = strWhere + " and Addtime>='" + Utils.StrToDateTime(FromDate).ToString("yyyy-MM-dd") + "'";
                 istrue = true;
             }
             if (Utils.IsDateTime(ToDate))
             {
-                strWhere = strWhere + " and (Datediff(day,InDate,'" + ToDate + "')>=0)";
+                strWhere = strWhere + " and Addtime<'" + Utils.StrToDateTime(ToDate).AddDays(1).ToString("yyyy-MM-dd") + "'";
                 istrue = true;
             }
 

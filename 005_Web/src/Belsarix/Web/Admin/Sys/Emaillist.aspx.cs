@@ -75,7 +75,7 @@ namespace Web.Admin.Sys
                 replist.DataBind();
                 litPage.Text = pager.AdminPageList;
                 litActionName.Text = model.WebName + "-邮件设置";
-                litAdd.Text = string.Format("<a href='?id={0}&action=add' target='_self' class='fl' style='padding-left:20px;'><img src='../Images/button/plus.gif' alt='' border='0' />添加</a>", id);
+                litAdd.Text = string.Format("<a href='EmailAdd.aspx?webgroupid={0}' target='_self' class='fl' style='padding-left:20px;'><img src='../Images/button/plus.gif' alt='' border='0' />添加</a>", id);
             }
         }
 

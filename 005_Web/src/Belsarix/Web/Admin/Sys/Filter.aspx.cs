@@ -54,7 +54,7 @@ namespace Web.Admin.Sys
 
             FilterConfig.ResetRealConfig();
             WebSite.WebSiteDictionary.Reset_Filter();
-            PrintOk("系统数据修改成功。", "用户关键词过滤设置", false);
+            PrintOk("系统数据修改成功。", "Filter.aspx", false);
         }
     }
 }

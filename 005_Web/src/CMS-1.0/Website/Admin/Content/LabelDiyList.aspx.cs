@@ -42,8 +42,8 @@ namespace Web.Admin.Content
                 }
 
                 //取得当前分类
-                sType = CMSRequest.GetString("orderby");
-                string[] type_list = new string[] { "list", "page", "other", "all" };
+                sType = CMSRequest.GetString("type");
+                string[] type_list = new string[] { "listdiy", "nodediy", "Contentdiy", "all" };
                 int i = Array.IndexOf(type_list, sType);
 
                 if (i > -1 && i <= 2)
@@ -68,7 +68,7 @@ namespace Web.Admin.Content
                 replist.DataBind();
 
                 litPage.Text = pager.AdminPageList;
-                litHead.Text = "<span class=\"cur\">" + sType + "</span> <a href=\"LabelDiyList.aspx?orderby=" + Server.UrlEncode(sType) + "\" class=\"btn btn-sm\">" + sType + "</a>";
+                litHead.Text = "<span class=\"cur\">" + sType + "</span> <a href=\"LabelDiyList.aspx?type=" + Server.UrlEncode(sType) + "\" class=\"btn btn-sm\">" + sType + "</a>";
             }
         }
     }

@@ -33,7 +33,7 @@ namespace Web.Admin.Package
 
             IList<Entity.FilesInfo> ls = null;
             id = Common.CMSRequest.GetInt("id");
-            includeListHtml = "&WebGroupId=" + ManageBasePage.Get_WebGroupId();
+            includeListHtml = "WebGroup_Id=" + ManageBasePage.Get_WebGroupId();
             fn = Common.Utils.CutString(Common.CMSRequest.GetString("fn"), 0, 100);
             keywords = Common.Utils.CutString(Common.CMSRequest.GetString("keywords"), 0, 10);
             fromSize = Common.CMSRequest.GetFloat("fromsize", 0);
@@ -43,32 +43,32 @@ namespace Web.Admin.Package
             search = false;
             if (!Common.Utils.StrIsNullOrEmpty(fn))
             {
-                includeListHtml += "&fn=" + fn.Replace("'", "''");
+                includeListHtml += " and FileName like '%" + fn.Replace("'", "''") + "%'";
                 search = true;
             }
             if (!Common.Utils.StrIsNullOrEmpty(keywords))
             {
-                includeListHtml += "&keywords=" + keywords.Replace("'", "''");
+                includeListHtml += " and (OldName like '%" + keywords.Replace("'", "''") + "%' or Alt like '%" + keywords.Replace("'", "''") + "%')";
                 search = true;
             }
             if (fromSize > 0)
             {
-                includeListHtml += "&fromSize=" + (fromSize*1024);
+                includeListHtml += " and FileSize>=" + (fromSize*1024);
                 search = true;
             }
             if (endSize > 0)
             {
-                includeListHtml += "&endSize=" + endSize * 1024;
+                includeListHtml += " and FileSize<=" + endSize * 1024;
                 search = true;
             }
             if (Common.Utils.IsDateTime(fromDate))
             {
-                includeListHtml += "&fromDate=" + fromDate;
+                includeListHtml += " and Addtime>='" + Common.Utils.StrToDateTime(fromDate).ToString("yyyy-MM-dd HH:mm:ss") + "'";
                 search = true;
             }
             if (Common.Utils.IsDateTime(endDate))
             {
-                includeListHtml += "&endDate=" + endDate;
+                includeListHtml += " and Addtime<='" + Common.Utils.StrToDateTime(endDate).ToString("yyyy-MM-dd HH:mm:ss") + "'";
                 search = true;
             }
 
@@ -84,8 +84,8 @@ namespace Web.Admin.Package
                 GetOrderSort = "Desc";
             }
             #region 文件夹类型
-            int folderCount = Data.Folder.Folder_SearchCount("&WebGroupId=" + ManageBasePage.Get_WebGroupId());
-            IList<FolderInfo> folderlist_ls = Data.Folder.Folder_Search_IList(folderCount, folderCount, 1, "&WebGroupId=" + ManageBasePage.Get_WebGroupId(), "Id", "Asc");
+            int folderCount = Data.Folder.Folder_SearchCount("WebGroup_Id=" + ManageBasePage.Get_WebGroupId());
+            IList<FolderInfo> folderlist_ls = Data.Folder.Folder_Search_IList(folderCount, folderCount, 1, "WebGroup_Id=" + ManageBasePage.Get_WebGroupId(), "ID", "Asc");
             foreach (FolderInfo Folder_model in folderlist_ls)
             {
                 folderlist.Add(Folder_model.ID.ToString(), Folder_model.FolderName);
@@ -94,7 +94,7 @@ namespace Web.Admin.Package
             #endregion
             if (id > 0)
             {
-                 includeListHtml += "&Folder_Id=" + id;
+                 includeListHtml += " and Folder_Id=" + id;
                  model = Data.Folder.Folder_GetModel(id);
             }
             if (model == null)
@@ -117,7 +117,7 @@ namespace Web.Admin.Package
 
         protected string Size(float filesize)
         {
-            return Common.Utils.GetAutoSizeString(filesize, 2);
+            return Common.Utils.GetAutoSizeString((long)filesize, 2);
         }
         protected string FolderName(string folderid)
         {

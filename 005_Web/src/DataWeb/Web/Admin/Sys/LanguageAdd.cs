@@ -8,6 +8,7 @@ using System.IO;
 using System.Xml;
 using Entity;
 using Data;
+using Common;
 
 namespace Web.Admin.Sys
 {
@@ -30,6 +31,7 @@ namespace Web.Admin.Sys
 
         protected void Page_Init(object sender, EventArgs e)
         {
+            isset = CheckCreatorPowerBool();
             if (isset)
             {
                 CheckCreatorPower();
@@ -46,9 +48,9 @@ namespace Web.Admin.Sys
         {
             if (!Page.IsPostBack)
             {
-                webgroupid = Utils.ToInt(Request.Params["webgroupid"]);
+                webgroupid = Utils.ToInt(Request.Params["webgroup_id"]);
                 int LanguageID = Utils.ToInt(Request.Params["id"]);
-                string NavCondition = "WebGroup_SiteID=" + Convert.ToString(EntityMode.LanguagePack.SiteId);
+                string NavCondition = "1=1";
                 if (LanguageID > 0)
                 {
                     if (LanguageID != EntityMode.LanguagePack.LanguageId && !EntityMode.LanguagePack.IsCreator) isset = false;
@@ -85,14 +87,14 @@ namespace Web.Admin.Sys
                 else
                 {
                     LanguageID = EntityMode.LanguagePack.LanguageId;
-                    NavCondition = NavCondition + " and WebGroup_ID=" + EntityMode.LanguagePack.GroupId;
+                    NavCondition = NavCondition + " and ID=" + EntityMode.LanguagePack.GroupId;
                     litTopReturn.Text = "<a href=\"?action=list&webgroupid=" + EntityMode.LanguagePack.GroupId + "\">[语言配置列表]</a>";
                     litReturn.Text = "<a href=\"?action=list&webgroupid=" + EntityMode.LanguagePack.GroupId + "\">返回语言配置列表</a>";
                 }
                 int WebGroupCount = Data.WebGroup.WebGroup_Count_Int(NavCondition);
-                ddlWebGroup_ID.DataSource = Data.WebGroup.WebGroup_Search_IList(WebGroupCount, WebGroupCount, 1, NavCondition, "WebGroup_ID", "asc");
-                ddlWebGroup_ID.DataTextField = "WebGroup_Name";
-                ddlWebGroup_ID.DataValueField = "WebGroup_ID";
+                ddlWebGroup_ID.DataSource = Data.WebGroup.WebGroup_Search_IList(WebGroupCount, WebGroupCount, 1, NavCondition, "ID", "asc");
+                ddlWebGroup_ID.DataTextField = "WebName";
+                ddlWebGroup_ID.DataValueField = "ID";
                 ddlWebGroup_ID.DataBind();
 
                 if (LanguageID == 0)
@@ -110,7 +112,7 @@ namespace Web.Admin.Sys
                     }
                     else
                     {
-                        if (Data.Template.Template_Count_Int("Template_Folder='" + languagedirarch + "' and WebGroup_ID=" + EntityMode.LanguagePack.GroupId + " and Language_ID=" + EntityMode.LanguagePack.LanguageId + "") > 0)
+                        if (Data.Template.Template_Count_Int("TemplatePath='" + languagedirarch + "' and WebGroup_ID=" + EntityMode.LanguagePack.GroupId + " and Language_ID=" + EntityMode.LanguagePack.LanguageId + "") > 0)
                         {
                             PrintErrorGoBack("该语言包模板已存在！", false);
                         }
@@ -149,9 +151,9 @@ namespace Web.Admin.Sys
                     #region 编辑模式
                     LanguageInfo model = Data.Language.Language_Info_Int(LanguageID);
                     if (model == null) PrintError("该语言配置不存在！", Request.Url.ToString(), true);
-                    txbLanguageName.Text = model.Language_Name;
-                    txbLanguagePath.Text = model.Language_Path;
-                    txbLanguageMark.Text = model.Language_Mark;
+                    txbLanguageName.Text = model.LanguageName;
+                    txbLanguagePath.Text = model.LanguagePath;
+                    txbLanguageMark.Text = model.LanguageMark;
                     ddlWebGroup_ID.SelectedValue = model.WebGroup_ID.ToString();
                     ddlWebGroup_ID.Enabled = false;
                     txbLanguageMark.Enabled = false;

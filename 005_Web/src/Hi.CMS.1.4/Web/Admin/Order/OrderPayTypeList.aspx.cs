@@ -80,10 +80,10 @@ namespace Web.Admin.Order
 
                 if (Utils.StrIsNullOrEmpty(GetOrderBy))
                 {
-                    GetOrderBy = "sort";
+                    GetOrderBy = "Order_ID";
                     GetOrderSort = "asc";
                 }
-                string strWhere = "WebGroupId=" + Get_WebGroupId();
+                string strWhere = "WebGroup_Id=" + Get_WebGroupId();
                 pager.Itemcount = Data.Order_PayType.Order_PayType_SearchCount(strWhere);
                 IList<Entity.Order_PayTypeInfo> list = Data.Order_PayType.Order_PayType_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, strWhere, GetOrderBy, GetOrderSort);
                 itemcount = list.Count;
@@ -141,7 +141,7 @@ namespace Web.Admin.Order
                     lbtnup.ToolTip = "上移";
                 }
                 LinkButton lbtndown = (LinkButton)e.Item.FindControl("lbtndown");
-                if ((e.Item.ItemIndex) >= (this.pager.Itemcount - 1))
+                if ((e.Item.ItemIndex) >= (this.itemcount - 1))
                 {
                     lbtndown.CssClass = "preview_grey_04";
                     lbtndown.Enabled = false;

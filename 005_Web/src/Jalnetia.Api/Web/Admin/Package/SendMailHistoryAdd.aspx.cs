@@ -17,7 +17,7 @@ namespace Web.Admin.Package
         protected Literal litActionName;
         protected Literal litTopReturn;
         protected HtmlForm Form1;
-        protected Label lblSendEmail_Title;
+        protected System.Web.UI.WebControls.Label lblSendEmail_Title;
         protected DropDownList ddlEmail_id;
         protected DropDownList ddlEmailType;
         protected TextBox txbDiyEmail;
@@ -50,9 +50,9 @@ namespace Web.Admin.Package
                 this.ddlEmailType.Items.Add(new ListItem("手动指定的邮箱", ""));
                 this.ddlEmailType.Items.Add(new ListItem("未指定邮箱账户", "-1"));
                 this.ddlEmailType.Items.Add(new ListItem("全部会员邮箱", "all"));
-                this.ddlEmail_id.DataSource = Data.Email.Email_Search_IList(100, 100, 1, "1=1 and webgroup_id= " + ManageBasePage.Get_WebGroupId(), "1", "");
-                this.ddlEmail_id.DataTextField = "Email_Title";
-                this.ddlEmail_id.DataValueField = "Email_Id";
+                this.ddlEmail_id.DataSource = Data.Email.Email_Search_IList(100, 100, 1, "1=1 and webgroup_id= " + ManageBasePage.Get_WebGroupId(), "ID", "");
+                this.ddlEmail_id.DataTextField = "Emailname";
+                this.ddlEmail_id.DataValueField = "ID";
                 this.ddlEmail_id.DataBind();
                 this.ddlEmail_id.Items.Insert(0, new ListItem("请选择邮箱账户", "-1"));
                 if (nTaskID == 0)
@@ -86,8 +86,8 @@ namespace Web.Admin.Package
                 }
                 this.litActionName.Text = this.BtnName + "群发邮件任务";
                 this.lnbBtn.Text = "<span></span><em>" + this.BtnName + "</em>";
-                this.litTopReturn.Text = "请点击“确定”按钮进行任务发送。<a href='SendMailHistoryList.aspx?id=" + this.emailid + "'>返回</a>";
-                this.litReturn.Text = "请点击“确定”按钮进行任务发送。<a href='SendMailHistoryList.aspx?id=" + this.emailid + "'>返回上一页</a>";
+                this.litTopReturn.Text = "请点击“确定”按钮进行任务发送。<a href='SendMaillist.aspx'>返回</a>";
+                this.litReturn.Text = "请点击“确定”按钮进行任务发送。<a href='SendMaillist.aspx'>返回上一页</a>";
             }
         }
 
@@ -107,12 +107,12 @@ namespace Web.Admin.Package
                     this.PrintErrorGoBack("参数无效", false);
                 }
             }
-            relData.Addtime = DateTime.Now;
+            if (nTaskID == 0) relData.Addtime = DateTime.Now;
             relData.DiyEmail = this.txbDiyEmail.Text;
             relData.Email_Id = Convert.ToInt32(this.ddlEmail_id.SelectedValue);
             relData.EmailType = this.ddlEmailType.SelectedValue;
             relData.IsOver = false;
-            relData.IntervalTime = Convert.ToInt32(this.txbIntervalTime.Text);
+            relData.IntervalTime = Utils.StrToInt(this.txbIntervalTime.Text, 0);
             if (nTaskID != 0)
             {
                 if (Data.SendMailHistory.SendMailHistory_Update(relData) <= 0)
@@ -121,7 +121,7 @@ namespace Web.Admin.Package
                 }
                 else
                 {
-                    this.PrintOk("<b>群发邮件任务修改成功</b><ul class='ul_Tips'><li>任务ID：<span>" + relData.SendMail_Id + "</span></li></ul>", "SendMailHistoryList.aspx?id=" + relData.SendMail_Id, false);
+                    this.PrintOk("<b>群发邮件任务修改成功</b><ul class='ul_Tips'><li>任务ID：<span>" + relData.SendMail_Id + "</span></li></ul>", "SendMailReturnList.aspx?sid=" + relData.ID, false);
                 }
                 return;
             }
@@ -136,7 +136,6 @@ namespace Web.Admin.Package
                 relData.SendMail_Id = nSendID;
                 relData.SendMail_Title = info2.Title;
             }
-            relData.EmailType = "all";
             relData.WebGroup_Id = ManageBasePage.Get_WebGroupId();
             relData.Language_Id = ManageBasePage.Get_LanguageId();
             relData.ID = Data.SendMailHistory.SendMailHistory_Add(relData);
@@ -171,7 +170,7 @@ namespace Web.Admin.Package
                     }
                 }
             }
-            this.PrintOk("<b>群发邮件任务添加成功</b><ul class='ul_Tips'><li>任务ID：<span>" + relData.SendMail_Id + "</span></li></ul>", "SendMailHistoryList.aspx?id=" + relData.SendMail_Id, false);
+            this.PrintOk("<b>群发邮件任务添加成功</b><ul class='ul_Tips'><li>任务ID：<span>" + relData.SendMail_Id + "</span></li></ul>", "SendMailReturnList.aspx?sid=" + relData.ID, false);
         }
     }
 }

@@ -119,12 +119,11 @@ namespace Web.Admin.Sys
                 tip.MinWidth = Utils.StrToInt(txbMinWidth.Text, 300);
                 infos.Add(tip);
             }
-            WatermarkConfigListInfo infolist = WatermarkConfig.GetConfig() as WatermarkConfigListInfo;
+            WatermarkConfigListInfo infolist = (WatermarkConfig.GetConfig() as WatermarkConfigListInfo) ?? new WatermarkConfigListInfo();
             infolist.WatermarkList = infos;
             if (WatermarkConfig.SaveConfig(infolist))
             {
                 WatermarkConfig.ResetRealConfig();
-                Response.Write("" + chbIsUsed.Checked.ToString().ToLower() + "");
                 PrintOk("修改水印成功", "Watermark.aspx", false);
 
             }

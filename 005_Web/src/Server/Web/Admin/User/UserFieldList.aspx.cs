@@ -18,7 +18,7 @@ namespace Web.Admin.User
     public partial class UserFieldList : ManageBasePage
     {
         protected int itemcount = 0;
-        protected string[] arrayfieldname = new string[] { };
+        protected string[] arrayfieldname = UserFieldNames;
 
         protected void Page_Init(object sender, EventArgs e)
         {
@@ -197,19 +197,19 @@ namespace Web.Admin.User
         /// <param name="orderby">true=正序，false=倒序</param>
         protected Utils.BaseBusinessObjectList<Form_FieldInfo> GetFieldList(bool orderby,ref WebConfigInfo configmodel)
         {
-            configmodel = Data.WebConfig.WebConfig_GetModel("WebUserModuleFields", Get_WebGroupId(), Get_LanguageId());
+            configmodel = Data.WebConfig.WebConfig_GetModel("UserFieldXml", Get_WebGroupId(), Get_LanguageId());
             if (configmodel==null)
             {
                 configmodel = new WebConfigInfo();
                 configmodel.WebGroup_Id = Get_WebGroupId();
                 configmodel.Language_Id = Get_LanguageId();
-                configmodel.Type = "WebUserModuleFields";
+                configmodel.Type = "UserFieldXml";
                 configmodel.Xml = ResetWebConfigUserFieldXml();
                 Data.WebConfig.WebConfig_Add(configmodel);
             }
             IList<Form_FieldInfo> systemlist = GetUserFieldList(configmodel);
-            itemcount = Data.Form_Field.Form_Field_SearchCount("Form_Field.IsUseForRegister=1 " + Get_WebGroupId());
-            IList<Form_FieldInfo> tablelist = Data.Form_Field.Form_Field_Search_IList(itemcount, itemcount, 1, "Form_Field.IsUseForRegister=1 " + Get_WebGroupId(), "Order_ID", "desc");
+            itemcount = Data.Form_Field.Form_Field_SearchCount("Form_ID=-1 and Webgroup_id=" + Get_WebGroupId());
+            IList<Form_FieldInfo> tablelist = Data.Form_Field.Form_Field_Search_IList(itemcount, itemcount, 1, "Form_ID=-1 and Webgroup_id=" + Get_WebGroupId(), "Order_ID", "desc");
             Utils.BaseBusinessObjectList<Form_FieldInfo> list = new Utils.BaseBusinessObjectList<Form_FieldInfo>();
             foreach (Form_FieldInfo model in tablelist)
             {
@@ -306,9 +306,9 @@ namespace Web.Admin.User
                 else
                 {
                     lt.Text = "<a>" + model.ID + "</a>";
-                    label.Text = "<a style=\"color:#860011;\" href=\"UserFieldEdit.aspx?id=" + model.ID + "\" id=\"field" + model.ID + "\">编辑</a>";
+                    label.Text = "<a style=\"color:#860011;\" href=\"UserFieldAdd.aspx?menuid=" + model.ID + "\" id=\"field" + model.ID + "\">编辑</a>";
                     label = (Label)e.Item.FindControl("labdel");
-                    label.Text = "<a href=\"UserFieldDelete.aspx?id=" + model.ID + "\">删除</a>";
+                    label.Text = "<a href=\"../Action.ashx?action=UserField_Delete&id=" + model.ID + "\" data-confirm=\"确定删除？\">删除</a>";
                 }
                 LinkButton myLinkButton1 = (LinkButton)e.Item.FindControl("LinkButton1");
                 if (e.Item.ItemIndex == 0)

@@ -37,6 +37,7 @@ namespace Web.Admin.Sys
 
         protected void Page_Init(object sender, EventArgs e)
         {
+            isset = CheckCreatorPowerBool();
             //验证权限
             if (isset)
             {
@@ -233,7 +234,7 @@ namespace Web.Admin.Sys
                 {
                     PrintErrorGoBack(ConstValue.Notice.webgroupmanagealert, false);
                 }
-                if (Data.WebGroup.WebGroup_SearchCount("where  webfolder='" + txbWebUrl.Text.ToLower().Replace("'", "''") + "'") > 0)
+                if (Data.WebGroup.WebGroup_SearchCount("where  webfolder='" + txbWebFolder.Text.ToLower().Replace("'", "''") + "'") > 0)
                 {
                     PrintErrorGoBack(ConstValue.Notice.webgroupmanagealert, false);
                 }
@@ -275,7 +276,7 @@ namespace Web.Admin.Sys
                         }
                         else if (language.LanguagePath == "")
                         {
-                            if (Data.Channel.Channel_SearchCount("where ChannelName='" + languagepath.Replace("'", "''") + "' and LanguageID=" + language.LanguageId) > 0)
+                            if (Data.Channel.Channel_SearchCount("where ChannelName='" + languagepath.Replace("'", "''") + "' and Language_Id=" + language.LanguageId) > 0)
                             {
                                 PrintErrorGoBack(ConstValue.Notice.webgroupmanagealert, false);
                             }
@@ -340,7 +341,7 @@ namespace Web.Admin.Sys
                 }
                 WebSiteDictionary.Update_WebLanguage_Webgroup(model);
 
-                PrintOk(ConstValue.WebSiteManageOkText1, ConstValue.ActionName.Add + ConstValue.webgroupmanagetext + ConstValue.WebSiteManageOkText2, false);
+                PrintOk(ConstValue.ActionName.Add + ConstValue.webgroupmanagetext + ConstValue.WebSiteManageOkText2, "WebGroupList.aspx", false);
                 return;
             }
 
@@ -446,10 +447,10 @@ namespace Web.Admin.Sys
 
             if (action == ConstValue.IsDailogValue)
             {
-                PrintOk(ConstValue.WebSiteManageOkText1, ConstValue.ActionName.Edit + ConstValue.webgroupmanagetext + ConstValue.WebSiteManageOkText2, false);
+                PrintOk(ConstValue.ActionName.Edit + ConstValue.webgroupmanagetext + ConstValue.WebSiteManageOkText2, "WebGroupList.aspx", false);
                 return;
             }
-            PrintOk(ConstValue.WebSiteManageOkText1, ConstValue.ActionName.Edit + ConstValue.webgroupmanagetext + ConstValue.WebSiteManageOkText2, false);
+            PrintOk(ConstValue.ActionName.Edit + ConstValue.webgroupmanagetext + ConstValue.WebSiteManageOkText2, "WebGroupList.aspx", false);
         }
 
         private static bool IsSingleFolderName(string name)

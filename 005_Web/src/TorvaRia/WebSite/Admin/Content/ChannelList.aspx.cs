@@ -68,13 +68,13 @@ namespace Web.Admin.Content
                         Data.Channel.Channel_MoveSort(id, p_id, Get_LanguageId(), CMSRequest.GetString("Action") == "up");
 
                         IList<ChannelInfo> ichanel = Data.Channel.Channel_Search_IList(1000, 1000, 1,
-                            "ParentID=" + channel.P_ID + " and " + DbHelper.Provider.SqlTrue(), "", "");
+                            "[P_ID]=" + channel.P_ID + " and [IsShow]=" + DbHelper.Provider.SqlTrue(), "", "");
 
                         foreach (ChannelInfo chl in ichanel)
                         {
                             using (DataTable dt = Module_Content.Module_Content_Search(1, 1, 1,
-                                "ClassID=" + chl.ID + " and " + DbHelper.Provider.SqlTrue() + " and GroupID=" + Get_WebGroupId() +
-                                " and LanguageID=" + Get_LanguageId(), "", ""))
+                                "[Channel_ID]=" + chl.ID + " and [IsShow]=" + DbHelper.Provider.SqlTrue() + " and [WebGroup_Id]=" + Get_WebGroupId() +
+                                " and [Language_Id]=" + Get_LanguageId(), "", ""))
                             {
                                 foreach (DataRow dr in dt.Rows)
                                 {
@@ -109,21 +109,21 @@ namespace Web.Admin.Content
                         int channelid = channel.ID;
                         IList<ChannelInfo> ichanel;
 
-                        if (GetOrderSort == "top")
+                        if (CMSRequest.GetString("dir") == "top")
                         {
                             Data.Channel.Channel_MoveSort(channelid, "top", pg, Get_LanguageId());
 
                             ichanel = Data.Channel.Channel_Search_IList(pg + 1, pg + 1, 1,
-                                "(" + Config.BaseConfig.GetTablePrefix + "ID=" + channelid + " or " + Config.BaseConfig.GetTablePrefix +
-                                "ParentID=" + channelid + ") and LanguageID=" + Get_LanguageId(), "order by OrderID", "");
+                                "([ID]=" + channelid + " or " +
+                                "[P_ID]=" + channelid + ") and [Language_Id]=" + Get_LanguageId(), "Order_ID", "ASC");
                         }
                         else
                         {
                             Data.Channel.Channel_MoveSort(channelid, act, pg, Get_LanguageId());
 
                             ichanel = Data.Channel.Channel_Search_IList(pg + 1, pg + 1, 1,
-                                "(" + Config.BaseConfig.GetTablePrefix + "ID=" + channelid + " or " + Config.BaseConfig.GetTablePrefix +
-                                "ParentID=" + channelid + ") and LanguageID=" + Get_LanguageId(), "order by OrderID", "");
+                                "([ID]=" + channelid + " or " +
+                                "[P_ID]=" + channelid + ") and [Language_Id]=" + Get_LanguageId(), "Order_ID", "ASC");
                         }
 
                         foreach (ChannelInfo chl in ichanel)
@@ -131,8 +131,8 @@ namespace Web.Admin.Content
                             if (chl.IsSinglePage)
                             {
                                 using (DataTable dt = Module_Content.Module_Content_Search(1, 1, 1,
-                                    "ClassID=" + chl.ID + " and " + DbHelper.Provider.SqlTrue() + " and GroupID=" + Get_WebGroupId() +
-                                    " and LanguageID=" + Get_LanguageId(), "", ""))
+                                    "[Channel_ID]=" + chl.ID + " and [IsShow]=" + DbHelper.Provider.SqlTrue() + " and [WebGroup_Id]=" + Get_WebGroupId() +
+                                    " and [Language_Id]=" + Get_LanguageId(), "", ""))
                                 {
                                     foreach (DataRow dr in dt.Rows)
                                     {
@@ -143,7 +143,7 @@ namespace Web.Admin.Content
                             }
                         }
                     }
-                    else if (GetOrderSort == "top")
+                    else if (CMSRequest.GetString("dir") == "top")
                     {
                         Data.Channel.Channel_MoveSort(id, "top", pg, Get_LanguageId());
                     }
@@ -172,21 +172,21 @@ namespace Web.Admin.Content
                         int channelid = channel.ID;
                         IList<ChannelInfo> ichanel;
 
-                        if (GetOrderSort == "bottom")
+                        if (CMSRequest.GetString("dir") == "bottom")
                         {
                             Data.Channel.Channel_MoveSort(channelid, "bottom", pg, Get_LanguageId());
 
                             ichanel = Data.Channel.Channel_Search_IList(pg + 1, pg + 1, 1,
-                                "(" + Config.BaseConfig.GetTablePrefix + "ID=" + channelid + " or " + Config.BaseConfig.GetTablePrefix +
-                                "ParentID=" + channelid + ") and LanguageID=" + Get_LanguageId(), "order by OrderID", "");
+                                "([ID]=" + channelid + " or " +
+                                "[P_ID]=" + channelid + ") and [Language_Id]=" + Get_LanguageId(), "Order_ID", "ASC");
                         }
                         else
                         {
                             Data.Channel.Channel_MoveSort(channelid, act, pg, Get_LanguageId());
 
                             ichanel = Data.Channel.Channel_Search_IList(pg + 1, pg + 1, 1,
-                                "(" + Config.BaseConfig.GetTablePrefix + "ID=" + channelid + " or " + Config.BaseConfig.GetTablePrefix +
-                                "ParentID=" + channelid + ") and LanguageID=" + Get_LanguageId(), "order by OrderID", "");
+                                "([ID]=" + channelid + " or " +
+                                "[P_ID]=" + channelid + ") and [Language_Id]=" + Get_LanguageId(), "Order_ID", "ASC");
                         }
 
                         foreach (ChannelInfo chl in ichanel)
@@ -194,8 +194,8 @@ namespace Web.Admin.Content
                             if (chl.IsSinglePage)
                             {
                                 using (DataTable dt = Module_Content.Module_Content_Search(1, 1, 1,
-                                    "ClassID=" + chl.ID + " and " + DbHelper.Provider.SqlTrue() + " and GroupID=" + Get_WebGroupId() +
-                                    " and LanguageID=" + Get_LanguageId(), "", ""))
+                                    "[Channel_ID]=" + chl.ID + " and [IsShow]=" + DbHelper.Provider.SqlTrue() + " and [WebGroup_Id]=" + Get_WebGroupId() +
+                                    " and [Language_Id]=" + Get_LanguageId(), "", ""))
                                 {
                                     foreach (DataRow dr in dt.Rows)
                                     {
@@ -206,7 +206,7 @@ namespace Web.Admin.Content
                             }
                         }
                     }
-                    else if (GetOrderSort == "bottom")
+                    else if (CMSRequest.GetString("dir") == "bottom")
                     {
                         Data.Channel.Channel_MoveSort(id, "bottom", pg, Get_LanguageId());
                     }
@@ -236,16 +236,16 @@ namespace Web.Admin.Content
         {
             StringBuilder sb = new StringBuilder();
 
-            int count = Data.Channel.Channel_SearchCount("ParentID=" + p_id + " and GroupID=" + Get_WebGroupId() +
-                " and LanguageID=" + Get_LanguageId());
+            int count = Data.Channel.Channel_SearchCount("[P_ID]=" + p_id + " and [WebGroup_Id]=" + Get_WebGroupId() +
+                " and [Language_Id]=" + Get_LanguageId());
 
             if (count <= 0)
             {
                 return "";
             }
 
-            IList<ChannelInfo> ichanel = Data.Channel.Channel_Search_IList(count, count, 1, "ParentID=" + p_id + " and GroupID=" +
-                Get_WebGroupId() + " and LanguageID=" + Get_LanguageId(), "order by OrderID", "");
+            IList<ChannelInfo> ichanel = Data.Channel.Channel_Search_IList(count, count, 1, "[P_ID]=" + p_id + " and [WebGroup_Id]=" +
+                Get_WebGroupId() + " and [Language_Id]=" + Get_LanguageId(), "Order_ID", "ASC");
 
             if (ichanel.Count < 1)
             {
@@ -283,7 +283,7 @@ namespace Web.Admin.Content
 
                 sb.Append(string.Concat(new string[] { "<td>", line, hovertext, img, HttpUtility.HtmlEncode(ichanel[i].ChannelName), "</td>" }));
 
-                sb.Append("<td align=\"center\"><input type=\"text\" size=\"3\" name=\"OrderID\" value=\"" + ichanel[i].Index + "\" /></td>");
+                sb.Append("<td align=\"center\"><input type=\"text\" size=\"3\" name=\"OrderID\" value=\"" + ichanel[i].Order_ID + "\" /></td>");
 
                 sb.Append("<td align=\"center\">" + ichanel[i].Addtime.ToString("yyyy-MM-dd") + "</td>");
 
@@ -313,8 +313,8 @@ namespace Web.Admin.Content
 
                 sb.Append("</td><td>");
 
-                sb.Append("<a href=\"ChannelAdd.aspx?act=add&ID=" + ichanel[i].ID + "\">添加</a> " +
-                    "<a href=\"ChannelAdd.aspx?ID=" + ichanel[i].ID + "\">编辑</a> " +
+                sb.Append("<a href=\"ChannelAdd.aspx?pid=" + ichanel[i].ID + "\">添加</a> " +
+                    "<a href=\"ChannelAdd.aspx?id=" + ichanel[i].ID + "\">编辑</a> " +
                     "<a href=\"ChannelMove.aspx?isMove=exists&ID=" + ichanel[i].ID + "\">移动</a> " +
                     "<a href=\"ChannelCopy.aspx?isCopy=exists&ID=" + ichanel[i].ID + "\">复制</a> " +
                     "<a href=\"ChannelDel.aspx?ID=" + ichanel[i].ID + "\">删除</a>");

@@ -13,7 +13,7 @@ namespace Web.Admin.Package
 {
     public class AdList : ManageBasePage
     {
-        protected void Page_Init(object sender, EventArgs e) { CheckPower("dtJkX5R6wfayl"); //检查权限 
+        protected void Page_Init(object sender, EventArgs e) { CheckPower("adplan"); //检查权限 
         }
 
         protected int id; //栏目ID
@@ -87,7 +87,7 @@ namespace Web.Admin.Package
             }
 
             //栏目ID
-            id = CMSRequest.GetInt("id");
+            id = CMSRequest.GetInt("PlanId");
 
             adplanmodel = Data.AdPlan.AdPlan_GetModel(id);
             if (adplanmodel == null)
@@ -96,9 +96,9 @@ namespace Web.Admin.Package
             }
 
             //载入列表
-            string Condition = " WebGroupId=" + Get_WebGroupId() + " AND LanguageId=" + Get_LanguageId() + " AND AdplanID=" + id;
+            string Condition = " WebGroup_Id=" + Get_WebGroupId() + " AND Language_Id=" + Get_LanguageId() + " AND Plan_id=" + id;
             pager.Itemcount = Data.Ad.Ad_SearchCount(Condition);
-            IList<AdInfo> mList = Data.Ad.Ad_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, Condition, "Ad_Sort asc", "*");
+            IList<AdInfo> mList = Data.Ad.Ad_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, Condition, "Order_id", "asc");
             replist.DataSource = mList;
             itemcount = mList.Count;
             replist.DataBind();
@@ -107,7 +107,7 @@ namespace Web.Admin.Package
             litActionName.Text = "[" + adplanmodel.ADPlanName + "]";
 
             //添加操作
-            litAdd.Text = "<a href=\"AdEdit.aspx?action=add&id=" + id + "\"><i class=\"icon_addfolder org\"></i>添加</a>";
+            litAdd.Text = "<a href=\"AdAdd.aspx?PlanId=" + id + "\"><i class=\"icon_addfolder org\"></i>添加</a>";
         }
 
         #region 页面操作
@@ -117,7 +117,7 @@ namespace Web.Admin.Package
             //排序操作
             if (e.CommandName == "moveUp" || e.CommandName == "moveDown")
             {
-                Data.Ad.Ad_MoveSort(Utils.ObjectToInt(e.CommandArgument), e.CommandName.ToLower(), Get_LanguageId());
+                Data.Ad.Ad_MoveSort(Utils.ObjectToInt(e.CommandArgument), e.CommandName.ToLower().Replace("move", ""), Get_LanguageId());
 
                 string url = CMSRequest.GetUrlReferrer();
 

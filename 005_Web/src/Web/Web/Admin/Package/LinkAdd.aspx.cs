@@ -18,11 +18,11 @@ namespace Web.Admin.Package
         {
             if (CMSRequest.GetQueryInt("id") < 1)
             {
-                CheckPower(TreeXmlOption.ManageType.Add);
+                CheckPower("link");
             }
             else
             {
-                CheckPower(TreeXmlOption.ManageType.SiteLink);
+                CheckPower("link");
             }
         }
         
@@ -71,12 +71,12 @@ namespace Web.Admin.Package
 
             if (txbLinkName.Text.Trim() == "")
             {
-                PrintErrorGoBack("", false);
+                PrintErrorGoBack("请输入名称", false);
             }
 
             if (txbUrl.Text.Trim() == "")
             {
-                PrintErrorGoBack("", false);
+                PrintErrorGoBack("请输入网址", false);
             }
 
             info = new LinkInfo();
@@ -94,7 +94,7 @@ namespace Web.Admin.Package
             list = new ArrayList();
             list2 = new ArrayList();
 
-            info.Addtime = DateTime.Now;
+            if (id == 0) info.Addtime = DateTime.Now;
 
             info.LinkName = txbLinkName.Text;
             info.Url = txbUrl.Text;
@@ -116,9 +116,9 @@ namespace Web.Admin.Package
                 info.ID = Link.Link_Add(info);
                 if (info.ID > 0)
                 {
-                    Files_Add(list, "", "" + info.ID + "");
-                    Files_Add(list2, "", "" + info.ID + "");
-                    PrintOk("/Admin/Package/LinkAdd.aspx?id=", "/Admin/Package/LinkList.aspx", false);
+                    Files_Add(list, "add", "" + info.ID + "");
+                    Files_Add(list2, "del", "" + info.ID + "");
+                    PrintOk("保存成功", "LinkList.aspx", false);
                 }
                 else
                 {
@@ -129,9 +129,9 @@ namespace Web.Admin.Package
             {
                 if (Link.Link_Update(info) > 0)
                 {
-                    Files_Add(list, "", "" + info.ID + "");
-                    Files_Add(list2, "", "" + info.ID + "");
-                    PrintOk("/Admin/Package/LinkAdd.aspx?id=", "/Admin/Package/LinkList.aspx", false);
+                    Files_Add(list, "add", "" + info.ID + "");
+                    Files_Add(list2, "del", "" + info.ID + "");
+                    PrintOk("保存成功", "LinkList.aspx", false);
                 }
                 else
                 {

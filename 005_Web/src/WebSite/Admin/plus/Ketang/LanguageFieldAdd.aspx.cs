@@ -79,8 +79,8 @@ namespace Web.Admin.Sys
 				}
                 litActionName.Text = BtnName + "语言版本常量";
                 lnbBtn.Text = "<span>" + BtnName + "</span>";//设置按钮名
-				litTopReturn.Text = "<a href=\"LanguageField_Zui.aspx?LanguageId=" + languageid + "\">返回上一级</a>";
-				litReturn.Text = "<a href=\"LanguageField_Zui.aspx?LanguageId=" + languageid + "\">语言项目</a>";
+				litTopReturn.Text = "<a href=\"LanguageFieldList.aspx?id=" + languageid + "\">返回上一级</a>";
+				litReturn.Text = "<a href=\"LanguageFieldList.aspx?id=" + languageid + "\">语言项目</a>";
 			}
         }
 
@@ -116,7 +116,7 @@ namespace Web.Admin.Sys
 				{
 					WebSiteDictionary.Update_LanguageField(cinfo.Mark, cinfo.Language_ID, cinfo.Values);
 					PrintOk("版本<span style=\"font-weight:bold;color:red\">" + cinfo.Language_ID + "</span>常量修改成功，请继续操作",
-                        "LanguageField_Zui.aspx?LanguageId=" + cinfo.Language_ID, false);
+                        "LanguageFieldList.aspx?id=" + cinfo.Language_ID, false);
 					return;
 				}
 				PrintErrorGoBack("修改失败！", false);
@@ -150,7 +150,7 @@ namespace Web.Admin.Sys
 			}
 			WebSiteDictionary.Update_LanguageField(cinfo.Mark, cinfo.Language_ID, cinfo.Values);
 			PrintOk("语言版本<span style=\"font-weight:bold;color:red\">" + cinfo.Language_ID + "</span>常量增加成功，请继续操作",
-                "LanguageField_Add.aspx?LanguageId=" + cinfo.Language_ID, false);
+                "LanguageFieldList.aspx?id=" + cinfo.Language_ID, false);
         }
     }
 }

@@ -38,15 +38,15 @@ namespace Web.Admin.Sys
 
 				while (!Utils.StrIsNullOrEmpty(folderpath))
 				{
-					folderpath = Utils.ReplaceString(folderpath, modelM.TemplatePath, "");
-					folderpath = Utils.CutString(folderpath, folderpath.IndexOf('/'));
+					folderpath = Utils.ReplaceString(folderpath, "templates/" + modelM.TemplatePath, "");
+					folderpath = Utils.CutString(folderpath, Math.Max(0, folderpath.IndexOf('/')));
 					break;
 					
 				}
 
-				folderpath = modelM.TemplatePath + folderpath;
+				folderpath = "/templates/" + modelM.TemplatePath + folderpath;
 
-				if (!IsInFolder(Utils.GetMapPath(folderpath), Utils.GetMapPath(modelM.TemplatePath)))
+				if (!IsInFolder(Utils.GetMapPath(folderpath), Utils.GetMapPath("/templates/" + modelM.TemplatePath)))
 				{
 					PrintError("路径错误！", false);
 					return;
@@ -57,7 +57,7 @@ namespace Web.Admin.Sys
 					PrintError("请先在多终端独立管理版块中开启主站！", false);
 				}
 
-				txbHtml.Text = Utils.GetFileText(folderpath);
+				txbHtml.Text = Utils.GetFileText(Utils.GetMapPath(folderpath));
 
 			}
 		}
@@ -75,16 +75,16 @@ namespace Web.Admin.Sys
 
 			while (!Utils.StrIsNullOrEmpty(folderpath))
 			{
-				folderpath = Utils.ReplaceString(folderpath, modelM.TemplatePath, "");
-				folderpath = Utils.CutString(folderpath, folderpath.IndexOf('/'));
+				folderpath = Utils.ReplaceString(folderpath, "templates/" + modelM.TemplatePath, "");
+				folderpath = Utils.CutString(folderpath, Math.Max(0, folderpath.IndexOf('/')));
 				break;
 
 			}
 
-			folderpath = modelM.TemplatePath + folderpath;
+			folderpath = "/templates/" + modelM.TemplatePath + folderpath;
 			folderpath = Utils.GetMapPath(folderpath);
 
-			if (!IsInFolder(folderpath, Utils.GetMapPath(modelM.TemplatePath)))
+			if (!IsInFolder(folderpath, Utils.GetMapPath("/templates/" + modelM.TemplatePath)))
 			{
 				PrintError("路径错误！", false);
 				return;

@@ -51,16 +51,16 @@ namespace Web.Admin.Content
             switch (type)
             {
                 case "nodediy":
-                    litTopReturn.Text = "<a href=\"LabelDiy.aspx?type=nodediy\">" + GetLang("返回") + "</a>";
-                    litReturn.Text = "<a class=\"button\" href=\"LabelDiy.aspx?type=nodediy\">" + GetLang("返回") + "</a>";
+                    litTopReturn.Text = "<a href=\"LabelDiyList.aspx?type=nodediy\">" + GetLang("返回") + "</a>";
+                    litReturn.Text = "<a class=\"button\" href=\"LabelDiyList.aspx?type=nodediy\">" + GetLang("返回") + "</a>";
                     break;
                 case "Contentdiy":
-                    litTopReturn.Text = "<a href=\"LabelDiy.aspx?type=Contentdiy\">" + GetLang("返回") + "</a>";
-                    litReturn.Text = "<a class=\"button\" href=\"LabelDiy.aspx?type=Contentdiy\">" + GetLang("返回") + "</a>";
+                    litTopReturn.Text = "<a href=\"LabelDiyList.aspx?type=Contentdiy\">" + GetLang("返回") + "</a>";
+                    litReturn.Text = "<a class=\"button\" href=\"LabelDiyList.aspx?type=Contentdiy\">" + GetLang("返回") + "</a>";
                     break;
                 case "listdiy":
-                    litTopReturn.Text = "<a href=\"LabelDiy.aspx?type=listdiy\">" + GetLang("返回") + "</a>";
-                    litReturn.Text = "<a class=\"button\" href=\"LabelDiy.aspx?type=listdiy\">" + GetLang("返回") + "</a>";
+                    litTopReturn.Text = "<a href=\"LabelDiyList.aspx?type=listdiy\">" + GetLang("返回") + "</a>";
+                    litReturn.Text = "<a class=\"button\" href=\"LabelDiyList.aspx?type=listdiy\">" + GetLang("返回") + "</a>";
                     break;
             }
 
@@ -71,11 +71,11 @@ namespace Web.Admin.Content
                 {
                     PrintError("标签不存在", Request.UrlReferrer.ToString(), true);
                 }
-                txbLblName.Text = row.LabelName;
-                type = row.LabelType;
+                txbLblName.Text = row.LblName;
+                type = row.LblType;
                 if (type == "listdiy")
                 {
-                    txbLblXml.Text = row.LabelValue;
+                    txbLblXml.Text = row.LblXml;
                 }
 
                 switch (type)
@@ -141,34 +141,34 @@ namespace Web.Admin.Content
             }
 
             object[] whereParts = new object[8];
-            whereParts[0] = "LabelName='";
+            whereParts[0] = "LblName='";
             whereParts[1] = txbLblName.Text.Trim().Replace("'", "''");
-            whereParts[2] = "' and Id<>";
+            whereParts[2] = "' and ID<>";
             whereParts[3] = lid;
-            whereParts[4] = " and SiteId=";
+            whereParts[4] = " and WebGroup_Id=";
             whereParts[5] = SiteId;
-            whereParts[6] = " and LanguageId=";
+            whereParts[6] = " and Language_Id=";
             whereParts[7] = LanguageId;
             if (LabelData.GetCount(string.Concat(whereParts)) > 0)
             {
                 PrintErrorGoBack("标签名称已存在", false);
             }
 
-            label.LabelName = txbLblName.Text.Trim();
-            label.UpdateTime = DateTime.Now;
+            label.LblName = txbLblName.Text.Trim();
+            label.Addtime = DateTime.Now;
 
             if (lid != 0)
             {
-                switch (label.LabelType)
+                switch (label.LblType)
                 {
                     case "listdiy":
-                        label.LabelValue = txbLblXml.Text;
+                        label.LblXml = txbLblXml.Text;
                         break;
                     case "nodediy":
-                        label.LabelValue = GetChannelPost();
+                        label.LblXml = GetChannelPost();
                         break;
                     case "Contentdiy":
-                        label.LabelValue = GetContentPost();
+                        label.LblXml = GetContentPost();
                         break;
                 }
 
@@ -186,30 +186,30 @@ namespace Web.Admin.Content
             string[] TypeArray = { "listdiy", "nodediy", "Contentdiy" };
             int index = Array.IndexOf<string>(TypeArray, type);
             type = index > 2 || index < 0 ? "listdiy" : TypeArray[index];
-            label.LabelType = type;
+            label.LblType = type;
 
             switch (type)
             {
                 case "listdiy":
-                    label.LabelValue = txbLblXml.Text;
+                    label.LblXml = txbLblXml.Text;
                     break;
                 case "nodediy":
-                    label.LabelValue = GetChannelPost();
+                    label.LblXml = GetChannelPost();
                     break;
                 case "Contentdiy":
-                    label.LabelValue = GetContentPost();
+                    label.LblXml = GetContentPost();
                     break;
             }
 
-            label.LanguageId = LanguageId;
-            label.SiteId = SiteId;
+            label.Language_Id = LanguageId;
+            label.WebGroup_Id = SiteId;
             if (LabelData.Add(label) <= 0)
             {
                 PrintErrorGoBack("信息添加失败", false);
                 return;
             }
 
-            PrintOk("页面布局信息添加成功(" + Server.UrlEncode(label.LabelType) + ")", "LabelDiy.aspx?type=" + Server.UrlEncode(label.LabelType), false);
+            PrintOk("页面布局信息添加成功(" + Server.UrlEncode(label.LblType) + ")", "LabelDiyList.aspx?type=" + Server.UrlEncode(label.LblType), false);
         }
     }
 }

@@ -92,8 +92,8 @@ namespace Web.Admin.Sys
                 //备份文件所在目录
                 string dbdir = Config.BaseConfig.GetDBName;
                 dbdir = dbdir.Substring(0, dbdir.LastIndexOf('/') + 1);
-                string delfile = CMSRequest.GetQueryString("del");
-                string restorefile = CMSRequest.GetQueryString("restore");
+                string delfile = Path.GetFileName(CMSRequest.GetQueryString("del"));
+                string restorefile = Path.GetFileName(CMSRequest.GetQueryString("restore"));
                 if (delfile != "")
                 {
                     if (Config.BaseConfig.GetDBName.IndexOf(delfile) < 0)
@@ -108,13 +108,13 @@ namespace Web.Admin.Sys
                     {
                         PrintErrorGoBack("备份文件不存在！", false);
                     }
-                    if (Config.BaseConfig.GetDbType == "access")
+                    if (string.Equals(Config.BaseConfig.GetDbType, "access", StringComparison.OrdinalIgnoreCase))
                     {
-                        if (Config.BaseConfig.GetDBName.IndexOf(delfile) < 0)
+                        if (Config.BaseConfig.GetDBName.IndexOf(restorefile) < 0)
                         {
                             string dbfile = Utils.GetMapPath(Config.BaseConfig.GetDBName);
-                            string backfile = Utils.GetMapPath(dbdir + "/" + restorefile).Replace(".config", "." + Utils.GetFileExtName(dbfile));
-                            Utils.BackupFile(dbfile, backfile);
+                            string backfile = Utils.GetMapPath(dbdir + "/" + restorefile);
+                            Utils.BackupFile(backfile, dbfile);
                         }
                     }
                     else
@@ -151,7 +151,7 @@ namespace Web.Admin.Sys
                     PrintOk("数据库还原成功！", "DataBase.aspx", false);
                 }
 
-                if (Config.BaseConfig.GetDbType == "access")
+                if (string.Equals(Config.BaseConfig.GetDbType, "access", StringComparison.OrdinalIgnoreCase))
                 {
                     litSize.Text = "数据库类型：" + basetype + "，数据库大小：" + basesize;
                 }
@@ -218,7 +218,7 @@ namespace Web.Admin.Sys
                         ddlMinute.Items.Add(new System.Web.UI.WebControls.ListItem(j.ToString() + "分", j.ToString()));
                     }
 
-                    IList<Entity.TaskInfo> tasks= Data.Task.Task_Search_IList(1,1,1, "ID", "desc","DataBase");
+                    IList<Entity.TaskInfo> tasks= Data.Task.Task_Search_IList(1,1,1, "TaskType='DataBase'", "ID", "desc");
                     if (tasks.Count > 0)
                     {
                         ddlDayOfMonth.SelectedValue = tasks[0].DayOfMonth.ToString();
@@ -273,11 +273,11 @@ namespace Web.Admin.Sys
         protected void lnbBtnBack_Click(object sender, EventArgs e)
         {
             string DataPath = Utils.GetMapPath(Config.BaseConfig.GetDBName);
-            if (Config.BaseConfig.GetDbType == "access")
+            if (string.Equals(Config.BaseConfig.GetDbType, "access", StringComparison.OrdinalIgnoreCase))
             {
                 DateTime now = DateTime.Now;
                 string Databackpath = now.ToString("yyyyMMddHHmmss") + ".config";
-                Databackpath = DataPath.Substring(0, DataPath.LastIndexOf("\\") + 1) + Databackpath;
+                Databackpath = DataPath.Substring(0, DataPath.LastIndexOf(Path.DirectorySeparatorChar) + 1) + Databackpath;
                 string strCompact = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Databackpath;
                 string strSource = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + DataPath;
                 JetEngineClass jet = new JetEngineClass();
@@ -285,7 +285,7 @@ namespace Web.Admin.Sys
                 PrintOk("数据库备份成功！", "DataBase.aspx", false);
                 return;
             }
-            if (Config.BaseConfig.GetDbType == "mssql")
+            if (string.Equals(Config.BaseConfig.GetDbType, "SqlServer", StringComparison.OrdinalIgnoreCase))
             {
                 string Server = "";
                 string UserName = "";
@@ -321,12 +321,12 @@ namespace Web.Admin.Sys
 
         public void Compact(string mdbPath)
         {
+            if (!File.Exists(mdbPath))
+            {
+                PrintOk("数据库文件不存在，无需压缩！", "DataBase.aspx", false);
+            }
             try
             {
-                if (!File.Exists(mdbPath))
-                {
-                    PrintOk("数据库文件不存在，无需压缩！", "DataBase.aspx", false);
-                }
 
                 string MDBFileName;
                 string MDBTempName;
@@ -354,7 +354,7 @@ namespace Web.Admin.Sys
                 MDBFileName = MDBFileName + DateTime.Now.Hour.ToString();
                 MDBFileName = MDBFileName + DateTime.Now.Minute.ToString();
                 MDBFileName = MDBFileName + DateTime.Now.Second.ToString() + ".mdb";
-                MDBTempName = mdbPath.Substring(0, mdbPath.LastIndexOf("\\") + 1) + MDBFileName;
+                MDBTempName = mdbPath.Substring(0, mdbPath.LastIndexOf(Path.DirectorySeparatorChar) + 1) + MDBFileName;
 
                 strCompact = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + MDBTempName;
                 strSource = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + mdbPath;
@@ -371,7 +371,7 @@ namespace Web.Admin.Sys
 
         protected void lnbBtnCompression_Click(object sender, EventArgs e)
         {
-            if (Config.BaseConfig.GetDbType != "access")
+            if (!string.Equals(Config.BaseConfig.GetDbType, "access", StringComparison.OrdinalIgnoreCase))
             {
                 //启动收缩任务，压缩数据库日志
                 Thread dbshrink = new Thread(new ThreadStart(this.ShrinkDateBase));
@@ -418,7 +418,7 @@ namespace Web.Admin.Sys
         {
             try
             {
-                string[] strs = Utils.SplitString(this.txbSql.Text, "go");
+                string[] strs = System.Text.RegularExpressions.Regex.Split(this.txbSql.Text, @"^\s*go\s*$", System.Text.RegularExpressions.RegexOptions.Multiline | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 int i;
                 for (i = 0; i < strs.Length; ++i)
                 {
@@ -429,20 +429,20 @@ namespace Web.Admin.Sys
                     }
                     continue ;
                 }
-                PrintOk("Sql语句执行成功!", "DataBase.aspx", false);
             }
 
             catch
             {
                 PrintError("执行SQL语句出错!<br>请检查您对数据库的更改是否构成危害或是逐条执行。", "DataBase.aspx", false);
             }
+            PrintOk("Sql语句执行成功!", "DataBase.aspx", false);
 
         }
 
         protected void lnbSaveTask_Click(object sender, EventArgs e)
         {
             Entity.TaskInfo task = new TaskInfo();
-            IList<Entity.TaskInfo> tasks= Data.Task.Task_Search_IList(1,1,1, "ID", "desc","DataBase");
+            IList<Entity.TaskInfo> tasks= Data.Task.Task_Search_IList(1,1,1, "TaskType='DataBase'", "ID", "desc");
             if (tasks.Count > 0)
             {
                 task = tasks[0];
@@ -480,7 +480,7 @@ namespace Web.Admin.Sys
 
         protected void lnbCloseTask_Click(object sender, EventArgs e)
         {
-            IList<Entity.TaskInfo> tasks= Data.Task.Task_Search_IList(1,1,1, "ID", "desc","DataBase");
+            IList<Entity.TaskInfo> tasks= Data.Task.Task_Search_IList(1,1,1, "TaskType='DataBase'", "ID", "desc");
             if (tasks.Count > 0)
             {
                 Data.Task.Task_Delete(tasks[0].ID);

@@ -29,9 +29,9 @@ namespace Web.Admin.Package
         protected void Page_Init(object sender, EventArgs e)
         {
             if (CMSRequest.GetQueryInt("menuid") > 0)
-            { CheckPower("ApplyForProduct"); }
+            { CheckPower("task"); }
             else
-            { CheckPower("ApplyForProduct"); }
+            { CheckPower("task"); }
         }
 
         protected void Page_Load(object sender, System.EventArgs e)
@@ -40,7 +40,7 @@ namespace Web.Admin.Package
             {
                 
                 int j, i;
-                BindListBoxChannel(lsbChannel, true, true);
+                BindListBoxChannel(lsbChannel, 0, true, 0, "");
                 #region 绑定下拉列表
                 ddlTime.Items.Add(new ListItem("请选择", "-1"));
                 for (i = 0; i <= 31; i++)
@@ -140,7 +140,7 @@ namespace Web.Admin.Package
                 if (tModel == null)
                 { PrintErrorGoBack("该任务不存在", false); }
             }
-            tModel.AddTime = DateTime.Now;
+            if (TaskID == 0) tModel.AddTime = DateTime.Now;
             tModel.TaskName = txbTaskName.Text;
             tModel.DayOfMonth = Utils.StrToInt(ddlDayOfMonth.SelectedValue);
             tModel.DayOfWeek = Utils.StrToInt(ddlDayOfWeek.SelectedValue);
@@ -153,7 +153,7 @@ namespace Web.Admin.Package
                 if (Data.Task.Task_Update(tModel) > 0)
                 {
                     WebSite.Schedule.EventManager.SaveTaskToConfig();
-                    PrintOk("操作提示", "修改任务成功", false);
+                    PrintOk("修改任务成功", "TaskList.aspx", false);
                 }
                 else
                 { PrintErrorGoBack("修改任务失败", false); }
@@ -166,7 +166,7 @@ namespace Web.Admin.Package
                 if (Data.Task.Task_Add(tModel) > 0)
                 {
                     WebSite.Schedule.EventManager.SaveTaskToConfig();
-                    PrintOk("操作提示", "添加任务成功", false);
+                    PrintOk("添加任务成功", "TaskList.aspx", false);
                 }
                 else
                 { PrintErrorGoBack("添加任务失败", false); }
@@ -192,7 +192,7 @@ namespace Web.Admin.Package
             if (Time > 4 || Time < -1)
             { Time = 0; }
             strXml.Append("<channel>" + Channels + "</channel>");
-            strXml.Append("<time>" + Time + "</time>");
+            strXml.Append("<time>" + ddlTime.SelectedValue + "</time>");
             strXml.Append("<starttime>" + Utils.StrToDateTime(txbStartTime.Text) + "</starttime>");
             strXml.Append("<endtime>" + Utils.StrToDateTime(txbEndTime.Text) + "</endtime>");
             strXml.Append("</ServerInfo>");

@@ -18,11 +18,11 @@ namespace Web.Admin.Package
             //验证管理员是否已经登陆
             if (CMSRequest.GetQueryInt("id") >= 1)
             {
-                CheckPower(ManagePower.TagsEdit);
+                CheckPower("tag");
             }
             else
             {
-                CheckPower(ManagePower.TagsAdd);
+                CheckPower("tag");
             }
         }
 
@@ -55,7 +55,7 @@ namespace Web.Admin.Package
 
                     ddlTagTarget.SelectedValue = tags.TagTarget;
 
-                    BtnName = "添 加";
+                    BtnName = "修改";
                 }
                 else
                 {
@@ -94,7 +94,7 @@ namespace Web.Admin.Package
                 WebSiteDictionary.Remove_Tag(tags.Language_Id, tags.TagName);
             }
 
-            tags.Addtime = System.DateTime.Now;
+            if (tag_id == 0) tags.Addtime = System.DateTime.Now;
 
             tags.TagName = txbTagName.Text;
 
@@ -122,7 +122,7 @@ namespace Web.Admin.Package
 
                 WebSiteDictionary.Update_Tag(tags);
 
-                PrintOk("添加完成", "添加成功！请选择继续添加或者返回列表！", false);
+                PrintOk("添加成功！", "TagList.aspx", false);
                 return;
 
             }
@@ -136,7 +136,7 @@ namespace Web.Admin.Package
 
                 WebSiteDictionary.Update_Tag(tags);
 
-                PrintOk("修改完成", "修改成功！", false);
+                PrintOk("修改成功！", "TagList.aspx", false);
                 return;
             }
         }

@@ -13,14 +13,14 @@ using Data;
 
 namespace Web.Admin.Content
 {
-    public class ExpressTemplateList : Web.UI.ManageBasePage
+    public class ExpressTemplateList : ManageBasePage
     {
         protected Literal litPage;
         protected Repeater replist;
 
         protected void Page_Init(object sender, EventArgs e)
         {
-            CheckPower(Entity.Sys_FunctionPriv.para.ExpressTemplate + (int)Entity.FunctionPrivType.List);
+            CheckPower("expresstemplate");
         }
 
         //加载
@@ -30,10 +30,10 @@ namespace Web.Admin.Content
             {
                 if (Utils.StrIsNullOrEmpty(GetOrderBy))
                 {
-                    GetOrderBy = "eee_id";
+                    GetOrderBy = "ID";
                     GetOrderSort = "desc";
                 }
-                string where = "webgroup_id=" + Get_WebGroupId() + " And language_id=" + Get_LanguageId();
+                string where = "WebGroup_Id=" + Get_WebGroupId() + " And Language_Id=" + Get_LanguageId();
                 pager.Itemcount = ExpressTemplate.ExpressTemplate_SearchCount(where);
 
                 IList<ExpressTemplateInfo> list =

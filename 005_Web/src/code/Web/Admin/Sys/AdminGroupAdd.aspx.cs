@@ -116,11 +116,11 @@ namespace Web.Admin.Sys
             {
                 if (CheckCreatorPowerBool())
                 {
-                    strwhere = " AND Language_AllowConfig = 1";
+                    strwhere = "";
                 }
                 else
                 {
-                    strwhere = " AND Language_AllowConfig = 1 AND ID IN (" + FilterIdList(groupmodel.Language_Id) + ")";
+                    strwhere = " AND ID IN (" + FilterIdList(groupmodel.Language_Id) + ")";
                 }
                 foreach (WebGroupInfo item in grouplist)
                 {
@@ -163,7 +163,6 @@ namespace Web.Admin.Sys
             apowser.Append(Powser("5026", "9333"));
             apowser.Append(Powser("5027", "9363"));
             apowser.Append(Powser("5030", "9434"));
-            apowser.Append(Powser("5034", "9371"));
             apowser.Append(Powser("5013", "9484"));
             apowser.Append(Powser("5037", "9505"));
             apowser.Append(Powser("5038", "9528"));
@@ -266,7 +265,7 @@ namespace Web.Admin.Sys
             {
                 if (Data.AdminGroup.AdminGroup_Add(_model) > 0)
                 {
-                    PrintOk("成功", "保存管理员组成功", false);
+                    PrintOk("保存管理员组成功", "AdminGroupList.aspx", false);
                 }
                 else
                 {
@@ -280,7 +279,7 @@ namespace Web.Admin.Sys
                 if (Data.AdminGroup.AdminGroup_Update(_model) > 0)
                 {
                     //成功时弹出信息框
-                    PrintOk("成功", "修改管理员组成功", false);
+                    PrintOk("修改管理员组成功", "AdminGroupList.aspx", false);
                 }
                 else
                 {

@@ -95,14 +95,7 @@ namespace Web.Admin.Sys
             if (UploadConfig.SaveConfig(config))
             {
                 UploadConfig.ResetRealConfig();
-                this.Response.Write("" + config.Img_ext + "");
-                this.Response.Write("" + config.Video_ext + "");
-                this.Response.Write("" + config.File_ext + "");
-                this.Response.Write("" + config.Img_size + "");
-                this.Response.Write("" + config.Video_size + "");
-                this.Response.Write("" + config.File_size + "");
-                this.Response.Write("" + config.Folder + "");
-                PrintOk("提示", "保存信息成功", false);
+                PrintOk("保存信息成功", "Upload.aspx", false);
             }
             else
             {

@@ -21,7 +21,7 @@ namespace Web.Admin.Order
         protected void Page_Init(object sender, EventArgs e) { CheckPower("order_list"); }
         protected void Page_Load(object sender, EventArgs e)
         {
-            string strSearch = " web_group_id=" + ManageBasePage.Get_WebGroupId() + " ";
+            string strSearch = " WebGroup_Id=" + ManageBasePage.Get_WebGroupId() + " ";
             string key = Utils.CutString(CMSRequest.GetString("key"), 0, 100);
             string name = Utils.CutString(CMSRequest.GetString("name"), 0, 100);
             string id = CMSRequest.GetString("id");
@@ -29,27 +29,28 @@ namespace Web.Admin.Order
             string isSend = CMSRequest.GetString("issend");
             string f_date = CMSRequest.GetString("f_date");
             string l_date = CMSRequest.GetString("l_date");
+            string status = CMSRequest.GetString("status");
             bool IsSearch = false;
 
             List<string> list = new List<string>();
-            foreach (OrderStatus o in Enum.GetValues(typeof(OrderStatus)))
+            foreach (OrderStatusEnum o in Enum.GetValues(typeof(OrderStatusEnum)))
             {
-                list.Add("<option value=\"" + (int)o + "\">" + GetStatusStr(Enum.GetName(typeof(OrderStatus), o)) + "</option>"); 
+                list.Add("<option value=\"" + (int)o + "\">" + new OrderInfo { Status = (int)o }.StatusName + "</option>"); 
             }
 
             if (!Utils.StrIsNullOrEmpty(key))
             {
-                strSearch += " and order_SN like '%" + key.Replace("'", "''") + "%'";
+                strSearch += " and NO like '%" + key.Replace("'", "''") + "%'";
                 IsSearch = true;
             }
             if (!Utils.StrIsNullOrEmpty(name))
             {
-                strSearch += " and member_Name like '%" + name.Replace("'", "''") + "%'";
+                strSearch += " and UserName like '%" + name.Replace("'", "''") + "%'";
                 IsSearch = true;
             }
             if (!Utils.StrIsNullOrEmpty(id) && Utils.IsInt(id))
             {
-                strSearch += " and id=" + id + " ";
+                strSearch += " and ID=" + id + " ";
                 IsSearch = true;
             }
             if (!Utils.InArray(isPay, new string[] { "", "1", "0" }))
@@ -68,7 +69,7 @@ namespace Web.Admin.Order
             }
             if (!Utils.StrIsNullOrEmpty(isPay))
             {
-                strSearch += " and is_pay=" + isPay;
+                strSearch += " and IsPay=" + isPay;
                 IsSearch = true;
             }
             if (!Utils.InArray(isSend, new string[] { "", "1", "0" }))
@@ -87,17 +88,22 @@ namespace Web.Admin.Order
             }
             if (!Utils.StrIsNullOrEmpty(isSend))
             {
-                strSearch += " and is_send=" + isSend;
+                strSearch += " and IsSend=" + isSend;
                 IsSearch = true;
             }
             if (Utils.IsDateTime(f_date))
             {
-                strSearch += " and create_time>='" + f_date + "'";
+                strSearch += " and Addtime>='" + f_date + "'";
                 IsSearch = true;
             }
             if (Utils.IsDateTime(l_date))
             {
-                strSearch += " and create_time<='" + l_date + "'";
+                strSearch += " and Addtime<='" + l_date + "'";
+                IsSearch = true;
+            }
+            if (Utils.IsInt(status))
+            {
+                strSearch += " and Status=" + status;
                 IsSearch = true;
             }
             if (IsSearch)
@@ -116,7 +122,7 @@ namespace Web.Admin.Order
                 + "</select>";
             if (Utils.StrIsNullOrEmpty(GetOrderBy))
             {
-                GetOrderBy = "create_time";
+                GetOrderBy = "Addtime";
                 GetOrderSort = "desc";
             }
             pager.Itemcount = Data.Order.Order_SearchCount(strSearch);

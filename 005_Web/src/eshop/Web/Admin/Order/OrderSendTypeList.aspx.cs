@@ -34,11 +34,11 @@ namespace Web.Admin.Order
                 int num = CMSRequest.GetInt("num");
                 if (id < 1 || num < 1)
                 {
-                    PrintError("ChooseItem", true);
+                    PrintError("参数无效，请选择要移动的配送方式！", true);
                 }
                 Order_SendType.Order_SendType_MoveSort(id, num, Get_LanguageId(), CMSRequest.GetString("ismovesort") == "0");
                 string referrer = CMSRequest.GetUrlReferrer();
-                PrintOk("WebGroupHas" + referrer + "WebGroupHasNo", referrer ?? "", false);
+                PrintOk("操作成功！", referrer ?? "", false);
             }
             //上下移动
             else if (action == "up")
@@ -46,7 +46,7 @@ namespace Web.Admin.Order
                 int num = CMSRequest.GetInt("num");
                 if (id < 1 || num < 1)
                 {
-                    PrintError("Admin-WebGroup-Error", true);
+                    PrintError("参数无效，请选择要移动的配送方式！", true);
                 }
                 if (GetOrderSort == "asc")
                 {
@@ -57,14 +57,14 @@ namespace Web.Admin.Order
                     Order_SendType.Order_SendType_MoveSort(id, action, num, Get_LanguageId());
                 }
                 string referrer = CMSRequest.GetUrlReferrer();
-                PrintOk("WebSite_WebGroup_Modify_Succeed" + referrer + "WebSite_WebGroup_Modify_FailAndBack", referrer ?? "", false);
+                PrintOk("操作成功！", referrer ?? "", false);
             }
             else if (action == "down")
             {
                 int num = CMSRequest.GetInt("num");
                 if (id < 1 || num < 1)
                 {
-                    PrintError("TableData_WebSiteInfoGroup_WebSiteInfo_Modify_Succeed", true);
+                    PrintError("参数无效，请选择要移动的配送方式！", true);
                 }
                 if (GetOrderSort == "asc")
                 {
@@ -75,15 +75,15 @@ namespace Web.Admin.Order
                     Order_SendType.Order_SendType_MoveSort(id, action, num, Get_LanguageId());
                 }
                 string referrer = CMSRequest.GetUrlReferrer();
-                PrintOk("BackTo" + referrer + "BackTo_Msg", referrer ?? "", false);
+                PrintOk("操作成功！", referrer ?? "", false);
             }
 
             if (Utils.StrIsNullOrEmpty(GetOrderBy))
             {
-                GetOrderBy = "SortNum";
+                GetOrderBy = "Order_ID";
                 GetOrderSort = "Desc";
             }
-            string where = "WebGroupId=" + Get_WebGroupId();
+            string where = "WebGroup_Id=" + Get_WebGroupId();
             pager.Itemcount = Order_SendType.Order_SendType_SearchCount(where);
             IList<Order_SendTypeInfo> list = Order_SendType.Order_SendType_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, where, GetOrderBy, GetOrderSort);
             itemcount = list.Count;
@@ -117,7 +117,7 @@ namespace Web.Admin.Order
                 }
             }
             string referrer = CMSRequest.GetUrlReferrer();
-            PrintOk("WebSite_WebSiteInfoBigClass_Delete_Succeed" + referrer + "WebSite_WebSiteInfoBigClass_Delete_FailAndBack", referrer ?? "", false);
+            PrintOk("操作成功！", referrer ?? "", false);
         }
 
         protected void replist_ItemDataBound(object sender, RepeaterItemEventArgs e)
@@ -141,7 +141,7 @@ namespace Web.Admin.Order
             }
 
             linkbutton = (LinkButton)e.Item.FindControl("SortDown");
-            if (e.Item.ItemIndex >= pager.Itemcount - 1)
+            if (e.Item.ItemIndex >= itemcount - 1)
             {
                 linkbutton.CssClass = "ItemBottom";
                 linkbutton.Enabled = false;

@@ -35,7 +35,7 @@ namespace Web.Admin.User
 
         protected void Page_Init(object sender, EventArgs e)
         {
-            CheckPower(Call.GetRequestName);
+            CheckPower("user");
         }
 
         protected void Page_Load(object sender, EventArgs e)
@@ -48,7 +48,7 @@ namespace Web.Admin.User
             int id = CMSRequest.GetInt("id");
             int fieldcount = Data.Form_Field.Form_Field_SearchCount("Form_ID=-1");
             Common.Utils.BaseBusinessObjectList<Form_FieldInfo> FieldList_Show = new Common.Utils.BaseBusinessObjectList<Form_FieldInfo>();
-            IList<Form_FieldInfo> FieldList = Data.Form_Field.Form_Field_Search_IList(fieldcount, fieldcount, 1, "Form_ID=-1", "Sort asc,ID asc", "");
+            IList<Form_FieldInfo> FieldList = Data.Form_Field.Form_Field_Search_IList(fieldcount, fieldcount, 1, "Form_ID=-1", "Order_ID asc,ID asc", "");
             WebConfigInfo webconfig = (Entity.WebConfigInfo)Data.WebConfig.WebConfig_GetModel("UserFieldXml", ManageBasePage.Get_WebGroupId(), ManageBasePage.Get_LanguageId());
             if (webconfig == null)
             {
@@ -77,13 +77,13 @@ namespace Web.Admin.User
                 }
             }
 
-            FieldList_Show.Sort("Sort", true);
+            FieldList_Show.Sort("Order_ID", true);
 
             ddlTypeID.DataSource = Data.UserType.UserType_Search_IList(100, 100, 1, "WebGroup_Id=" + ManageBasePage.Get_WebGroupId(), "ID asc", "");
-            ddlTypeID.DataTextField = "Title";
+            ddlTypeID.DataTextField = "TypeName";
             ddlTypeID.DataValueField = "ID";
             ddlTypeID.DataBind();
-            ddlTypeID.Items.Add(new ListItem("è¯·é€‰æ‹©", "0"));
+            ddlTypeID.Items.Add(new ListItem("请选择", "0"));
             ddlTypeID.SelectedValue = "0";
 
             Dictionary<string, string> oalldata = new Dictionary<string, string>();
@@ -99,11 +99,11 @@ namespace Web.Admin.User
                 UserInfo model = Data.User.User_GetModel(id);
                 if (model == null)
                 {
-                    PrintError("The user does not exist.", Request.UrlReferrer.ToString(), true);
+                    PrintError("用户不存在！", Request.UrlReferrer.ToString(), true);
                 }
                 if (model.WebGroup_Id != ManageBasePage.Get_WebGroupId())
                 {
-                    PrintError("The user does not belong to the current site.", Request.UrlReferrer.ToString(), true);
+                    PrintError("该用户不属于当前站点！", Request.UrlReferrer.ToString(), true);
                 }
 
                 txbUserName.Text = model.UserName;
@@ -153,7 +153,7 @@ namespace Web.Admin.User
                 }
 
                 ddlTypeID.SelectedValue = model.TypeID.ToString();
-                BtnName = "ä¿®æ”¹";
+                BtnName = "修改";
             }
 
             foreach (Form_FieldInfo o in FieldList_Show)
@@ -162,26 +162,26 @@ namespace Web.Admin.User
                 inputbuilder.Append("<td align='right' valign='top' class='table_bg6'>" + o.DesTitle + "</td>\r\n");
                 inputbuilder.Append("<td class='table_bg7'>\r\n");
 
-                string ovalue = oalldata.ContainsKey(o.FieldName) ? oalldata[o.FieldName] : "";
+                string ovalue = System.Web.HttpUtility.HtmlAttributeEncode(oalldata.ContainsKey(o.FieldName) ? oalldata[o.FieldName] : "");
                 string ostyle = (o.Width > 0 || o.Height > 0 ? " style='" + (o.Width > 0 ? "width:" + o.Width + "px;" : "") + "" + (o.Height > 0 ? "height:" + o.Height + "px;" : "") + "'" : "");
                 string orequired = o.IsNull ? "" : " required='required'";
 
                 switch (o.FieldType)
                 {
                     case "TEXT":
-                    case "ADDRESS":
+                    case "ADDRESS": case "String": case "Area":
                         inputbuilder.Append("<input type='text' class='input_30'" + ostyle + " id='form_" + o.FieldName + "' name='form_" + o.FieldName + "' value='" + ovalue + "'" + orequired + " />");
                         break;
-                    case "TEXTAREA":
+                    case "TEXTAREA": case "MultipleString": case "Content": case "Html":
                         inputbuilder.Append("<textarea class='input_30'" + ostyle + " id='form_" + o.FieldName + "' name='form_" + o.FieldName + "' rows='" + (o.Height <= 0 ? "5" : o.Height.ToString()) + "'" + orequired + ">" + ovalue + "</textarea>");
                         break;
-                    case "HIDDEN":
+                    case "HIDDEN": case "Hidden":
                         inputbuilder.Append("<input type='hidden' id='form_" + o.FieldName + "' name='form_" + o.FieldName + "'" + orequired + " value='" + ovalue + "' />");
                         break;
-                    case "INT":
+                    case "INT": case "Int":
                         inputbuilder.Append("<input type='text' class='input_30' maxlength='11'" + ostyle + " onkeypress='if(event.keyCode!=46&&(event.keyCode<48||event.keyCode>57))event.returnValue=false;'" + orequired + " id='form_" + o.FieldName + "' name='form_" + o.FieldName + "' value='" + ovalue + "' />");
                         break;
-                    case "MONEY":
+                    case "MONEY": case "Numeric": case "Money":
                         inputbuilder.Append("<input type='text' class='input_30' maxlength='8'" + ostyle + " onkeypress='if(event.keyCode!=46&&(event.keyCode<48||event.keyCode>57))event.returnValue=false;'" + orequired + " id='form_" + o.FieldName + "' name='form_" + o.FieldName + "' value='" + ovalue + "' />");
                         break;
                     case "EMAIL":
@@ -189,22 +189,22 @@ namespace Web.Admin.User
                         break;
                     case "STRDATE":
                     case "DATE":
-                    case "DATETIME":
+                    case "DATETIME": case "Date": case "Time": case "DateTime":
                         inputbuilder.Append("<input type='text' class='input_30'" + ostyle + orequired + " id='form_" + o.FieldName + "' name='form_" + o.FieldName + "' value='" + ovalue + "' onfocus=\"WdatePicker({isShowWeek:true,dateFmt:'" + o.DateFormat + "'})\" />");
                         break;
                     case "OBJFILE":
-                        inputbuilder.Append("<span style='cursor:pointer;color:#0066FF;' onclick=\"var returnvalue = open_window_uploadfile('form_" + o.FieldName + "', 'upload_other'); if (returnvalue != undefined) { document.getElementById('form_" + o.FieldName + "').value = returnvalue; }\">ðŸ‘‰ ç‚¹å‡»é€‰æ‹©æ–‡ä»¶</span> ");
+                        inputbuilder.Append("<span style='cursor:pointer;color:#0066FF;' onclick=\"var returnvalue = open_window_uploadfile('form_" + o.FieldName + "', 'upload_other'); if (returnvalue != undefined) { document.getElementById('form_" + o.FieldName + "').value = returnvalue; }\">👉 点击选择文件</span> ");
                         inputbuilder.Append("<input type='text' class='input_30'" + ostyle + " id='form_" + o.FieldName + "' name='form_" + o.FieldName + "' value='" + ovalue + "'" + orequired + " />");
                         break;
-                    case "IMG":
+                    case "IMG": case "Image":
                         inputbuilder.Append("<iframe id='iframe" + o.FieldName + "' marginheight='0' marginwidth='0' height='100%' width='100%' style='display:none;'></iframe>");
-                        inputbuilder.Append("<input type='text' class='input_30'" + ostyle + " id='form_" + o.FieldName + "' name='form_" + o.FieldName + "' value='" + ovalue + "'" + orequired + " /> <span style='cursor:pointer;color:#0066FF;' onclick=\"var returnvalue = open_window_uploadfile('form_" + o.FieldName + "', 'upload_image'); if (returnvalue != undefined) { document.getElementById('form_" + o.FieldName + "').value = returnvalue; }\">ðŸ‘‰ ç‚¹å‡»é€‰æ‹©æ–‡ä»¶</span>");
+                        inputbuilder.Append("<input type='text' class='input_30'" + ostyle + " id='form_" + o.FieldName + "' name='form_" + o.FieldName + "' value='" + ovalue + "'" + orequired + " /> <span style='cursor:pointer;color:#0066FF;' onclick=\"var returnvalue = open_window_uploadfile('form_" + o.FieldName + "', 'upload_image'); if (returnvalue != undefined) { document.getElementById('form_" + o.FieldName + "').value = returnvalue; }\">👉 点击选择文件</span>");
                         break;
-                    case "FILE":
+                    case "FILE": case "File": case "Flash": case "Media":
                         inputbuilder.Append("<iframe id='iframe" + o.FieldName + "' marginheight='0' marginwidth='0' height='100%' width='100%' style='display:none;'></iframe>");
-                        inputbuilder.Append("<input type='text' class='input_30'" + ostyle + " id='form_" + o.FieldName + "' name='form_" + o.FieldName + "' value='" + ovalue + "'" + orequired + " /> <span style='cursor:pointer;color:#0066FF;' onclick=\"var returnvalue = open_window_uploadfile('form_" + o.FieldName + "', 'upload_file'); if (returnvalue != undefined) { document.getElementById('form_" + o.FieldName + "').value = returnvalue; }\">ðŸ‘‰ ç‚¹å‡»é€‰æ‹©æ–‡ä»¶</span>");
+                        inputbuilder.Append("<input type='text' class='input_30'" + ostyle + " id='form_" + o.FieldName + "' name='form_" + o.FieldName + "' value='" + ovalue + "'" + orequired + " /> <span style='cursor:pointer;color:#0066FF;' onclick=\"var returnvalue = open_window_uploadfile('form_" + o.FieldName + "', 'upload_file'); if (returnvalue != undefined) { document.getElementById('form_" + o.FieldName + "').value = returnvalue; }\">👉 点击选择文件</span>");
                         break;
-                    case "DROPDOWNLIST":
+                    case "DROPDOWNLIST": case "Select":
                         {
                             inputbuilder.Append("<select class='select_65' id='form_" + o.FieldName + "' name='form_" + o.FieldName + "'" + orequired + ">");
                             if (o.FieldName == "Province" || o.FieldName == "City" || o.FieldName == "Area")
@@ -212,7 +212,7 @@ namespace Web.Admin.User
                                 inputbuilder.Append("<option selected='selected'>" + ovalue + "</option>");
                             }
                             inputbuilder.Append("\r\n");
-                            inputbuilder.Append("<option value=''>è¯·é€‰æ‹©</option>\r\n");
+                            inputbuilder.Append("<option value=''>请选择</option>\r\n");
                             string[] ostr = Common.Utils.SplitString(o.Values, "\n");
                             foreach (string ostr1 in ostr)
                             {
@@ -222,7 +222,7 @@ namespace Web.Admin.User
                             inputbuilder.Append("</select>");
                         }
                         break;
-                    case "RADIOBOXLIST":
+                    case "RADIOBOXLIST": case "Radio":
                         {
                             string[] y = Common.Utils.SplitString(o.Values, "\n");
                             for (int oindex = 0; oindex < y.Length; oindex++)
@@ -232,7 +232,7 @@ namespace Web.Admin.User
                             }
                         }
                         break;
-                    case "CHECKBOXLIST":
+                    case "CHECKBOXLIST": case "Check":
                         {
                             string[] y = Common.Utils.SplitString(o.Values, "\n");
                             for (int oindex = 0; oindex < y.Length; oindex++)
@@ -247,7 +247,7 @@ namespace Web.Admin.User
                             inputbuilder.Append("<input type='text' class='input_30'" + ostyle + " id='form_" + o.FieldName + "' name='form_" + o.FieldName + "' value='" + ovalue + "'" + orequired + " />");
                             inputbuilder.Append(" <select class='select_65' id='form_" + o.FieldName + "_Select' name='form_" + o.FieldName + "_Select' onchange=\"document.getElementById('form_" + o.FieldName + "').value=this.value;\">");
                             string[] ostr = Common.Utils.SplitString(o.Values, "\n");
-                            inputbuilder.Append("<option value=''>è¯·é€‰æ‹©</option>\r\n");
+                            inputbuilder.Append("<option value=''>请选择</option>\r\n");
                             foreach (string ostr1 in ostr)
                             {
                                 string ostr3 = ostr1.Replace("\r", "").Trim();
@@ -273,9 +273,9 @@ namespace Web.Admin.User
             }
 
             txbSurePassword.Attributes.Add("equalto", "#" + txbPassword.ClientID);
-            litActionName.Text = BtnName + "ç”¨æˆ·";
+            litActionName.Text = BtnName + "用户";
             lnbBtn.Text = "<span>" + BtnName + "</span>";
-            litTips1.Text = BtnName == "ä¿®æ”¹" ? "Leave the password empty to keep the current one." : "Enter the password of the new user.";
+            litTips1.Text = BtnName == "修改" ? "不修改密码请留空" : "请输入新用户的密码";
             litInputHtml.Text = inputbuilder.ToString();
         }
 
@@ -285,22 +285,22 @@ namespace Web.Admin.User
 
             if (txbUserName.Text.Trim() == "")
             {
-                PrintErrorGoBack("Please enter a user name.", false);
+                PrintErrorGoBack("请填写用户名！", false);
             }
 
             if (id <= 0 && txbPassword.Text.Trim() == "")
             {
-                PrintErrorGoBack("Please enter a password.", false);
+                PrintErrorGoBack("请填写密码！", false);
             }
 
             if (txbPassword.Text != txbSurePassword.Text)
             {
-                PrintErrorGoBack("ä¸¤æ¬¡è¾“å…¥å¯†ç ä¸ä¸€è‡´ï¼Œè¯·é‡æ–°åˆ›å»ºã€‚", false);
+                PrintErrorGoBack("两次输入密码不一致，请重新创建。", false);
             }
 
             if (Data.User.User_SearchCount("WebGroup_Id=" + ManageBasePage.Get_WebGroupId() + " AND Language_Id=" + ManageBasePage.Get_LanguageId() + " AND UserName='" + txbUserName.Text.Trim().Replace("'", "''") + "' AND ID<>" + id) > 0)
             {
-                PrintErrorGoBack("The user name already exists.", false);
+                PrintErrorGoBack("用户名已经存在，请重新创建。", false);
             }
 
             UserInfo model = new UserInfo();
@@ -309,11 +309,11 @@ namespace Web.Admin.User
                 model = Data.User.User_GetModel(id);
                 if (model == null)
                 {
-                    PrintErrorGoBack("The user does not exist.", false);
+                    PrintErrorGoBack("用户不存在！", false);
                 }
                 if (model.WebGroup_Id != ManageBasePage.Get_WebGroupId())
                 {
-                    PrintErrorGoBack("The user does not belong to the current site.", false);
+                    PrintErrorGoBack("该用户不属于当前站点！", false);
                 }
             }
             else
@@ -326,7 +326,7 @@ namespace Web.Admin.User
 
                 if (ow != null && Common.Utils.InArray(txbUserName.Text.Trim(), Common.Utils.SplitString(ow.NotUserName, ",")))
                 {
-                    PrintErrorGoBack("ç”¨æˆ·å" + txbUserName.Text.Trim() + "ä¸åˆæ³•ï¼Œè¯·é‡æ–°åˆ›å»ºã€‚", false);
+                    PrintErrorGoBack("用户名" + txbUserName.Text.Trim() + "不合法，请重新创建。", false);
                 }
             }
 
@@ -347,7 +347,7 @@ namespace Web.Admin.User
             model.IsGag = chbIsGag.Checked;
             model.IsAct = chbIsAct.Checked;
 
-            CheckFilesAddOrDel(GetFilePathList(model.Avatar), GetFilePathList(CMSRequest.GetFormString("form_Avatar")), ref files_add, ref files_del);
+            CheckFilesAddOrDel(GetFilePathList(model.Avatar ?? ""), GetFilePathList(CMSRequest.GetFormString("form_Avatar")), ref files_add, ref files_del);
 
             model.Avatar = CMSRequest.GetFormString("form_Avatar");
             model.NickName = CMSRequest.GetFormString("form_NickName");
@@ -383,13 +383,13 @@ namespace Web.Admin.User
             {
                 if (Data.User.User_Update(model) <= 0)
                 {
-                    PrintErrorGoBack("Failed to update the user.", false);
+                    PrintErrorGoBack("用户修改失败", false);
                     return;
                 }
                 SaveValue(model.ID, ref files_add, ref files_del);
-                Files_Add(files_add, "User", "ID=" + model.ID + "");
-                Files_Add(files_del, "User", "ID=" + model.ID + "");
-                PrintOk("ç”¨æˆ·ä¿®æ”¹æˆåŠŸ", "UserList.aspx", false);
+                Files_Add(files_add, "add", "ID=" + model.ID + "");
+                Files_Add(files_del, "del", "ID=" + model.ID + "");
+                PrintOk("用户修改成功", "UserList.aspx", false);
                 return;
             }
 
@@ -405,14 +405,14 @@ namespace Web.Admin.User
 
             if (model.ID <= 0)
             {
-                PrintErrorGoBack("Failed to add the user.", false);
+                PrintErrorGoBack("用户添加失败", false);
                 return;
             }
 
             SaveValue(model.ID, ref files_add, ref files_del);
-            Files_Add(files_add, "User", "ID=" + model.ID + "");
-            Files_Add(files_del, "User", "ID=" + model.ID + "");
-            PrintOk("ç”¨æˆ·æ·»åŠ æˆåŠŸ", "UserList.aspx", false);
+            Files_Add(files_add, "add", "ID=" + model.ID + "");
+            Files_Add(files_del, "del", "ID=" + model.ID + "");
+            PrintOk("用户添加成功", "UserList.aspx", false);
         }
 
         protected void SaveValue(int content_id, ref ArrayList files_add_list, ref ArrayList files_del_list)
@@ -430,13 +430,14 @@ namespace Web.Admin.User
             }
             Data.Form_Value.Form_Value_Delete(-1, content_id);
 
-            IList<Form_FieldInfo> FieldList = Data.Form_Field.Form_Field_Search_IList(fieldcount, fieldcount, 1, "Form_ID=-1 AND WebGroup_Id=" + ManageBasePage.Get_WebGroupId(), "Sort asc,ID asc", "");
+            IList<Form_FieldInfo> FieldList = Data.Form_Field.Form_Field_Search_IList(fieldcount, fieldcount, 1, "Form_ID=-1 AND WebGroup_Id=" + ManageBasePage.Get_WebGroupId(), "Order_ID asc,ID asc", "");
             foreach (Form_FieldInfo o in FieldList)
             {
                 Form_ValueInfo oinfo = new Form_ValueInfo();
                 oinfo.Content_ID = content_id;
                 oinfo.Field_ID = o.ID;
                 oinfo.Form_ID = -1;
+                oinfo.Field_Name = o.FieldName;
 
                 if (o.FieldType == "OBJFILE" || o.FieldType == "IMG" || o.FieldType == "FILE")
                 {

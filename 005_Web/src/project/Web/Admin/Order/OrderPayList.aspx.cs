@@ -18,7 +18,7 @@ namespace Web.Admin.Order
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            string strItemCreate = "" + ManageBasePage.Get_WebGroupId();
+            string strItemCreate = "WebGroup_Id=" + ManageBasePage.Get_WebGroupId();
             string name = Utils.CutString(CMSRequest.GetString("Name"), 0, 100);
             string keyword = Utils.CutString(CMSRequest.GetString("OrderID"), 0, 100);
             string parameter = Utils.CutString(CMSRequest.GetString("parameter"), 0, 100);
@@ -27,27 +27,27 @@ namespace Web.Admin.Order
             bool isS = false;
             if (!Utils.StrIsNullOrEmpty(keyword))
             {
-                strItemCreate = strItemCreate + " and OrderID='" + keyword.Replace("'", "''") + "'";
+                strItemCreate = strItemCreate + " and Order_No='" + keyword.Replace("'", "''") + "'";
                 isS = true;
             }
             if (!Utils.StrIsNullOrEmpty(name))
             {
-                strItemCreate = strItemCreate + " and Name like '%" + name.Replace("'", "''") + "%'";
+                strItemCreate = strItemCreate + " and PayType like '%" + name.Replace("'", "''") + "%'";
                 isS = true;
             }
             if (!Utils.StrIsNullOrEmpty(parameter))
             {
-                strItemCreate = strItemCreate + " and parameter like '%" + parameter.Replace("'", "''") + "%'";
+                strItemCreate = strItemCreate + " and PayContent like '%" + parameter.Replace("'", "''") + "%'";
                 isS = true;
             }
             if (Utils.IsDateTime(datecreate))
             {
-                strItemCreate = strItemCreate + " and DateCreate>'" + datecreate + "'";
+                strItemCreate = strItemCreate + " and PayTime>'" + datecreate + "'";
                 isS = true;
             }
             if (Utils.IsDateTime(datecreate2))
             {
-                strItemCreate = strItemCreate + " and DateCreate<'" + datecreate2 + "'";
+                strItemCreate = strItemCreate + " and PayTime<'" + datecreate2 + "'";
                 isS = true;
             }
              
@@ -58,7 +58,7 @@ namespace Web.Admin.Order
             litFormIsSearch.Text = litFormIsSearch.Text + "<script language=\"javascript\">formGetStr=\"" + HttpUtility.JavaScriptStringEncode(keyword + "^" + name + "^" + parameter + "^" + datecreate + "^" + datecreate2) + "\";</script>";
             if (Utils.StrIsNullOrEmpty(GetOrderBy))
             {
-                GetOrderBy = "PKID";
+                GetOrderBy = "ID";
                 GetOrderSort = "desc";
             }
             pager.Itemcount = Data.Order_PayInfo.Order_PayInfo_SearchCount(strItemCreate);

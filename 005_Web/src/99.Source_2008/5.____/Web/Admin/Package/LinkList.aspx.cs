@@ -91,11 +91,11 @@ namespace Web.Admin.Package
                 //分页
                 if (Utils.StrIsNullOrEmpty(this.GetOrderBy))
                 {
-                    this.GetOrderBy = "Sort";
+                    this.GetOrderBy = "Order_Id";
                     this.GetOrderSort = "Desc";
                 }
 
-                string where = string.Concat("WebGroupId=", ManageBasePage.Get_WebGroupId(), " and LanguageId=", ManageBasePage.Get_LanguageId());
+                string where = string.Concat("WebGroup_Id=", ManageBasePage.Get_WebGroupId(), " and Language_Id=", ManageBasePage.Get_LanguageId());
 
                 pager.Itemcount = Link.Link_SearchCount(where);
 
@@ -193,7 +193,7 @@ namespace Web.Admin.Package
 
                 Literal litRepPicture = (Literal)e.Item.FindControl("litRepPicture");
                 LinkInfo info = (LinkInfo)e.Item.DataItem;
-                if (info.Type == "text")
+                if (info.Type == "文字")
                 {
                     litRepPicture.Text = "文字";
                 }

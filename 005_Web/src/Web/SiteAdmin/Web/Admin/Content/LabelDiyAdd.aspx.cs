@@ -1,10 +1,8 @@
 using System.Text;
 using System.Web;
 using Common;
-using Web.UI.Page;
 using Entity;
 using Data;
-using Plugin.Label;
 using System.Xml;
 
 namespace Web.Admin.Content
@@ -52,7 +50,7 @@ namespace Web.Admin.Content
                 try
                 {
                     XmlDocumentExtender doc = new XmlDocumentExtender();
-                    doc.LoadXml(model.Xml);
+                    doc.LoadXml(model.LblXml);
                     XmlNode node = doc.SelectSingleNode("//Channels");
                     if (node != null)
                     {

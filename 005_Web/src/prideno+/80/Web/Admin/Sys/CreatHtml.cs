@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using Common;
 using Entity;
 using WebSite;
-using WebSite.Static;
 
 namespace Web.Admin.Sys
 {
@@ -225,7 +224,7 @@ namespace Web.Admin.Sys
 
             CreatHomeHtml(lanTemp, webinfoTemp);
 
-            PrintOk("正在生成首页HTML，请稍等...", "首页生成完毕！", false);
+            PrintOk("首页生成完毕！", "CreatHtml.aspx?action=home", false);
         }
 
         /// <summary>
@@ -247,7 +246,6 @@ namespace Web.Admin.Sys
                 return;
             }
 
-            CMSRequest.GetInt("id");
 
             //获得已选择的栏目ID队列
             string strChannelID = "0";
@@ -260,7 +258,7 @@ namespace Web.Admin.Sys
                 }
             }
             intChannelID = Utils.StrToInt(ddlTime.SelectedValue);
-            if (intChannelID > 4 || intChannelID < -1)
+            if (intChannelID > 5 || intChannelID < -1)
             {
                 intChannelID = 0;
             }
@@ -296,7 +294,6 @@ namespace Web.Admin.Sys
                 return;
             }
 
-            CMSRequest.GetInt("id");
 
             //获得已选择的栏目ID队列
             string strChannelID = "0";
@@ -309,7 +306,7 @@ namespace Web.Admin.Sys
                 }
             }
             intChannelID = Utils.StrToInt(ddlTime.SelectedValue);
-            if (intChannelID > 4 || intChannelID < -1)
+            if (intChannelID > 5 || intChannelID < -1)
             {
                 intChannelID = 0;
             }
@@ -354,7 +351,6 @@ namespace Web.Admin.Sys
                 return;
             }
 
-            CMSRequest.GetInt("id");
 
             //获得已选择的栏目ID队列
             string strChannelID = "0";
@@ -367,7 +363,7 @@ namespace Web.Admin.Sys
                 }
             }
             intChannelID = Utils.StrToInt(ddlTime_1.SelectedValue);
-            if (intChannelID > 4 || intChannelID < -1)
+            if (intChannelID > 5 || intChannelID < -1)
             {
                 intChannelID = 0;
             }
@@ -398,7 +394,6 @@ namespace Web.Admin.Sys
                 return;
             }
 
-            CMSRequest.GetInt("id");
 
             //获得已选择的栏目ID队列
             string strChannelID = "0";
@@ -411,7 +406,7 @@ namespace Web.Admin.Sys
                 }
             }
             intChannelID = Utils.StrToInt(ddlTime_1.SelectedValue);
-            if (intChannelID > 4 || intChannelID < -1)
+            if (intChannelID > 5 || intChannelID < -1)
             {
                 intChannelID = 0;
             }

@@ -14,7 +14,7 @@ namespace Web.Admin.User
 {
     public class UserFieldAdd : ManageBasePage
     {
-        protected int mid;  
+        protected int mid = -1;  
         protected Literal litActionName;
         protected HtmlForm formadd;
         protected TextBox txbDesTitle;
@@ -37,10 +37,10 @@ namespace Web.Admin.User
             if (CMSRequest.GetQueryInt("menuid") >= 1)
             {
 
-                CheckPower("Online_Form_Modify");
+                CheckPower("user_field");
                 return;//表示有编辑权限
             }
-            CheckPower("Online_Form_Add");
+            CheckPower("user_field");
 
 
         }
@@ -96,13 +96,13 @@ namespace Web.Admin.User
                     WebConfigInfo model = null;
                     //获取公共参数配置
                     
-                    model = WebConfig.WebConfig_GetModel("UserFieldConfig", Get_WebGroupId(), Get_LanguageId());
+                    model = WebConfig.WebConfig_GetModel("UserFieldXml", Get_WebGroupId(), Get_LanguageId());
                     if (model == null)
                     {
                         model = new WebConfigInfo();
                         model.WebGroup_Id = Get_WebGroupId();
                         model.Language_Id = Get_LanguageId();
-                        model.Type = "UserFieldConfig";
+                        model.Type = "UserFieldXml";
                         model.Xml = ResetWebConfigUserFieldXml();
                         WebConfig.WebConfig_Add(model);
                     }
@@ -155,7 +155,7 @@ namespace Web.Admin.User
             {
                 string dateformat = CMSRequest.GetString("dateformat");
                 //获取公共参数配置
-                model = WebConfig.WebConfig_GetModel("UserFieldConfig", Get_WebGroupId(), Get_LanguageId());
+                model = WebConfig.WebConfig_GetModel("UserFieldXml", Get_WebGroupId(), Get_LanguageId());
                 if (model == null)
                 {
                     Response.End();

@@ -1,0 +1,12 @@
+<%@ Page Language="C#" Inherits="Web.Admin.Package.FilesList" %>
+<!DOCTYPE html>
+<html><head><meta charset="utf-8" /><title>FilesList</title></head>
+<body>
+<asp:Literal ID="litActionName" runat="server" /> <asp:HyperLink ID="hylAdd" runat="server" /><asp:Literal ID="litFormIsSearch" runat="server" />
+<table>
+<asp:Repeater ID="replist" runat="server" OnItemDataBound="replist_ItemDataBound"><ItemTemplate>
+<tr><td><%# Eval("ID") %></td><td><%# Eval("FileName") %></td><td><%# Eval("FilePath") %></td><td><asp:Literal ID="litfilesize" runat="server" /></td><td><asp:Literal ID="litFolerName" runat="server" /></td><td><%# Eval("CIDList") %></td></tr>
+</ItemTemplate></asp:Repeater>
+</table>
+<asp:Literal ID="litPage" runat="server" />
+</body></html>

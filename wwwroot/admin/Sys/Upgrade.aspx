@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="Web.Admin.Sys.Upgrade" MasterPageFile="../MasterPage.master" %>
