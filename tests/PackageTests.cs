@@ -126,22 +126,202 @@ namespace Tests
         {
             Assert.Contains("添加成功", PostBack("admin/Package/FormAdd.aspx", "lnbBtn", "txbForm_Name", "留言", "rdbIsOpen", "true", "rdbNeedAudit", "true", "rdbNeedReply", "false",
                 "rdbNeedCode", "false", "rdbNoLogin", "true", "rdbRefreshPage", "false", "rdbTemplateSysType", "true", "rdbSendEmail", "false", "ddlEmailType", "0", "rdbEmailSysBody", "true"));
-            Assert.Contains("留言", Page("admin/Package/FormList.aspx"));
-            Assert.Contains("成功保存", PostBack("admin/Package/FormFieldAdd.aspx?mid=1", "lnbBtn", "txbDesTitle", "姓名", "txbFieldName", "xingming", "ddlFieldType", "String", "chbIsShow", "on"));
-            Assert.Contains("xingming", Page("admin/Package/FormFieldList.aspx?form_id=1"));
-            Assert.Contains("姓名", Page("admin/Package/FormContentAdd.aspx?formid=1"));
+            string form = RowId(Page("admin/Package/FormList.aspx"), "留言");
+            Assert.Contains("成功保存", PostBack("admin/Package/FormFieldAdd.aspx?mid=" + form, "lnbBtn", "txbDesTitle", "姓名", "txbFieldName", "xingming", "ddlFieldType", "text", "chbIsShow", "on"));
+            Assert.Contains("xingming", Page("admin/Package/FormFieldList.aspx?form_id=" + form));
+            Assert.Contains("姓名", Page("admin/Package/FormContentAdd.aspx?formid=" + form));
         }
 
         [Fact]
         public void SendMail_TaskQueuesEachCustomAddress()
         {
             Assert.DoesNotContain("错误", PostBack("admin/Package/SendMailAdd.aspx", "lnbBtn", "txbTitle", "月刊", "txbContent", "<p>你好</p>"));
-            Assert.Contains("月刊", Page("admin/Package/SendMaillist.aspx"));
-            string r = PostBack("admin/Package/SendMailHistoryAdd.aspx?sendid=1", "lnbBtn", "ddlEmail_id", "-1", "ddlEmailType", "", "txbDiyEmail", "a@127.0.0.1,b@127.0.0.1", "txbIntervalTime", "");
+            string send = RowId(Page("admin/Package/SendMaillist.aspx"), "月刊");
+            string r = PostBack("admin/Package/SendMailHistoryAdd.aspx?sendid=" + send, "lnbBtn", "ddlEmail_id", "-1", "ddlEmailType", "", "txbDiyEmail", "a@127.0.0.1,b@127.0.0.1", "txbIntervalTime", "");
             Assert.Contains("群发邮件任务添加成功", r);
-            string recipients = Page("admin/Package/SendMailReturnList.aspx?sid=1");
+            string recipients = Page("admin/Package/SendMailReturnList.aspx?sid=" + Regex.Match(r, "SendMailReturnList.aspx\\?sid=(\\d+)").Groups[1].Value);
             Assert.Contains("a@127.0.0.1", recipients);
             Assert.Contains("b@127.0.0.1", recipients);
+        }
+
+        private string Act(string query) => Send("admin/Action.ashx?action=" + query).Item2;
+
+        /// <summary>
+        /// 列表页中名称所在行的编号（行形如 &lt;tr&gt;&lt;td&gt;编号&lt;/td&gt;&lt;td&gt;名称&lt;/td&gt;）
+        /// </summary>
+        private static string RowId(string html, string name)
+        {
+            Match m = Regex.Match(html, "<tr><td>(\\d+)</td><td>" + Regex.Escape(name) + "</td>");
+            Assert.True(m.Success, name + " not in " + html);
+            return m.Groups[1].Value;
+        }
+
+        /// <summary>
+        /// multipart 上传一个文件
+        /// </summary>
+        private string Upload(string path, string fileName, string content)
+        {
+            var req = (HttpWebRequest)WebRequest.Create(_site.Url + path);
+            req.CookieContainer = _cookies;
+            req.Method = "POST";
+            req.ContentType = "multipart/form-data; boundary=XyZ";
+            byte[] body = Encoding.UTF8.GetBytes("--XyZ\r\nContent-Disposition: form-data; name=\"file\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n" + content + "\r\n--XyZ--\r\n");
+            using (Stream s = req.GetRequestStream())
+                s.Write(body, 0, body.Length);
+            using (var resp = (HttpWebResponse)req.GetResponse())
+                return new StreamReader(resp.GetResponseStream()).ReadToEnd();
+        }
+
+        [Fact]
+        public void Link_ShowHideDelete_ThroughAction()
+        {
+            PostBack("admin/Package/LinkAdd.aspx", "lnbBtn", "txbLinkName", "删链", "txbUrl", "http://127.0.0.1/d", "rdbType", "文字", "chbIsShow", "on");
+            string id = RowId(Page("admin/Package/LinkList.aspx"), "删链");
+            Func<string> row = () => Regex.Match(Page("admin/Package/LinkList.aspx"), "<tr><td>" + id + "</td>.*?</tr>", RegexOptions.Singleline).Value;
+            Assert.Equal("隐藏成功!", Act("Link_NoShow&id=" + id));
+            Assert.Contains("<td>False</td>", row());
+            Assert.Equal("显示成功!", Act("Link_Show&id=" + id));
+            Assert.Contains("<td>True</td>", row());
+            Assert.Equal("请选择要删除的记录!", Act("Link_Delete&ids=x"));
+            Assert.Equal("删除成功!", Act("Link_Delete&id=" + id));
+            Assert.DoesNotContain("删链", Page("admin/Package/LinkList.aspx"));
+            Assert.Equal("删除失败，记录不存在!", Act("Link_Delete&id=" + id));
+        }
+
+        [Fact]
+        public void KeywordGroupTagAdPlan_Delete_ThroughAction()
+        {
+            PostBack("admin/Package/KeywordGroupAdd.aspx", "lnbBtn", "txbGroupName", "删组", "txbPageTitle", "t", "txbKeywords", "k", "txbDescription", "d");
+            Assert.Equal("删除成功!", Act("KeywordGroup_Delete&id=" + RowId(Page("admin/Package/KeywordGroupList.aspx"), "删组")));
+            Assert.DoesNotContain("删组", Page("admin/Package/KeywordGroupList.aspx"));
+
+            PostBack("admin/Package/TagAdd.aspx", "lnbBtn", "txbTagName", "删标签", "txbTagTitle", "t", "txbTagLink", "/t.htm", "ddlTagTarget", "_blank", "txbTagCount", "1");
+            Assert.Equal("删除成功!", Act("E_Tag_Delete&id=" + RowId(Page("admin/Package/TagList.aspx"), "删标签")));
+            Assert.DoesNotContain("删标签", Page("admin/Package/TagList.aspx"));
+
+            PostBack("admin/Package/AdPlanAdd.aspx", "lnbBtn", "txbADPlanName", "删位", "txbPlanIndex", "del", "ddlCarousel", "ShowIndex", "chbIsShow", "on");
+            string plan = RowId(Page("admin/Package/AdPlanList.aspx"), "删位");
+            PostBack("admin/Package/AdAdd.aspx?PlanId=" + plan, "lnbBtn", "txbAdName", "删广告", "ddlOpenBlank", "1", "txbWidth", "1", "txbHeight", "1");
+            Assert.Equal("广告位中还有广告，请先删除广告!", Act("AdPlan_Delete&id=" + plan));
+            Assert.Equal("删除成功!", Act("Ad_Delete&id=" + RowId(Page("admin/Package/AdList.aspx?PlanId=" + plan), "删广告")));
+            Assert.Equal("隐藏成功!", Act("AdPlan_Hide&id=" + plan));
+            Assert.Contains("<td>" + plan + "</td><td>删位</td><td>del</td><td>False</td>", Page("admin/Package/AdPlanList.aspx"));
+            Assert.Equal("删除成功!", Act("AdPlan_Delete&id=" + plan));
+            Assert.DoesNotContain("删位", Page("admin/Package/AdPlanList.aspx"));
+        }
+
+        [Fact]
+        public void Folder_AddUploadDelete()
+        {
+            Assert.Equal("请输入文件夹名称!", Send("admin/Action.ashx?action=Folder_Add", "FolderName=").Item2);
+            string folder = Send("admin/Action.ashx?action=Folder_Add", "FolderName=" + WebUtility.UrlEncode("资料")).Item2;
+            Assert.StartsWith("添加成功! ", folder);
+            folder = folder.Substring(6);
+            Assert.Contains("资料", Page("admin/Package/FolderList.aspx"));
+            Assert.Equal("不允许上传 .aspx 文件!", Upload("admin/Action.ashx?action=Files_Upload&FolderId=" + folder, "x.aspx", "<% %>"));
+            string up = Upload("admin/Action.ashx?action=Files_Upload&FolderId=" + folder, "说明.txt", "hello file");
+            Assert.StartsWith("上传成功! /UploadFiles/", up);
+            string path = up.Substring(6);
+            Assert.Equal("hello file", _site.Get(path.TrimStart('/')).Item2);
+            string file = RowId(Page("admin/Package/FilesList.aspx?id=" + folder), path.Substring(path.LastIndexOf('/') + 1));
+            Assert.Equal("文件夹中还有文件，请先删除文件!", Act("Folder_Delete&id=" + folder));
+            Assert.Equal("删除成功!", Act("Files_Delete&id=" + file));
+            Assert.Equal(404, _site.Get(path.TrimStart('/')).Item1);
+            Assert.Equal("删除成功!", Act("Folder_Delete&id=" + folder));
+        }
+
+        [Fact]
+        public void FormContent_RequiredFieldExportDelete()
+        {
+            PostBack("admin/Package/FormAdd.aspx", "lnbBtn", "txbForm_Name", "报名表", "rdbIsOpen", "true", "rdbNeedAudit", "false", "rdbNeedReply", "false",
+                "rdbNeedCode", "false", "rdbNoLogin", "true", "rdbRefreshPage", "false", "rdbTemplateSysType", "true", "rdbSendEmail", "false", "ddlEmailType", "0", "rdbEmailSysBody", "true");
+            string form = RowId(Page("admin/Package/FormList.aspx"), "报名表");
+            Assert.Contains("<option value=\"text\">text</option>", Page("admin/Package/FormFieldAdd.aspx?mid=" + form));
+            Assert.Contains("成功保存", PostBack("admin/Package/FormFieldAdd.aspx?mid=" + form, "lnbBtn", "txbDesTitle", "电话", "txbFieldName", "dianhua", "ddlFieldType", "text", "chbIsShow", "on"));
+            Assert.Contains("name=\"field_dianhua\"", Page("admin/Package/FormContentAdd.aspx?formid=" + form));
+            Assert.Contains("电话不能为空", PostBack("admin/Package/FormContentAdd.aspx?formid=" + form, "lnbBtn", "txbAddtime", "", "field_dianhua", " "));
+            string r = PostBack("admin/Package/FormContentAdd.aspx?formid=" + form, "lnbBtn", "txbAddtime", "", "field_dianhua", "12345");
+            Assert.True(r.Contains("添加成功"), r);
+            string csv = Act("FormContent_Export&formid=" + form);
+            Assert.Contains("电话", csv);
+            Assert.Contains(",12345", csv);
+            string content = Regex.Match(Page("admin/Package/FormContentList.aspx?id=" + form), "FormContent_Delete&id=(\\d+)").Groups[1].Value;
+            Assert.Equal("删除成功!", Act("FormContent_Delete&id=" + content));
+            Assert.DoesNotContain("12345", Act("FormContent_Export&formid=" + form));
+        }
+
+        [Fact]
+        public void SendMail_StartedFromAdmin_ReachesLocalSmtp()
+        {
+            var server = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            int port = ((IPEndPoint)server.LocalEndpoint).Port;
+            var received = new StringBuilder();
+            var serve = System.Threading.Tasks.Task.Run(() =>
+            {
+                try
+                {
+                    while (true)
+                        using (var c = server.AcceptTcpClient())
+                        using (var r = new StreamReader(c.GetStream()))
+                        using (var w = new StreamWriter(c.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
+                        {
+                            w.WriteLine("220 test");
+                            string line;
+                            bool data = false;
+                            while ((line = r.ReadLine()) != null)
+                            {
+                                lock (received) received.AppendLine(line);
+                                if (data) { if (line == ".") { data = false; w.WriteLine("250 ok"); } continue; }
+                                string cmd = line.Length >= 4 ? line.Substring(0, 4).ToUpper() : line.ToUpper();
+                                if (cmd == "DATA") { data = true; w.WriteLine("354 go"); }
+                                else if (cmd == "QUIT") { w.WriteLine("221 bye"); break; }
+                                else w.WriteLine("250 ok");
+                            }
+                        }
+                }
+                catch (Exception) { }
+            });
+            try
+            {
+                Assert.Contains("邮件账号保存成功", PostBack("admin/Sys/EmailAdd.aspx", "lnbBtn", "ddlWebGroup_ID", "1", "txbEmailname", "news@127.0.0.1", "txbPassword", "x", "txbUserName", "", "txbSmtp", "127.0.0.1", "txbPort", port.ToString()));
+                PostBack("admin/Package/SendMailAdd.aspx", "lnbBtn", "txbTitle", "周刊", "txbContent", "<p>本周</p>");
+                string send = RowId(Page("admin/Package/SendMaillist.aspx"), "周刊");
+                string account = Regex.Match(Page("admin/Package/SendMailHistoryAdd.aspx?sendid=" + send), "<option value=\"(\\d+)\">news@127.0.0.1</option>").Groups[1].Value;
+                string added = PostBack("admin/Package/SendMailHistoryAdd.aspx?sendid=" + send, "lnbBtn", "ddlEmail_id", account, "ddlEmailType", "", "txbDiyEmail", "x@127.0.0.1,y@127.0.0.1", "txbIntervalTime", "0");
+                string task = Regex.Match(added, "SendMailReturnList.aspx\\?sid=(\\d+)").Groups[1].Value;
+                Assert.Equal("发送任务不存在!", Act("E_Work&id=999"));
+                Assert.Equal("没有配置邮件插件（站点配置 Emaildll/Emailnamspace）!", Act("E_Work&id=" + task));
+
+                string config = Path.Combine(_site.Home, "wwwroot", "data", "WebSite.config");
+                var doc = new System.Xml.XmlDocument();
+                doc.Load(config);
+                doc.DocumentElement["Emaildll"].InnerText = "PlugIn.dll";
+                doc.DocumentElement["Emailnamspace"].InnerText = "Plugin.Mail.SmtpMail";
+                doc.Save(config);
+                File.SetLastWriteTime(config, DateTime.Now.AddSeconds(2));
+                Assert.Equal("邮件发送任务已启动", Act("E_Work&id=" + task));
+                string list = "";
+                for (int i = 0; i < 60 && Regex.Matches(list, "</td><td>True</td><td>False</td>").Count < 2; i++)
+                {
+                    System.Threading.Thread.Sleep(500);
+                    list = Page("admin/Package/SendMailReturnList.aspx?sid=" + task);
+                }
+                Assert.Contains("x@127.0.0.1</td><td>True</td><td>False</td>", list);
+                Assert.Contains("y@127.0.0.1</td><td>True</td><td>False</td>", list);
+                lock (received)
+                {
+                    Assert.Contains("RCPT TO:<x@127.0.0.1>", received.ToString());
+                    Assert.Contains("RCPT TO:<y@127.0.0.1>", received.ToString());
+                }
+                Assert.Equal("邮件已发送!", Act("Mail&id=" + task));
+                Assert.Equal("删除成功!", Act("E_SendMailHistory_Delete&id=" + task));
+                Assert.DoesNotContain("x@127.0.0.1", Page("admin/Package/SendMailReturnList.aspx?sid=" + task));
+            }
+            finally
+            {
+                server.Stop();
+            }
         }
     }
 }

@@ -78,24 +78,24 @@ namespace Web.Admin
 
             VisitWebInfo webInfo = GetVisitWebInfo(GetWebId());
             LanguageInfo language = GetLanguageInfo();
-            string webFolder = string.IsNullOrEmpty(webInfo.Folder) ? "" : StringResource.Get(285528) + webInfo.Folder;
-            string basePath = webFolder + StringResource.Get(285534) + (string.IsNullOrEmpty(language.Folder) ? "" : language.Folder + StringResource.Get(285540));
+            string webFolder = string.IsNullOrEmpty(webInfo.WebFolder) ? "" : StringResource.Get(285528) + webInfo.WebFolder;
+            string basePath = webFolder + StringResource.Get(285534) + (string.IsNullOrEmpty(language.LanguagePath) ? "" : language.LanguagePath + StringResource.Get(285540));
 
             Dictionary<string, string> folders = new Dictionary<string, string>();
             ArrayList channelIds = new ArrayList();
             foreach (string item in SplitString(ids, StringResource.Get(285546)))
             {
                 channelId = ToInt(item);
-                int count = GetRecordCount(string.Concat(StringResource.Get(285552), channelId, StringResource.Get(285620)));
-                using (DataTable table = GetChannelList(count, count, 1, string.Concat(StringResource.Get(285632), channelId, StringResource.Get(285700)), StringResource.Get(285712), StringResource.Get(285720)))
+                int count = GetRecordCount(string.Concat(StringResource.Get(285552), channelId, StringResource.Get(285620), " or ID=", channelId));
+                using (DataTable table = GetChannelList(count, count, 1, string.Concat(StringResource.Get(285632), channelId, StringResource.Get(285700), " or ID=", channelId), StringResource.Get(285712), StringResource.Get(285720)))
                 {
                     foreach (DataRow row in table.Rows)
                     {
-                        if (row[StringResource.Get(285732)].ToString() != language.LanguageID.ToString())
+                        if (row[StringResource.Get(285732)].ToString() != language.ID.ToString())
                         {
                             continue;
                         }
-                        if (row[StringResource.Get(285758)].ToString() != language.WebID.ToString())
+                        if (row[StringResource.Get(285758)].ToString() != language.WebGroup_ID.ToString())
                         {
                             continue;
                         }
@@ -123,7 +123,7 @@ namespace Web.Admin
             string idList = JoinArray(channelIds.ToArray(), StringResource.Get(285872));
             DeleteChannelPages(idList, 0, DateTime.MinValue, DateTime.MaxValue, GetLanguageInfo(), webInfo, false);
             DeleteContentPages(idList, 0, DateTime.MinValue, DateTime.MaxValue, GetLanguageInfo(), webInfo, false);
-            DeleteContents(idList, GetLanguageId(), GetWebId());
+            DeleteChannelContents(idList, GetLanguageId(), GetWebId());
             DeleteChannels(idList, GetLanguageId(), GetWebId());
 
             for (int i = 0; i < channelIds.Count; i++)
@@ -186,7 +186,7 @@ namespace Web.Admin
                 WorkInfo WK = WebSite.WebAction.WorkOnLine[string.Concat(StringResource.Get(285930), GetLanguageId(), StringResource.Get(285944), GetWebId())];
                 if (WK != null)
                 {
-                    WriteEnd(string.Concat(StringResource.Get(285950), WK.StartDt.ToString(), StringResource.Get(285964), WK.Url, StringResource.Get(286000)));
+                    WriteEnd(string.Concat(StringResource.Get(285950), WK.StartTime.ToString(), StringResource.Get(285964), WK.NowTitle, StringResource.Get(286000)));
                 }
             }
 
@@ -200,7 +200,7 @@ namespace Web.Admin
                 WorkInfo WK = WebSite.WebAction.WorkOnLine[string.Concat(StringResource.Get(286036), GetLanguageId(), StringResource.Get(286050), GetWebId())];
                 if (WK != null)
                 {
-                    WriteEnd(string.Concat(StringResource.Get(286056), WK.StartDt.ToString(), StringResource.Get(286066), WK.Url, StringResource.Get(286098)));
+                    WriteEnd(string.Concat(StringResource.Get(286056), WK.StartTime.ToString(), StringResource.Get(286066), WK.NowTitle, StringResource.Get(286098)));
                 }
             }
 

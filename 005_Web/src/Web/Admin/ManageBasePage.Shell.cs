@@ -284,11 +284,37 @@ namespace Web.Admin
     public static class CommEncrypt
     {
         /// <summary>
-        /// 授权配置文件（Config/Authorize.config）能否读出
+        /// 当前域名的授权码能否用公钥解出本域名且在有效期内（与 Sys/Authorize 同一解码）
         /// </summary>
         public static bool jbnbov_gTumWaQOSV()
         {
-            return System.IO.File.Exists(Utils.GetMapPath("/Config/Authorize.config"));
+            string host = HttpContext.Current == null ? "" : HttpContext.Current.Request.Url.Host.ToLower();
+            string code;
+            if (!AuthorizeConfig.GetAuthorizeDic.TryGetValue(host, out code))
+                return false;
+            try
+            {
+                WebAuthorize wa = (WebAuthorize)SerializationHelper.DeSerialize(typeof(WebAuthorize), Sys.Authorize.Decrypt(code));
+                return wa != null && wa.D == host && wa.ST <= DateTime.Now && DateTime.Now <= wa.ET;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+    }
+}
+
+namespace Web.Admin.Sys
+{
+    public partial class Authorize
+    {
+        /// <summary>
+        /// 用公钥解出授权码
+        /// </summary>
+        internal static string Decrypt(string code)
+        {
+            return new Authorize().DecryptProcess(code);
         }
     }
 }

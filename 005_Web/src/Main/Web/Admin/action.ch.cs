@@ -31,7 +31,7 @@ namespace Web.Admin
 			if (target == null)
 				WriteEnd(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283884));
 
-			if (source.ParentID != target.ID)
+			if (source.P_ID != target.ID)
 				WriteEnd(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283920));
 
 			DoMoveChannel(source, target, position);
@@ -69,7 +69,7 @@ namespace Web.Admin
 					if (appended)
 						sb.Append(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283122));
 
-					sb.Append(string.Concat(new object[] { dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283128), channel.ID, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283140), channel.Name.Replace(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283160), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283166)), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283174), url, string.IsNullOrEmpty(channel.Dir) ? "" : channel.Dir + dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283192), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283198) }));
+					sb.Append(string.Concat(new object[] { dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283128), channel.ID, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283140), channel.ChannelName.Replace(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283160), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283166)), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283174), url, string.IsNullOrEmpty(channel.DirName) ? "" : channel.DirName + dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283192), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283198) }));
 					appended = true;
 				}
 
@@ -86,7 +86,7 @@ namespace Web.Admin
 				{
 					if (idlist != "")
 						idlist += dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283266);
-					idlist += channel.Path;
+					idlist += channel.NodePath;
 				}
 
 				WriteEnd(BindListBoxChannel(idlist, 0, false, 0, "", url));
@@ -121,7 +121,7 @@ namespace Web.Admin
 				else
 					branch = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283460);
 
-				sb.Append(string.Concat(new object[] { dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283466), list[i].ID.ToString(), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283500), list[i].Name.Replace(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283534), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283540)), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283548), url, string.IsNullOrEmpty(list[i].Dir) ? "" : list[i].Dir + dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283566), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283572), list[i].Depth, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283612), list[i].Enabled.ToString().ToLower(), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283650), line, space, branch, list[i].Name, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283660) }));
+				sb.Append(string.Concat(new object[] { dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283466), list[i].ID.ToString(), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283500), list[i].ChannelName.Replace(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283534), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283540)), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283548), url, string.IsNullOrEmpty(list[i].DirName) ? "" : list[i].DirName + dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283566), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283572), list[i].NodePath.Split(',').Length - 1, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283612), list[i].IsShow.ToString().ToLower(), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283650), line, space, branch, list[i].ChannelName, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283660) }));
 
 				if (list[i].ChildCount > 0)
 					sb.Append(BindListBoxChannel(idlist, list[i].ID, i == list.Count - 1, islast ? nbsp + 1 : 1, line + space + (i == list.Count - 1 ? blank.ToString() : dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(283682)), url));

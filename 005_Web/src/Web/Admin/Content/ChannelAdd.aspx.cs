@@ -110,7 +110,7 @@ namespace Web.Admin.Content
                 CheckPowerChannel(parentId.ToString());
             }
             //绑定当前语言编辑模型
-            string where = " and [IsShow]=" + Data.DbHelper.Provider.SqlTrue() + " and [WebGroup_Id]=" + Get_WebGroupId() + " and [Language_Id]=" + Get_LanguageId();
+            string where = " and [IsOpen]=" + Data.DbHelper.Provider.SqlTrue() + " and [WebGroup_Id]=" + Get_WebGroupId() + " and [Language_Id]=" + Get_LanguageId();
             int moduleCount = Data.Module.Module_SearchCount(where);
             modulelist = Data.Module.Module_Search_IList(moduleCount, moduleCount, 1, where, "[Module_Name]", "ASC");
             ddlModule_id.DataSource = modulelist;
@@ -642,6 +642,10 @@ namespace Web.Admin.Content
             model.WebGroup_Id = Get_WebGroupId();
             model.Language_Id = Get_LanguageId();
             Entity.ModuleInfo module = Data.Module.Module_GetModel(model.Module_ID);
+            if (module == null)
+            {
+                PrintErrorGoBack("请选择栏目模型", false);
+            }
             if (module.ModuleType == "single")
             {
                 model.IsSingleChannel = true;

@@ -77,10 +77,9 @@ namespace Web.Admin.Content
             }
 
             //获取并绑定栏目模型
-            string moduleWhere = "Module_Type=0 and IsShow=" + Data.DbHelper.Provider.SqlTrue()
+            string moduleWhere = "IsOpen=" + Data.DbHelper.Provider.SqlTrue()
                 + " and WebGroup_Id=" + ManageBasePage.Get_WebGroupId()
                 + " and Language_Id=" + ManageBasePage.Get_LanguageId();
-            moduleWhere = moduleWhere + " and IsSystem=0";
             int moduleCount = Data.Module.Module_SearchCount(moduleWhere);
             ddlModule_id.DataSource = Data.Module.Module_Search_IList(moduleCount, moduleCount, 1, moduleWhere, "ID", "Ascending");
             ddlModule_id.DataTextField = "Module_Name";
@@ -215,7 +214,7 @@ namespace Web.Admin.Content
                 IList<Entity.ChannelInfo> powerChannels = Data.Channel.Channel_Search_IList(idArray.Length, idArray.Length, 1, "ID in (" + powerChannelIds + ")", "Order_ID", "Ascending");
                 foreach (Entity.ChannelInfo powerChannel in powerChannels)
                 {
-                    powerNodePaths = powerNodePaths + powerChannel.NodePath + "/";
+                    powerNodePaths = powerNodePaths + powerChannel.NodePath.Replace(",", "/") + "/";
                 }
             }
 
@@ -346,9 +345,13 @@ namespace Web.Admin.Content
             {
                 parentChannel = Data.Channel.Channel_GetModel("root", ManageBasePage.Get_WebGroupId(), ManageBasePage.Get_LanguageId());
             }
+            if (parentChannel == null)
+            {
+                PrintErrorGoBack("上级栏目不存在", false);
+            }
 
             //生成文件名不能重复
-            string fileNameWhere = "P_ID=" + parentChannel.P_ID + " and AspxHomeFileName='" + txbAspxHomeFileName.Text.Trim().Replace("'", "''")
+            string fileNameWhere = "P_ID=" + channel.P_ID + " and ID<>" + channelId + " and AspxHomeFileName='" + txbAspxHomeFileName.Text.Trim().Replace("'", "''")
                 + "' and Language_Id=" + parentChannel.Language_Id;
             if (Data.Channel.Channel_SearchCount(fileNameWhere) > 0)
             {
@@ -357,7 +360,9 @@ namespace Web.Admin.Content
 
             if (channelId != 0)
             {
-                return;
+                Data.Channel.Channel_Update(channel);
+                WebSite.WebSiteDictionary.Update_ChannelPath(channel);
+                PrintOk("栏目 " + channelId + " 修改成功", "ChannelAddSingle.aspx?id=" + channelId, false);
             }
 
             //检查父栏目权限
@@ -398,11 +403,11 @@ namespace Web.Admin.Content
             //设置栏目路径
             if (channel.P_ID != 0)
             {
-                channel.NodePath = channel.NodePath + "/" + channel.ID;
+                channel.NodePath = channel.NodePath + "," + channel.ID;
             }
             else
             {
-                channel.NodePath = "0/" + channel.ID;
+                channel.NodePath = "0," + channel.ID;
             }
             if (Data.Channel.Channel_Update(channel) > 0)
             {
@@ -451,8 +456,8 @@ namespace Web.Admin.Content
             WebSite.WebSiteDictionary.Update_Language_ChannelTree(channel.NodePath);
 
             //记录图片文件
-            Files_Add(addFiles, "add", "channel" + channel.ID);
-            Files_Add(delFiles, "del", "channel" + channel.ID);
+            Files_Add(addFiles, "add", "channel[" + channel.ID + "]");
+            Files_Add(delFiles, "del", "channel[" + channel.ID + "]");
 
             //刷新左侧栏目树
             this.bodyhtml = string.Concat(new object[] { this.bodyhtml, "<script type=\"text/javascript\">var node={pid:", channel.P_ID, ",id:", channel.ID, ",name:'", channel.ChannelName.Replace("'", "\\'"), "'" });

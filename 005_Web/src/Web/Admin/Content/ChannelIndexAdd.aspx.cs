@@ -22,7 +22,6 @@ namespace Web.Admin.Content
         {
             //检查权限
             CheckPower("ChannelIndexAdd");
-            CheckPowerChannel("ChannelAdd");
         }
 
         protected void Page_Load(object sender, EventArgs e)
@@ -36,7 +35,7 @@ namespace Web.Admin.Content
 
                 string strWhere = " WebGroup_Id=" + Get_WebGroupId() + " and Language_Id=" + Get_LanguageId() + " and NodePath='ChannelLay'";
                 Entity.ChannelInfo model = new Entity.ChannelInfo();
-                IList<Entity.ChannelInfo> n1 = Data.Channel.Channel_Search_IList(1, 1, 1, strWhere, "ChannelLay", "1");
+                IList<Entity.ChannelInfo> n1 = Data.Channel.Channel_Search_IList(1, 1, 1, strWhere, "ID", "ASC");
                 if (n1.Count > 0)
                 {
                     model = n1[0];
@@ -48,7 +47,7 @@ namespace Web.Admin.Content
                 }
 
                 rdbPageType.Items.Add(new ListItem("页面首页-Default地址显示", ""));
-                if (model_Web.PageType == "1")//设置模板类型索引0为动态1为静态
+                if ((model_Web.PageType == "html" || model_Web.PageType == "both"))//设置模板类型索引0为动态1为静态
                 {
                     rdbPageType.Items.Add(new ListItem("栏目首页-Index地址显示", "Index", true));
                     aspxpagetype = "1";
@@ -78,7 +77,7 @@ namespace Web.Admin.Content
 
             Entity.ChannelInfo model = new Entity.ChannelInfo();
             string strWhere = " WebGroup_Id=" + Get_WebGroupId() + " and Language_Id=" + Get_LanguageId() + " and NodePath='ChannelLay'";
-            IList<Entity.ChannelInfo> n1 = Data.Channel.Channel_Search_IList(1, 1, 1, strWhere, "ChannelLay", "1");
+            IList<Entity.ChannelInfo> n1 = Data.Channel.Channel_Search_IList(1, 1, 1, strWhere, "ID", "ASC");
             if (n1.Count > 0)
             {
                 model = n1[0];
@@ -99,7 +98,7 @@ namespace Web.Admin.Content
             Entity.WebGroupInfo model_Web = Get_WebGroup_Model;
 
             //设置页面类型
-            if (model_Web.PageType == "1")
+            if ((model_Web.PageType == "html" || model_Web.PageType == "both"))
             {
                 model.PageType = "Index";
             }
@@ -129,7 +128,7 @@ namespace Web.Admin.Content
                     }
 
                     bodyhtml = bodyhtml + "<li>成功修改栏目--" + model.ChannelName.Replace("<", "&lt;") + "</li>";
-                    PrintOk("成功保存栏目", "站点设置选项", false);
+                    PrintOk("成功保存栏目", "ChannelIndexAdd.aspx", false);
                 }
                 else
                 {
@@ -188,7 +187,7 @@ namespace Web.Admin.Content
             }
 
             bodyhtml = bodyhtml + "<li>成功添加栏目--" + model.ChannelName.Replace("<", "&lt;") + "</li>";
-            PrintOk("成功保存栏目", "站点设置选项", false);
+            PrintOk("成功保存栏目", "ChannelIndexAdd.aspx", false);
         
         }
     }

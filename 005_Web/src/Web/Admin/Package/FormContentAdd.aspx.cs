@@ -389,6 +389,16 @@ namespace Web.Admin.Package
                 }
             }
 
+            //必填字段不能为空
+            foreach (Entity.Form_FieldInfo field in Data.Form_Field.Form_Field_Search_IList(1000, 1000, 1, "Form_ID=" + formmodel.ID, "ID", "ASC"))
+            {
+                if (!field.IsNull && Common.CMSRequest.GetFormString("field_" + field.FieldName).Trim() == "")
+                {
+                    PrintErrorGoBack(Common.Utils.StrIsNullOrEmpty(field.ErrorTips) ? field.DesTitle + "不能为空" : field.ErrorTips, false);
+                    return;
+                }
+            }
+
             //添加时间转换
             model.Addtime = Common.Utils.ObjectToDateTime(txbAddtime.Text);
 

@@ -1,0 +1,187 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// 系统管理页面（管理员与组、语言、站点、插件、上传/水印/过滤、缓存、数据库、日志、授权、模板），经 HTTP 在已安装的站点上测
+    /// </summary>
+    [Collection("Database")]
+    public class SysTests : IClassFixture<InstalledSite>
+    {
+        private readonly SiteFixture _site;
+        private readonly CookieContainer _admin;
+
+        public SysTests(InstalledSite site)
+        {
+            _site = site.Site;
+            _admin = new CookieContainer();
+            Assert.Equal(302, Send(_admin, "admin/Login.aspx", "username=admin&password=admin888").Item1);
+        }
+
+        /// <summary>
+        /// 带 Cookie 的请求（表单以 UTF-8 编码），不跟随跳转；返回状态码、Location 与内容
+        /// </summary>
+        private Tuple<int, string, string> Send(CookieContainer cookies, string path, string form = null)
+        {
+            var req = (HttpWebRequest)WebRequest.Create(_site.Url + path);
+            req.AllowAutoRedirect = false;
+            req.CookieContainer = cookies;
+            req.Timeout = 60000;
+            if (form != null)
+            {
+                req.Method = "POST";
+                req.ContentType = "application/x-www-form-urlencoded";
+                byte[] body = Encoding.UTF8.GetBytes(form);
+                using (Stream s = req.GetRequestStream())
+                    s.Write(body, 0, body.Length);
+            }
+            HttpWebResponse resp;
+            try
+            {
+                resp = (HttpWebResponse)req.GetResponse();
+            }
+            catch (WebException e) when (e.Response is HttpWebResponse r)
+            {
+                resp = r;
+            }
+            using (resp)
+                return Tuple.Create((int)resp.StatusCode, resp.Headers["Location"] ?? "", new StreamReader(resp.GetResponseStream()).ReadToEnd());
+        }
+
+        /// <summary>
+        /// 打开页面，按钮回发：带上 __VIEWSTATE 等隐藏字段与给定的表单值，__EVENTTARGET 为按钮
+        /// </summary>
+        private string PostBack(string path, string button, params string[] fields)
+        {
+            string html = Send(_admin, path).Item3;
+            var form = new StringBuilder("__EVENTTARGET=" + Uri.EscapeDataString(button) + "&__EVENTARGUMENT=");
+            foreach (Match m in Regex.Matches(html, "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                if (m.Groups[1].Value != "__EVENTTARGET" && m.Groups[1].Value != "__EVENTARGUMENT")
+                    form.Append("&" + m.Groups[1].Value + "=" + Uri.EscapeDataString(WebUtility.HtmlDecode(m.Groups[2].Value)));
+            for (int i = 0; i + 1 < fields.Length; i += 2)
+                form.Append("&" + Uri.EscapeDataString(fields[i]) + "=" + Uri.EscapeDataString(fields[i + 1]));
+            return Send(_admin, path, form.ToString()).Item3;
+        }
+
+        private string Get(string path)
+        {
+            return Send(_admin, path).Item3;
+        }
+
+        [Fact]
+        public void AdminUsers_AddListDuplicate_AndOwnPasswordChecksOld()
+        {
+            Assert.Contains("添加用户成功", PostBack("admin/Sys/AdminUserAdd.aspx", "lnbBtn", "ddlGroupid", "2", "txbUserName", "writer1", "txbPassword", "pw123456", "txbPasswordSure", "pw123456", "ddlSex", "男", "txbInfo", "作者"));
+            Assert.Contains("writer1", Get("admin/Sys/AdminUserList.aspx"));
+            Assert.Contains("此用户名已经存在", PostBack("admin/Sys/AdminUserAdd.aspx", "lnbBtn", "ddlGroupid", "2", "txbUserName", "writer1", "txbPassword", "x", "txbPasswordSure", "x"));
+            Assert.Contains("原密码错误", PostBack("admin/Sys/Password.aspx", "lnbBtn", "txbOldPassword", "wrong", "txbPassword", "n1", "txbPasswordSure", "n1"));
+        }
+
+        [Fact]
+        public void AdminGroups_AddWithPowers_AndGroupWithoutPowerIsRefused()
+        {
+            Assert.Contains("保存管理员组成功", PostBack("admin/Sys/AdminGroupAdd.aspx", "lnbBtn", "txbGroupName", "审核组", "admin_list", "admin_9054,admin_sys_template", "webid", "web_1", "langid", "lang_1"));
+            Assert.Contains("审核组", Get("admin/Sys/AdminGroupList.aspx"));
+            Assert.Contains("请输入管理员组名称", PostBack("admin/Sys/AdminGroupAdd.aspx", "lnbBtn", "txbGroupName", ""));
+            var editor = new CookieContainer();
+            Assert.Equal(302, Send(editor, "admin/Login.aspx", "username=editor&password=editor888").Item1);
+            Assert.Contains("没有权限", Send(editor, "admin/Sys/TemplateFileList.aspx").Item3);
+            Assert.Contains("只有创始人管理员可以操作", Send(editor, "admin/Sys/AdminGroupList.aspx").Item3);
+        }
+
+        [Fact]
+        public void Languages_AddEditFields()
+        {
+            Assert.Contains("语言添加成功", PostBack("admin/Sys/LanguageAdd.aspx", "lnbBtn", "ddlWebGroup_ID", "1", "txbLanguageName", "English", "txbLanguageMark", "en", "txbLanguagePath", "en"));
+            string list = Get("admin/Sys/LanguageList.aspx?id=1");
+            Assert.Contains("English", list);
+            Assert.Contains("语言标识或目录不能重复", PostBack("admin/Sys/LanguageAdd.aspx", "lnbBtn", "ddlWebGroup_ID", "1", "txbLanguageName", "E2", "txbLanguageMark", "en", "txbLanguagePath", "en2"));
+            Assert.Contains("语言修改成功", PostBack("admin/Sys/LanguageAdd.aspx?id=1", "lnbBtn", "txbLanguageName", "简体中文"));
+            Assert.Contains("简体中文", Get("admin/Sys/LanguageList.aspx?id=1"));
+            Assert.Contains("常量增加成功", PostBack("admin/Sys/LanguageFieldAdd.aspx?LanguageId=1", "lnbBtn", "txbMark", "hello", "txbTip", "问候", "txbValues", "你好"));
+            Assert.Contains("hello", Get("admin/Sys/LanguageFieldList.aspx?id=1"));
+            Assert.Contains("常量项不能为空", PostBack("admin/Sys/LanguageFieldAdd.aspx?LanguageId=1", "lnbBtn", "txbMark", "", "txbTip", "x"));
+        }
+
+        [Fact]
+        public void Sites_AddListAndSystemFolderRefused()
+        {
+            Assert.Contains("添加站点成功", PostBack("admin/Sys/WebGroupAdd.aspx", "lnbBtn", "txbWebName", "手机站", "rdbWebType", "mobile", "rdbPageType", "aspx", "txbWebUrl", "127.0.0.1", "txbWebFolder", "m", "txbWebManagePath", "madmin", "txbIcp", "", "txbTongji", "", "txbUeditorImageMaxWidth", "800"));
+            Assert.Contains("手机站", Get("admin/Sys/WebGroupList.aspx"));
+            Assert.Contains("站点参数错误", PostBack("admin/Sys/WebGroupAdd.aspx", "lnbBtn", "txbWebName", "坏站", "rdbWebType", "mobile", "rdbPageType", "aspx", "txbWebUrl", "127.0.0.1", "txbWebFolder", "bin", "txbWebManagePath", "x"));
+        }
+
+        [Fact]
+        public void UploadFilterWatermarkEmail_SaveAndShow()
+        {
+            Assert.Contains("保存信息成功", PostBack("admin/Sys/Upload.aspx", "lnbBtn", "txbFolder", "/upload/", "txbImgExt", "jpg,png", "txbImgSize", "512", "txbVideoExt", "mp4", "txbVideoSize", "2048", "txbFileExt", "zip", "txbFileSize", "1024"));
+            Assert.Contains("jpg,png", Get("admin/Sys/Upload.aspx"));
+            Assert.Contains("系统数据修改成功", PostBack("admin/Sys/Filter.aspx", "lnbBtn", "chbIsUsed", "on", "txbFilter", "坏词|脏话"));
+            Assert.Contains("坏词|脏话", Get("admin/Sys/Filter.aspx"));
+            Assert.Contains("修改水印成功", PostBack("admin/Sys/Watermark.aspx", "lnbBtn", "chbIsUsed", "on", "rdbType", "2", "txbFontText", "测试水印", "txbFontSize", "20", "txbQuality", "90", "txbTrans", "5", "txbMinWidth", "10", "txbMinHeight", "10", "hidPosition", "9"));
+            Assert.Contains("测试水印", Get("admin/Sys/Watermark.aspx"));
+            Assert.Contains("水印文字不能为空", PostBack("admin/Sys/Watermark.aspx", "lnbBtn", "rdbType", "2", "txbFontText", ""));
+            Assert.Contains("邮件账号保存成功", PostBack("admin/Sys/EmailAdd.aspx?webgroupid=1", "lnbBtn", "ddlWebGroup_ID", "1", "txbEmailname", "site@mail.example", "txbPassword", "secret", "txbUserName", "site", "txbSmtp", "127.0.0.1", "txbPort", "25"));
+            string mails = Get("admin/Sys/Emaillist.aspx?id=1");
+            Assert.Contains("site@mail.example", mails);
+            Assert.DoesNotContain("secret", mails);
+            Assert.Contains("端口必须是正整数", PostBack("admin/Sys/EmailAdd.aspx?webgroupid=1", "lnbBtn", "ddlWebGroup_ID", "1", "txbEmailname", "a@b.c", "txbPassword", "p", "txbPort", "x"));
+        }
+
+        [Fact]
+        public void Database_BackupThenRestore_BringsBackRows_AndCacheClears()
+        {
+            Assert.Contains("数据库备份成功", PostBack("admin/Sys/DataBase.aspx", "lnbBtnBack"));
+            string page = Get("admin/Sys/DataBase.aspx");
+            string backup = Regex.Match(page, @"\?restore=(\d{14}\.config)").Groups[1].Value;
+            Assert.NotEqual("", backup);
+            Assert.Contains("添加用户成功", PostBack("admin/Sys/AdminUserAdd.aspx", "lnbBtn", "ddlGroupid", "2", "txbUserName", "afterbackup", "txbPassword", "p1", "txbPasswordSure", "p1"));
+            Assert.Contains("afterbackup", Get("admin/Sys/AdminUserList.aspx"));
+            Assert.Contains("数据库还原成功", Get("admin/Sys/DataBase.aspx?restore=" + backup));
+            Assert.DoesNotContain("afterbackup", Get("admin/Sys/AdminUserList.aspx"));
+            Assert.Contains("备份文件不存在", Get("admin/Sys/DataBase.aspx?restore=../../Web.config"));
+            Assert.Contains("数据库日志已经成功清空", PostBack("admin/Sys/DataBase.aspx", "lnbBtnCompression"));
+            Assert.Contains("缓存已清除", PostBack("admin/Sys/ClearCache.aspx", "lnbClearCache"));
+        }
+
+        [Fact]
+        public void Plugins_ListInstallUninstall()
+        {
+            Directory.CreateDirectory(Path.Combine(_site.Home, "wwwroot/Plugins/demo"));
+            File.WriteAllText(Path.Combine(_site.Home, "wwwroot/Plugins/demo/plugin.xml"), "<plugin><Name>演示插件</Name><Author>测试</Author><Database>all</Database></plugin>");
+            Assert.Contains("演示插件", Get("admin/Sys/PluginList.aspx"));
+            Assert.Contains("插件安装完成", PostBack("admin/Sys/PluginAction.aspx?folder=demo&action=install", "lnbBtn"));
+            Assert.Contains("安装：True", Get("admin/Sys/PluginList.aspx"));
+            Assert.Contains("不能重复安装", PostBack("admin/Sys/PluginAction.aspx?folder=demo&action=install", "lnbBtn"));
+            Assert.Contains("卸载完成", PostBack("admin/Sys/PluginAction.aspx?folder=demo&action=uninstall", "lnbBtn"));
+            Assert.Contains("安装：False", Get("admin/Sys/PluginList.aspx"));
+        }
+
+        [Fact]
+        public void Licence_RefusesMadeUpCode()
+        {
+            string r = PostBack("admin/Sys/Authorize.aspx", "lnbBtn", "txbAuthorize", "0123456789abcdef0123456789abcdef");
+            Assert.Contains("授权码不合法", r);
+            Assert.DoesNotContain("授权码成功", r);
+        }
+
+        [Fact]
+        public void Templates_EditSaveFile_AndLogsList()
+        {
+            Directory.CreateDirectory(Path.Combine(_site.Home, "wwwroot/templates/Default"));
+            File.WriteAllText(Path.Combine(_site.Home, "wwwroot/templates/Default/index.html"), "<p>旧</p>");
+            Assert.Contains("index.html", Get("admin/Sys/TemplateFileList.aspx"));
+            Assert.Contains("保存成功", PostBack("admin/Sys/EditTemplateFile.aspx?path=/templates/Default/index.html", "lnbBtn", "txbHtml", "<p>新</p>"));
+            Assert.Equal("<p>新</p>", File.ReadAllText(Path.Combine(_site.Home, "wwwroot/templates/Default/index.html")));
+            Assert.Contains("共", Get("admin/Sys/SysLogList.aspx"));
+            Assert.Contains("共", Get("admin/Sys/ErrorLogList.aspx"));
+            Assert.Contains("Powered by", Get("admin/Sys/Upgrade.aspx"));
+            Assert.Contains("生成首页", Get("admin/Sys/CreatHtml.aspx?action=home"));
+        }
+    }
+}
