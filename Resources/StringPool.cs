@@ -13,7 +13,7 @@ namespace Resources
             { 270, "~/bin/Data.dll" },
             { 302, "<li><font color=red>/Config/DB.config 不可写或没有放置正确，相关问题详见安装文档！</font></li>" },
             { 430, "<li>对 DB.config 验证通过！</li>" },
-            { 496, "Config,data,Template,UploadFiles,Plugins,App_Data" }, // data 小写：与 /data/WebSite.config、数据库文件同一目录
+            { 496, "Config,data,templet,UploadFiles,Plugins,App_Data" }, // data 小写：与 /data/WebSite.config、数据库文件同一目录
             { 602, "<li><font color=red>对 " },
             { 646, " 目录没有写入和删除权限！</font></li>" },
             { 688, "<li>对 " },
@@ -133,7 +133,7 @@ namespace Resources
             { 11176, "添加栏目" },
             { 11188, "channel_add" },
             { 11224, "内容管理" },
-            { 11236, "Content/ModuleContentList.aspx" },
+            { 11236, "Content/ChannelList.aspx" }, // 内容按栏目管理：栏目列表中栏目名链到该栏目的 ModuleContentList
             { 11300, "内容管理" },
             { 11312, "module_content" },
             { 11350, "模型管理" },
@@ -153,7 +153,7 @@ namespace Resources
             { 11686, "辅助功能管理" },
             { 11702, "content_tools" },
             { 11724, "模型字段属性管理" },
-            { 11744, "Content/ModuleFieldList.aspx" },
+            { 11744, "Content/ModuleList.aspx" }, // 字段按模型管理：模型列表的“字段”链到 ModuleFieldList.aspx?mid=
             { 11802, "模型字段属性管理" },
             { 11822, "module_field" },
             { 11844, "电子邮件模板管理" },
@@ -269,7 +269,7 @@ namespace Resources
             { 14440, "模板管理" },
             { 14452, "sys_template" },
             { 14480, "编辑模板文件" },
-            { 14496, "Sys/EditTemplateFile.aspx" },
+            { 14496, "Sys/TemplateFileList.aspx" },
             { 14550, "编辑模板文件" },
             { 14566, "templatefile" },
             { 14594, "邮件模板" },

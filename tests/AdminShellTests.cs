@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
 using System.Xml;
 using Config;
 using Data;
@@ -105,9 +107,9 @@ namespace Tests
         /// <summary>
         /// 带 Cookie 容器的请求，不跟随跳转；返回状态码、Location 与内容
         /// </summary>
-        private Tuple<int, string, string> Send(CookieContainer cookies, string path, string form = null)
+        private Tuple<int, string, string> Send(CookieContainer cookies, string path, string form = null, SiteFixture site = null)
         {
-            var req = (HttpWebRequest)WebRequest.Create(_site.Url + path);
+            var req = (HttpWebRequest)WebRequest.Create((site ?? _site).Url + path);
             req.AllowAutoRedirect = false;
             req.CookieContainer = cookies;
             req.Timeout = 60000;
@@ -218,6 +220,35 @@ namespace Tests
             var cache = Send(cookies, "admin/Action.ashx?action=ClearCache");
             Assert.Equal(200, cache.Item1);
             Assert.Equal("缓存已清除!", cache.Item3);
+        }
+
+        /// <summary>
+        /// 经安装向导（Access）安装、登录，逐个打开首页上的链接（Setup4 写的菜单等）：无 404/500，也不掉回登录页
+        /// </summary>
+        [Fact]
+        public void WizardInstall_EveryHomeLinkAnswers()
+        {
+            using (var site = new SiteFixture())
+            {
+                var cookies = new CookieContainer();
+                Assert.Equal(302, Send(cookies, "Install/Setup2.aspx", "dbtype=2&accessfile=cms.mdb&prefix=cms_", site).Item1);
+                for (int i = 1; i < 120 && !Regex.IsMatch(Send(cookies, "Install/Setup3.aspx", "step=" + i, site).Item3, @"创建(\d+)/\1,"); i++)
+                    Thread.Sleep(500);
+                for (int i = 0; i < 20 && !File.Exists(Path.Combine(site.Home, "wwwroot/Config/DB.config")); i++)
+                    Thread.Sleep(500);
+                var setup4 = Send(cookies, "Install/Setup4.aspx", "webname=site&webicp=&webmanage=admin&weburl=" + new Uri(site.Url).Authority
+                    + "&username=boss&password=secret1&password_two=secret1&email=a%40b.c&addtest=1", site);
+                Assert.True(setup4.Item1 == 302, setup4.Item3);
+                Assert.Equal(302, Send(cookies, "admin/Login.aspx", "username=boss&password=secret1", site).Item1);
+                string home = Send(cookies, "admin/Index.aspx", null, site).Item3;
+                List<string> links = Regex.Matches(home, "href=\"([^\"#]+)\"").Cast<Match>().Select(m => WebUtility.HtmlDecode(m.Groups[1].Value))
+                    .Where(l => !l.Contains("logout")).ToList();
+                Assert.True(links.Count > 60, home);
+                Assert.Contains("Sys/TemplateFileList.aspx", links);
+                List<string> failed = links.Select(l => Tuple.Create(l, Send(cookies, "admin/" + l, null, site)))
+                    .Where(r => r.Item2.Item1 == 404 || r.Item2.Item1 >= 500 || r.Item2.Item2.Contains("Login.aspx")).Select(r => r.Item1 + " " + r.Item2.Item1).ToList();
+                Assert.Empty(failed);
+            }
         }
     }
 }

@@ -240,12 +240,13 @@ namespace Tests
             Assert.Contains("成功保存", PostBack("admin/Package/FormFieldAdd.aspx?mid=" + form, "lnbBtn", "txbDesTitle", "电话", "txbFieldName", "dianhua", "ddlFieldType", "text", "chbIsShow", "on"));
             Assert.Contains("name=\"field_dianhua\"", Page("admin/Package/FormContentAdd.aspx?formid=" + form));
             Assert.Contains("电话不能为空", PostBack("admin/Package/FormContentAdd.aspx?formid=" + form, "lnbBtn", "txbAddtime", "", "field_dianhua", " "));
-            string r = PostBack("admin/Package/FormContentAdd.aspx?formid=" + form, "lnbBtn", "txbAddtime", "", "field_dianhua", "12345");
-            Assert.True(r.Contains("添加成功"), r);
+            Assert.Contains("添加成功", PostBack("admin/Package/FormContentAdd.aspx?formid=" + form, "lnbBtn", "txbAddtime", "", "field_dianhua", "12345"));
             string csv = Act("FormContent_Export&formid=" + form);
             Assert.Contains("电话", csv);
             Assert.Contains(",12345", csv);
-            string content = Regex.Match(Page("admin/Package/FormContentList.aspx?id=" + form), "FormContent_Delete&id=(\\d+)").Groups[1].Value;
+            string list = Page("admin/Package/FormContentList.aspx?id=" + form);
+            Assert.Contains("12345", list);
+            string content = Regex.Match(list, "FormContent_Delete&id=(\\d+)").Groups[1].Value;
             Assert.Equal("删除成功!", Act("FormContent_Delete&id=" + content));
             Assert.DoesNotContain("12345", Act("FormContent_Export&formid=" + form));
         }
@@ -291,15 +292,6 @@ namespace Tests
                 string added = PostBack("admin/Package/SendMailHistoryAdd.aspx?sendid=" + send, "lnbBtn", "ddlEmail_id", account, "ddlEmailType", "", "txbDiyEmail", "x@127.0.0.1,y@127.0.0.1", "txbIntervalTime", "0");
                 string task = Regex.Match(added, "SendMailReturnList.aspx\\?sid=(\\d+)").Groups[1].Value;
                 Assert.Equal("发送任务不存在!", Act("E_Work&id=999"));
-                Assert.Equal("没有配置邮件插件（站点配置 Emaildll/Emailnamspace）!", Act("E_Work&id=" + task));
-
-                string config = Path.Combine(_site.Home, "wwwroot", "data", "WebSite.config");
-                var doc = new System.Xml.XmlDocument();
-                doc.Load(config);
-                doc.DocumentElement["Emaildll"].InnerText = "PlugIn.dll";
-                doc.DocumentElement["Emailnamspace"].InnerText = "Plugin.Mail.SmtpMail";
-                doc.Save(config);
-                File.SetLastWriteTime(config, DateTime.Now.AddSeconds(2));
                 Assert.Equal("邮件发送任务已启动", Act("E_Work&id=" + task));
                 string list = "";
                 for (int i = 0; i < 60 && Regex.Matches(list, "</td><td>True</td><td>False</td>").Count < 2; i++)

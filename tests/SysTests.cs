@@ -1,6 +1,11 @@
 using System;
+using System.Data.Common;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -113,6 +118,7 @@ namespace Tests
         {
             Assert.Contains("添加站点成功", PostBack("admin/Sys/WebGroupAdd.aspx", "lnbBtn", "txbWebName", "手机站", "rdbWebType", "mobile", "rdbPageType", "aspx", "txbWebUrl", "127.0.0.1", "txbWebFolder", "m", "txbWebManagePath", "madmin", "txbIcp", "", "txbTongji", "", "txbUeditorImageMaxWidth", "800"));
             Assert.Contains("手机站", Get("admin/Sys/WebGroupList.aspx"));
+            Assert.Contains("<td>动态</td>", Get("admin/Sys/WebGroupList.aspx"));
             Assert.Contains("站点参数错误", PostBack("admin/Sys/WebGroupAdd.aspx", "lnbBtn", "txbWebName", "坏站", "rdbWebType", "mobile", "rdbPageType", "aspx", "txbWebUrl", "127.0.0.1", "txbWebFolder", "bin", "txbWebManagePath", "x"));
         }
 
@@ -173,15 +179,170 @@ namespace Tests
         [Fact]
         public void Templates_EditSaveFile_AndLogsList()
         {
-            Directory.CreateDirectory(Path.Combine(_site.Home, "wwwroot/templates/Default"));
-            File.WriteAllText(Path.Combine(_site.Home, "wwwroot/templates/Default/index.html"), "<p>旧</p>");
+            Directory.CreateDirectory(Path.Combine(_site.Home, "wwwroot/templet/Default"));
+            File.WriteAllText(Path.Combine(_site.Home, "wwwroot/templet/Default/index.html"), "<p>旧</p>");
             Assert.Contains("index.html", Get("admin/Sys/TemplateFileList.aspx"));
-            Assert.Contains("保存成功", PostBack("admin/Sys/EditTemplateFile.aspx?path=/templates/Default/index.html", "lnbBtn", "txbHtml", "<p>新</p>"));
-            Assert.Equal("<p>新</p>", File.ReadAllText(Path.Combine(_site.Home, "wwwroot/templates/Default/index.html")));
+            Assert.Contains("保存成功", PostBack("admin/Sys/EditTemplateFile.aspx?path=/templet/Default/index.html", "lnbBtn", "txbHtml", "<p>新</p>"));
+            Assert.Equal("<p>新</p>", File.ReadAllText(Path.Combine(_site.Home, "wwwroot/templet/Default/index.html")));
             Assert.Contains("共", Get("admin/Sys/SysLogList.aspx"));
             Assert.Contains("共", Get("admin/Sys/ErrorLogList.aspx"));
             Assert.Contains("Powered by", Get("admin/Sys/Upgrade.aspx"));
             Assert.Contains("生成首页", Get("admin/Sys/CreatHtml.aspx?action=home"));
+        }
+
+        [Fact]
+        public void OnlineUpgrade_FromLocalStandIn_AndRefusals()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            string www = Path.Combine(_site.Home, "wwwroot");
+            using (var server = new Stubs.UpgradeServer(port))
+            {
+                string config = Path.Combine(www, "Web.config");
+                File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "value=\"http://127.0.0.1:\\d+/Update.aspx\"", "value=\"" + server.Url + "\""));
+                // 改了 Web.config 站点会重启（会话丢失）：重启前仍用旧地址，下载失败；重启后再登录
+                string r = "";
+                for (int i = 0; i < 60 && !r.Contains("网站备份完成"); i++)
+                {
+                    if (i > 0)
+                        System.Threading.Thread.Sleep(1000);
+                    r = Send(_admin, "admin/Action.ashx?action=Update", "file=2+1+3").Item3;
+                    if (r.Contains("没有登录"))
+                        Send(_admin, "admin/Login.aspx", "username=admin&password=admin888");
+                }
+                Assert.Contains("网站备份完成", r);
+                Assert.Contains("当前已是该版本", Send(_admin, "admin/Action.ashx?action=Update", "file=1+0+0").Item3);
+                Assert.Contains("错误的版本号", Send(_admin, "admin/Action.ashx?action=Update", "file=").Item3);
+                Assert.Equal("upgrade 2.1.3 for 127.0.0.1", File.ReadAllText(Path.Combine(www, "upgrade/2.1.3.txt")));
+                Assert.Contains("<Version>2.1.3</Version>", File.ReadAllText(Path.Combine(www, "data/WebSite.config")));
+            }
+            Assert.Contains("下载升级包失败", Send(_admin, "admin/Action.ashx?action=Update", "file=2+1+4").Item3);
+            var editor = new CookieContainer();
+            Send(editor, "admin/Login.aspx", "username=editor&password=editor888");
+            Assert.Contains("只有创始人管理员可以操作", Send(editor, "admin/Action.ashx?action=Update", "file=2+1+5").Item3);
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task EmailAccount_TestMailReachesLocalSmtp()
+        {
+            var server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            int port = ((IPEndPoint)server.LocalEndpoint).Port;
+            var received = new StringBuilder();
+            var serve = System.Threading.Tasks.Task.Run(() =>
+            {
+                using (TcpClient c = server.AcceptTcpClient())
+                using (var r = new StreamReader(c.GetStream()))
+                using (var w = new StreamWriter(c.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
+                {
+                    w.WriteLine("220 test");
+                    string line;
+                    bool data = false;
+                    while ((line = r.ReadLine()) != null)
+                    {
+                        received.AppendLine(line);
+                        if (data) { if (line == ".") { data = false; w.WriteLine("250 ok"); } continue; }
+                        string cmd = line.Length >= 4 ? line.Substring(0, 4).ToUpper() : line.ToUpper();
+                        if (cmd == "DATA") { data = true; w.WriteLine("354 go"); }
+                        else if (cmd == "QUIT") { w.WriteLine("221 bye"); break; }
+                        else w.WriteLine("250 ok");
+                    }
+                }
+            });
+            Assert.Contains("请填写 SMTP 服务器与邮箱地址", Send(_admin, "admin/Action.ashx?action=E_EmailConfig_Ver", "Smtp=&Emailname=x").Item3);
+            Assert.Contains("邮件发送成功", Send(_admin, "admin/Action.ashx?action=E_EmailConfig_Ver", "Smtp=127.0.0.1&Port=" + port + "&UserName=&Password=&Emailname=site%40mail.example").Item3);
+            Assert.Same(serve, await System.Threading.Tasks.Task.WhenAny(serve, System.Threading.Tasks.Task.Delay(5000)));
+            server.Stop();
+            Assert.Contains("RCPT TO:<site@mail.example>", received.ToString());
+            Assert.Contains("test title", received.ToString());
+        }
+
+        [Fact]
+        public void Watermark_TextAndImage_ChangeUploadedPicturePixels()
+        {
+            Assert.Contains("修改水印成功", PostBack("admin/Sys/Watermark.aspx", "lnbBtn", "chbIsUsed", "on", "rdbType", "2", "txbFontText", "WATERMARK", "txbFontSize", "40", "txbQuality", "90", "txbTrans", "10", "txbMinWidth", "10", "txbMinHeight", "10", "hidPosition", "5"));
+            Assert.True(UploadPlainPicture() > 50);
+            using (var mark = new Bitmap(40, 40))
+            {
+                using (var g = Graphics.FromImage(mark))
+                    g.Clear(Color.Red);
+                mark.Save(Path.Combine(_site.Home, "wwwroot/mark.png"), ImageFormat.Png);
+            }
+            Assert.Contains("修改水印成功", PostBack("admin/Sys/Watermark.aspx", "lnbBtn", "chbIsUsed", "on", "rdbType", "1", "txbImgPath", "/mark.png", "txbQuality", "90", "txbTrans", "10", "txbMinWidth", "10", "txbMinHeight", "10", "hidPosition", "1"));
+            Assert.True(UploadPlainPicture() >= 400);   // 40x40 的图片水印，每隔一点取样
+        }
+
+        /// <summary>
+        /// 经 Files_Upload 上传一张单色 PNG，返回保存后的图片里颜色变了的取样点数
+        /// </summary>
+        private int UploadPlainPicture()
+        {
+            Color plain = Color.FromArgb(255, 40, 90, 160);
+            var png = new MemoryStream();
+            using (var bmp = new Bitmap(300, 120))
+            {
+                using (var g = Graphics.FromImage(bmp))
+                    g.Clear(plain);
+                bmp.Save(png, ImageFormat.Png);
+            }
+            string boundary = "----b" + Guid.NewGuid().ToString("N");
+            var body = new MemoryStream();
+            byte[] head = Encoding.UTF8.GetBytes("--" + boundary + "\r\nContent-Disposition: form-data; name=\"file\"; filename=\"pic.png\"\r\nContent-Type: image/png\r\n\r\n");
+            byte[] tail = Encoding.UTF8.GetBytes("\r\n--" + boundary + "--\r\n");
+            body.Write(head, 0, head.Length);
+            png.WriteTo(body);
+            body.Write(tail, 0, tail.Length);
+            var req = (HttpWebRequest)WebRequest.Create(_site.Url + "admin/Action.ashx?action=Files_Upload&FolderId=0");
+            req.Method = "POST";
+            req.CookieContainer = _admin;
+            req.ContentType = "multipart/form-data; boundary=" + boundary;
+            using (Stream s = req.GetRequestStream())
+                body.WriteTo(s);
+            string reply;
+            using (var resp = req.GetResponse())
+                reply = new StreamReader(resp.GetResponseStream()).ReadToEnd();
+            string saved = Regex.Match(reply, @"/UploadFiles/\S+\.png").Value;
+            Assert.True(saved != "", reply);
+            int changed = 0;
+            using (var pic = new Bitmap(Path.Combine(_site.Home, "wwwroot" + saved)))
+                for (int x = 0; x < pic.Width; x += 2)
+                    for (int y = 0; y < pic.Height; y += 2)
+                        if (pic.GetPixel(x, y).ToArgb() != plain.ToArgb())
+                            changed++;
+            return changed;
+        }
+
+        [Fact]
+        public void Logs_DeleteOneManyAll()
+        {
+            var t = Type.GetType("Mono.Data.Sqlite.SqliteConnection, Mono.Data.Sqlite, Version=4.0.0.0, Culture=neutral, PublicKeyToken=0738eb9f132ed756", true);
+            string db = Directory.GetFiles(Path.Combine(_site.Home, "wwwroot/data"), "*.mdb").Single();
+            using (var conn = (DbConnection)Activator.CreateInstance(t, "Data Source=" + db))
+            {
+                conn.Open();
+                DbCommand cmd = conn.CreateCommand();
+                cmd.CommandText = "DELETE FROM cms_SysLog; DELETE FROM cms_ErrorLog; INSERT INTO cms_SysLog ([ID],[AdminUser],[Action],[Message],[Ip],[Addtime]) VALUES (901,'admin','t','a','1',CURRENT_TIMESTAMP),(902,'admin','t','b','1',CURRENT_TIMESTAMP),(903,'admin','t','c','1',CURRENT_TIMESTAMP);"
+                    + "INSERT INTO cms_ErrorLog ([Url],[Message],[Addtime]) VALUES ('/x','e1',CURRENT_TIMESTAMP),('/y','e2',CURRENT_TIMESTAMP);";
+                cmd.ExecuteNonQuery();
+            }
+            Assert.Contains("删除系统日志成功! 共删除 1 条", Get("admin/Action.ashx?action=SysLog_Delete&ID=901"));
+            Assert.Contains("删除失败，系统日志不存在", Get("admin/Action.ashx?action=SysLog_Delete&ID=901"));
+            Assert.Contains("请选择要删除的系统日志", Get("admin/Action.ashx?action=SysLog_Delete_PL&List_ID=x"));
+            Assert.Contains("删除系统日志成功! 共删除 2 条", Get("admin/Action.ashx?action=SysLog_Delete_PL&List_ID=902,903"));
+            Assert.Contains("清空错误日志成功! 共删除 2 条", Get("admin/Action.ashx?action=ErrorLog_Delete_All"));
+            var editor = new CookieContainer();
+            Send(editor, "admin/Login.aspx", "username=editor&password=editor888");
+            Assert.Contains("只有创始人管理员可以操作", Send(editor, "admin/Action.ashx?action=SysLog_Delete_All").Item3);
+        }
+
+        [Fact]
+        public void TemplateLibrary_ListsOnlyExistingEntries()
+        {
+            string lib = Path.Combine(_site.Home, "wwwroot/templates");
+            int entries = Directory.Exists(lib) ? Directory.GetDirectories(lib).Length + Directory.GetFiles(lib, "*.zip").Length : 0;
+            Assert.Equal(entries, Regex.Matches(Get("admin/Sys/TemplateLibrary.aspx"), "<tr>").Count);
         }
     }
 }

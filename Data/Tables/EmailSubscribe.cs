@@ -34,5 +34,20 @@ namespace Data
         /// 修改一条记录，返回影响行数
         /// </summary>
         public static int EmailSubscribe_Update(EmailSubscribeInfo model) => EntityTable<EmailSubscribeInfo>.Update(model);
+
+        /// <summary>
+        /// 按编号关闭订阅（IsClose 设为 true）；订阅表不分站点与语言，webGroupId、languageId 不限定
+        /// </summary>
+        public static int EmailSubscribe_Close(int id, int webGroupId, int languageId) => EntityTable<EmailSubscribeInfo>.SetBool("IsClose", true, EntityTable<EmailSubscribeInfo>.Ids(id.ToString()));
+
+        /// <summary>
+        /// 按编号开启订阅（IsClose 设为 false）
+        /// </summary>
+        public static int EmailSubscribe_NoClose(int id, int webGroupId, int languageId) => EntityTable<EmailSubscribeInfo>.SetBool("IsClose", false, EntityTable<EmailSubscribeInfo>.Ids(id.ToString()));
+
+        /// <summary>
+        /// 按编号删除订阅
+        /// </summary>
+        public static int EmailSubscribe_Delete(int id, int webGroupId, int languageId) => EntityTable<EmailSubscribeInfo>.Delete(EntityTable<EmailSubscribeInfo>.Ids(id.ToString()));
     }
 }

@@ -49,6 +49,7 @@ namespace Web.Admin
                             delArgs.Add(GetText(318974), pair.Value);
                             Thread delThread = new Thread(new ParameterizedThreadStart(WebSite.WebAction.DelDetailHtmlOne));
                             delThread.Start(delArgs);
+                            delThread.Join();
                         }
                         order++;
                         UpdateChannelPosition(ChannelId(target), channelId, order, CurrentLang());
@@ -100,6 +101,7 @@ namespace Web.Admin
                             delArgs.Add(GetText(318718), contents[id]);
                             Thread delThread = new Thread(new ParameterizedThreadStart(WebSite.WebAction.DelDetailHtmlOne));
                             delThread.Start(delArgs);
+                            delThread.Join();
                         }
                         order++;
                         UpdateContentOrder(id, order, CurrentLang());

@@ -4,7 +4,7 @@ using System.Web.SessionState;
 using Common;
 using Config;
 using Entity;
-using WebSite.Admin;
+using WebSite;
 
 namespace Web.Admin
 {
@@ -46,7 +46,7 @@ namespace Web.Admin
             int lang = Utils.StrToInt(Utils.GetQueryStringValue("lang"), 0);
             int id = Utils.StrToInt(Utils.GetQueryStringValue("id"), 0);
 
-            if (Data.EmailSubscribe.EmailSubscribe_NoClose(id, groupid, lang) > 0)
+            if (Data.EmailSubscribe.EmailSubscribe_Close(id, groupid, lang) > 0)
             {
                 AddLog("关闭了邮件推送定时器");
                 return "{\"result\":\"1\",\"msg\":\"" + id + "\"}";
@@ -60,7 +60,7 @@ namespace Web.Admin
             int lang = Utils.StrToInt(Utils.GetQueryStringValue("lang"), 0);
             int id = Utils.StrToInt(Utils.GetQueryStringValue("id"), 0);
 
-            if (Data.EmailSubscribe.EmailSubscribe_Close(id, groupid, lang) > 0)
+            if (Data.EmailSubscribe.EmailSubscribe_NoClose(id, groupid, lang) > 0)
             {
                 AddLog("发布了邮件推送定时器");
                 return "{\"result\":\"1\",\"msg\":\"" + id + "\"}";

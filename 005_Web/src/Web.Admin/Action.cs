@@ -125,6 +125,7 @@ namespace Web.Admin
                 {
                     RedirectMessage("权限不足!");
                 }
+                RedirectMessage(Data.AdminUser.AdminUser_Delete(num3) > 0 ? "删除成功!" : "删除失败!");
             }
             RedirectMessage("传入参数不完整!");
         }

@@ -181,9 +181,9 @@ namespace Web.Admin
 
         private void CheckWorkOnLine(HttpContext context)
         {
-            if (WebSite.WebAction.WorkOnLine.ContainsKey(string.Concat(StringResource.Get(285910), GetLanguageId(), StringResource.Get(285924), GetWebId())))
+            if (WebSite.WebAction.WorkOnLine.ContainsKey(string.Concat(StringResource.Get(285910), GetWebId(), StringResource.Get(285924), GetLanguageId())))
             {
-                WorkInfo WK = WebSite.WebAction.WorkOnLine[string.Concat(StringResource.Get(285930), GetLanguageId(), StringResource.Get(285944), GetWebId())];
+                WorkInfo WK = WebSite.WebAction.WorkOnLine[string.Concat(StringResource.Get(285930), GetWebId(), StringResource.Get(285944), GetLanguageId())];
                 if (WK != null)
                 {
                     WriteEnd(string.Concat(StringResource.Get(285950), WK.StartTime.ToString(), StringResource.Get(285964), WK.NowTitle, StringResource.Get(286000)));
@@ -195,9 +195,9 @@ namespace Web.Admin
 
         private void IsWorkOnLine(HttpContext context)
         {
-            if (WebSite.WebAction.WorkOnLine.ContainsKey(string.Concat(StringResource.Get(286016), GetLanguageId(), StringResource.Get(286030), GetWebId())))
+            if (WebSite.WebAction.WorkOnLine.ContainsKey(string.Concat(StringResource.Get(286016), GetWebId(), StringResource.Get(286030), GetLanguageId())))
             {
-                WorkInfo WK = WebSite.WebAction.WorkOnLine[string.Concat(StringResource.Get(286036), GetLanguageId(), StringResource.Get(286050), GetWebId())];
+                WorkInfo WK = WebSite.WebAction.WorkOnLine[string.Concat(StringResource.Get(286036), GetWebId(), StringResource.Get(286050), GetLanguageId())];
                 if (WK != null)
                 {
                     WriteEnd(string.Concat(StringResource.Get(286056), WK.StartTime.ToString(), StringResource.Get(286066), WK.NowTitle, StringResource.Get(286098)));

@@ -12,6 +12,8 @@
 <p>SMTP：<asp:TextBox ID="txbSmtp" runat="server" /></p>
 <p>端口：<asp:TextBox ID="txbPort" runat="server" /></p>
 <asp:LinkButton ID="lnbBtn" runat="server" OnClick="lnbBtn_Click" Text="保存" />
+<a href="#" onclick="var x=new XMLHttpRequest();x.open('POST','../Action.ashx?action=E_EmailConfig_Ver',false);x.setRequestHeader('Content-Type','application/x-www-form-urlencoded');x.send('Smtp='+val('txbSmtp')+'&amp;Port='+val('txbPort')+'&amp;UserName='+val('txbUserName')+'&amp;Password='+val('txbPassword')+'&amp;Emailname='+val('txbEmailname'));alert(x.responseText);return false;">发送测试邮件</a>
 </form>
+<script src="../js/act.js"></script>
 </body>
 </html>

@@ -54,9 +54,9 @@ namespace Web.Admin
             {
                 ShowError("目录已存在");
             }
-            if (!folder.EndsWith("\\"))
+            if (!folder.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                folder = folder + "\\";
+                folder = folder + Path.DirectorySeparatorChar;
             }
             Directory.CreateDirectory(folder);
 
@@ -108,7 +108,7 @@ namespace Web.Admin
         private void Update(HttpContext e)
         {
             CheckLogin();
-            string n = e.Request["file"];
+            string n = e.Request["file"] ?? "";
             string[] ns = n.Split(' ');
             int keepVersion = Tools.ToInt(e.Request["type"]);
 
@@ -161,12 +161,17 @@ namespace Web.Admin
 
             try
             {
-                string url = "http://update.example/Update.aspx?host=" + HttpUtility.UrlEncode(e.Request.Url.Host)
+                string url = UpdateUrl + "?host=" + HttpUtility.UrlEncode(e.Request.Url.Host)
                     + "&version=" + HttpUtility.UrlEncode(version);
                 if (!Tools.Download(url, zipPath))
                 {
+                    Tools.DelFile(HostingEnvironment.MapPath(folder));
                     ShowError("下载升级包失败");
                 }
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
             }
             catch (Exception ex)
             {
@@ -231,14 +236,14 @@ namespace Web.Admin
             foreach (string dir in Directory.GetDirectories(source))
             {
                 string name = new DirectoryInfo(dir).Name;
-                CopyFolder(source + name + "\\", target + name);
+                CopyFolder(Path.Combine(source, name), target + name);
             }
 
             foreach (string file in Directory.GetFiles(source))
             {
                 string name = new FileInfo(file).Name;
                 Directory.CreateDirectory(HostingEnvironment.MapPath(target));
-                File.Copy(source + name, HostingEnvironment.MapPath(target + name), true);
+                File.Copy(file, HostingEnvironment.MapPath(target + name), true);
             }
         }
     }

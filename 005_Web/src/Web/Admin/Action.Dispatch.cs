@@ -43,7 +43,7 @@ namespace Web.Admin
                     DeleteAdmin(context);
                     break;
                 default:
-                    if (RouteUsers(action, context) || RouteOrders(action, context) || RoutePackage(action, context) || RouteContent(action, context))
+                    if (RouteUsers(action, context) || RouteOrders(action, context) || RoutePackage(action, context) || RouteContent(action, context) || RouteSys(action, context))
                         break;
                     RedirectMessage("未知的操作!");
                     break;

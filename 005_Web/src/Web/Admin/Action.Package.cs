@@ -152,6 +152,7 @@ namespace Web.Admin
                 string name = DateTime.Now.ToString("yyyyMMddHHmmssfff") + i + "." + ext;
                 Directory.CreateDirectory(Utils.GetMapPath(dir));
                 posted.SaveAs(Utils.GetMapPath(dir + name));
+                AddWatermark(Utils.GetMapPath(dir + name));
                 FilesInfo file = new FilesInfo();
                 file.FileName = name;
                 file.OldName = Path.GetFileName(posted.FileName);
@@ -228,15 +229,15 @@ namespace Web.Admin
             int count = Data.Form_Content.Form_Content_SearchCount("Form_Id=" + form.ID);
             foreach (Form_ContentInfo item in Data.Form_Content.Form_Content_Search_IList(count, Math.Max(count, 1), 1, "Form_Id=" + form.ID, "ID", "asc"))
             {
-                Dictionary<string, string> values = new Dictionary<string, string>();
+                Dictionary<int, string> values = new Dictionary<int, string>();
                 foreach (Form_ValueInfo v in Data.Form_Value.Form_Value_Search_IList(1000, 1000, 1, "Content_ID=" + item.ID, "Field_ID", "asc"))
                 {
-                    values[v.Field_Name ?? ""] = v.Field_Value;
+                    values[v.Field_ID] = v.Field_Value;
                 }
                 csv.Append(item.ID + "," + Csv(item.UserName) + "," + Csv(item.Ip) + "," + (item.IsAudit ? "是" : "否") + "," + Csv(item.Reply));
                 foreach (Form_FieldInfo field in fields)
                 {
-                    csv.Append("," + Csv(values.ContainsKey(field.FieldName) ? values[field.FieldName] : ""));
+                    csv.Append("," + Csv(values.ContainsKey(field.ID) ? values[field.ID] : ""));
                 }
                 csv.Append("\r\n");
             }

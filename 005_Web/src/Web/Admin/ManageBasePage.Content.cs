@@ -93,6 +93,38 @@ namespace Web.Admin
         }
 
         /// <summary>
+        /// 模型字段数
+        /// </summary>
+        protected int GetFieldCount(string where)
+        {
+            return Data.Module_Field.Module_Field_SearchCount(where);
+        }
+
+        /// <summary>
+        /// 删除内容的扩展字段值
+        /// </summary>
+        protected int DeleteContentValue(int contentId)
+        {
+            return Data.Module_Value.Module_Value_Delete(contentId);
+        }
+
+        /// <summary>
+        /// 删除内容的会员价格
+        /// </summary>
+        protected int DeleteContentPrice(int contentId)
+        {
+            return Data.Module_Price.Module_Price_Delete(contentId);
+        }
+
+        /// <summary>
+        /// 内容中有图片
+        /// </summary>
+        protected bool HasImage(string html)
+        {
+            return !string.IsNullOrEmpty(html) && html.IndexOf("<img", StringComparison.OrdinalIgnoreCase) > -1;
+        }
+
+        /// <summary>
         /// 模型 ContentXml 中名为 fieldname 的字段，没有时返回 null
         /// </summary>
         protected Module_FieldInfo XmlModule_Field(ModuleInfo m_model, string fieldname)

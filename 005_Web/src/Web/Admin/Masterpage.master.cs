@@ -21,7 +21,7 @@ namespace Web.Admin
 
             var web = (Entity.VisitWebInfo)WebSiteDictionary.GetVisitWeb();
 
-            litMangePath.Text = web.WebManage;
+            litMangePath.Text = web == null ? "" : web.WebManage;
 
             if (WebGroupConfig.GetWebGroupDic.ContainsKey(ManageBasePage.Get_WebGroupId()))
             {

@@ -33,7 +33,7 @@ namespace Web.Admin
 			sb.Append("<div class=\"l-menu-body\">");
 			sb.Append("<ul class=\"l-list\">");
 			sb.Append("<li class=\"l-list-header\">我的账户</li>");
-			sb.Append("<li class=\"l-list-content\"><a href=\"Password.aspx\" target=\"main\">修改密码</a></li></ul>");
+			sb.Append("<li class=\"l-list-content\"><a href=\"Sys/Password.aspx\" target=\"main\">修改密码</a></li></ul>");
 
 			IList<WebGroupInfo> WebGroupInfoList;
 
@@ -50,7 +50,7 @@ namespace Web.Admin
 			if (ShowSystemMenu())
 			{
 				sb.Append("<ul class=\"l-list\"><li class=\"l-list-header\">系统管理</li>");
-				sb.Append("<li class=\"l-list-content\"><a href=\"WebGroup.aspx\" target=\"main\">网站</a> | <a href=\"AdminGroup.aspx\" target=\"main\">管理组</a> | <a href=\"Admin.aspx\" target=\"main\">管理员</a></li></ul>");
+				sb.Append("<li class=\"l-list-content\"><a href=\"Sys/WebGroupList.aspx\" target=\"main\">网站</a> | <a href=\"Sys/AdminGroupList.aspx\" target=\"main\">管理组</a> | <a href=\"Sys/AdminUserList.aspx\" target=\"main\">管理员</a></li></ul>");
 			}
 
 			if (WebGroupInfoList.Count > 0)

@@ -21,7 +21,8 @@ namespace Web.Admin
                 str=HttpContext.Current.Request.Cookies[i].Name;
                 if(str == EaDYNEmkD11wnvbJtVE() + dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(45358)
                     || str == EaDYNEmkD11wnvbJtVE() + dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(45390)
-                    || str == EaDYNEmkD11wnvbJtVE() + dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(45416)){
+                    || str == EaDYNEmkD11wnvbJtVE() + dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(45416)
+                    || str.StartsWith(EaDYNEmkD11wnvbJtVE())){
                     cooki=new HttpCookie(str);
                     cooki.Expires=DateTime.Now.AddDays(-1);
                     HttpContext.Current.Response.Cookies.Add(cooki);

@@ -23,20 +23,20 @@ namespace Web.Admin.Content
         {
             if (channelmodel_v != null)
             {
-                int fieldcount = GetFieldCount("Module_Id=" + channelmodel_v.Module_Id);
-                IList<Entity.Module_ValueInfo> valuelist = Data.Module_Value.Module_Value_Search_IList(fieldcount, fieldcount, 1, "ContentId=" + content_id, "*", "order by id ASC");
+                int fieldcount = GetFieldCount("Module_ID=" + channelmodel_v.Module_ID);
+                IList<Entity.Module_ValueInfo> valuelist = Data.Module_Value.Module_Value_Search_IList(fieldcount, fieldcount, 1, "Content_ID=" + content_id, "ID", "ASC");
                 Dictionary<int, string> exfield = new Dictionary<int, string>();
                 foreach (Entity.Module_ValueInfo valmodel in valuelist)
                 {
-                    if (!exfield.ContainsKey(valmodel.ExField))
+                    if (!exfield.ContainsKey(valmodel.Field_ID))
                     {
-                        exfield.Add(valmodel.ExField, valmodel.FieldValue);
+                        exfield.Add(valmodel.Field_ID, valmodel.Field_Value);
                     }
                 }
                 IList<Entity.Module_ValueFieldNameInfo> ValueFieldNameList = new List<Entity.Module_ValueFieldNameInfo>();//需要保存的数据
                 DeleteContentValue(content_id);
 
-                IList<Entity.Module_FieldInfo> Fieldlist = WebSite.WebSiteDictionary.GetModuleFieldsList(channelmodel_v.Module_Id);
+                IList<Entity.Module_FieldInfo> Fieldlist = WebSite.WebSiteDictionary.GetModuleFieldsList(channelmodel_v.Module_ID);
                 foreach (Entity.Module_FieldInfo fieldmodel in Fieldlist)
                 {
                     if (fieldmodel.ID > 1000000)
@@ -44,38 +44,34 @@ namespace Web.Admin.Content
                         continue;
                     }
                     Entity.Module_ValueInfo valuemodel = new Entity.Module_ValueInfo();
-                    valuemodel.ChannelId = channelmodel_v.ID;
-                    valuemodel.ContentId = content_id;
-                    valuemodel.ExField = fieldmodel.ID;
+                    valuemodel.Channel_ID = channelmodel_v.ID;
+                    valuemodel.Content_ID = content_id;
+                    valuemodel.Field_ID = fieldmodel.ID;
 
                     if (fieldmodel.FieldType == "Unit")
                     {
-                        valuemodel.FieldValue = CMSRequest.GetString("Module_Field_" + fieldmodel.FieldName).Replace(",", "");
+                        valuemodel.Field_Value = CMSRequest.GetString("Module_Field_" + fieldmodel.FieldName).Replace(",", "");
                     }
                     else
                     {
-                        valuemodel.FieldValue = CMSRequest.GetString("Module_Field_" + fieldmodel.FieldName);
+                        valuemodel.Field_Value = CMSRequest.GetString("Module_Field_" + fieldmodel.FieldName);
                     }
 
-                    if (fieldmodel.FieldType == "File" || fieldmodel.FieldType == "Picture" || fieldmodel.FieldType == "MultipleAssets")
+                    if (fieldmodel.FieldType == "File" || fieldmodel.FieldType == "Image" || fieldmodel.FieldType == "Flash" || fieldmodel.FieldType == "Media")
                     {
                         //file check
                         if (exfield.ContainsKey(fieldmodel.ID))
                         {
-                            CheckFilesAddOrDel(GetFilePathList(exfield[fieldmodel.ID]), GetFilePathList(valuemodel.FieldValue), ref files_add_list, ref files_del_list);
+                            CheckFilesAddOrDel(GetFilePathList(exfield[fieldmodel.ID]), GetFilePathList(valuemodel.Field_Value), ref files_add_list, ref files_del_list);
                         }
                         else
                         {
-                            CheckFilesAddOrDel("", GetFilePathList(valuemodel.FieldValue), ref files_add_list, ref files_del_list);
+                            CheckFilesAddOrDel("", GetFilePathList(valuemodel.Field_Value), ref files_add_list, ref files_del_list);
                         }
                     }
-                    if (fieldmodel.FieldType == "Option")
+                    if (fieldmodel.FieldType == "Image")//图片
                     {
-                        valuemodel.FieldValue = Filter_Attachment(valuemodel.FieldValue);
-                    }
-                    if (fieldmodel.FieldType == "Assets")//资源库
-                    {
-                        if (!string.IsNullOrEmpty(valuemodel.FieldValue))
+                        if (!string.IsNullOrEmpty(valuemodel.Field_Value))
                         {
                             ispic = true;
                         }
@@ -84,21 +80,21 @@ namespace Web.Admin.Content
                     {
                         if (CMSRequest.GetString("Module_Field_" + fieldmodel.FieldName + "_RemotImg") == "1")
                         {
-                            valuemodel.FieldValue = RemotImg(valuemodel.FieldValue);
+                            valuemodel.Field_Value = RemotImg(valuemodel.Field_Value);
                         }
                         if (exfield.ContainsKey(fieldmodel.ID))
                         {
-                            CheckContentFilesAddOrDel(exfield[fieldmodel.ID], valuemodel.FieldValue, ref files_add_list, ref files_del_list);
+                            CheckContentFilesAddOrDel(exfield[fieldmodel.ID], valuemodel.Field_Value, ref files_add_list, ref files_del_list);
                         }
-                        if (HasImage(valuemodel.FieldValue))
+                        if (HasImage(valuemodel.Field_Value))
                         {
                             ispic = true;
                         }
-                        valuemodel.FieldValue = FilterDownFiles(valuemodel.FieldValue);
+                        valuemodel.Field_Value = FilterDownFiles(valuemodel.Field_Value);
                     }
-                    valuemodel.Save();
+                    Data.Module_Value.Module_Value_Add(valuemodel);
 
-                    ValueFieldNameList.Add(new Entity.Module_ValueFieldNameInfo { Id = valuemodel.Id, FieldName = fieldmodel.FieldName, FieldValue = valuemodel.FieldValue, FieldExplain = fieldmodel.FieldExplain, FieldType = fieldmodel.FieldType });
+                    ValueFieldNameList.Add(new Entity.Module_ValueFieldNameInfo { Content_ID = content_id, Module_ID = channelmodel_v.Module_ID, Language_Id = channelmodel_v.Language_Id, FieldName = fieldmodel.FieldName, FieldValue = valuemodel.Field_Value });
                 }
                 modulecontent.Valuelist = ValueFieldNameList;
             }
@@ -111,13 +107,13 @@ namespace Web.Admin.Content
         {
             Entity.ModuleInfo modulemodel = ((Entity.ModuleInfo)Data.Module.Module_GetModel(module_id));
             //如果启用价格时
-            if (modulemodel.IsPrice != "0")
+            if (modulemodel.ModuleType == "product")
             {
                 if (isedit)
                 {
-                    DeleteContentPrice(modulecontent.Id);
+                    DeleteContentPrice(modulecontent.ID);
                 }
-                IList<Entity.UserTypeInfo> usertypelist = Data.UserType.UserType_Search_IList(100, 100, 1, "WebGroup_Id=" + ManageBasePage.Get_WebGroupId(), "*", "ORDER BY TYPE_ID DESC");
+                IList<Entity.UserTypeInfo> usertypelist = Data.UserType.UserType_Search_IList(100, 100, 1, "WebGroup_Id=" + ManageBasePage.Get_WebGroupId(), "ID", "DESC");
                 Entity.UserTypeInfo usertypemodelall = new Entity.UserTypeInfo();
                 usertypemodelall.ID = 0;
                 usertypelist.Add(usertypemodelall);
@@ -125,12 +121,12 @@ namespace Web.Admin.Content
                 {
                     Entity.Module_PriceInfo pricemodel = new Entity.Module_PriceInfo();
                     pricemodel.Channel_ID = modulecontent.Channel_ID;
-                    pricemodel.Id = modulecontent.Id;
+                    pricemodel.Content_ID = modulecontent.ID;
                     pricemodel.Price = CMSRequest.GetFloat("Module_Price_" + usertypemodel.ID, 0f);
-                    pricemodel.UserType_Id = usertypemodel.ID;
+                    pricemodel.UserType_ID = usertypemodel.ID;
                     if (pricemodel.Price > 0)
                     {
-                        pricemodel.Save();
+                        Data.Module_Price.Module_Price_Add(pricemodel);
                     }
                 }
             }

@@ -528,7 +528,7 @@ namespace Web.Admin.Package
             int count = Data.Form_Field.Form_Field_SearchCount("Form_ID=" + formmodel_v.ID);
 
             //原内容
-            IList<Entity.Form_ValueInfo> values = Data.Form_Value.Form_Value_Search_IList(count, count, 1, "Form_Value.Content_ID=" + content_id, "Form_Value.ID", "DESC");
+            IList<Entity.Form_ValueInfo> values = Data.Form_Value.Form_Value_Search_IList(count, count, 1, "Content_ID=" + content_id, "Field_ID", "DESC");
 
             //内容数组
             Dictionary<int, string> valuelist = new Dictionary<int, string>();
@@ -556,6 +556,7 @@ namespace Web.Admin.Package
                 valueinfo.Form_ID = formmodel_v.ID;
                 valueinfo.Content_ID = content_id;
                 valueinfo.Field_ID = item.ID;
+                valueinfo.Field_Name = item.FieldName;
 
                 //附件
                 if (item.FieldType == "file" || item.FieldType == "image" || item.FieldType == "images")

@@ -49,14 +49,14 @@ namespace Web.Admin.Package
                 string[] showfield = Utils.SplitString(model.ShowField, ",");
                 if (showfield.Length < 1)
                 {
-                    DataTable table = Data.Form_Field.Form_Field_Search(1, 1, 1, "Form_Id=" + id, "DisplaySort", "1,desc");
+                    DataTable table = Data.Form_Field.Form_Field_Search(1, 1, 1, "Form_Id=" + id, "Order_ID", "desc");
                     if (table.Rows.Count > 0)
                     {
                         showfield = Utils.SplitString(table.Rows[0]["FieldName"].ToString(), ",");
-                        fieldlist.Add(table.Rows[0]["FieldName"].ToString(), table.Rows[0]["ShowName"].ToString());
+                        fieldlist.Add(table.Rows[0]["FieldName"].ToString().ToLower(), table.Rows[0]["DesTitle"].ToString());
                         if (table.Rows[0]["FieldType"].ToString() == "file" || table.Rows[0]["FieldType"].ToString() == "image" || table.Rows[0]["FieldType"].ToString() == "multifile")
                         {
-                            filesfield.Add(table.Rows[0]["FieldName"].ToString(), table.Rows[0]["FieldType"].ToString());
+                            filesfield[table.Rows[0]["FieldName"].ToString().ToLower()] = table.Rows[0]["FieldType"].ToString();
                         }
                     }
                 }
@@ -80,17 +80,17 @@ namespace Web.Admin.Package
                 if (showfield.Length > 0)
                 {
                     int FieldCount = Data.Form_Field.Form_Field_SearchCount("Form_Id=" + id);
-                    DataTable fieldtable = Data.Form_Field.Form_Field_Search(FieldCount, FieldCount, 1, "Form_Id=" + id, "DisplaySort", "1,desc");
+                    DataTable fieldtable = Data.Form_Field.Form_Field_Search(FieldCount, FieldCount, 1, "Form_Id=" + id, "Order_ID", "desc");
                     foreach (DataRow row in fieldtable.Rows)
                     {
                         if (!fieldlist.ContainsKey(row["FieldName"].ToString().ToLower()))
                         {
                             continue;
                         }
-                        fieldlist[row["FieldName"].ToString().ToLower()] = row["ShowName"].ToString();
+                        fieldlist[row["FieldName"].ToString().ToLower()] = row["DesTitle"].ToString();
                         if (row["FieldType"].ToString() == "file" || row["FieldType"].ToString() == "image" || row["FieldType"].ToString() == "multifile")
                         {
-                            filesfield.Add(row["FieldName"].ToString().ToLower(), row["FieldType"].ToString());
+                            filesfield[row["FieldName"].ToString().ToLower()] = row["FieldType"].ToString();
                         }
                     }
                 }
@@ -124,7 +124,7 @@ namespace Web.Admin.Package
 
                 if (Utils.StrIsNullOrEmpty(GetOrderBy))
                 {
-                    GetOrderBy = "Form_ContentID";
+                    GetOrderBy = "ID";
                     GetOrderSort = "DESC";
                 }
                 string where = "WebGroup_Id=" + Get_WebGroupId() + " and Language_Id=" + Get_LanguageId() + " and Form_Id=" + id;
@@ -203,6 +203,7 @@ namespace Web.Admin.Package
                     }
                 }
 
+                info.Valuelist = Data.Form_Value.Form_ValueFieldName_Search_Reader(1000, 1000, 1, "Content_ID=" + info.ID, "Field_ID", "asc");
                 foreach (Form_ValueFieldNameInfo content in info.Valuelist)
                 {
                     if (form.ContainsKey(content.FieldName.ToLower()))

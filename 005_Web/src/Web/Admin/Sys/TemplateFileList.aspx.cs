@@ -35,7 +35,7 @@ namespace Web.Admin.Sys
 
             if (!Utils.StrIsNullOrEmpty(folderpath))
             {
-                folderpath = Utils.ReplaceString(folderpath, "templates/" + model.TemplatePath, "");
+                folderpath = Utils.ReplaceString(folderpath, "templet/" + model.TemplatePath, "");
                 folderpath = Utils.CutString(folderpath, folderpath.IndexOf('/'));
                 if (folderpath.LastIndexOf('/') > 0)
                 {
@@ -44,9 +44,9 @@ namespace Web.Admin.Sys
             }
             if (!Utils.StrIsNullOrEmpty(folderpath))
             {
-                parentpath = "/templates/" + model.TemplatePath + parentpath + "/";
+                parentpath = "/templet/" + model.TemplatePath + parentpath + "/";
             }
-            folderpath = "/templates/" + model.TemplatePath + folderpath + "/";
+            folderpath = "/templet/" + model.TemplatePath + folderpath + "/";
 
 
             string[] folderList;

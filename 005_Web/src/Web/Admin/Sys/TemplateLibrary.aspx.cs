@@ -54,7 +54,7 @@ namespace Web.Admin.Sys
             TemplateLibraryInfo tril = null;
 
             //获取所有模板的目录名称
-            string[] tempagllib = Utils.GetAllFolder(Utils.GetMapPath(TemplateLibraryPath)).ToString().ToLower().Split('|');
+            string[] tempagllib = Utils.GetAllFolder(Utils.GetMapPath(TemplateLibraryPath)).ToString().ToLower().Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
 
             XmlDocumentExtender xDoc = new XmlDocumentExtender();
             xDoc.XmlResolver = null;
@@ -116,7 +116,7 @@ namespace Web.Admin.Sys
                 ls.Add(tril);
             }
 
-            string[] templatefiles = Utils.GetAllFile(Utils.GetMapPath(TemplateLibraryPath)).ToString().ToLower().Split('|');
+            string[] templatefiles = Utils.GetAllFile(Utils.GetMapPath(TemplateLibraryPath)).ToString().ToLower().Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
 
             for (int j = 0; j < templatefiles.Length; j++)
             {

@@ -45,12 +45,10 @@ namespace Web.Admin.Sys
         {
             switch (type)
             {
-                case "me":
-                    return "独立网站";
-                case "domain":
-                    return "子域名网站";
-                case "dir":
-                    return "文件夹网站";
+                case ConstValue.WebGroupPageType.Static:
+                    return ConstValue.WebGroupPageTypeText.StaticHTML;
+                case ConstValue.WebGroupPageType.Dynamic:
+                    return ConstValue.WebGroupPageTypeText.Dynamic;
                 default:
                     return "";
             }

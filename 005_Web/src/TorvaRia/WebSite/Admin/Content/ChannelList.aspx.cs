@@ -281,7 +281,7 @@ namespace Web.Admin.Content
 
                 sb.Append("<td align=\"center\">" + ichanel[i].ID + "</td>");
 
-                sb.Append(string.Concat(new string[] { "<td>", line, hovertext, img, HttpUtility.HtmlEncode(ichanel[i].ChannelName), "</td>" }));
+                sb.Append(string.Concat(new string[] { "<td>", line, hovertext, img, ichanel[i].IsSinglePage ? HttpUtility.HtmlEncode(ichanel[i].ChannelName) : "<a href=\"ModuleContentList.aspx?channelid=" + ichanel[i].ID + "\">" + HttpUtility.HtmlEncode(ichanel[i].ChannelName) + "</a>", "</td>" }));
 
                 sb.Append("<td align=\"center\"><input type=\"text\" size=\"3\" name=\"OrderID\" value=\"" + ichanel[i].Order_ID + "\" /></td>");
 
@@ -317,7 +317,7 @@ namespace Web.Admin.Content
                     "<a href=\"ChannelAdd.aspx?id=" + ichanel[i].ID + "\">编辑</a> " +
                     "<a href=\"ChannelMove.aspx?isMove=exists&ID=" + ichanel[i].ID + "\">移动</a> " +
                     "<a href=\"ChannelCopy.aspx?isCopy=exists&ID=" + ichanel[i].ID + "\">复制</a> " +
-                    "<a href=\"ChannelDel.aspx?ID=" + ichanel[i].ID + "\">删除</a>");
+                    "<a href=\"../Action.ashx?action=DeleteChannel&amp;id=" + ichanel[i].ID + "\">删除</a>");
 
                 sb.Append("</td></tr>");
 

@@ -38,15 +38,15 @@ namespace Web.Admin.Sys
 
 				while (!Utils.StrIsNullOrEmpty(folderpath))
 				{
-					folderpath = Utils.ReplaceString(folderpath, "templates/" + modelM.TemplatePath, "");
+					folderpath = Utils.ReplaceString(folderpath, "templet/" + modelM.TemplatePath, "");
 					folderpath = Utils.CutString(folderpath, Math.Max(0, folderpath.IndexOf('/')));
 					break;
 					
 				}
 
-				folderpath = "/templates/" + modelM.TemplatePath + folderpath;
+				folderpath = "/templet/" + modelM.TemplatePath + folderpath;
 
-				if (!IsInFolder(Utils.GetMapPath(folderpath), Utils.GetMapPath("/templates/" + modelM.TemplatePath)))
+				if (!IsInFolder(Utils.GetMapPath(folderpath), Utils.GetMapPath("/templet/" + modelM.TemplatePath)))
 				{
 					PrintError("路径错误！", false);
 					return;
@@ -75,16 +75,16 @@ namespace Web.Admin.Sys
 
 			while (!Utils.StrIsNullOrEmpty(folderpath))
 			{
-				folderpath = Utils.ReplaceString(folderpath, "templates/" + modelM.TemplatePath, "");
+				folderpath = Utils.ReplaceString(folderpath, "templet/" + modelM.TemplatePath, "");
 				folderpath = Utils.CutString(folderpath, Math.Max(0, folderpath.IndexOf('/')));
 				break;
 
 			}
 
-			folderpath = "/templates/" + modelM.TemplatePath + folderpath;
+			folderpath = "/templet/" + modelM.TemplatePath + folderpath;
 			folderpath = Utils.GetMapPath(folderpath);
 
-			if (!IsInFolder(folderpath, Utils.GetMapPath("/templates/" + modelM.TemplatePath)))
+			if (!IsInFolder(folderpath, Utils.GetMapPath("/templet/" + modelM.TemplatePath)))
 			{
 				PrintError("路径错误！", false);
 				return;

@@ -348,7 +348,7 @@ namespace Web.Admin.Sys
                 {
                     apowser.Append("<li class=\"check_all_not_edit\" alt=\"" + _powstr + "\"></li><h1 class=\"check_all_not_edit\" alt=\"" + _powstr + "\">全部</h1>");
                 }
-                if (_alt == "9308")
+                if (_alt == "4070")
                 {
                     apowser.Append("<li check=\"check\" alt=\"" + _powstr + "\"></li><h1 check=\"check\" alt=\"" + _powstr + "\">全选</h1>");
                     apowser.Append("<div class=\"clearfix\"></div>");
@@ -357,11 +357,11 @@ namespace Web.Admin.Sys
                 {
                     apowser.Append("<div class=\"clearfix\"></div>");
                 }
-                if (_alt == "全部")
+                if (!canedit && !can_add)
                 {
                     apowser.Append("<div class=\"clearfix\"></div>");
                 }
-                if (_alt == "可添加")
+                if (!canedit && can_add)
                 {
                     apowser.Append("<div class=\"clearfix\"></div>");
                 }

@@ -84,13 +84,13 @@ namespace Web.Admin.Content
 
                 ListItemCollection mlist = rdbPageType.Items;
                 mlist.Add(new ListItem("关闭", ""));
-                if (webGroup.PageType == "static")
+                if (webGroup.PageType == "html" || webGroup.PageType == "both")
                 {
-                    mlist.Add(new ListItem("静态", "static", true));
+                    mlist.Add(new ListItem("静态", "html", true));
                 }
                 else
                 {
-                    mlist.Add(new ListItem("静态", "static", false));
+                    mlist.Add(new ListItem("静态", "html", false));
                 }
 
                 ListItemCollection mlWebGroup = ddlRewriteList.Items;
@@ -123,7 +123,7 @@ namespace Web.Admin.Content
         /// </summary>
         protected void lnbBtn_Click(object sender, EventArgs e)
         {
-            if (rdbPageType.SelectedValue == "static")
+            if (rdbPageType.SelectedValue == "html")
             {
                 if (ddlRewriteList.SelectedValue == "")
                 {
@@ -131,7 +131,7 @@ namespace Web.Admin.Content
                 }
                 if (ddlRewriteDetail.SelectedValue == "")
                 {
-                    PrintErrorGoBack("列表模板不能为空！请先在“全局设置中”初始化栏目模板！", false);
+                    PrintErrorGoBack("详细页模板不能为空！请先在“全局设置中”初始化栏目模板！", false);
                 }
             }
 
@@ -151,7 +151,7 @@ namespace Web.Admin.Content
                 && chbEditShowChildren.Checked == false
                 )
             {
-                PrintOk("批量修改", "后台管理 >> 修改管理 >> 批量修改", false);
+                PrintOk("批量修改", "ChannelBatch.aspx", false);
                 return;
             }
 
@@ -181,7 +181,7 @@ namespace Web.Admin.Content
                         model = WebSiteDictionary.GetChannelPath_Home(Get_LanguageId());
                         if (model == null)
                         {
-                            IList<ChannelInfo> mlist = Channel.Channel_Search_IList(1, 1, 1, "WebGroupId=" + Get_WebGroupId() + " and LanguageId=" + Get_LanguageId(), "ID", "asc");
+                            IList<ChannelInfo> mlist = Channel.Channel_Search_IList(1, 1, 1, "WebGroup_Id=" + Get_WebGroupId() + " and Language_Id=" + Get_LanguageId(), "ID", "asc");
                             if (mlist.Count < 1)
                             {
                                 continue;
@@ -198,9 +198,9 @@ namespace Web.Admin.Content
                 //原来是否为静态页面
                 bool isStatic = false;
 
-                CheckFilesAddOrDel(GetFilePathList(model.Pic), GetFilePathList(hidPic.Value), ref filesArrayList, ref filesDelArrayList);
                 if (chbEditPic.Checked)
                 {
+                    CheckFilesAddOrDel(GetFilePathList(model.Pic), GetFilePathList(hidPic.Value), ref filesArrayList, ref filesDelArrayList);
                     model.Pic = hidPic.Value;
                 }
 
@@ -210,7 +210,7 @@ namespace Web.Admin.Content
 
                 if (chbEditPageType.Checked)
                 {
-                    if (model.PageType == "static")
+                    if (model.PageType == "html")
                     {
                         isStatic = true;
                     }
@@ -250,8 +250,8 @@ namespace Web.Admin.Content
                 if (Channel.Channel_Update(model) > 0)
                 {
                     WebSiteDictionary.Update_ChannelPath(model);
-                    Files_Add(filesArrayList, "Channel", "channel_" + model.ID + "_pic");
-                    Files_Add(filesDelArrayList, "Channel", "channel_" + model.ID + "_pic");
+                    Files_Add(filesArrayList, "add", "channel[" + model.ID + "]");
+                    Files_Add(filesDelArrayList, "del", "channel[" + model.ID + "]");
 
                     bodyhtml = bodyhtml + "<li>栏目ID：" + model.ID + "，栏目名称：" + model.ChannelName.Replace("<", "&lt;") + "，";
                     if (model.IsSinglePage && model.P_ID > -1)
@@ -266,7 +266,7 @@ namespace Web.Admin.Content
                             modelModule.Template = model.PageDetailTemplate;
                             Module_Content.Module_Content_Update(modelModule);
 
-                            if (model.PageType == "static")
+                            if (model.PageType == "html")
                             {
                                 CreatDetailHtml(modelModule.ID, modelModule);
                             }
@@ -313,7 +313,7 @@ namespace Web.Admin.Content
                 CreatChannelHtml(urlPath, 0, DateTime.MinValue, DateTime.MaxValue, language, visitWebInfo);
             }
 
-            PrintOk("批量修改", "后台管理 >> 修改管理 >> 批量修改", false);
+            PrintOk("批量修改", "ChannelBatch.aspx", false);
         }
     }
 }

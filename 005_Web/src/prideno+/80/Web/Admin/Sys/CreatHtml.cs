@@ -206,7 +206,8 @@ namespace Web.Admin.Sys
                 if (CheckPowerLanguageList("ChannelPower"))
                 {
                     string strPowerChannel = Convert.ToString(HttpContext.Current.Session["ChannelPowerList"]);
-                    foreach (ListItem li in lsbChannel.Items)
+                    foreach (ListBox box in new ListBox[] { lsbChannel, lsbChannel_1 })
+                    foreach (ListItem li in box.Items)
                     {
                         if (strPowerChannel.IndexOf("," + li.Value + ",") < 0)
                         {
