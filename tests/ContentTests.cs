@@ -77,6 +77,9 @@ namespace Tests
             Assert.Contains("source", list);
             Assert.True(list.Contains("来源"), list);
             Assert.Contains("字段名称不能为空", Post("admin/Content/ModuleFieldAdd.aspx?mid=" + mid, "txbFieldName=&txbDesTitle=x&ddlFieldType=String"));
+            string fid = Regex.Match(list, "DeleteModuleField&amp;id=(\\d+)").Groups[1].Value;
+            Assert.Equal("ok", Send("admin/Action.ashx?action=DeleteModuleField&id=" + fid).Item2);
+            Assert.DoesNotContain("来源", Send("admin/Content/ModuleFieldList.aspx?mid=" + mid).Item2);
         }
 
         [Fact]
@@ -110,10 +113,15 @@ namespace Tests
             Assert.Matches("value=\"" + b + "\"[^>]*depth=\"2\"", tree());
             string single = Post("admin/Content/ChannelAddSingle.aspx", "txbChannel_Name=" + E("关于我们") + "&txbIndex=about&ddlP_id=" + a + "&ddlModule_id=" + mid + "&chbIsShow=on&rdbPageType=aspx&txbAspxHomeFileName=about&txbPageHomeTemplate=about.html");
             Assert.True(single.Contains("添加成功"), single);
+            int sid = int.Parse(Regex.Match(single, "栏目 (\\d+) 添加成功").Groups[1].Value);
+            Assert.Equal(200, Send("admin/Content/ChannelAddSingle.aspx?id=" + sid).Item1);
+            Assert.Contains("修改成功", Post("admin/Content/ChannelAddSingle.aspx?id=" + sid, "txbChannel_Name=" + E("关于我们") + "&txbIndex=about&ddlP_id=" + a + "&chbIsShow=on&chbShowAbout=on&rdbPageType=aspx&txbAspxHomeFileName=about&txbPageHomeTemplate=about.html"));
+            Assert.Matches("id=\"chbShowAbout\"[^>]*checked", Send("admin/Content/ChannelAddSingle.aspx?id=" + sid).Item2);
             var view = Send("admin/Content/ChannelView.aspx?Type=" + a);
             Assert.True(view.Item1 == 302, view.Item2);
             string home = Post("admin/Content/ChannelIndexAdd.aspx", "txbChannel_Name=" + E("首页") + "&txbPageTitle=&txbKeywords=&txbDescription=&rdbPageType=&txbPageHomeTemplate=index.html");
             Assert.True(home.Contains("成功保存栏目"), home);
+            Assert.Contains("栏目名称不能为空", Post("admin/Content/ChannelIndexAdd.aspx", "txbChannel_Name=&txbPageHomeTemplate=index.html"));
             Assert.Contains("栏目名称不能为空", Post("admin/Content/ChannelAddSingle.aspx", "txbChannel_Name=&txbIndex=ab2&ddlP_id=" + a + "&ddlModule_id=" + mid + "&rdbPageType=aspx&txbAspxHomeFileName=ab2"));
             Assert.Contains("修改成功", Post("admin/Content/ChannelAdd.aspx?id=" + a, "txbChannel_Name=" + E("甲栏目") + "&txbIndex=ca&ddlP_id=" + c + form));
             Assert.Matches("value=\"" + b + "\"[^>]*depth=\"3\"", tree());
@@ -185,6 +193,9 @@ namespace Tests
             string list = Send("admin/Content/LabelDiyList.aspx?type=listdiy").Item2;
             Assert.Contains("新闻列表", list);
             Assert.Contains("标签名称已存在", Post("admin/Content/LabelDiyAdd.aspx?type=listdiy", "txbLblName=" + E("新闻列表") + "&txbLblXml=x"));
+            string id = Regex.Match(list, "DeleteLabel&amp;id=(\\d+)").Groups[1].Value;
+            Assert.Equal("ok", Send("admin/Action.ashx?action=DeleteLabel&id=" + id).Item2);
+            Assert.DoesNotContain("新闻列表", Send("admin/Content/LabelDiyList.aspx?type=listdiy").Item2);
         }
 
         /// <summary>

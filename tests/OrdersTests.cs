@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using Config;
 using Data;
 using Xunit;
@@ -13,28 +14,6 @@ namespace Tests
     public class OrdersTests : AdminPages, IClassFixture<InstalledSite>
     {
         public OrdersTests(InstalledSite site) : base(site) { }
-
-        /// <summary>
-        /// 在站点副本的数据库上执行（测试进程临时改连接串）
-        /// </summary>
-        private T OnSiteDb<T>(Func<T> f)
-        {
-            BaseConfigInfo info = BaseConfig.GetConfig();
-            string conn = info.Dbconnectstring;
-            info.Dbconnectstring = "Data Source=" + Directory.GetFiles(Path.Combine(_site.Home, "wwwroot", "data"), "shell*.mdb")[0];
-            BaseConfig.SaveConfig(info);
-            DbHelper.ResetDbProvider();
-            try
-            {
-                return f();
-            }
-            finally
-            {
-                info.Dbconnectstring = conn;
-                BaseConfig.SaveConfig(info);
-                DbHelper.ResetDbProvider();
-            }
-        }
 
         /// <summary>
         /// 插入一张订单及一行商品（订单由前台生成，后台没有下单页），返回编号
@@ -85,6 +64,7 @@ namespace Tests
             string print = Get("admin/Order/OrderPrint.aspx?op=express&id=" + a + "&tid=" + tid);
             Assert.Contains("background-image:url(/sf.jpg)", print);
             Assert.Contains("left:10mm", print);
+            Assert.Contains("left:50mm", print);
             Assert.Contains("模板不存在", Get("admin/Order/OrderPrint.aspx?op=express&id=" + a + "&tid=999"));
             Assert.Equal("删除成功!", Act("ExpressTemplate_Delete&id=" + tid));
         }
@@ -106,6 +86,18 @@ namespace Tests
             Assert.Equal("<xml><bargainor_id>1900</bargainor_id><tenpay_key>t</tenpay_key><goodstype>1</goodstype></xml>", SitePayCode(id));
             Assert.Equal("删除成功!", Act("PayType_Delete&id=" + id));
             Assert.DoesNotContain("财付通", Get("admin/Order/OrderPayTypeList.aspx"));
+        }
+
+        [Fact]
+        public void NonCreatorGroup_GivenMemberAndOrderPowers_OpensThePages()
+        {
+            Assert.Contains("保存管理员组成功", Post("admin/Sys/AdminGroupAdd.aspx", "txbGroupName=" + E("店员组") + "&admin_list=admin_order,admin_pay_list,admin_order_sendtype,admin_usergroup,admin_integral_log,admin_expresstemplate&webid=web_1&langid=lang_1"));
+            string gid = Regex.Match(Get("admin/Sys/AdminUserAdd.aspx"), "<option value=\"(\\d+)\">店员组").Groups[1].Value;
+            Assert.Contains("添加用户成功", Post("admin/Sys/AdminUserAdd.aspx", "ddlGroupid=" + gid + "&txbUserName=clerk&txbPassword=c1&txbPasswordSure=c1"));
+            Assert.Equal(302, Send("admin/Login.aspx", "username=clerk&password=c1").Item1);
+            foreach (string page in new[] { "Order/OrderList.aspx", "Order/OrderPrint.aspx?op=send&id=1", "Order/OrderPayList.aspx", "Order/OrderSendTypeList.aspx", "User/UserGroupList.aspx", "User/UserIntegralList.aspx", "Content/ExpressTemplateAdd.aspx?id=1" })
+                Assert.DoesNotContain("没有权限", Get("admin/" + page));
+            Assert.Contains("没有权限", Get("admin/User/UserList.aspx"));
         }
 
         /// <summary>

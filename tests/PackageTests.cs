@@ -129,6 +129,7 @@ namespace Tests
             string form = RowId(Page("admin/Package/FormList.aspx"), "留言");
             Assert.Contains("成功保存", PostBack("admin/Package/FormFieldAdd.aspx?mid=" + form, "lnbBtn", "txbDesTitle", "姓名", "txbFieldName", "xingming", "ddlFieldType", "text", "chbIsShow", "on"));
             Assert.Contains("xingming", Page("admin/Package/FormFieldList.aspx?form_id=" + form));
+            Assert.Contains(">姓名</option>", Page("admin/Package/FormAdd.aspx?id=" + form));
             Assert.Contains("姓名", Page("admin/Package/FormContentAdd.aspx?formid=" + form));
         }
 
@@ -137,11 +138,54 @@ namespace Tests
         {
             Assert.DoesNotContain("错误", PostBack("admin/Package/SendMailAdd.aspx", "lnbBtn", "txbTitle", "月刊", "txbContent", "<p>你好</p>"));
             string send = RowId(Page("admin/Package/SendMaillist.aspx"), "月刊");
-            string r = PostBack("admin/Package/SendMailHistoryAdd.aspx?sendid=" + send, "lnbBtn", "ddlEmail_id", "-1", "ddlEmailType", "", "txbDiyEmail", "a@127.0.0.1,b@127.0.0.1", "txbIntervalTime", "");
+            Assert.Contains("请选择邮箱账户", PostBack("admin/Package/SendMailHistoryAdd.aspx?sendid=" + send, "lnbBtn", "ddlEmail_id", "-1", "ddlEmailType", "", "txbDiyEmail", "a@127.0.0.1", "txbIntervalTime", ""));
+            PostBack("admin/Sys/EmailAdd.aspx", "lnbBtn", "ddlWebGroup_ID", "1", "txbEmailname", "queue@127.0.0.1", "txbPassword", "x", "txbUserName", "", "txbSmtp", "127.0.0.1", "txbPort", "25");
+            string account = Regex.Match(Page("admin/Package/SendMailHistoryAdd.aspx?sendid=" + send), "<option value=\"(\\d+)\">queue@127.0.0.1</option>").Groups[1].Value;
+            string r = PostBack("admin/Package/SendMailHistoryAdd.aspx?sendid=" + send, "lnbBtn", "ddlEmail_id", account, "ddlEmailType", "", "txbDiyEmail", "a@127.0.0.1,b@127.0.0.1", "txbIntervalTime", "");
             Assert.Contains("群发邮件任务添加成功", r);
+            Assert.Contains("任务ID：&lt;span&gt;" + Regex.Match(r, "SendMailReturnList.aspx\\?sid=(\\d+)").Groups[1].Value + "&lt;", r);
             string recipients = Page("admin/Package/SendMailReturnList.aspx?sid=" + Regex.Match(r, "SendMailReturnList.aspx\\?sid=(\\d+)").Groups[1].Value);
             Assert.Contains("a@127.0.0.1", recipients);
             Assert.Contains("b@127.0.0.1", recipients);
+        }
+
+        [Fact]
+        public void ImAddDelete_FieldDelete_TemplateAction_SubscriberEmail()
+        {
+            Assert.Contains("phxml=\"[{name:'qq'", Page("admin/Package/ImAdd.aspx"));
+            Assert.Contains("IM设置添加成功", PostBack("admin/Package/ImAdd.aspx", "lnbBtn", "txbIm_Name", "售前", "hidIm_Type", "qq", "hidIm_Style", "2", "txbIm_Account", "30000", "txbIm_Alt", "", "txbIm_Html", "<b>售前</b>", "rdbIsShow", "true"));
+            string im = RowId(Page("admin/Package/ImList.aspx"), "售前");
+            Assert.Equal("删除成功!", Act("Im_Delete&id=" + im));
+            Assert.DoesNotContain("售前", Page("admin/Package/ImList.aspx"));
+
+            PostBack("admin/Package/FormAdd.aspx", "lnbBtn", "txbForm_Name", "删字段表", "rdbIsOpen", "true", "rdbNeedAudit", "false", "rdbNeedReply", "false",
+                "rdbNeedCode", "false", "rdbNoLogin", "true", "rdbRefreshPage", "false", "rdbTemplateSysType", "true", "rdbSendEmail", "false", "ddlEmailType", "0", "rdbEmailSysBody", "true");
+            string form = RowId(Page("admin/Package/FormList.aspx"), "删字段表");
+            PostBack("admin/Package/FormFieldAdd.aspx?mid=" + form, "lnbBtn", "txbDesTitle", "备注", "txbFieldName", "beizhu", "ddlFieldType", "text", "chbIsShow", "on", "chbIsNull", "on");
+            string field = Regex.Match(Page("admin/Package/FormFieldList.aspx?form_id=" + form), "FormField_Delete&id=(\\d+)").Groups[1].Value;
+            Assert.Equal("删除成功!", Act("FormField_Delete&id=" + field));
+            Assert.DoesNotContain("beizhu", Page("admin/Package/FormFieldList.aspx?form_id=" + form));
+
+            Assert.Contains("<option value=\"8\">会员中心发邮箱验证邮件</option>", Page("admin/Content/EmailTemplateAdd.aspx"));
+            Assert.Contains("请选择模版动作", PostBack("admin/Content/EmailTemplateAdd.aspx", "lnbBtn", "ddlTemplateType", "", "templateaction", "", "txbTemplateName", "验证", "txbSendTitle", "t", "txbSendContent", "c"));
+            Assert.Contains("邮箱格式不正确", PostBack("admin/Package/EmailSubscribeAdd.aspx", "lnbBtn", "txbEmail", "not-mail", "txbNickName", "x", "radSex", "男"));
+        }
+
+        [Fact]
+        public void GroupWithPackagePowers_ReachesPackagePages()
+        {
+            Assert.Contains("保存管理员组成功", PostBack("admin/Sys/AdminGroupAdd.aspx", "lnbBtn", "txbGroupName", "功能包组", "webid", "web_1", "langid", "lang_1", "admin_list",
+                "admin_link,admin_tag,admin_form,admin_im,admin_adplan,admin_folder,admin_keywordgroup,admin_emailsubscribe,admin_sendmail,admin_task,admin_EmailTemplateList,admin_emailtemplate"));
+            string group = Regex.Match(Page("admin/Sys/AdminGroupList.aspx"), "<tr><td>(\\d+)</td><td>功能包组</td>").Groups[1].Value;
+            PostBack("admin/Sys/AdminUserAdd.aspx", "lnbBtn", "ddlGroupid", group, "txbUserName", "pkgadmin", "txbPassword", "pw123456", "txbPasswordSure", "pw123456", "ddlSex", "男", "txbInfo", "");
+            Send("admin/Login.aspx?action=logout");
+            Assert.Equal(302, Send("admin/Login.aspx", "username=pkgadmin&password=pw123456").Item1);
+            foreach (string page in new[] { "LinkList", "TagList", "KeywordGroupList", "KeywordGroupAdd", "FormList", "FolderList", "FilesList", "TaskList", "EmailSubscribelist", "EmailSubscribeAdd", "SendMaillist", "SendMailAdd", "SendMailReturnList", "AdPlanList", "ImList" })
+                Assert.DoesNotContain("没有权限", Page("admin/Package/" + page + ".aspx"));
+            Assert.DoesNotContain("没有权限", Page("admin/Content/EmailTemplateAdd.aspx"));
+            Assert.Equal("删除失败，记录不存在!", Act("Link_Delete&id=99999"));
+            Assert.Equal("删除失败，记录不存在!", Act("E_SendMailReturn_Delete&id=99999"));
+            Assert.Contains("只有创始人管理员可以操作", Page("admin/Sys/AdminGroupList.aspx"));
         }
 
         private string Act(string query) => Send("admin/Action.ashx?action=" + query).Item2;

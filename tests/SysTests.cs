@@ -92,6 +92,8 @@ namespace Tests
         {
             Assert.Contains("保存管理员组成功", PostBack("admin/Sys/AdminGroupAdd.aspx", "lnbBtn", "txbGroupName", "审核组", "admin_list", "admin_9054,admin_sys_template", "webid", "web_1", "langid", "lang_1"));
             Assert.Contains("审核组", Get("admin/Sys/AdminGroupList.aspx"));
+            // 组编辑器的功能树可直接勾选（菜单的权限键随安装时的菜单列出）
+            Assert.Contains("name=\"admin_list\" value=\"admin_9054\"", Get("admin/Sys/AdminGroupAdd.aspx"));
             Assert.Contains("请输入管理员组名称", PostBack("admin/Sys/AdminGroupAdd.aspx", "lnbBtn", "txbGroupName", ""));
             var editor = new CookieContainer();
             Assert.Equal(302, Send(editor, "admin/Login.aspx", "username=editor&password=editor888").Item1);
@@ -159,10 +161,12 @@ namespace Tests
         public void Plugins_ListInstallUninstall()
         {
             Directory.CreateDirectory(Path.Combine(_site.Home, "wwwroot/Plugins/demo"));
-            File.WriteAllText(Path.Combine(_site.Home, "wwwroot/Plugins/demo/plugin.xml"), "<plugin><Name>演示插件</Name><Author>测试</Author><Database>all</Database></plugin>");
+            File.WriteAllText(Path.Combine(_site.Home, "wwwroot/Plugins/demo/plugin.xml"), "<plugin><Name>演示插件</Name><Author>测试</Author><Database>all</Database><files><file filename=\"a.txt\" destination=\"UploadFiles/demo_a.txt\" /></files></plugin>");
+            File.WriteAllText(Path.Combine(_site.Home, "wwwroot/Plugins/demo/a.txt"), "demo");
             Assert.Contains("演示插件", Get("admin/Sys/PluginList.aspx"));
             Assert.Contains("插件安装完成", PostBack("admin/Sys/PluginAction.aspx?folder=demo&action=install", "lnbBtn"));
             Assert.Contains("安装：True", Get("admin/Sys/PluginList.aspx"));
+            Assert.True(File.Exists(Path.Combine(_site.Home, "wwwroot/UploadFiles/demo_a.txt")));
             Assert.Contains("不能重复安装", PostBack("admin/Sys/PluginAction.aspx?folder=demo&action=install", "lnbBtn"));
             Assert.Contains("卸载完成", PostBack("admin/Sys/PluginAction.aspx?folder=demo&action=uninstall", "lnbBtn"));
             Assert.Contains("安装：False", Get("admin/Sys/PluginList.aspx"));

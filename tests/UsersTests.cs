@@ -3,6 +3,8 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
+using Config;
+using Data;
 using Xunit;
 
 namespace Tests
@@ -55,6 +57,28 @@ namespace Tests
             return Send(path, sb + "&" + fields).Item2;
         }
 
+        /// <summary>
+        /// 在站点副本的数据库上执行（测试进程临时改连接串）
+        /// </summary>
+        protected T OnSiteDb<T>(Func<T> f)
+        {
+            BaseConfigInfo info = BaseConfig.GetConfig();
+            string conn = info.Dbconnectstring;
+            info.Dbconnectstring = "Data Source=" + Directory.GetFiles(Path.Combine(_site.Home, "wwwroot", "data"), "shell*.mdb")[0];
+            BaseConfig.SaveConfig(info);
+            DbHelper.ResetDbProvider();
+            try
+            {
+                return f();
+            }
+            finally
+            {
+                info.Dbconnectstring = conn;
+                BaseConfig.SaveConfig(info);
+                DbHelper.ResetDbProvider();
+            }
+        }
+
         protected string Act(string query) => Get("admin/Action.ashx?action=" + query);
 
         protected static string E(string s) => WebUtility.UrlEncode(s);
@@ -100,6 +124,8 @@ namespace Tests
             Assert.Equal("删除成功!", Act("User_Delete&id=" + id));
             Assert.DoesNotContain(">zhang<", Get("admin/User/UserList.aspx"));
             Assert.Equal("请选择要删除的记录!", Act("User_Delete&id=0"));
+            int other = OnSiteDb(() => Data.User.User_Add(new Entity.UserInfo { UserName = "other", WebGroup_Id = 99, Language_Id = 1, Addtime = DateTime.Now }));
+            Assert.Equal("删除失败，记录不存在!", Act("User_Delete&id=" + other));
         }
 
         [Fact]
@@ -156,6 +182,9 @@ namespace Tests
             string edit = Get("admin/User/UserAdd.aspx?id=" + IdOf(Get("admin/User/UserList.aspx?keyword=zhao"), "zhao"));
             Assert.Contains("value='12345'", edit);
             Assert.Contains("value='围棋'", edit);
+            int rows = Regex.Matches(list, "<tr class=\"field\">").Count;
+            Post("admin/User/UserFieldList.aspx", "", "replist$ctl" + (rows - 1).ToString("00") + "$LinkButton1");
+            Assert.Matches("(?s)Hobby(?:(?!</tr>).)*</tr>\\s*<tr class=\"field\">(?:(?!</tr>).)*</tr>\\s*</table>", Get("admin/User/UserFieldList.aspx"));
             Assert.Equal("系统字段不能删除，可设为不显示!", Act("UserField_Delete&id=1000001"));
             Assert.Equal("删除成功!", Act("UserField_Delete&id=" + IdOf(list, "Hobby")));
             Assert.DoesNotContain("Hobby", Get("admin/User/UserFieldList.aspx"));

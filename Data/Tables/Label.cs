@@ -34,5 +34,10 @@ namespace Data
         /// 修改一条记录，返回影响行数
         /// </summary>
         public static int Label_Update(LabelInfo model) => EntityTable<LabelInfo>.Update(model);
+
+        /// <summary>
+        /// 按逗号分隔的编号列表删除
+        /// </summary>
+        public static int Label_Delete(string ids) => EntityTable<LabelInfo>.Delete(EntityTable<LabelInfo>.Ids(ids));
     }
 }

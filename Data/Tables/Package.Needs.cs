@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Entity;
 
 namespace Data
@@ -21,6 +22,26 @@ namespace Data
         /// 删除本站的关键字组
         /// </summary>
         public static int KeywordGroup_Delete(string ids, int webGroupId) => EntityTable<KeywordGroupInfo>.Delete(EntityTable<KeywordGroupInfo>.Ids(ids, webGroupId));
+
+        /// <summary>
+        /// 删除本站自定义表单的字段，连同各条内容中该字段的值
+        /// </summary>
+        public static int Form_Field_Delete(string ids, int webGroupId)
+        {
+            string where = EntityTable<Form_FieldInfo>.Ids(ids, webGroupId) + " AND [Form_ID]>0";
+            List<string> found = new List<string>();
+            foreach (Form_FieldInfo f in EntityTable<Form_FieldInfo>.List(0, 0, 1, where, "ID", "ASC"))
+                found.Add(f.ID.ToString());
+            if (found.Count == 0)
+                return 0;
+            EntityTable<Form_ValueInfo>.Delete("[Field_ID] IN (" + string.Join(",", found.ToArray()) + ")");
+            return EntityTable<Form_FieldInfo>.Delete(where);
+        }
+
+        /// <summary>
+        /// 删除本站的 IM 在线客服
+        /// </summary>
+        public static int Im_Delete(string ids, int webGroupId) => EntityTable<ImInfo>.Delete(EntityTable<ImInfo>.Ids(ids, webGroupId));
 
         /// <summary>
         /// 删除本站的群发邮件，连同它的发送任务与收件人

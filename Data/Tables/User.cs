@@ -91,9 +91,9 @@ namespace Data
         public static int User_Delete(int id, int n) => EntityTable<UserInfo>.Delete(EntityTable<UserInfo>.Ids(id.ToString()));
 
         /// <summary>
-        /// 按逗号分隔的编号列表删除会员
+        /// 按逗号分隔的编号列表删除会员，webGroupId&gt;0 时只删该分站的
         /// </summary>
-        public static int User_Delete(string ids, int n) => EntityTable<UserInfo>.Delete(EntityTable<UserInfo>.Ids(ids));
+        public static int User_Delete(string ids, int webGroupId) => EntityTable<UserInfo>.Delete(EntityTable<UserInfo>.Ids(ids, webGroupId));
 
         /// <summary>
         /// 按用户名取会员（webGroupId&gt;0 时限定分站），没有时返回 null

@@ -17,7 +17,7 @@
 列表页 <asp:Literal ID="litFolderTips1" runat="server" /><asp:DropDownList ID="ddlRewriteList" runat="server" /><asp:Literal ID="litAspxPageType" runat="server" /><br />
 详细页 <asp:Literal ID="litFolderTips2" runat="server" /><asp:DropDownList ID="ddlRewriteDetail" runat="server" /><asp:Literal ID="litAspxPageType1" runat="server" /><br />
 模板 首页 <asp:TextBox ID="txbPageHomeTemplate" runat="server" /> 列表 <asp:TextBox ID="txbPageListTemplate" runat="server" /> 详细 <asp:TextBox ID="txbPageDetailTemplate" runat="server" /><br />
-<asp:CheckBox ID="chbShowIndex" runat="server" Text="首页显示" /> <asp:CheckBox ID="chbShowAbout" runat="server" Text="相关显示" /><br />
+<asp:CheckBox ID="chbShowIndex" runat="server" Text="导航栏显示" /> <asp:CheckBox ID="chbShowAbout" runat="server" Text="相关显示" /><br />
 <asp:LinkButton ID="lnbBtn" runat="server" OnClick="lnbBtn_Click" /> <asp:Literal ID="litReturn" runat="server" />
 <asp:Literal ID="litJs" runat="server" />
 </form>

@@ -14,7 +14,7 @@
 标题 <asp:TextBox ID="txbPageTitle" runat="server" /> 关键字 <asp:TextBox ID="txbKeywords" runat="server" /> 描述 <asp:TextBox ID="txbDescription" runat="server" /><br />
 页面类型 <asp:RadioButtonList ID="rdbPageType" runat="server" RepeatLayout="Flow" /> 动态文件名 <asp:TextBox ID="txbAspxHomeFileName" runat="server" /><br />
 模板 <asp:TextBox ID="txbPageHomeTemplate" runat="server" /><br />
-<asp:CheckBox ID="chbShowIndex" runat="server" Text="首页显示" /><br />
+<asp:CheckBox ID="chbShowIndex" runat="server" Text="导航栏显示" /> <asp:CheckBox ID="chbShowAbout" runat="server" Text="显示相关栏目" /><br />
 <asp:CheckBox ID="chbIsOutUrl" runat="server" Text="外部链接" /> <asp:TextBox ID="txbOutUrl" runat="server" /><br />
 <asp:LinkButton ID="lnbBtn" runat="server" OnClick="lnbBtn_Click" />
 </form>

@@ -7,7 +7,7 @@
 <table><tr><th>ID</th><th>名称</th><th>类型</th><th>操作</th></tr>
 <asp:Repeater ID="replist" runat="server"><ItemTemplate>
 <tr><td><%# Eval("ID") %></td><td><%# Server.HtmlEncode(Convert.ToString(Eval("LblName"))) %></td><td><%# Eval("LblType") %></td>
-<td><a href="LabelDiyAdd.aspx?id=<%# Eval("ID") %>&amp;type=<%# Eval("LblType") %>">编辑</a></td></tr>
+<td><a href="LabelDiyAdd.aspx?id=<%# Eval("ID") %>&amp;type=<%# Eval("LblType") %>">编辑</a> <a href="../Action.ashx?action=DeleteLabel&amp;id=<%# Eval("ID") %>">删除</a></td></tr>
 </ItemTemplate></asp:Repeater>
 </table>
 <asp:Literal ID="litPage" runat="server" />

@@ -30,6 +30,8 @@ namespace Web.Admin
                 case "DeleteChannel": DeleteChannel(context); break;
                 case "CheckWorkOnLine": CheckWorkOnLine(context); break;
                 case "IsWorkOnLine": IsWorkOnLine(context); break;
+                case "DeleteModuleField": DeleteModuleField(context); break;
+                case "DeleteLabel": DeleteLabel(context); break;
                 default: return false;
             }
             return true;
@@ -114,6 +116,54 @@ namespace Web.Admin
         /// 不随栏目删除的目录：后台管理目录
         /// </summary>
         private static string GetDefaultFolder() => ManageBasePage.ManagePath ?? "admin";
+        #endregion
+
+        #region 模型字段与自定义标签
+        /// <summary>
+        /// 删除模型的数据库字段（id 为编号列表）连同各内容的字段值，返回 ok / no
+        /// </summary>
+        private static void DeleteModuleField(HttpContext context)
+        {
+            string ids = GetRequestString("id");
+            if (!HasRight("ModuleCode") || !IsInteger(ids.Replace(",", "")))
+            {
+                WriteEnd("no");
+            }
+            foreach (string id in SplitString(ids, ","))
+            {
+                Module_FieldInfo field = Data.Module_Field.Module_Field_GetModel(ToInt(id));
+                if (field == null || field.Language_ID != CurrentLang())
+                {
+                    WriteEnd("no");
+                }
+                DeleteFieldValues(id);
+                DeleteFields(id);
+                ResetModuleFields(GetFieldModuleId(field));
+            }
+            WriteEnd("ok");
+        }
+
+        /// <summary>
+        /// 删除当前语言的自定义标签（id 为编号列表），返回 ok / no
+        /// </summary>
+        private static void DeleteLabel(HttpContext context)
+        {
+            string ids = GetRequestString("id");
+            if (!HasRight("SystemData") || !IsInteger(ids.Replace(",", "")))
+            {
+                WriteEnd("no");
+            }
+            foreach (string id in SplitString(ids, ","))
+            {
+                LabelInfo label = Data.Label.Label_GetModel(ToInt(id));
+                if (label == null || label.Language_Id != CurrentLang())
+                {
+                    WriteEnd("no");
+                }
+                Data.Label.Label_Delete(id);
+            }
+            WriteEnd("ok");
+        }
         #endregion
 
         #region 栏目

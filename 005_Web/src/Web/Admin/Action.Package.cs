@@ -22,10 +22,12 @@ namespace Web.Admin
         {
             switch (action)
             {
-                case "KeywordGroup_Delete": UserSet(context, "删除", Data.PackageNeeds.KeywordGroup_Delete, "00100301"); break;
-                case "Link_Delete": UserSet(context, "删除", (ids, w) => Data.Link.Link_Delete(ids, 0, w), "LinkList"); break;
-                case "Link_Show": UserSet(context, "显示", Data.PackageNeeds.Link_Show, "LinkList"); break;
-                case "Link_NoShow": UserSet(context, "隐藏", Data.PackageNeeds.Link_NoShow, "LinkList"); break;
+                case "KeywordGroup_Delete": UserSet(context, "删除", Data.PackageNeeds.KeywordGroup_Delete, "keywordgroup"); break;
+                case "Im_Delete": UserSet(context, "删除", Data.PackageNeeds.Im_Delete, "im"); break;
+                case "FormField_Delete": UserSet(context, "删除", Data.PackageNeeds.Form_Field_Delete, "form"); break;
+                case "Link_Delete": UserSet(context, "删除", (ids, w) => Data.Link.Link_Delete(ids, 0, w), "link"); break;
+                case "Link_Show": UserSet(context, "显示", Data.PackageNeeds.Link_Show, "link"); break;
+                case "Link_NoShow": UserSet(context, "隐藏", Data.PackageNeeds.Link_NoShow, "link"); break;
                 case "E_Tag_Delete":
                 case "E_Tag_Delete_PL": TagDelete(context); break;
                 case "Ad_Delete": UserSet(context, "删除", (ids, w) => Ad_Delete((object)ids, 0, w), "adplan"); break;
@@ -36,11 +38,11 @@ namespace Web.Admin
                 case "Files_Upload": FilesUpload(context); break;
                 case "Folder_Add": FolderAdd(context); break;
                 case "Folder_Delete": FolderDelete(context); break;
-                case "FormContent_Delete": UserSet(context, "删除", Data.PackageNeeds.Form_Content_Delete, "package_formcontent"); break;
+                case "FormContent_Delete": UserSet(context, "删除", Data.PackageNeeds.Form_Content_Delete, "form"); break;
                 case "FormContent_Export": FormContentExport(context); break;
-                case "E_SendMail_Delete": UserSet(context, "删除", Data.PackageNeeds.SendMail_Delete, "606"); break;
+                case "E_SendMail_Delete": UserSet(context, "删除", Data.PackageNeeds.SendMail_Delete, "sendmail"); break;
                 case "E_SendMailHistory_Delete": MailHistoryDelete(context); break;
-                case "E_SendMailReturn_Delete": UserSet(context, "删除", Data.PackageNeeds.SendMailReturn_Delete, "605"); break;
+                case "E_SendMailReturn_Delete": UserSet(context, "删除", Data.PackageNeeds.SendMailReturn_Delete, "sendmail"); break;
                 case "E_Work": MailWork(context); break;
                 case "Mail": MailStart(context); break;
                 default: return false;
@@ -66,7 +68,7 @@ namespace Web.Admin
         /// </summary>
         private static void TagDelete(HttpContext context)
         {
-            CheckPermission("Tag_List");
+            CheckPermission("tag");
             string ids = GetIds("删除");
             List<string> names = new List<string>();
             int lang = ManageBasePage.Get_LanguageId();
@@ -103,7 +105,7 @@ namespace Web.Admin
         /// </summary>
         private static void FilesDelete(HttpContext context)
         {
-            CheckPermission("Package_FilesList");
+            CheckPermission("folder");
             int n = 0;
             foreach (string id in GetIds("删除").Split(','))
             {
@@ -127,7 +129,7 @@ namespace Web.Admin
         /// </summary>
         private static void FilesUpload(HttpContext context)
         {
-            CheckPermission("Package_FilesList");
+            CheckPermission("folder");
             int folderId = GetInt("FolderId");
             FolderInfo folder = (FolderInfo)Folder_GetModel(folderId);
             if (folderId != 0 && (folder == null || folder.WebGroup_Id != GetSiteId()))
@@ -177,7 +179,7 @@ namespace Web.Admin
         /// </summary>
         private static void FolderAdd(HttpContext context)
         {
-            CheckPermission("768");
+            CheckPermission("folder");
             string name = GetStr("FolderName");
             if (name == "")
             {
@@ -199,7 +201,7 @@ namespace Web.Admin
         /// </summary>
         private static void FolderDelete(HttpContext context)
         {
-            CheckPermission("768");
+            CheckPermission("folder");
             string ids = GetIds("删除");
             if (Data.Files.Files_SearchCount("Folder_Id IN (" + ids + ") AND WebGroup_Id=" + GetSiteId()) > 0)
             {
@@ -213,7 +215,7 @@ namespace Web.Admin
         /// </summary>
         private static void FormContentExport(HttpContext context)
         {
-            CheckPermission("package_formcontent");
+            CheckPermission("form");
             FormInfo form = Data.FormDiy.Form_GetModel(GetInt("formid"));
             if (form == null || form.WebGroup_Id != GetSiteId())
             {
@@ -285,7 +287,7 @@ namespace Web.Admin
         /// </summary>
         private static void MailStart(HttpContext context)
         {
-            CheckPermission("606");
+            CheckPermission("sendmail");
             SendMailHistoryInfo task = GetSiteMailTask();
             if (MailRunning(task))
             {
@@ -317,7 +319,7 @@ namespace Web.Admin
         /// </summary>
         private static void MailWork(HttpContext context)
         {
-            CheckPermission("606");
+            CheckPermission("sendmail");
             SendMailHistoryInfo task = GetSiteMailTask();
             if (MailRunning(task))
             {
@@ -332,7 +334,7 @@ namespace Web.Admin
         /// </summary>
         private static void MailHistoryDelete(HttpContext context)
         {
-            CheckPermission("606");
+            CheckPermission("sendmail");
             string ids = GetIds("删除");
             foreach (string id in ids.Split(','))
             {

@@ -174,7 +174,44 @@ namespace Web.Admin
         {
             AdminUserInfo admin = new AdminManager().ReturnRowByCookie();
             AdminGroupInfo group = admin == null ? null : new AdminGroupManager().ReturnRowByID(admin.GroupId);
-            return group == null ? "" : (group.Powerstr ?? "");
+            return group == null ? "" : PowerAlias.Expand(group.Powerstr ?? "");
+        }
+    }
+
+    /// <summary>
+    /// 管理组编辑页（Sys/AdminGroupAdd）给出的功能代码所含的页面权限代码：功能包页面沿用首版各自的代码（如 LinkList、606），
+    /// 组里勾了对应功能即拥有这些代码
+    /// </summary>
+    public static class PowerAlias
+    {
+        private static readonly System.Collections.Generic.Dictionary<string, string> map = new System.Collections.Generic.Dictionary<string, string>
+        {
+            { "link", "LinkList" },
+            { "tag", "Tag_List" },
+            { "keywordgroup", "00100101,00100201,00100301" },
+            { "form", "DiyForm_List,form_add:添加表单,form_update:编辑表单,45,View,package_formcontent,package_formcontentsystem" },
+            { "folder", "Package_FilesList,768" },
+            { "task", "View" },
+            { "emailsubscribe", "EmailSubscribeRead,Package.EmailSubscribe.Add,Package.EmailSubscribe.Edit" },
+            { "sendmail", "606,605,SendMailAdd,SendMailEdit,addEmail,modifyEmail" },
+            { "EmailTemplateList", "Content_EmailTemplate_Add,Content_EmailTemplate_Update" },
+            { "emailtemplate", "EmailTemplateList,Content_EmailTemplate_Add,Content_EmailTemplate_Update" },
+        };
+
+        /// <summary>
+        /// 权限代码列表加上其中功能代码所含的页面代码
+        /// </summary>
+        public static string Expand(string powers)
+        {
+            string result = powers;
+            foreach (string power in powers.Split(','))
+            {
+                if (map.ContainsKey(power))
+                {
+                    result += "," + map[power];
+                }
+            }
+            return result;
         }
     }
 

@@ -37,15 +37,15 @@ namespace Web.Admin.Sys
         /// <summary>
         /// 导入语言包数据
         /// </summary>
-        public const string SysDataInport = "SysDataInport";
+        public const string SysDataInport = "language";
         /// <summary>
         /// 添加语言版本
         /// </summary>
-        public const string SysLanguageAdd = "SysLanguageAdd";
+        public const string SysLanguageAdd = "language";
         /// <summary>
         /// 网站人员组权限管理
         /// </summary>
-        public const string 网站人员组权限管理 = "admin_list";
+        public const string 网站人员组权限管理 = "admin_add";
 
         /// <summary>
         /// 按操作分的权限代码
@@ -67,7 +67,7 @@ namespace Web.Admin.Sys
         /// <summary>
         /// 站点邮件账号
         /// </summary>
-        public const string User_WebGroup_Email = "WebGroup_Email";
+        public const string User_WebGroup_Email = "emailconf";
     }
 
     /// <summary>
@@ -89,7 +89,7 @@ namespace Web.Admin.Sys
         /// <summary>
         /// 站点设置
         /// </summary>
-        public const string WebGroupManage = "WebGroupManage";
+        public const string WebGroupManage = "webgroup";
     }
 
     /// <summary>
@@ -100,7 +100,7 @@ namespace Web.Admin.Sys
         /// <summary>
         /// 生成 HTML
         /// </summary>
-        public const string CMSSysHtml = "CMSSysHtml";
+        public const string CMSSysHtml = "creat_html";
     }
 
     /// <summary>

@@ -16,7 +16,7 @@ namespace Web.Admin.User
         protected Repeater replist;
         protected void Page_Init(object sender, EventArgs e)
         {
-            CheckPower("UserGroupList.aspx");
+            CheckPower("usergroup");
         }
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -86,6 +86,10 @@ namespace Web.Admin.Package
                 PrintErrorGoBack("邮箱不能为空！", false); 
                 return; 
 				}
+                if (!Utils.IsEmail(txbEmail.Text.Trim()))
+                {
+                    PrintErrorGoBack("邮箱格式不正确！", false);
+                }
                 model.Email=txbEmail.Text;
                 model.NickName=txbNickName.Text;
                 model.Sex=radSex.SelectedValue;

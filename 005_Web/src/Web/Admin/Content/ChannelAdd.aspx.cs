@@ -94,7 +94,7 @@ namespace Web.Admin.Content
                 }
                 if (model.IsSinglePage)
                 {
-                    Response.Redirect("SinglePage.aspx?id=" + id + "&from=channel");
+                    Response.Redirect("ChannelAddSingle.aspx?id=" + id);
                 }
                 isEdit = true;
             }
@@ -205,7 +205,7 @@ namespace Web.Admin.Content
             litAspxPageType1.Text = aspxPageTips;
             lnbBtn.Text = "<span>" + BtnName + "</span>";
             litJs.Text = "<script type=\"text/javascript\">var isEdit=" + isEdit.ToString().ToLower() + ";</script>";
-            litReturn.Text = "<a href='Default.aspx?parentid=" + parentId + "'>返回栏目模型管理</a>";
+            litReturn.Text = "<a href='ChannelList.aspx'>返回栏目模型管理</a>";
             if (CheckCreatorPowerBool())
             {
                 return;
@@ -531,7 +531,7 @@ namespace Web.Admin.Content
                     bodyhtml = bodyhtml + "false";
                 }
                 bodyhtml = bodyhtml + ");</script>";
-                PrintOk("栏目(ID:" + id.ToString() + ")修改成功", "Default.aspx?id=" + id.ToString(), false);
+                PrintOk("栏目(ID:" + id.ToString() + ")修改成功", "ChannelList.aspx", false);
                 return;
             }
             //添加
@@ -707,7 +707,7 @@ namespace Web.Admin.Content
                     Data.AdminGroup.AdminGroup_Update(group);
                 }
             }
-            PrintOk("栏目(ID:" + model.ID + ")添加成功", "Default.aspx?id=" + model.ID, false);
+            PrintOk("栏目(ID:" + model.ID + ")添加成功", "ChannelList.aspx", false);
         }
         #endregion
 

@@ -32,6 +32,7 @@ namespace Web.Admin.Content
         protected System.Web.UI.WebControls.TextBox txbAspxHomeFileName;
         protected System.Web.UI.WebControls.TextBox txbPageHomeTemplate;
         protected System.Web.UI.WebControls.CheckBox chbShowIndex;
+        protected System.Web.UI.WebControls.CheckBox chbShowAbout;
         protected System.Web.UI.WebControls.CheckBox chbIsOutUrl;
         protected System.Web.UI.WebControls.TextBox txbOutUrl;
         protected System.Web.UI.WebControls.LinkButton lnbBtn;
@@ -56,11 +57,6 @@ namespace Web.Admin.Content
                 if (channelinfo == null)
                 {
                     PrintError("栏目不存在", Request.UrlReferrer.ToString(), true);
-                }
-                //单页面的内容在内容页编辑
-                if (channelinfo.IsSinglePage)
-                {
-                    Response.Redirect("ChannelContentSingle.aspx?channelid=" + channelId);
                 }
                 isedit = true;
             }
@@ -110,6 +106,7 @@ namespace Web.Admin.Content
                 rdbPageType.SelectedValue = webGroup.PageType;
                 chbIsShow.Checked = true;
                 chbShowIndex.Checked = true;
+                chbShowAbout.Checked = true;
             }
             else
             {
@@ -132,7 +129,15 @@ namespace Web.Admin.Content
                 txbPageHomeTemplate.Text = channelinfo.PageHomeTemplate;//静态首页模板文件
 
                 chbShowIndex.Checked = channelinfo.ShowIndex;
+                chbShowAbout.Checked = channelinfo.ShowAbout;
                 chbIsShow.Checked = channelinfo.IsShow;//是否显示
+                txbAspxHomeFileName.Text = channelinfo.AspxHomeFileName;
+                //单页面的内容
+                foreach (Entity.Module_ContentInfo single in Data.Module_Content.Module_Content_Search_IList(1, 1, 1, "Channel_ID=" + channelId, "ID", "ASC"))
+                {
+                    chbIsOutUrl.Checked = !Common.Utils.StrIsNullOrEmpty(single.OutUrl);
+                    txbOutUrl.Text = single.OutUrl;
+                }
                 ddlModule_id.Enabled = false;
 
                 BtnName = "编辑";
@@ -159,11 +164,11 @@ namespace Web.Admin.Content
             string[] powerIdList = Common.Utils.SplitString(ManageBasePage.GetPoweridList(), ",");
             foreach (string powerId in powerIdList)
             {
-                if (powerId.IndexOf("_") <= -1)
+                if (powerId.IndexOf("|") <= -1)
                 {
                     continue;
                 }
-                string[] powerParts = Common.Utils.SplitString(powerId, "_");
+                string[] powerParts = Common.Utils.SplitString(powerId, "|");
                 if (powerParts.Length <= 2)
                 {
                     continue;
@@ -326,7 +331,7 @@ namespace Web.Admin.Content
             channel.RewriteDetail = "";
             channel.HtmlPageCount = 0;//生成的静态页数目
             channel.ShowIndex = chbShowIndex.Checked;
-            channel.ShowAbout = chbIsShow.Checked;
+            channel.ShowAbout = chbShowAbout.Checked;
             channel.IsShow = chbIsShow.Checked;//是否在前台显示
             channel.Addtime = System.DateTime.Now;
             channel.ShowChildren = false;
@@ -360,8 +365,29 @@ namespace Web.Admin.Content
 
             if (channelId != 0)
             {
+                channel.AspxHomeFileName = txbAspxHomeFileName.Text.Trim();
                 Data.Channel.Channel_Update(channel);
                 WebSite.WebSiteDictionary.Update_ChannelPath(channel);
+                //单页面的内容随栏目修改
+                foreach (Entity.Module_ContentInfo single in Data.Module_Content.Module_Content_Search_IList(1, 1, 1, "Channel_ID=" + channelId, "ID", "ASC"))
+                {
+                    single.Title = channel.ChannelName;
+                    single.PageTitle = channel.PageTitle;
+                    single.Keywords = channel.Keywords;
+                    single.Description = channel.Description;
+                    single.OutUrl = chbIsOutUrl.Checked ? txbOutUrl.Text : "";
+                    single.PageName = channel.AspxHomeFileName;
+                    single.Template = channel.PageHomeTemplate;
+                    single.IsShow = channel.IsShow;
+                    single.EditTime = System.DateTime.Now;
+                    Data.Module_Content.Module_Content_Update(single);
+                    if (channel.PageType == "html")
+                    {
+                        CreatDetailHtml(single.ID, single);
+                    }
+                }
+                Files_Add(addFiles, "add", "channel[" + channelId + "]");
+                Files_Add(delFiles, "del", "channel[" + channelId + "]");
                 PrintOk("栏目 " + channelId + " 修改成功", "ChannelAddSingle.aspx?id=" + channelId, false);
             }
 
@@ -489,22 +515,26 @@ namespace Web.Admin.Content
             string groupWhere = "";
             if (Config.BaseConfig.GetDbType == "SqlServer")
             {
-                groupWhere = string.Concat(new object[] { "charindex('", channel.Language_Id, "_channel_", channel.P_ID, "',PowerIdList)>0 or charindex('", channel.Language_Id, "_content_", channel.P_ID, "',PowerIdList)>0 or charindex('", channel.Language_Id, "_all',PowerIdList)>0" });
+                groupWhere = string.Concat(new object[] { "charindex('", channel.Language_Id, "|channel|", channel.P_ID, "',PowerIdList)>0 or charindex('", channel.Language_Id, "|content|", channel.P_ID, "',PowerIdList)>0 or charindex('", channel.Language_Id, "|all|", channel.P_ID, "',PowerIdList)>0" });
             }
             else
             {
-                groupWhere = string.Concat(new object[] { "PowerIdList like '%", channel.Language_Id, "_channel_", channel.P_ID, "%' or PowerIdList like '%", channel.Language_Id, "_content_", channel.P_ID, "%' or PowerIdList like '%", channel.Language_Id, "_all%'" });
+                groupWhere = string.Concat(new object[] { "PowerIdList like '%", channel.Language_Id, "|channel|", channel.P_ID, "%' or PowerIdList like '%", channel.Language_Id, "|content|", channel.P_ID, "%' or PowerIdList like '%", channel.Language_Id, "|all|", channel.P_ID, "%'" });
             }
             IList<Entity.AdminGroupInfo> adminGroups = Data.AdminGroup.AdminGroup_Search_IList(1000, 1000, 1, groupWhere, "ID", "Ascending");
             foreach (Entity.AdminGroupInfo adminGroup in adminGroups)
             {
-                if (adminGroup.PowerIdList.IndexOf(string.Concat(new object[] { ",", channel.Language_Id, "_channel_", channel.P_ID })) > -1)
+                if (adminGroup.PowerIdList.IndexOf(string.Concat(new object[] { ",", channel.Language_Id, "|channel|", channel.P_ID })) > -1)
                 {
-                    adminGroup.PowerIdList = string.Concat(new object[] { adminGroup.PowerIdList, ",", channel.Language_Id, "_channel_", channel.ID });
+                    adminGroup.PowerIdList = string.Concat(new object[] { adminGroup.PowerIdList, ",", channel.Language_Id, "|channel|", channel.ID });
                 }
-                if (adminGroup.PowerIdList.IndexOf(string.Concat(new object[] { ",", channel.Language_Id, "_content_", channel.P_ID })) > -1)
+                if (adminGroup.PowerIdList.IndexOf(string.Concat(new object[] { ",", channel.Language_Id, "|content|", channel.P_ID })) > -1)
                 {
-                    adminGroup.PowerIdList = string.Concat(new object[] { adminGroup.PowerIdList, ",", channel.Language_Id, "_content_", channel.ID });
+                    adminGroup.PowerIdList = string.Concat(new object[] { adminGroup.PowerIdList, ",", channel.Language_Id, "|content|", channel.ID });
+                }
+                if ((adminGroup.PowerIdList + ",").IndexOf(string.Concat(new object[] { ",", channel.Language_Id, "|all|", channel.P_ID, "," })) > -1)
+                {
+                    adminGroup.PowerIdList = string.Concat(new object[] { adminGroup.PowerIdList, ",", channel.Language_Id, "|all|", channel.ID });
                 }
                 Data.AdminGroup.AdminGroup_Update(adminGroup);
             }

@@ -70,6 +70,10 @@ namespace Web.Admin.Content
         }
         protected void lnbBtn_Click(object sender, EventArgs e)
         {
+            if (txbChannel_Name.Text.Trim() == "")
+            {
+                PrintErrorGoBack("栏目名称不能为空", false);
+            }
             if (txbPageHomeTemplate.Text.Trim() == "")
             {
                 PrintErrorGoBack("请填写首页模板", false);

@@ -84,7 +84,7 @@ namespace Web.Admin.Content{
 				Entity.ChannelInfo channelInfo = WebSite.WebSiteDictionary.GetChannelPath_Home(visitWebInfo.LanguageId);
 				string _tmpLanguageDir = visitWebInfo.LanguageInfo.LanguagePath.Trim(new char[] { '/' });
 				_tmpLanguageDir = (_tmpLanguageDir == "") ? _tmpLanguageDir : visitWebInfo.LanguageInfo.LanguagePath + "/";
-				Response.Redirect("http://" + visitWebInfo.WebUrl + "/" + _tmpLanguageDir + "index." + channelInfo.PageType);
+				Response.Redirect("http://" + visitWebInfo.WebUrl + "/" + _tmpLanguageDir + "index." + (channelInfo.PageType == "Index" ? "html" : "aspx"));
 			}
 			#endregion
 		}

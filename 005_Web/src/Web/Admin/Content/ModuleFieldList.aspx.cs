@@ -268,7 +268,7 @@ namespace Web.Admin.Content
             }
             else
             {
-                lit.Text = string.Format("<a href=\"ModuleFieldAdd.aspx?id={0}\">修改</a>", fieldInfo.ID);
+                lit.Text = string.Format("<a href=\"ModuleFieldAdd.aspx?id={0}\">修改</a> <a href=\"../Action.ashx?action=DeleteModuleField&amp;id={0}\">删除</a>", fieldInfo.ID);
                 lb.Text = string.Format("<div class=\"eb_fixed_ckfalse\" onmousedown=\"Get_Parameter({0})\" id=\"check_{0}\"></div>", fieldInfo.ID);
                 lb = (Label)e.Item.FindControl("lb_open");
                 lb.Text = string.Format("<span id=\"open_{0}\"></span>", fieldInfo.ID);

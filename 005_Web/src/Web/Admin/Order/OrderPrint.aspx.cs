@@ -24,7 +24,7 @@ namespace Web.Admin.Order {
         protected HtmlGenericControl contain;
 
         protected void Page_Init(object sender, EventArgs e) {
-            CheckPower("order_print");
+            CheckPower("order");
         }
 
         protected void Page_Load(object sender, EventArgs e) {
@@ -81,7 +81,7 @@ namespace Web.Admin.Order {
                     sb.Append("top:" + item.Top + ";");
                     sb.Append("height:" + item.Height + ";");
                     sb.Append("width:" + item.Width + ";");
-                    sb.Append("\">" + HttpUtility.HtmlEncode(ReplaceText(item.Text)).Replace("\r", "<br>") + "</div>");
+                    sb.Append("\">" + (HttpUtility.HtmlEncode(ReplaceText(item.Text ?? "")) ?? "").Replace("\r", "<br>") + "</div>");
                     sb.Append("\n");
                 }
             }

@@ -70,7 +70,7 @@ namespace Web.Admin.Package
                         return;
                     }
                     ddlEmailField.DataSource = Data.Form_Field.Form_Field_Search(1000, 1000, 1, "where Form_ID=" + InfoID, "", "");
-                    ddlEmailField.DataTextField = "Name";
+                    ddlEmailField.DataTextField = "DesTitle";
                     ddlEmailField.DataValueField = "ID";
                     ddlEmailField.DataBind();
 

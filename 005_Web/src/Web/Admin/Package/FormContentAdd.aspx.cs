@@ -194,7 +194,7 @@ namespace Web.Admin.Package
 
                 int count = Data.Form_Field.Form_Field_SearchCount("Form_ID=" + this.formid);
 
-                IList<Entity.Form_FieldInfo> list = Data.Form_Field.Form_Field_Search_IList(count, count, 1, "Form_ID=" + this.formid, "ID", "DESC");
+                IList<Entity.Form_FieldInfo> list = Data.Form_Field.Form_Field_Search_IList(count, count, 1, "Form_ID=" + this.formid, "Order_ID", "ASC");
 
                 if (list.Count <= 0)
                 {

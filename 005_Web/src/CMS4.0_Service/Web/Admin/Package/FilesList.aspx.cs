@@ -110,7 +110,7 @@ namespace Web.Admin.Package
             litPage.Text = pager.AdminPageList;
             litActionName.Text = "[" + model.FolderName + "] 文件列表";
             hylAdd.Text = "添加文件";
-            hylAdd.NavigateUrl = "Files.aspx?Action=add";
+            hylAdd.NavigateUrl = "#upload";
             hylAdd.Attributes.Add("FolderId", model.ID.ToString());
             hylAdd.CssClass = "add_06";
         }

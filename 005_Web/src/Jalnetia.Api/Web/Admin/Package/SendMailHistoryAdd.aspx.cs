@@ -108,6 +108,10 @@ namespace Web.Admin.Package
                 }
             }
             if (nTaskID == 0) relData.Addtime = DateTime.Now;
+            if (this.ddlEmail_id.SelectedValue == "-1")
+            {
+                this.PrintErrorGoBack("请选择邮箱账户", false);
+            }
             relData.DiyEmail = this.txbDiyEmail.Text;
             relData.Email_Id = Convert.ToInt32(this.ddlEmail_id.SelectedValue);
             relData.EmailType = this.ddlEmailType.SelectedValue;
@@ -121,7 +125,7 @@ namespace Web.Admin.Package
                 }
                 else
                 {
-                    this.PrintOk("<b>群发邮件任务修改成功</b><ul class='ul_Tips'><li>任务ID：<span>" + relData.SendMail_Id + "</span></li></ul>", "SendMailReturnList.aspx?sid=" + relData.ID, false);
+                    this.PrintOk("<b>群发邮件任务修改成功</b><ul class='ul_Tips'><li>任务ID：<span>" + relData.ID + "</span></li></ul>", "SendMailReturnList.aspx?sid=" + relData.ID, false);
                 }
                 return;
             }
@@ -170,7 +174,7 @@ namespace Web.Admin.Package
                     }
                 }
             }
-            this.PrintOk("<b>群发邮件任务添加成功</b><ul class='ul_Tips'><li>任务ID：<span>" + relData.SendMail_Id + "</span></li></ul>", "SendMailReturnList.aspx?sid=" + relData.ID, false);
+            this.PrintOk("<b>群发邮件任务添加成功</b><ul class='ul_Tips'><li>任务ID：<span>" + relData.ID + "</span></li></ul>", "SendMailReturnList.aspx?sid=" + relData.ID, false);
         }
     }
 }

@@ -315,8 +315,7 @@ namespace Web.Admin.Content
 
                 sb.Append("<a href=\"ChannelAdd.aspx?pid=" + ichanel[i].ID + "\">添加</a> " +
                     "<a href=\"ChannelAdd.aspx?id=" + ichanel[i].ID + "\">编辑</a> " +
-                    "<a href=\"ChannelMove.aspx?isMove=exists&ID=" + ichanel[i].ID + "\">移动</a> " +
-                    "<a href=\"ChannelCopy.aspx?isCopy=exists&ID=" + ichanel[i].ID + "\">复制</a> " +
+                    "<a href=\"ChannelAdd.aspx?id=" + ichanel[i].ID + "#ddlP_id\">移动</a> " +
                     "<a href=\"../Action.ashx?action=DeleteChannel&amp;id=" + ichanel[i].ID + "\">删除</a>");
 
                 sb.Append("</td></tr>");

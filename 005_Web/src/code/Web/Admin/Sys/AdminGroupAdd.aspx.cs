@@ -125,7 +125,7 @@ namespace Web.Admin.Sys
                 foreach (WebGroupInfo item in grouplist)
                 {
                     webgrouplist.Append("<ul class=\"clearfix\">");
-                    webgrouplist.Append("<h1>网站权限组设置：</h1><title group_id=\"" + item.ID + "\" alt=\"web_" + item.ID + "\">" + item.WebName + "权限组可用功能</title>");
+                    webgrouplist.Append("<h1>网站权限组设置：</h1><label><input type=\"checkbox\" name=\"webid\" value=\"web_" + item.ID + "\"" + (("," + hidWebGroupId.Value + ",").Contains("," + item.ID + ",") ? " checked=\"checked\"" : "") + " />" + item.WebName + "</label><title group_id=\"" + item.ID + "\" alt=\"web_" + item.ID + "\">" + item.WebName + "权限组可用功能</title>");
                     webgrouplist.Append("</ul>");
 
                     int lang_count = Data.Language.Language_SearchCount(strwhere + " AND WebGroup_Id = " + item.ID);
@@ -134,7 +134,7 @@ namespace Web.Admin.Sys
                     {
                         foreach (LanguageInfo langitem in langlist)
                         {
-                            webgrouplist.Append("<ul><lang group_id=\"" + item.ID + "\" lang_id=\"" + langitem.ID + "\">" + langitem.LanguageName + "：</lang></ul>");
+                            webgrouplist.Append("<ul><input type=\"checkbox\" name=\"langid\" value=\"lang_" + langitem.ID + "\"" + (("," + hidLanguageId.Value + ",").Contains("," + langitem.ID + ",") ? " checked=\"checked\"" : "") + " /><lang group_id=\"" + item.ID + "\" lang_id=\"" + langitem.ID + "\">" + langitem.LanguageName + "：</lang></ul>");
                         }
                     }
                     webgrouplist.Append("");
@@ -173,6 +173,32 @@ namespace Web.Admin.Sys
             apowser.Append(Powser("2460", "2366", false, false));
             //权限：营销管理
             apowser.Append(Powser("1003", "1116"));
+            //权限：后台菜单各项（菜单项的权限键即其页面 CheckPower 验证的代码）
+            Config.MenuLanguageInfo menu;
+            List<string> menukeys = new List<string>();
+            if (Config.MenuConfig.GetLanguageDic.TryGetValue(Get_LanguageId(), out menu))
+            {
+                foreach (Config.MenuTagInfo tag in menu.MenuTaglist)
+                {
+                    List<Config.MenuListInfo> items = new List<Config.MenuListInfo>(tag.Menulist);
+                    foreach (Config.SubMenuListInfo sub in tag.SubMenulist)
+                    {
+                        items.Add(new Config.MenuListInfo { MenuName = sub.MenuName, Index = sub.Index });
+                        items.AddRange(sub.SubMenulist);
+                    }
+                    foreach (Config.MenuListInfo item in items)
+                    {
+                        if (!string.IsNullOrEmpty(item.Index) && !menukeys.Contains(item.Index))
+                        {
+                            menukeys.Add(item.Index);
+                            apowser.Append(Powser(tag.TagName + "：" + item.MenuName + "(" + item.Index + ")", item.Index, false, false));
+                        }
+                    }
+                }
+            }
+            //权限：不在菜单上的页面（管理员帐号、语言常量）
+            apowser.Append(Powser("管理员帐号(admin_add)", "admin_add", false, false));
+            apowser.Append(Powser("语言常量(ketang_languagefield_edit)", "ketang_languagefield_edit", false, false));
             //组装权限列表
             litPowser.Text = apowser.ToString();
             #endregion
@@ -327,7 +353,7 @@ namespace Web.Admin.Sys
             if (check)
             {
                 apowser.Append("<ul class=\"admingroup\">");
-                apowser.Append("<li class=\"check_single\" alt=\"" + _powstr + "\"></li><h1 class=\"check_single\" alt=\"" + _powstr + "\">" + _alt + "</h1>");
+                apowser.Append("<li class=\"check_single\" alt=\"" + _powstr + "\"><input type=\"checkbox\" name=\"admin_list\" value=\"admin_" + _powstr + "\"" + (("," + hiddenPowerstr.Value + ",").Contains("," + _powstr + ",") ? " checked=\"checked\"" : "") + " /></li><h1 class=\"check_single\" alt=\"" + _powstr + "\">" + _alt + "</h1>");
                 apowser.Append("<div class=\"clearfix\">");
                 //查询类型为：可编辑
                 if (canedit)

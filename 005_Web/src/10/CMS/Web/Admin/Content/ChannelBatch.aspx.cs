@@ -76,7 +76,7 @@ namespace Web.Admin.Content
                     }
                     if (model.IsSinglePage)
                     {
-                        Response.Redirect("ChannelEdit.aspx?id=" + channelId + "&m=BatchUpdate");
+                        Response.Redirect("ChannelAddSingle.aspx?id=" + channelId);
                     }
                 }
 

@@ -118,7 +118,7 @@ namespace Web.Admin.Package
             {
                 string commandName = e.CommandName.ToLower();
                 int Id = Utils.ObjectToInt(e.CommandArgument);
-                if (this.GetOrderSort == "Desc")
+                if (this.GetOrderSort == "Desc" || Utils.StrIsNullOrEmpty(this.GetOrderBy))
                 {
                     if (commandName == "sortup")
                     {

@@ -266,7 +266,7 @@ namespace Web.Admin.Sys
             //没有选择栏目
             if (strChannelID == "0")
             {
-                return;
+                PrintErrorGoBack("请选择栏目", false);
             }
 
             this.CreatChannelHtml(strChannelID, intChannelID,
@@ -314,7 +314,7 @@ namespace Web.Admin.Sys
             //没有选择栏目
             if (strChannelID == "0")
             {
-                return;
+                PrintErrorGoBack("请选择栏目", false);
             }
 
             Entity.LanguageInfo lanTemp = Get_Language_Model;
@@ -371,7 +371,7 @@ namespace Web.Admin.Sys
             //没有选择栏目
             if (strChannelID == "0")
             {
-                return;
+                PrintErrorGoBack("请选择栏目", false);
             }
 
             this.CreatDetailHtml(strChannelID, intChannelID,
@@ -414,7 +414,7 @@ namespace Web.Admin.Sys
             //没有选择栏目
             if (strChannelID == "0")
             {
-                return;
+                PrintErrorGoBack("请选择栏目", false);
             }
 
             this.DelDetailHtml(strChannelID, intChannelID,
