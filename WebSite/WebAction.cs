@@ -134,11 +134,11 @@ namespace WebSite
         #region 文件名与模板
 
         /// <summary>
-        /// 栏目列表页的文件（列表文件名取 RewriteList，如 list.aspx → list.html，缺省 index.html）
+        /// 栏目列表页的文件（列表文件名取 RewriteList，如 list.aspx → list.html，缺省 index.html；单页栏目为 生成文件名.html，缺省 栏目ID.html）
         /// </summary>
         private static string ChannelFile(HtmlJob job, ChannelInfo channel, string rewriteList)
         {
-            string name = string.IsNullOrEmpty(rewriteList) ? "index" : Path.GetFileNameWithoutExtension(rewriteList);
+            string name = channel.IsSinglePage ? (string.IsNullOrEmpty(channel.AspxHomeFileName) ? channel.ID.ToString() : channel.AspxHomeFileName) : string.IsNullOrEmpty(rewriteList) ? "index" : Path.GetFileNameWithoutExtension(rewriteList);
             return job.BasePath + ChannelDir(channel) + name + ".html";
         }
 
@@ -396,7 +396,7 @@ namespace WebSite
                 foreach (ChannelInfo channel in list)
                 {
                     string html = ReadTemplate(job, channel.PageListTemplate, channel.PageHomeTemplate, "list.html");
-                    if (html != null)
+                    if (html != null && !channel.IsSinglePage)
                     {
                         StringBuilder items = new StringBuilder("<ul>");
                         foreach (Module_ContentInfo content in GetContents(null, channel))

@@ -96,6 +96,11 @@ namespace Tests
             Assert.Contains("新闻中心", tree);
             Assert.Matches("pid=\"" + pid + "\"[^\n]*公司新闻", tree);
             Assert.Contains("栏目名称不能为空", Post("admin/Content/ChannelAdd.aspx", "txbChannel_Name=&txbIndex=x&ddlP_id=0&ddlModule_id=" + mid + form));
+            // 安装测试数据的单页栏目也在 Action.ashx 栏目树中
+            string[] testData = File.ReadAllLines(Path.Combine(_site.Home, "wwwroot/Install/Sql/TestData/Access.sql"));
+            Data.DbHelper.ExecuteNonQuery(testData[1].Replace("{prefix}", "cms_"));
+            Data.DbHelper.ExecuteNonQuery(testData[2].Replace("{prefix}", "cms_"));
+            Assert.Contains("联系我们", Send("admin/Action.ashx?action=LoadChannelTree").Item2);
         }
 
         /// <summary>
@@ -125,6 +130,8 @@ namespace Tests
             Assert.Contains("栏目名称不能为空", Post("admin/Content/ChannelAddSingle.aspx", "txbChannel_Name=&txbIndex=ab2&ddlP_id=" + a + "&ddlModule_id=" + mid + "&rdbPageType=aspx&txbAspxHomeFileName=ab2"));
             Assert.Contains("修改成功", Post("admin/Content/ChannelAdd.aspx?id=" + a, "txbChannel_Name=" + E("甲栏目") + "&txbIndex=ca&ddlP_id=" + c + form));
             Assert.Matches("value=\"" + b + "\"[^>]*depth=\"3\"", tree());
+            Func<int, string> url = id => Regex.Match(tree(), "value=\"" + id + "\"[^>]*url=\"([^\"]*)\"").Groups[1].Value;
+            Assert.StartsWith(url(c), url(b));
             Assert.Equal("ok|" + c, Send("admin/Action.ashx?action=MoveChannel&id=" + a + "&pid=" + c + "&position=0").Item2);
             Assert.True(tree().IndexOf("甲栏目") < tree().IndexOf("丁栏目"), tree());
             Assert.Contains("排序成功", Send("admin/Content/ChannelList.aspx?act=down&ID=" + a + "&PID=" + c + "&pg=1").Item2);
@@ -172,6 +179,12 @@ namespace Tests
             Assert.False(File.Exists(file1));
             Assert.Equal("ok", Send("admin/Action.ashx?action=CreateHtml&id=" + cid).Item2);
             Assert.Contains("第一条改", File.ReadAllText(file1));
+            Assert.Contains("字段信息成功", Post("admin/Content/ModuleFieldAdd.aspx?mid=" + mid, "txbFieldName=Att&txbDesTitle=" + E("附件") + "&ddlFieldType=File&txbWidth=200&chbIsShow=on"));
+            int fa = Data.Files.Files_Add(new Entity.FilesInfo { FilePath = "/UploadFiles/t/a.txt", CIDList = "", Addtime = DateTime.Now }), fb = Data.Files.Files_Add(new Entity.FilesInfo { FilePath = "/UploadFiles/t/b.txt", CIDList = "", Addtime = DateTime.Now });
+            int att = int.Parse(Regex.Match(Post("admin/Content/ModuleContentAdd.aspx?channelid=" + c1, "ddlChannel_id=" + c1 + "&txbChannel_Name=" + E("附件内容")
+                + "&Module_Field_Att=" + E("/UploadFiles/t/a.txt,a>/UploadFiles/t/b.txt,b>") + "&chbIsShow=on&rdbPageType=html"), "内容\\(ID:(\\d+)\\)").Groups[1].Value);
+            Assert.Contains("content[" + att + "]", Data.Files.Files_GetModel(fa).CIDList);
+            Assert.Contains("content[" + att + "]", Data.Files.Files_GetModel(fb).CIDList);
             Assert.Equal("ok", Send("admin/Action.ashx?action=MoveContent&contentids=" + cid + "&tochannelid=" + c2).Item2);
             Assert.Contains("第一条改", list(c2));
             Assert.DoesNotContain("第一条改", list(c1));
@@ -212,12 +225,15 @@ namespace Tests
             int id = int.Parse(Regex.Match(Post("admin/Content/ModuleContentAdd.aspx?channelid=" + c, "ddlChannel_id=" + c + "&txbChannel_Name=" + E("静态内容") + "&chbIsShow=on&rdbPageType=html"), "内容\\(ID:(\\d+)\\)").Groups[1].Value);
             string home = Path.Combine(_site.Home, "wwwroot/index.html"), list = Path.Combine(_site.Home, "wwwroot/static/index.html"), detail = Path.Combine(_site.Home, "wwwroot/static/detail_" + id + ".html");
             Func<string, string> read = f => { for (int i = 0; i < 50 && !File.Exists(f); i++) System.Threading.Thread.Sleep(100); return File.ReadAllText(f); };
+            Assert.Contains("添加成功", Post("admin/Content/ChannelAddSingle.aspx", "txbChannel_Name=" + E("公司简介") + "&txbIndex=intro&ddlP_id=0&ddlModule_id=" + mid
+                + "&chbIsShow=on&chbShowIndex=on&rdbPageType=html&txbAspxHomeFileName=intro&txbPageHomeTemplate=detail.html"));
             read(detail);
             File.Delete(detail);
             Assert.Contains("首页生成完毕", Post("admin/Sys/CreatHtml.aspx?action=home", "", "lnbHome"));
             Post("admin/Sys/CreatHtml.aspx?action=channel", "lsbChannel=" + c + "&ddlTime=0", "lbtChannel");
             Post("admin/Sys/CreatHtml.aspx?action=detail", "lsbChannel_1=" + c + "&ddlTime_1=0", "lbtDetail");
             Assert.Contains("<h1>测试站</h1>", read(home));
+            Assert.Contains("<a href=\"/intro.html\">公司简介</a>", read(home));
             Assert.Matches("<h1>静态栏目</h1>[\\s\\S]*栏目简介[\\s\\S]*<a href=\"/static/detail_" + id + ".html\">静态内容</a>", read(list));
             Assert.Contains("<title>静态内容 - 测试站</title>", read(detail));
         }

@@ -197,25 +197,11 @@ namespace Tests
         [Fact]
         public void OnlineUpgrade_FromLocalStandIn_AndRefusals()
         {
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
             string www = Path.Combine(_site.Home, "wwwroot");
-            using (var server = new Stubs.UpgradeServer(port))
+            // 站点的 Web.config 的 UpdateUrl 指向 127.0.0.1:8091 上的替身
+            using (var server = new Stubs.UpgradeServer(8091))
             {
-                string config = Path.Combine(www, "Web.config");
-                File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "value=\"http://127.0.0.1:\\d+/Update.aspx\"", "value=\"" + server.Url + "\""));
-                // 改了 Web.config 站点会重启（会话丢失）：重启前仍用旧地址，下载失败；重启后再登录
-                string r = "";
-                for (int i = 0; i < 60 && !r.Contains("网站备份完成"); i++)
-                {
-                    if (i > 0)
-                        System.Threading.Thread.Sleep(1000);
-                    r = Send(_admin, "admin/Action.ashx?action=Update", "file=2+1+3").Item3;
-                    if (r.Contains("没有登录"))
-                        Send(_admin, "admin/Login.aspx", "username=admin&password=admin888");
-                }
+                string r = Send(_admin, "admin/Action.ashx?action=Update", "file=2+1+3").Item3;
                 Assert.Contains("网站备份完成", r);
                 Assert.Contains("当前已是该版本", Send(_admin, "admin/Action.ashx?action=Update", "file=1+0+0").Item3);
                 Assert.Contains("错误的版本号", Send(_admin, "admin/Action.ashx?action=Update", "file=").Item3);

@@ -355,6 +355,7 @@ namespace Web.Admin.Content
             }
             bool parentChanged = false;
             string oldNodePath = "";
+            string oldDirName = "", movedIds = "";
             int oldParentId = model.P_ID;
             string oldRewriteList = "";
             ArrayList addFiles = new ArrayList();
@@ -473,6 +474,14 @@ namespace Web.Admin.Content
                     {
                         model.Order_ID = Data.Channel.Channel_GetMaxOrderID(" and [P_ID]=" + pmodel.ID) + 1;
                         model.NodePath = pmodel.NodePath + "," + model.ID;
+                        //栏目目录随上级改到新上级目录下（重名时加 _序号）
+                        oldDirName = model.DirName ?? "";
+                        string movedDir = (Utils.StrIsNullOrEmpty(pmodel.DirName) ? "" : pmodel.DirName + "/") + oldDirName.Substring(oldDirName.LastIndexOf('/') + 1);
+                        model.DirName = movedDir;
+                        for (int n = 1; Data.Channel.Channel_SearchCount(" and [DirName]='" + SqlSafe(model.DirName) + "' and [Language_Id]=" + model.Language_Id + " and [ID]<>" + id) > 0; n++)
+                        {
+                            model.DirName = movedDir + "_" + n;
+                        }
                     }
                     else
                     {
@@ -496,8 +505,16 @@ namespace Web.Admin.Content
                     foreach (Entity.ChannelInfo child in children)
                     {
                         child.NodePath = child.NodePath.Replace(oldNodePath + ",", model.NodePath + ",");
+                        child.DirName = child.DirName == oldDirName ? model.DirName : (child.DirName ?? "").StartsWith(oldDirName + "/") ? model.DirName + child.DirName.Substring(oldDirName.Length) : child.DirName;
                         Data.Channel.Channel_Update(child);
                     }
+                    //删除旧目录下的栏目页和详细页（缓存中仍是旧目录，须在更新缓存前同步删除）
+                    movedIds = id + "," + WebSite.WebSiteDictionary.GetChannelAllChildrenID(id);
+                    Dictionary<string, object> oldHtml = new Dictionary<string, object>();
+                    oldHtml.Add("_channelidlist", movedIds);
+                    oldHtml.Add("_languagemodel", Get_Language_Model);
+                    WebSite.WebAction.DelChannelHtml(oldHtml);
+                    WebSite.WebAction.DelDetailHtml(oldHtml);
                 }
                 //更新父栏目子数量
                 if (parentChanged && pmodel != null)
@@ -509,6 +526,13 @@ namespace Web.Admin.Content
                 }
                 WebSite.WebSiteDictionary.Update_ChannelPath(model);
                 WebSite.WebSiteDictionary.Update_ChannelPath(pmodel);
+                if (parentChanged)
+                {
+                    //新目录下重新生成
+                    WebSite.WebSiteDictionary.Update_Language_ChannelTree(model.NodePath);
+                    CreatChannelHtml(movedIds, 0, DateTime.MinValue, DateTime.MaxValue, Get_Language_Model, WebSite.WebSiteDictionary.GetWebLanguageInfo(model.Language_Id));
+                    CreatDetailHtml(movedIds, 0, DateTime.MinValue, DateTime.MaxValue, Get_Language_Model, WebSite.WebSiteDictionary.GetWebLanguageInfo(model.Language_Id));
+                }
                 Files_Add(addFiles, "add", "channel[" + model.ID + "]");
                 Files_Add(delFiles, "del", "channel[" + model.ID + "]");
                 //生成静态HTML文件
