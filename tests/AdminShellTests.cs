@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml;
@@ -25,28 +24,9 @@ namespace Tests
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             string name = "shell" + Guid.NewGuid().ToString("N") + ".mdb";
-            Directory.CreateDirectory(Path.Combine(bin, "data"));
-            Directory.CreateDirectory(Path.Combine(bin, "Config"));
-            BaseConfigInfo info = new BaseConfigInfo();
-            info.Dbconnectstring = "Provider = Microsoft.Jet.OLEDB.4.0;Data Source=|DataDirectory|";
-            info.Dbname = "/data/" + name;
-            info.Dbtype = "access";
-            info.Tableprefix = "cms_";
-            info.Webpath = "/";
-            Assert.True(BaseConfig.SaveConfig(info));
-            DbHelper.ResetDbProvider();
-
+            UseAccessDb(name);
             string www = Path.Combine(Site.Home, "wwwroot");
-            XmlDocument doc = new XmlDocument();
-            doc.Load(Path.Combine(www, "Install/Config/TableList.Config"));
-            Dictionary<string, string> types = new Dictionary<string, string> { { "wint", "INTEGER PRIMARY KEY AUTOINCREMENT" }, { "wchar", "NVARCHAR(255)" },
-                { "nvarchar", "NVARCHAR(255)" }, { "int", "INTEGER DEFAULT 0" }, { "bool", "BIT DEFAULT 0" }, { "currency", "REAL" }, { "double", "REAL" }, { "date", "DATETIME" }, { "memo", "TEXT" } };
-            foreach (XmlNode table in doc.SelectNodes("/TableListInfo/TableList/TableInfo"))
-            {
-                IEnumerable<string> cols = table.SelectNodes("Fieldlist/FieldInfo").Cast<XmlNode>()
-                    .Select(f => "[" + f["FieldName"].InnerText + "] " + types[f["FieldType"].InnerText]);
-                DbHelper.ExecuteNonQuery("CREATE TABLE [cms_" + table["Tablename"].InnerText + "] (" + string.Join(",", cols) + ")");
-            }
+            CreateTables(Path.Combine(www, "Install/Config/TableList.Config"));
 
             WebGroupInfo web = new WebGroupInfo { WebName = "测试站", WebUrl = "127.0.0.1", WebFolder = "", WebManagePath = "admin", PageType = ".htm", ICP = "", Addtime = DateTime.Now };
             web.ID = WebGroup.WebGroup_Add(web);
@@ -79,6 +59,40 @@ namespace Tests
             site.Save(siteConfig);
         }
 
+        /// <summary>
+        /// 测试进程改用 bin/data 下名为 name 的 Access（SQLite）库
+        /// </summary>
+        public static void UseAccessDb(string name)
+        {
+            Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"));
+            Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"));
+            BaseConfigInfo info = new BaseConfigInfo();
+            info.Dbconnectstring = "Provider = Microsoft.Jet.OLEDB.4.0;Data Source=|DataDirectory|";
+            info.Dbname = "/data/" + name;
+            info.Dbtype = "access";
+            info.Tableprefix = "cms_";
+            info.Webpath = "/";
+            Assert.True(BaseConfig.SaveConfig(info));
+            DbHelper.ResetDbProvider();
+        }
+
+        /// <summary>
+        /// 按 TableList.Config 在当前库中建全部表（cms_ 前缀）
+        /// </summary>
+        public static void CreateTables(string tableList)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(tableList);
+            Dictionary<string, string> types = new Dictionary<string, string> { { "wint", "INTEGER PRIMARY KEY AUTOINCREMENT" }, { "wchar", "NVARCHAR(255)" },
+                { "nvarchar", "NVARCHAR(255)" }, { "int", "INTEGER DEFAULT 0" }, { "bool", "BIT DEFAULT 0" }, { "currency", "REAL" }, { "double", "REAL" }, { "date", "DATETIME" }, { "memo", "TEXT" } };
+            foreach (XmlNode table in doc.SelectNodes("/TableListInfo/TableList/TableInfo"))
+            {
+                IEnumerable<string> cols = table.SelectNodes("Fieldlist/FieldInfo").Cast<XmlNode>()
+                    .Select(f => "[" + f["FieldName"].InnerText + "] " + types[f["FieldType"].InnerText]);
+                DbHelper.ExecuteNonQuery("CREATE TABLE [cms_" + table["Tablename"].InnerText + "] (" + string.Join(",", cols) + ")");
+            }
+        }
+
         private static void AddAdmin(string name, string password, int group)
         {
             AdminUser.AdminUser_Add(new AdminUserInfo { Username = name, Password = Common.Utils.MD5(password), GroupId = group, GroupName = "", Sex = "", Info = "", Lastloginip = "",
@@ -107,40 +121,15 @@ namespace Tests
         /// <summary>
         /// 带 Cookie 容器的请求，不跟随跳转；返回状态码、Location 与内容
         /// </summary>
-        private Tuple<int, string, string> Send(CookieContainer cookies, string path, string form = null, SiteFixture site = null)
-        {
-            var req = (HttpWebRequest)WebRequest.Create((site ?? _site).Url + path);
-            req.AllowAutoRedirect = false;
-            req.CookieContainer = cookies;
-            req.Timeout = 60000;
-            if (form != null)
-            {
-                req.Method = "POST";
-                req.ContentType = "application/x-www-form-urlencoded";
-                byte[] body = Encoding.UTF8.GetBytes(form);
-                using (Stream s = req.GetRequestStream())
-                    s.Write(body, 0, body.Length);
-            }
-            HttpWebResponse resp;
-            try
-            {
-                resp = (HttpWebResponse)req.GetResponse();
-            }
-            catch (WebException e) when (e.Response is HttpWebResponse r)
-            {
-                resp = r;
-            }
-            using (resp)
-                return Tuple.Create((int)resp.StatusCode, resp.Headers["Location"] ?? "", new StreamReader(resp.GetResponseStream()).ReadToEnd());
-        }
+        private Tuple<int, string, string> Send(CookieContainer cookies, string path, string form = null, SiteFixture site = null) => new AdminClient(site ?? _site, cookies).Send(path, form);
 
         private CookieContainer LoginAs(string name, string password)
         {
-            var cookies = new CookieContainer();
-            var r = Send(cookies, "admin/Login.aspx", "username=" + name + "&password=" + password);
+            var client = new AdminClient(_site);
+            var r = client.Login(name, password);
             Assert.Equal(302, r.Item1);
             Assert.EndsWith("Index.aspx", r.Item2);
-            return cookies;
+            return client.Cookies;
         }
 
         [Fact]

@@ -57,6 +57,20 @@ namespace Tests
 
         private static string E(string s) => WebUtility.UrlEncode(s);
 
+        /// <summary>
+        /// 在站点副本的数据库上执行（测试进程临时改连接串）
+        /// </summary>
+        private T OnSiteDb<T>(Func<T> f)
+        {
+            Config.BaseConfigInfo info = Config.BaseConfig.GetConfig();
+            string conn = info.Dbconnectstring;
+            info.Dbconnectstring = "Data Source=" + Directory.GetFiles(Path.Combine(_site.Home, "wwwroot", "data"), "shell*.mdb")[0];
+            Config.BaseConfig.SaveConfig(info);
+            Data.DbHelper.ResetDbProvider();
+            try { return f(); }
+            finally { info.Dbconnectstring = conn; Config.BaseConfig.SaveConfig(info); Data.DbHelper.ResetDbProvider(); }
+        }
+
         private int AddModule(string name)
         {
             string r = Post("admin/Content/ModuleAdd.aspx", "txbModule_Name=" + E(name) + "&txbIndex=m" + name.Length + "&rdbIsOpen=true&rdbSinglePage=content&ddlAssociateModule_ID=");
@@ -98,8 +112,7 @@ namespace Tests
             Assert.Contains("栏目名称不能为空", Post("admin/Content/ChannelAdd.aspx", "txbChannel_Name=&txbIndex=x&ddlP_id=0&ddlModule_id=" + mid + form));
             // 安装测试数据的单页栏目也在 Action.ashx 栏目树中
             string[] testData = File.ReadAllLines(Path.Combine(_site.Home, "wwwroot/Install/Sql/TestData/Access.sql"));
-            Data.DbHelper.ExecuteNonQuery(testData[1].Replace("{prefix}", "cms_"));
-            Data.DbHelper.ExecuteNonQuery(testData[2].Replace("{prefix}", "cms_"));
+            OnSiteDb(() => Data.DbHelper.ExecuteNonQuery(testData[1].Replace("{prefix}", "cms_")) + Data.DbHelper.ExecuteNonQuery(testData[2].Replace("{prefix}", "cms_")));
             Assert.Contains("联系我们", Send("admin/Action.ashx?action=LoadChannelTree").Item2);
         }
 
@@ -180,11 +193,11 @@ namespace Tests
             Assert.Equal("ok", Send("admin/Action.ashx?action=CreateHtml&id=" + cid).Item2);
             Assert.Contains("第一条改", File.ReadAllText(file1));
             Assert.Contains("字段信息成功", Post("admin/Content/ModuleFieldAdd.aspx?mid=" + mid, "txbFieldName=Att&txbDesTitle=" + E("附件") + "&ddlFieldType=File&txbWidth=200&chbIsShow=on"));
-            int fa = Data.Files.Files_Add(new Entity.FilesInfo { FilePath = "/UploadFiles/t/a.txt", CIDList = "", Addtime = DateTime.Now }), fb = Data.Files.Files_Add(new Entity.FilesInfo { FilePath = "/UploadFiles/t/b.txt", CIDList = "", Addtime = DateTime.Now });
+            Func<string, int> addFile = path => OnSiteDb(() => Data.Files.Files_Add(new Entity.FilesInfo { FilePath = path, CIDList = "", Addtime = DateTime.Now }));
+            int fa = addFile("/UploadFiles/t/a.txt"), fb = addFile("/UploadFiles/t/b.txt");
             int att = int.Parse(Regex.Match(Post("admin/Content/ModuleContentAdd.aspx?channelid=" + c1, "ddlChannel_id=" + c1 + "&txbChannel_Name=" + E("附件内容")
                 + "&Module_Field_Att=" + E("/UploadFiles/t/a.txt,a>/UploadFiles/t/b.txt,b>") + "&chbIsShow=on&rdbPageType=html"), "内容\\(ID:(\\d+)\\)").Groups[1].Value);
-            Assert.Contains("content[" + att + "]", Data.Files.Files_GetModel(fa).CIDList);
-            Assert.Contains("content[" + att + "]", Data.Files.Files_GetModel(fb).CIDList);
+            Assert.Equal(2, Regex.Matches(OnSiteDb(() => Data.Files.Files_GetModel(fa).CIDList + Data.Files.Files_GetModel(fb).CIDList), Regex.Escape("content[" + att + "]")).Count);
             Assert.Equal("ok", Send("admin/Action.ashx?action=MoveContent&contentids=" + cid + "&tochannelid=" + c2).Item2);
             Assert.Contains("第一条改", list(c2));
             Assert.DoesNotContain("第一条改", list(c1));

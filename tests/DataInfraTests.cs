@@ -19,16 +19,7 @@ namespace Tests
 
         public DataInfraTests()
         {
-            Directory.CreateDirectory(_dataDir);
-            Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"));
-            BaseConfigInfo info = new BaseConfigInfo();
-            info.Dbconnectstring = "Provider = Microsoft.Jet.OLEDB.4.0;Data Source=|DataDirectory|";
-            info.Dbname = "/data/" + _name;
-            info.Dbtype = "access";
-            info.Tableprefix = "cms_";
-            info.Webpath = "/";
-            Assert.True(BaseConfig.SaveConfig(info));
-            DbHelper.ResetDbProvider();
+            InstalledSite.UseAccessDb(_name);
         }
 
         public void Dispose()

@@ -23,17 +23,6 @@ namespace Tests
         private readonly string _dataDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
 
         /// <summary>
-        /// 仓库中 wwwroot 下的文件
-        /// </summary>
-        public static string WebFile(string path)
-        {
-            DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "wwwroot")))
-                dir = dir.Parent;
-            return Path.Combine(dir.FullName, "wwwroot", path);
-        }
-
-        /// <summary>
         /// 照安装程序建 Access 库：ThreadCreatDb.CreatAccess 经 ADOX 替代品按 Install/Config/TableList.Config 建全部表并写数据库设置
         /// </summary>
         public static void InstallAccessDb(string name)
@@ -43,7 +32,7 @@ namespace Tests
             Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"));
             Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"));
             if (!File.Exists(config))
-                File.Copy(WebFile("Install/Config/TableList.Config"), config);
+                File.Copy(SiteFixture.WebFile("Install/Config/TableList.Config"), config);
             new Install.ThreadCreatDb(name, "2", "cms_").CreatDb();
             Assert.Equal("", Install.ThreadCreatDb._ErrorMsg);
             Assert.Equal("/data/" + name, BaseConfig.GetDBName);
@@ -66,10 +55,10 @@ namespace Tests
         public void Schemas_DefineTheSameTablesAndColumns()
         {
             XmlDocument doc = new XmlDocument();
-            doc.Load(WebFile("Install/Config/TableList.Config"));
+            doc.Load(SiteFixture.WebFile("Install/Config/TableList.Config"));
             string access = string.Join(";", doc.SelectNodes("/TableListInfo/TableList/TableInfo").Cast<XmlNode>()
                 .Select(t => t["Tablename"].InnerText + ":" + string.Join(",", t.SelectNodes("Fieldlist/FieldInfo/FieldName").Cast<XmlNode>().Select(n => n.InnerText))));
-            string script = File.ReadAllText(WebFile("Install/Sql/CreatTable/CreatMsSql.sql"));
+            string script = File.ReadAllText(SiteFixture.WebFile("Install/Sql/CreatTable/CreatMsSql.sql"));
             string mssql = string.Join(";", Regex.Matches(script, @"CREATE TABLE \[dbo\]\.\[cms_(\w+)\] \((.*?)CONSTRAINT", RegexOptions.Singleline).Cast<Match>()
                 .Select(m => m.Groups[1].Value + ":" + string.Join(",", Regex.Matches(m.Groups[2].Value, @"^\s*\[(\w+)\]", RegexOptions.Multiline).Cast<Match>().Select(c => c.Groups[1].Value))));
             Assert.Equal(access, mssql);

@@ -1,8 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Net;
-using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -24,31 +21,7 @@ namespace Tests
         /// <summary>
         /// 请求（form 非空时 POST），不跟随跳转；返回内容
         /// </summary>
-        private string Send(CookieContainer cookies, string path, string form = null)
-        {
-            var req = (HttpWebRequest)WebRequest.Create(_site.Url + path);
-            req.AllowAutoRedirect = false;
-            req.CookieContainer = cookies;
-            req.Timeout = 60000;
-            if (form != null)
-            {
-                req.Method = "POST";
-                req.Referer = _site.Url + path;
-                req.ContentType = "application/x-www-form-urlencoded";
-                byte[] body = Encoding.UTF8.GetBytes(form);
-                using (Stream s = req.GetRequestStream())
-                    s.Write(body, 0, body.Length);
-            }
-            try
-            {
-                using (var resp = req.GetResponse())
-                    return new StreamReader(resp.GetResponseStream()).ReadToEnd();
-            }
-            catch (WebException e) when (e.Response != null)
-            {
-                return new StreamReader(e.Response.GetResponseStream()).ReadToEnd();
-            }
-        }
+        private string Send(CookieContainer cookies, string path, string form = null) => new AdminClient(_site, cookies) { Referer = true }.Send(path, form).Item3;
 
         /// <summary>
         /// 订阅列表中该邮箱所在行（编号, 是否退订），没有时 null
@@ -64,11 +37,7 @@ namespace Tests
         {
             var admin = new CookieContainer();
             Send(admin, "admin/Login.aspx", "username=admin&password=admin888");
-            string page = Send(admin, "admin/Package/EmailSubscribeAdd.aspx");
-            var form = new List<string> { "__EVENTTARGET=lnbBtn", "__EVENTARGUMENT=", "txbEmail=sub12%40example.com", "txbNickName=sub12" };
-            foreach (Match m in Regex.Matches(page, "<input type=\"hidden\" name=\"(__VIEWSTATE\\w*|__EVENTVALIDATION)\" id=\"\\w+\" value=\"([^\"]*)\""))
-                form.Add(m.Groups[1].Value + "=" + WebUtility.UrlEncode(WebUtility.HtmlDecode(m.Groups[2].Value)));
-            Send(admin, "admin/Package/EmailSubscribeAdd.aspx", string.Join("&", form));
+            new AdminClient(_site, admin) { Referer = true }.Post("admin/Package/EmailSubscribeAdd.aspx", "txbEmail=sub12%40example.com&txbNickName=sub12");
             var row = Row(admin, "sub12@example.com");
             Assert.Equal("False", row.Item2);
             string id = row.Item1;

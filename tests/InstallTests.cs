@@ -3,7 +3,6 @@ using System.Data.Common;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
@@ -20,40 +19,9 @@ namespace Tests
         /// <summary>
         /// 发送请求（不跟随转向），返回状态码、Location 和内容
         /// </summary>
-        private Tuple<int, string, string> Send(SiteFixture site, string path, string form)
-        {
-            var req = (HttpWebRequest)WebRequest.Create(site.Url + path);
-            req.AllowAutoRedirect = false;
-            req.Timeout = 120000;
-            req.CookieContainer = _cookies;
-            if (form != null)
-            {
-                byte[] body = Encoding.UTF8.GetBytes(form);
-                req.Method = "POST";
-                req.ContentType = "application/x-www-form-urlencoded";
-                using (Stream s = req.GetRequestStream())
-                    s.Write(body, 0, body.Length);
-            }
-            HttpWebResponse resp;
-            try
-            {
-                resp = (HttpWebResponse)req.GetResponse();
-            }
-            catch (WebException e) when (e.Response is HttpWebResponse r)
-            {
-                resp = r;
-            }
-            using (resp)
-                return Tuple.Create((int)resp.StatusCode, resp.Headers["Location"] ?? "", new StreamReader(resp.GetResponseStream(), Encoding.UTF8).ReadToEnd());
-        }
+        private Tuple<int, string, string> Send(SiteFixture site, string path, string form) => new AdminClient(site, _cookies) { Timeout = 120000 }.Send(path, form);
 
-        private static string Form(params string[] pairs)
-        {
-            var sb = new StringBuilder();
-            for (int i = 0; i < pairs.Length; i += 2)
-                sb.Append((i > 0 ? "&" : "") + pairs[i] + "=" + Uri.EscapeDataString(pairs[i + 1]));
-            return sb.ToString();
-        }
+        private static string Form(params string[] pairs) => AdminClient.Pairs(pairs);
 
         /// <summary>
         /// 第二步选 Access，第三步轮询到全部表建好
@@ -79,15 +47,6 @@ namespace Tests
             // 表建完后线程接着写数据库配置
             for (int i = 0; i < 20 && !File.Exists(Path.Combine(site.Home, "wwwroot/Config/DB.config")); i++)
                 Thread.Sleep(500);
-        }
-
-        private static DbConnection OpenSqlite(string file)
-        {
-            var t = Type.GetType("Mono.Data.Sqlite.SqliteConnection, Mono.Data.Sqlite, Version=4.0.0.0, Culture=neutral, PublicKeyToken=0738eb9f132ed756", true);
-            var conn = (DbConnection)Activator.CreateInstance(t);
-            conn.ConnectionString = "Data Source=" + file;
-            conn.Open();
-            return conn;
         }
 
         private static object Scalar(DbConnection conn, string sql)
@@ -131,7 +90,7 @@ namespace Tests
                 Assert.Contains("http://" + host + "/admin/", s5.Item3);
                 Assert.Contains("boss@example.com", s5.Item3);
 
-                using (DbConnection conn = OpenSqlite(Path.Combine(www, "data/cms.mdb")))
+                using (DbConnection conn = AdminClient.OpenSqlite(Path.Combine(www, "data/cms.mdb")))
                 {
                     Assert.Equal("e52d98c459819a11775936d8dfbb7929", Scalar(conn, "SELECT Password FROM cms_AdminUser WHERE Username='boss'"));
                     Assert.Equal("测试网站", Scalar(conn, "SELECT WebName FROM cms_WebGroup"));
@@ -161,7 +120,7 @@ namespace Tests
                 Assert.Equal(200, r.Item1);
                 Assert.Contains("两次输入的管理员密码不一致", r.Item3);
                 string www = Path.Combine(site.Home, "wwwroot");
-                using (DbConnection conn = OpenSqlite(Path.Combine(www, "data/cms.mdb")))
+                using (DbConnection conn = AdminClient.OpenSqlite(Path.Combine(www, "data/cms.mdb")))
                     Assert.Equal(0L, Convert.ToInt64(Scalar(conn, "SELECT COUNT(*) FROM cms_AdminUser")));
                 Assert.Contains("<Installation>false</Installation>", File.ReadAllText(Path.Combine(www, "data/WebSite.config")));
             }

@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -15,66 +13,27 @@ namespace Tests
     public class PackageTests : IClassFixture<InstalledSite>
     {
         private readonly SiteFixture _site;
-        private readonly CookieContainer _cookies = new CookieContainer();
+        private readonly AdminClient _admin;
 
         public PackageTests(InstalledSite site)
         {
             _site = site.Site;
-            Assert.Equal(302, Send("admin/Login.aspx", "username=admin&password=admin888").Item1);
+            _admin = new AdminClient(_site) { Referer = true, PageMustLoad = true };
+            Assert.Equal(302, _admin.Login().Item1);
         }
 
-        /// <summary>
-        /// 请求（form 非空时 POST），不跟随跳转；返回状态码与内容
-        /// </summary>
-        private Tuple<int, string> Send(string path, string form = null)
-        {
-            var req = (HttpWebRequest)WebRequest.Create(_site.Url + path);
-            req.AllowAutoRedirect = false;
-            req.CookieContainer = _cookies;
-            req.Timeout = 60000;
-            if (form != null)
-            {
-                req.Method = "POST";
-                req.Referer = _site.Url + path;
-                req.ContentType = "application/x-www-form-urlencoded";
-                byte[] body = Encoding.UTF8.GetBytes(form);
-                using (Stream s = req.GetRequestStream())
-                    s.Write(body, 0, body.Length);
-            }
-            HttpWebResponse resp;
-            try
-            {
-                resp = (HttpWebResponse)req.GetResponse();
-            }
-            catch (WebException e) when (e.Response is HttpWebResponse r)
-            {
-                resp = r;
-            }
-            using (resp)
-                return Tuple.Create((int)resp.StatusCode, new StreamReader(resp.GetResponseStream()).ReadToEnd());
-        }
+        private Tuple<int, string, string> Send(string path, string form = null) => _admin.Send(path, form);
 
         /// <summary>
         /// 打开页面，带上隐藏字段（视图状态）与给定字段回发 lnbBtn（或 target）
         /// </summary>
-        private string PostBack(string path, string target, params string[] pairs)
-        {
-            var page = Send(path);
-            Assert.True(page.Item1 == 200, path + ": " + page.Item2);
-            var form = new List<string> { "__EVENTTARGET=" + target, "__EVENTARGUMENT=" };
-            foreach (Match m in Regex.Matches(page.Item2, "<input type=\"hidden\" name=\"(__VIEWSTATE\\w*|__EVENTVALIDATION)\" id=\"\\w+\" value=\"([^\"]*)\""))
-                form.Add(m.Groups[1].Value + "=" + WebUtility.UrlEncode(WebUtility.HtmlDecode(m.Groups[2].Value)));
-            for (int i = 0; i < pairs.Length; i += 2)
-                form.Add(pairs[i] + "=" + WebUtility.UrlEncode(pairs[i + 1]));
-            var r = Send(path, string.Join("&", form));
-            return r.Item2;
-        }
+        private string PostBack(string path, string target, params string[] pairs) => _admin.PostBack(path, target, pairs);
 
         private string Page(string path)
         {
             var r = Send(path);
-            Assert.True(r.Item1 == 200, path + ": " + r.Item2);
-            return r.Item2;
+            Assert.True(r.Item1 == 200, path + ": " + r.Item3);
+            return r.Item3;
         }
 
         [Fact]
@@ -188,7 +147,7 @@ namespace Tests
             Assert.Contains("只有创始人管理员可以操作", Page("admin/Sys/AdminGroupList.aspx"));
         }
 
-        private string Act(string query) => Send("admin/Action.ashx?action=" + query).Item2;
+        private string Act(string query) => Send("admin/Action.ashx?action=" + query).Item3;
 
         /// <summary>
         /// 列表页中名称所在行的编号（行形如 &lt;tr&gt;&lt;td&gt;编号&lt;/td&gt;&lt;td&gt;名称&lt;/td&gt;）
@@ -200,21 +159,7 @@ namespace Tests
             return m.Groups[1].Value;
         }
 
-        /// <summary>
-        /// multipart 上传一个文件
-        /// </summary>
-        private string Upload(string path, string fileName, string content)
-        {
-            var req = (HttpWebRequest)WebRequest.Create(_site.Url + path);
-            req.CookieContainer = _cookies;
-            req.Method = "POST";
-            req.ContentType = "multipart/form-data; boundary=XyZ";
-            byte[] body = Encoding.UTF8.GetBytes("--XyZ\r\nContent-Disposition: form-data; name=\"file\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n" + content + "\r\n--XyZ--\r\n");
-            using (Stream s = req.GetRequestStream())
-                s.Write(body, 0, body.Length);
-            using (var resp = (HttpWebResponse)req.GetResponse())
-                return new StreamReader(resp.GetResponseStream()).ReadToEnd();
-        }
+        private string Upload(string path, string fileName, string content) => _admin.Upload(path, fileName, "application/octet-stream", Encoding.UTF8.GetBytes(content));
 
         [Fact]
         public void Link_ShowHideDelete_ThroughAction()
@@ -257,8 +202,8 @@ namespace Tests
         [Fact]
         public void Folder_AddUploadDelete()
         {
-            Assert.Equal("请输入文件夹名称!", Send("admin/Action.ashx?action=Folder_Add", "FolderName=").Item2);
-            string folder = Send("admin/Action.ashx?action=Folder_Add", "FolderName=" + WebUtility.UrlEncode("资料")).Item2;
+            Assert.Equal("请输入文件夹名称!", Send("admin/Action.ashx?action=Folder_Add", "FolderName=").Item3);
+            string folder = Send("admin/Action.ashx?action=Folder_Add", "FolderName=" + WebUtility.UrlEncode("资料")).Item3;
             Assert.StartsWith("添加成功! ", folder);
             folder = folder.Substring(6);
             Assert.Contains("资料", Page("admin/Package/FolderList.aspx"));
@@ -298,38 +243,9 @@ namespace Tests
         [Fact]
         public void SendMail_StartedFromAdmin_ReachesLocalSmtp()
         {
-            var server = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            server.Start();
-            int port = ((IPEndPoint)server.LocalEndpoint).Port;
-            var received = new StringBuilder();
-            var serve = System.Threading.Tasks.Task.Run(() =>
+            using (var smtp = new SmtpListener())
             {
-                try
-                {
-                    while (true)
-                        using (var c = server.AcceptTcpClient())
-                        using (var r = new StreamReader(c.GetStream()))
-                        using (var w = new StreamWriter(c.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
-                        {
-                            w.WriteLine("220 test");
-                            string line;
-                            bool data = false;
-                            while ((line = r.ReadLine()) != null)
-                            {
-                                lock (received) received.AppendLine(line);
-                                if (data) { if (line == ".") { data = false; w.WriteLine("250 ok"); } continue; }
-                                string cmd = line.Length >= 4 ? line.Substring(0, 4).ToUpper() : line.ToUpper();
-                                if (cmd == "DATA") { data = true; w.WriteLine("354 go"); }
-                                else if (cmd == "QUIT") { w.WriteLine("221 bye"); break; }
-                                else w.WriteLine("250 ok");
-                            }
-                        }
-                }
-                catch (Exception) { }
-            });
-            try
-            {
-                Assert.Contains("邮件账号保存成功", PostBack("admin/Sys/EmailAdd.aspx", "lnbBtn", "ddlWebGroup_ID", "1", "txbEmailname", "news@127.0.0.1", "txbPassword", "x", "txbUserName", "", "txbSmtp", "127.0.0.1", "txbPort", port.ToString()));
+                Assert.Contains("邮件账号保存成功", PostBack("admin/Sys/EmailAdd.aspx", "lnbBtn", "ddlWebGroup_ID", "1", "txbEmailname", "news@127.0.0.1", "txbPassword", "x", "txbUserName", "", "txbSmtp", "127.0.0.1", "txbPort", smtp.Port.ToString()));
                 PostBack("admin/Package/SendMailAdd.aspx", "lnbBtn", "txbTitle", "周刊", "txbContent", "<p>本周</p>");
                 string send = RowId(Page("admin/Package/SendMaillist.aspx"), "周刊");
                 string account = Regex.Match(Page("admin/Package/SendMailHistoryAdd.aspx?sendid=" + send), "<option value=\"(\\d+)\">news@127.0.0.1</option>").Groups[1].Value;
@@ -345,18 +261,11 @@ namespace Tests
                 }
                 Assert.Contains("x@127.0.0.1</td><td>True</td><td>False</td>", list);
                 Assert.Contains("y@127.0.0.1</td><td>True</td><td>False</td>", list);
-                lock (received)
-                {
-                    Assert.Contains("RCPT TO:<x@127.0.0.1>", received.ToString());
-                    Assert.Contains("RCPT TO:<y@127.0.0.1>", received.ToString());
-                }
+                Assert.Contains("RCPT TO:<x@127.0.0.1>", smtp.Received);
+                Assert.Contains("RCPT TO:<y@127.0.0.1>", smtp.Received);
                 Assert.Equal("邮件已发送!", Act("Mail&id=" + task));
                 Assert.Equal("删除成功!", Act("E_SendMailHistory_Delete&id=" + task));
                 Assert.DoesNotContain("x@127.0.0.1", Page("admin/Package/SendMailReturnList.aspx?sid=" + task));
-            }
-            finally
-            {
-                server.Stop();
             }
         }
     }

@@ -3,12 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Web;
-using System.Xml;
 using Config;
 using Data;
 using Entity;
@@ -27,36 +24,10 @@ namespace Tests
         private readonly string _dataDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
         private readonly VisitWebInfo _web = new VisitWebInfo { WebId = 1, WebName = "测试站", WebUrl = "http://localhost/" };
 
-        private static string WebFile(string path)
-        {
-            DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "wwwroot")))
-                dir = dir.Parent;
-            return Path.Combine(dir.FullName, "wwwroot", path);
-        }
-
         public PluginTests()
         {
-            Directory.CreateDirectory(_dataDir);
-            Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"));
-            BaseConfigInfo info = new BaseConfigInfo();
-            info.Dbconnectstring = "Provider = Microsoft.Jet.OLEDB.4.0;Data Source=|DataDirectory|";
-            info.Dbname = "/data/" + _name;
-            info.Dbtype = "access";
-            info.Tableprefix = "cms_";
-            info.Webpath = "/";
-            Assert.True(BaseConfig.SaveConfig(info));
-            DbHelper.ResetDbProvider();
-            XmlDocument doc = new XmlDocument();
-            doc.Load(WebFile("Install/Config/TableList.Config"));
-            Dictionary<string, string> types = new Dictionary<string, string> { { "wint", "INTEGER PRIMARY KEY AUTOINCREMENT" }, { "wchar", "NVARCHAR(255)" },
-                { "nvarchar", "NVARCHAR(255)" }, { "int", "INTEGER DEFAULT 0" }, { "bool", "BIT DEFAULT 0" }, { "currency", "REAL" }, { "double", "REAL" }, { "date", "DATETIME" }, { "memo", "TEXT" } };
-            foreach (XmlNode table in doc.SelectNodes("/TableListInfo/TableList/TableInfo"))
-            {
-                IEnumerable<string> cols = table.SelectNodes("Fieldlist/FieldInfo").Cast<XmlNode>()
-                    .Select(f => "[" + f["FieldName"].InnerText + "] " + types[f["FieldType"].InnerText]);
-                DbHelper.ExecuteNonQuery("CREATE TABLE [cms_" + table["Tablename"].InnerText + "] (" + string.Join(",", cols) + ")");
-            }
+            InstalledSite.UseAccessDb(_name);
+            InstalledSite.CreateTables(SiteFixture.WebFile("Install/Config/TableList.Config"));
             PaymentGateway.Reset();
         }
 
@@ -205,7 +176,7 @@ namespace Tests
         public void PlugInDll_LoadedByReflection_ListsThePaymentPlugins()
         {
             // 同后台的加载方式：Assembly.LoadFrom(bin 目录 + DllFileName)，按类名 GetType、Activator.CreateInstance
-            Assembly assembly = Assembly.LoadFrom(WebFile("bin/PlugIn.dll"));
+            Assembly assembly = Assembly.LoadFrom(SiteFixture.WebFile("bin/PlugIn.dll"));
             List<string> found = new List<string>();
             foreach (Type t in assembly.GetTypes())
             {
@@ -230,33 +201,10 @@ namespace Tests
         [Fact]
         public async System.Threading.Tasks.Task SmtpMail_SendsThroughAnSmtpServer()
         {
-            TcpListener server = new TcpListener(IPAddress.Loopback, 0);
-            server.Start();
-            int port = ((IPEndPoint)server.LocalEndpoint).Port;
-            StringBuilder received = new StringBuilder();
-            System.Threading.Tasks.Task serve = System.Threading.Tasks.Task.Run(() =>
-            {
-                using (TcpClient c = server.AcceptTcpClient())
-                using (StreamReader r = new StreamReader(c.GetStream()))
-                using (StreamWriter w = new StreamWriter(c.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
-                {
-                    w.WriteLine("220 test");
-                    string line;
-                    bool data = false;
-                    while ((line = r.ReadLine()) != null)
-                    {
-                        received.AppendLine(line);
-                        if (data) { if (line == ".") { data = false; w.WriteLine("250 ok"); } continue; }
-                        string cmd = line.Length >= 4 ? line.Substring(0, 4).ToUpper() : line.ToUpper();
-                        if (cmd == "DATA") { data = true; w.WriteLine("354 go"); }
-                        else if (cmd == "QUIT") { w.WriteLine("221 bye"); break; }
-                        else w.WriteLine("250 ok");
-                    }
-                }
-            });
+            var smtp = new SmtpListener();
             Plugin.Mail.ISmtpMail mail = new Plugin.Mail.SmtpMail();
             mail.MailDomain = "127.0.0.1";
-            mail.MailDomainPort = port;
+            mail.MailDomainPort = smtp.Port;
             mail.From = "shop@example.com";
             mail.FromName = "Shop";
             mail.Subject = "Hello";
@@ -265,9 +213,9 @@ namespace Tests
             Assert.False(mail.Send());   // 没有收件人
             Assert.True(mail.AddRecipient("user@example.com"));
             Assert.True(mail.Send());
-            Assert.Same(serve, await System.Threading.Tasks.Task.WhenAny(serve, System.Threading.Tasks.Task.Delay(5000)));
-            server.Stop();
-            string log = received.ToString();
+            Assert.Same(smtp.FirstMail, await System.Threading.Tasks.Task.WhenAny(smtp.FirstMail, System.Threading.Tasks.Task.Delay(5000)));
+            smtp.Dispose();
+            string log = smtp.Received;
             Assert.Contains("RCPT TO:<user@example.com>", log);
             Assert.Contains("text/html", log);
             Assert.True(log.Contains("<b>Body text</b>") || log.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("<b>Body text</b>"))), log);

@@ -74,6 +74,17 @@ namespace Tests
             Directory.Delete(Home, true);
         }
 
+        /// <summary>
+        /// 仓库中 wwwroot 下的文件
+        /// </summary>
+        public static string WebFile(string path)
+        {
+            DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(dir.FullName, "wwwroot")))
+                dir = dir.Parent;
+            return Path.Combine(dir.FullName, "wwwroot", path);
+        }
+
         private static string FindRoot()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;

@@ -5,8 +5,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -20,63 +18,24 @@ namespace Tests
     {
         private readonly SiteFixture _site;
         private readonly CookieContainer _admin;
+        private readonly AdminClient _client;
 
         public SysTests(InstalledSite site)
         {
             _site = site.Site;
-            _admin = new CookieContainer();
-            Assert.Equal(302, Send(_admin, "admin/Login.aspx", "username=admin&password=admin888").Item1);
+            _client = new AdminClient(_site);
+            _admin = _client.Cookies;
+            Assert.Equal(302, _client.Login().Item1);
         }
 
-        /// <summary>
-        /// 带 Cookie 的请求（表单以 UTF-8 编码），不跟随跳转；返回状态码、Location 与内容
-        /// </summary>
-        private Tuple<int, string, string> Send(CookieContainer cookies, string path, string form = null)
-        {
-            var req = (HttpWebRequest)WebRequest.Create(_site.Url + path);
-            req.AllowAutoRedirect = false;
-            req.CookieContainer = cookies;
-            req.Timeout = 60000;
-            if (form != null)
-            {
-                req.Method = "POST";
-                req.ContentType = "application/x-www-form-urlencoded";
-                byte[] body = Encoding.UTF8.GetBytes(form);
-                using (Stream s = req.GetRequestStream())
-                    s.Write(body, 0, body.Length);
-            }
-            HttpWebResponse resp;
-            try
-            {
-                resp = (HttpWebResponse)req.GetResponse();
-            }
-            catch (WebException e) when (e.Response is HttpWebResponse r)
-            {
-                resp = r;
-            }
-            using (resp)
-                return Tuple.Create((int)resp.StatusCode, resp.Headers["Location"] ?? "", new StreamReader(resp.GetResponseStream()).ReadToEnd());
-        }
+        private Tuple<int, string, string> Send(CookieContainer cookies, string path, string form = null) => new AdminClient(_site, cookies).Send(path, form);
 
         /// <summary>
         /// 打开页面，按钮回发：带上 __VIEWSTATE 等隐藏字段与给定的表单值，__EVENTTARGET 为按钮
         /// </summary>
-        private string PostBack(string path, string button, params string[] fields)
-        {
-            string html = Send(_admin, path).Item3;
-            var form = new StringBuilder("__EVENTTARGET=" + Uri.EscapeDataString(button) + "&__EVENTARGUMENT=");
-            foreach (Match m in Regex.Matches(html, "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-                if (m.Groups[1].Value != "__EVENTTARGET" && m.Groups[1].Value != "__EVENTARGUMENT")
-                    form.Append("&" + m.Groups[1].Value + "=" + Uri.EscapeDataString(WebUtility.HtmlDecode(m.Groups[2].Value)));
-            for (int i = 0; i + 1 < fields.Length; i += 2)
-                form.Append("&" + Uri.EscapeDataString(fields[i]) + "=" + Uri.EscapeDataString(fields[i + 1]));
-            return Send(_admin, path, form.ToString()).Item3;
-        }
+        private string PostBack(string path, string button, params string[] fields) => _client.PostBack(path, button, fields);
 
-        private string Get(string path)
-        {
-            return Send(_admin, path).Item3;
-        }
+        private string Get(string path) => _client.Get(path);
 
         [Fact]
         public void AdminUsers_AddListDuplicate_AndOwnPasswordChecksOld()
@@ -217,36 +176,13 @@ namespace Tests
         [Fact]
         public async System.Threading.Tasks.Task EmailAccount_TestMailReachesLocalSmtp()
         {
-            var server = new TcpListener(IPAddress.Loopback, 0);
-            server.Start();
-            int port = ((IPEndPoint)server.LocalEndpoint).Port;
-            var received = new StringBuilder();
-            var serve = System.Threading.Tasks.Task.Run(() =>
-            {
-                using (TcpClient c = server.AcceptTcpClient())
-                using (var r = new StreamReader(c.GetStream()))
-                using (var w = new StreamWriter(c.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
-                {
-                    w.WriteLine("220 test");
-                    string line;
-                    bool data = false;
-                    while ((line = r.ReadLine()) != null)
-                    {
-                        received.AppendLine(line);
-                        if (data) { if (line == ".") { data = false; w.WriteLine("250 ok"); } continue; }
-                        string cmd = line.Length >= 4 ? line.Substring(0, 4).ToUpper() : line.ToUpper();
-                        if (cmd == "DATA") { data = true; w.WriteLine("354 go"); }
-                        else if (cmd == "QUIT") { w.WriteLine("221 bye"); break; }
-                        else w.WriteLine("250 ok");
-                    }
-                }
-            });
+            var smtp = new SmtpListener();
             Assert.Contains("请填写 SMTP 服务器与邮箱地址", Send(_admin, "admin/Action.ashx?action=E_EmailConfig_Ver", "Smtp=&Emailname=x").Item3);
-            Assert.Contains("邮件发送成功", Send(_admin, "admin/Action.ashx?action=E_EmailConfig_Ver", "Smtp=127.0.0.1&Port=" + port + "&UserName=&Password=&Emailname=site%40mail.example").Item3);
-            Assert.Same(serve, await System.Threading.Tasks.Task.WhenAny(serve, System.Threading.Tasks.Task.Delay(5000)));
-            server.Stop();
-            Assert.Contains("RCPT TO:<site@mail.example>", received.ToString());
-            Assert.Contains("test title", received.ToString());
+            Assert.Contains("邮件发送成功", Send(_admin, "admin/Action.ashx?action=E_EmailConfig_Ver", "Smtp=127.0.0.1&Port=" + smtp.Port + "&UserName=&Password=&Emailname=site%40mail.example").Item3);
+            Assert.Same(smtp.FirstMail, await System.Threading.Tasks.Task.WhenAny(smtp.FirstMail, System.Threading.Tasks.Task.Delay(5000)));
+            smtp.Dispose();
+            Assert.Contains("RCPT TO:<site@mail.example>", smtp.Received);
+            Assert.Contains("test title", smtp.Received);
         }
 
         [Fact]
@@ -277,22 +213,7 @@ namespace Tests
                     g.Clear(plain);
                 bmp.Save(png, ImageFormat.Png);
             }
-            string boundary = "----b" + Guid.NewGuid().ToString("N");
-            var body = new MemoryStream();
-            byte[] head = Encoding.UTF8.GetBytes("--" + boundary + "\r\nContent-Disposition: form-data; name=\"file\"; filename=\"pic.png\"\r\nContent-Type: image/png\r\n\r\n");
-            byte[] tail = Encoding.UTF8.GetBytes("\r\n--" + boundary + "--\r\n");
-            body.Write(head, 0, head.Length);
-            png.WriteTo(body);
-            body.Write(tail, 0, tail.Length);
-            var req = (HttpWebRequest)WebRequest.Create(_site.Url + "admin/Action.ashx?action=Files_Upload&FolderId=0");
-            req.Method = "POST";
-            req.CookieContainer = _admin;
-            req.ContentType = "multipart/form-data; boundary=" + boundary;
-            using (Stream s = req.GetRequestStream())
-                body.WriteTo(s);
-            string reply;
-            using (var resp = req.GetResponse())
-                reply = new StreamReader(resp.GetResponseStream()).ReadToEnd();
+            string reply = _client.Upload("admin/Action.ashx?action=Files_Upload&FolderId=0", "pic.png", "image/png", png.ToArray());
             string saved = Regex.Match(reply, @"/UploadFiles/\S+\.png").Value;
             Assert.True(saved != "", reply);
             int changed = 0;
@@ -307,11 +228,9 @@ namespace Tests
         [Fact]
         public void Logs_DeleteOneManyAll()
         {
-            var t = Type.GetType("Mono.Data.Sqlite.SqliteConnection, Mono.Data.Sqlite, Version=4.0.0.0, Culture=neutral, PublicKeyToken=0738eb9f132ed756", true);
             string db = Directory.GetFiles(Path.Combine(_site.Home, "wwwroot/data"), "*.mdb").Single();
-            using (var conn = (DbConnection)Activator.CreateInstance(t, "Data Source=" + db))
+            using (var conn = AdminClient.OpenSqlite(db))
             {
-                conn.Open();
                 DbCommand cmd = conn.CreateCommand();
                 cmd.CommandText = "DELETE FROM cms_SysLog; DELETE FROM cms_ErrorLog; INSERT INTO cms_SysLog ([ID],[AdminUser],[Action],[Message],[Ip],[Addtime]) VALUES (901,'admin','t','a','1',CURRENT_TIMESTAMP),(902,'admin','t','b','1',CURRENT_TIMESTAMP),(903,'admin','t','c','1',CURRENT_TIMESTAMP);"
                     + "INSERT INTO cms_ErrorLog ([Url],[Message],[Addtime]) VALUES ('/x','e1',CURRENT_TIMESTAMP),('/y','e2',CURRENT_TIMESTAMP);";

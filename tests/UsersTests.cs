@@ -1,99 +1,9 @@
 using System;
-using System.IO;
-using System.Net;
-using System.Text;
 using System.Text.RegularExpressions;
-using Config;
-using Data;
 using Xunit;
 
 namespace Tests
 {
-    /// <summary>
-    /// 以创始人登录已安装站点的后台页测试：GET/POST、带隐藏字段点按钮、调 Action.ashx
-    /// </summary>
-    public abstract class AdminPages
-    {
-        protected readonly SiteFixture _site;
-        private readonly CookieContainer _cookies = new CookieContainer();
-
-        protected AdminPages(InstalledSite site)
-        {
-            _site = site.Site;
-            Assert.Equal(302, Send("admin/Login.aspx", "username=admin&password=admin888").Item1);
-        }
-
-        protected Tuple<int, string> Send(string path, string form = null)
-        {
-            var req = (HttpWebRequest)WebRequest.Create(_site.Url + path);
-            req.AllowAutoRedirect = false;
-            req.CookieContainer = _cookies;
-            req.Timeout = 60000;
-            if (form != null)
-            {
-                req.Method = "POST";
-                req.ContentType = "application/x-www-form-urlencoded";
-                byte[] body = Encoding.UTF8.GetBytes(form);
-                using (Stream s = req.GetRequestStream())
-                    s.Write(body, 0, body.Length);
-            }
-            HttpWebResponse resp;
-            try { resp = (HttpWebResponse)req.GetResponse(); }
-            catch (WebException e) when (e.Response is HttpWebResponse r) { resp = r; }
-            using (resp)
-                return Tuple.Create((int)resp.StatusCode, new StreamReader(resp.GetResponseStream()).ReadToEnd());
-        }
-
-        protected string Get(string path) => Send(path).Item2;
-
-        /// <summary>
-        /// 打开页面，带上隐藏字段点按钮（或回发 button 控件），fields 为 名=值&amp;… 的表单内容
-        /// </summary>
-        protected string Post(string path, string fields, string button = "lnbBtn")
-        {
-            var sb = new StringBuilder("__EVENTTARGET=" + button + "&__EVENTARGUMENT=");
-            foreach (Match m in Regex.Matches(Get(path), "<input[^>]*type=\"hidden\"[^>]*name=\"(__VIEW\\w+|__EVENTVALIDATION)\"[^>]*value=\"([^\"]*)\""))
-                sb.Append("&" + m.Groups[1].Value + "=" + WebUtility.UrlEncode(WebUtility.HtmlDecode(m.Groups[2].Value)));
-            return Send(path, sb + "&" + fields).Item2;
-        }
-
-        /// <summary>
-        /// 在站点副本的数据库上执行（测试进程临时改连接串）
-        /// </summary>
-        protected T OnSiteDb<T>(Func<T> f)
-        {
-            BaseConfigInfo info = BaseConfig.GetConfig();
-            string conn = info.Dbconnectstring;
-            info.Dbconnectstring = "Data Source=" + Directory.GetFiles(Path.Combine(_site.Home, "wwwroot", "data"), "shell*.mdb")[0];
-            BaseConfig.SaveConfig(info);
-            DbHelper.ResetDbProvider();
-            try
-            {
-                return f();
-            }
-            finally
-            {
-                info.Dbconnectstring = conn;
-                BaseConfig.SaveConfig(info);
-                DbHelper.ResetDbProvider();
-            }
-        }
-
-        protected string Act(string query) => Get("admin/Action.ashx?action=" + query);
-
-        protected static string E(string s) => WebUtility.UrlEncode(s);
-
-        /// <summary>
-        /// 列表页中名称所在行的编号（行以 &lt;tr class=…&gt;&lt;td&gt;编号&lt;/td&gt; 开头）
-        /// </summary>
-        protected int IdOf(string list, string name)
-        {
-            Match m = Regex.Match(list, "<tr class=\"\\w+\"><td>(?:<a>)?(\\d+)(?:</a>)?</td>(?:(?!</tr>).)*" + Regex.Escape(name), RegexOptions.Singleline);
-            Assert.True(m.Success, name + " 不在列表中");
-            return int.Parse(m.Groups[1].Value);
-        }
-    }
-
     /// <summary>
     /// 会员区（issue 10）：会员、会员组、会员类型、注册字段、积分与消费记录
     /// </summary>
