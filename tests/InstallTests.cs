@@ -96,6 +96,8 @@ namespace Tests
                     Assert.Equal("测试网站", Scalar(conn, "SELECT WebName FROM cms_WebGroup"));
                     Assert.Equal(2L, Convert.ToInt64(Scalar(conn, "SELECT COUNT(*) FROM cms_Channel")));
                 }
+                // 测试数据的单页栏目随安装生成页面（文件名同导航链接）
+                Assert.True(SpinWait.SpinUntil(() => File.Exists(Path.Combine(www, "about/about.html")), 10000));
                 string menu = File.ReadAllText(Path.Combine(www, "Config/MenuConfig.xml"));
                 Assert.Contains("<LanguageId>1</LanguageId>", menu);
                 Assert.Contains("Content/ChannelList.aspx", menu);

@@ -196,6 +196,8 @@ namespace Web.Admin
             { "sendmail", "606,605,SendMailAdd,SendMailEdit,addEmail,modifyEmail" },
             { "EmailTemplateList", "Content_EmailTemplate_Add,Content_EmailTemplate_Update" },
             { "emailtemplate", "EmailTemplateList,Content_EmailTemplate_Add,Content_EmailTemplate_Update" },
+            { "ketang_languagefield_edit", "ketang_languagefield_add" },
+            { "template", "sys_template" },
         };
 
         /// <summary>
