@@ -70,6 +70,16 @@ namespace Tests
         }
 
         [Fact]
+        public void SendType_MoveUpSwapsTheTwoRows()
+        {
+            Assert.Contains("添加配送方式成功", Post("admin/Order/OrderSendTypeAdd.aspx", "txbTypeName=" + E("甲快递") + "&txbPrice=1&chbIsUsed=on"));
+            Assert.Contains("添加配送方式成功", Post("admin/Order/OrderSendTypeAdd.aspx", "txbTypeName=" + E("乙快递") + "&txbPrice=2&chbIsUsed=on"));
+            Assert.Matches("(?s)乙快递.*甲快递", Get("admin/Order/OrderSendTypeList.aspx"));
+            Assert.Contains("操作成功", Post("admin/Order/OrderSendTypeList.aspx", "", "replist$ctl01$SortUp"));
+            Assert.Matches("(?s)甲快递.*乙快递", Get("admin/Order/OrderSendTypeList.aspx"));
+        }
+
+        [Fact]
         public void PayType_PluginChosen_SettingsSavedInItsLayout_EditReadsBack_Delete()
         {
             string page = Get("admin/Order/OrderPayTypeAdd.aspx");

@@ -63,6 +63,7 @@ namespace Tests
         [Fact]
         public void Languages_AddEditFields()
         {
+            Assert.DoesNotContain("readonly", Get("admin/Sys/LanguageAdd.aspx?webgroup_id=1"));
             Assert.Contains("语言添加成功", PostBack("admin/Sys/LanguageAdd.aspx", "lnbBtn", "ddlWebGroup_ID", "1", "txbLanguageName", "English", "txbLanguageMark", "en", "txbLanguagePath", "en"));
             string list = Get("admin/Sys/LanguageList.aspx?id=1");
             Assert.Contains("English", list);

@@ -24,7 +24,10 @@ namespace Tests
             int id = AddUser("zhang");
             Assert.Contains("两次输入密码不一致", Post("admin/User/UserAdd.aspx", "txbUserName=li&txbPassword=a&txbSurePassword=b&ddlTypeID=0"));
             Assert.Contains("用户名已经存在", Post("admin/User/UserAdd.aspx", "txbUserName=zhang&txbPassword=a&txbSurePassword=a&ddlTypeID=0"));
+            string added = Regex.Match(Get("admin/User/UserList.aspx?keyword=zhang"), "<td>[^<]*:\\d\\d</td>").Value;
+            System.Threading.Thread.Sleep(1100);
             Assert.Contains("用户修改成功", Post("admin/User/UserAdd.aspx?id=" + id, "txbUserName=zhang&txbPassword=&txbSurePassword=&ddlTypeID=0&txbSafeEmail=z%40x.cn"));
+            Assert.Contains(added, Get("admin/User/UserList.aspx?keyword=zhang"));
             Assert.Contains("z@x.cn", Get("admin/User/UserAdd.aspx?id=" + id));
             Assert.Equal("锁定成功!", Act("User_Lock&id=" + id));
             Assert.Contains(">zhang<", Get("admin/User/UserList.aspx?islock=1"));
@@ -98,6 +101,8 @@ namespace Tests
             Assert.Equal("系统字段不能删除，可设为不显示!", Act("UserField_Delete&id=1000001"));
             Assert.Equal("删除成功!", Act("UserField_Delete&id=" + IdOf(list, "Hobby")));
             Assert.DoesNotContain("Hobby", Get("admin/User/UserFieldList.aspx"));
+            Assert.Contains("添加会员栏目成功", Post("admin/User/UserFieldAdd.aspx", "txbDesTitle=" + E("生日") + "&txbFieldName=Birthday&ddlFieldType=Date&ddlDateFormat=" + E("yyyy/MM/dd") + "&chbIsShow=on&chbIsNull=on"));
+            Assert.Contains("dateFmt:'yyyy/MM/dd'", Get("admin/User/UserAdd.aspx"));
         }
     }
 }

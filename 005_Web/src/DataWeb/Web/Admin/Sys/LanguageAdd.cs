@@ -101,7 +101,7 @@ namespace Web.Admin.Sys
                 {
                     #region 添加模式
                     ddlWebGroup_ID.SelectedValue = webgroupid.ToString();
-                    if (Data.Language.Language_Count_Int("WebGroup_ID=" + Utils.ToInt(ddlWebGroup_ID.SelectedValue)) > 0)
+                    if (Data.Language.Language_Count_Int("WebGroup_ID=" + Utils.ToInt(ddlWebGroup_ID.SelectedValue)) == 0)
                     {
                         txbLanguagePath.Attributes.Add("readonly", "readonly");
                     }

@@ -48,7 +48,7 @@ namespace Web.Admin.Order
                 {
                     PrintError("参数无效，请选择要移动的配送方式！", true);
                 }
-                if (GetOrderSort == "asc")
+                if (GetOrderSort != "asc")
                 {
                     Order_SendType.Order_SendType_MoveSort(id, "down", num, Get_LanguageId());
                 }
@@ -66,7 +66,7 @@ namespace Web.Admin.Order
                 {
                     PrintError("参数无效，请选择要移动的配送方式！", true);
                 }
-                if (GetOrderSort == "asc")
+                if (GetOrderSort != "asc")
                 {
                     Order_SendType.Order_SendType_MoveSort(id, "up", num, Get_LanguageId());
                 }
@@ -100,7 +100,7 @@ namespace Web.Admin.Order
             Order_SendTypeInfo modelInfo = Order_SendType.Order_SendType_GetModel(id);
             if (modelInfo != null)
             {
-                if (GetOrderSort == "asc")
+                if (GetOrderSort != "asc")
                 {
                     if (e.CommandName.ToLower() == "up")
                     {

@@ -328,12 +328,12 @@ namespace Web.Admin.User
                 {
                     PrintErrorGoBack("用户名" + txbUserName.Text.Trim() + "不合法，请重新创建。", false);
                 }
+                model.Addtime = DateTime.Now;
             }
 
             ArrayList files_add = new ArrayList();
             ArrayList files_del = new ArrayList();
 
-            model.Addtime = DateTime.Now;
             if (!Common.Utils.StrIsNullOrEmpty(txbPassword.Text))
             {
                 model.Password = Common.Utils.MD5(txbPassword.Text);

@@ -193,15 +193,15 @@ namespace Web.Admin.User
             fm.IsNull = chbIsNull.Checked;
             fm.Height = Utils.StrToInt(txbHeight.Text);
             fm.Width = Utils.StrToInt(txbWidth.Text);
-            switch (fm.FieldType)
+            switch (fm.FieldType ?? ddlFieldType.SelectedValue)
             {
-                case "date":
+                case "Date":
                     fm.DateFormat = ddlDateFormat.SelectedValue;
                     break;
-                case "time":
+                case "Time":
                     fm.DateFormat = ddlTimeFormat.SelectedValue;
                     break;
-                case "datetime":
+                case "DateTime":
                     fm.DateFormat = ddlDateTimeFormat.SelectedValue;
                     break;
             }
