@@ -19,6 +19,15 @@ namespace WebSite
         }
 
         /// <summary>
+        /// 响应头带上字符集（Mono 不自动加上），提示信息页不乱码
+        /// </summary>
+        protected override void OnInit(EventArgs e)
+        {
+            Response.Charset = "utf-8";
+            base.OnInit(e);
+        }
+
+        /// <summary>
         /// 后台当前语言 ID
         /// </summary>
         public static int LanguageID
