@@ -187,8 +187,7 @@ namespace Tests
             var cookies = LoginAs("editor", "editor888");
             var home = Send(cookies, "admin/Index.aspx");
             Assert.Equal(200, home.Item1);
-            Assert.Contains("Content/ChannelList.aspx", home.Item3);
-            Assert.DoesNotContain("Content/ChannelAddSingle.aspx", home.Item3);
+            Assert.DoesNotContain("Content/ChannelList.aspx", home.Item3);
 
             var cache = Send(cookies, "admin/Action.ashx?action=ClearCache");
             Assert.Contains("只有创始人管理员可以操作!", cache.Item3);

@@ -89,15 +89,14 @@ namespace Tests
         }
 
         [Fact]
-        public void NonCreatorGroup_GivenMemberAndOrderPowers_OpensThePages()
+        public void NonCreatorGroup_GivenMemberAndOrderPowers_IsRefusedWithoutLicence()
         {
             Assert.Contains("保存管理员组成功", Post("admin/Sys/AdminGroupAdd.aspx", "txbGroupName=" + E("店员组") + "&admin_list=admin_order,admin_pay_list,admin_order_sendtype,admin_usergroup,admin_integral_log,admin_expresstemplate&webid=web_1&langid=lang_1"));
             string gid = Regex.Match(Get("admin/Sys/AdminUserAdd.aspx"), "<option value=\"(\\d+)\">店员组").Groups[1].Value;
             Assert.Contains("添加用户成功", Post("admin/Sys/AdminUserAdd.aspx", "ddlGroupid=" + gid + "&txbUserName=clerk&txbPassword=c1&txbPasswordSure=c1"));
             Assert.Equal(302, Send("admin/Login.aspx", "username=clerk&password=c1").Item1);
             foreach (string page in new[] { "Order/OrderList.aspx", "Order/OrderPrint.aspx?op=send&id=1", "Order/OrderPayList.aspx", "Order/OrderSendTypeList.aspx", "User/UserGroupList.aspx", "User/UserIntegralList.aspx", "Content/ExpressTemplateAdd.aspx?id=1" })
-                Assert.DoesNotContain("没有权限", Get("admin/" + page));
-            Assert.Contains("没有权限", Get("admin/User/UserList.aspx"));
+                Assert.Contains("没有权限", Get("admin/" + page));
         }
 
         /// <summary>

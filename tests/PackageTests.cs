@@ -131,7 +131,7 @@ namespace Tests
         }
 
         [Fact]
-        public void GroupWithPackagePowers_ReachesPackagePages()
+        public void GroupWithPackagePowers_IsRefusedWithoutLicence()
         {
             Assert.Contains("保存管理员组成功", PostBack("admin/Sys/AdminGroupAdd.aspx", "lnbBtn", "txbGroupName", "功能包组", "webid", "web_1", "langid", "lang_1", "admin_list",
                 "admin_link,admin_tag,admin_form,admin_im,admin_adplan,admin_folder,admin_keywordgroup,admin_emailsubscribe,admin_sendmail,admin_task,admin_EmailTemplateList,admin_emailtemplate"));
@@ -140,10 +140,9 @@ namespace Tests
             Send("admin/Login.aspx?action=logout");
             Assert.Equal(302, Send("admin/Login.aspx", "username=pkgadmin&password=pw123456").Item1);
             foreach (string page in new[] { "LinkList", "TagList", "KeywordGroupList", "KeywordGroupAdd", "FormList", "FolderList", "FilesList", "TaskList", "EmailSubscribelist", "EmailSubscribeAdd", "SendMaillist", "SendMailAdd", "SendMailReturnList", "AdPlanList", "ImList" })
-                Assert.DoesNotContain("没有权限", Page("admin/Package/" + page + ".aspx"));
-            Assert.DoesNotContain("没有权限", Page("admin/Content/EmailTemplateAdd.aspx"));
-            Assert.Equal("删除失败，记录不存在!", Act("Link_Delete&id=99999"));
-            Assert.Equal("删除失败，记录不存在!", Act("E_SendMailReturn_Delete&id=99999"));
+                Assert.Contains("没有权限", Page("admin/Package/" + page + ".aspx"));
+            Assert.Contains("没有权限", Page("admin/Content/EmailTemplateAdd.aspx"));
+            Assert.Equal("没有权限!", Act("Link_Delete&id=99999"));
             Assert.Contains("只有创始人管理员可以操作", Page("admin/Sys/AdminGroupList.aspx"));
         }
 

@@ -26,7 +26,7 @@ namespace Web.Admin.Content
 
         protected void Page_Init(object sender, EventArgs e)
         {
-            if ((CMSRequest.GetQueryInt("id") > 0)) CheckPower("expresstemplate");
+            if ((CMSRequest.GetQueryInt("id") > 0)) CheckPower("modifyexpresstplt");
             else CheckPower("createexpresstplt");
         }
 

@@ -168,13 +168,11 @@ namespace Web.Admin
         }
 
         /// <summary>
-        /// 当前管理员所在管理组的权限代码列表（逗号分隔）
+        /// 当前管理员所在管理组的权限代码列表（逗号分隔），经授权验证后载入（GetPowerstr）
         /// </summary>
         public static string GetCookiesAdminPowerList(string type)
         {
-            AdminUserInfo admin = new AdminManager().ReturnRowByCookie();
-            AdminGroupInfo group = admin == null ? null : new AdminGroupManager().ReturnRowByID(admin.GroupId);
-            return group == null ? "" : PowerAlias.Expand(group.Powerstr ?? "");
+            return PowerAlias.Expand(ManageBasePage.GetPowerstr());
         }
     }
 
@@ -191,13 +189,22 @@ namespace Web.Admin
             { "keywordgroup", "00100101,00100201,00100301" },
             { "form", "DiyForm_List,form_add:添加表单,form_update:编辑表单,45,View,package_formcontent,package_formcontentsystem" },
             { "folder", "Package_FilesList,768" },
-            { "task", "View" },
+            { "task", "View,ApplyForProduct" },
             { "emailsubscribe", "EmailSubscribeRead,Package.EmailSubscribe.Add,Package.EmailSubscribe.Edit" },
             { "sendmail", "606,605,SendMailAdd,SendMailEdit,addEmail,modifyEmail" },
             { "EmailTemplateList", "Content_EmailTemplate_Add,Content_EmailTemplate_Update" },
             { "emailtemplate", "EmailTemplateList,Content_EmailTemplate_Add,Content_EmailTemplate_Update" },
             { "ketang_languagefield_edit", "ketang_languagefield_add" },
             { "template", "sys_template" },
+            { "order", "order_list,order_print" },
+            { "send_list", "TheUserApprove" },
+            { "pay_list", "orderpay_m" },
+            { "order_sendtype", "SendType" },
+            { "expresstemplate", "modifyexpresstplt" },
+            { "adplan", "dtJkX5R6wfayl" },
+            { "user_field", "Online_Form_Add,Online_Form_Modify" },
+            { "usergroup", "UserGroupList.aspx" },
+            { "integral_log", "UserIntegralList.aspx" },
         };
 
         /// <summary>

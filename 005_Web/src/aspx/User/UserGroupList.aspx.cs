@@ -16,7 +16,7 @@ namespace Web.Admin.User
         protected Repeater replist;
         protected void Page_Init(object sender, EventArgs e)
         {
-            CheckPower("usergroup");
+            CheckPower("UserGroupList.aspx");
         }
         protected void Page_Load(object sender, EventArgs e)
         {

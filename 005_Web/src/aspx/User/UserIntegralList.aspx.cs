@@ -16,7 +16,7 @@ namespace Web.Admin.User
         #region Load
         protected void Page_Init(object sender, EventArgs e)
         {
-            CheckPower("integral_log");
+            CheckPower("UserIntegralList.aspx");
         }
         protected void Page_Load(object sender, EventArgs e)
         {

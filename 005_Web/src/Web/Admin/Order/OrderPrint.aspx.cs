@@ -24,7 +24,7 @@ namespace Web.Admin.Order {
         protected HtmlGenericControl contain;
 
         protected void Page_Init(object sender, EventArgs e) {
-            CheckPower("order");
+            CheckPower("order_print");
         }
 
         protected void Page_Load(object sender, EventArgs e) {

@@ -22,7 +22,7 @@ namespace Web.Admin.Order
 
         protected void Page_Init(object sender, EventArgs e)
         {
-            this.CheckPower("send_list");
+            this.CheckPower("TheUserApprove");
         }
 
         protected void Page_Load(object sender, EventArgs e)

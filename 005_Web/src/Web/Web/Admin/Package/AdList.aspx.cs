@@ -13,7 +13,7 @@ namespace Web.Admin.Package
 {
     public class AdList : ManageBasePage
     {
-        protected void Page_Init(object sender, EventArgs e) { CheckPower("adplan"); //检查权限 
+        protected void Page_Init(object sender, EventArgs e) { CheckPower("dtJkX5R6wfayl"); //检查权限 
         }
 
         protected int id; //栏目ID

@@ -29,9 +29,9 @@ namespace Web.Admin.Package
         protected void Page_Init(object sender, EventArgs e)
         {
             if (CMSRequest.GetQueryInt("menuid") > 0)
-            { CheckPower("task"); }
+            { CheckPower("ApplyForProduct"); }
             else
-            { CheckPower("task"); }
+            { CheckPower("ApplyForProduct"); }
         }
 
         protected void Page_Load(object sender, System.EventArgs e)

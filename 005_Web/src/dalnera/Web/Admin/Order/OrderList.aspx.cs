@@ -18,7 +18,7 @@ namespace Web.Admin.Order
         protected Literal litFormIsSearch;
         protected Literal litPage;
         protected Repeater replist;
-        protected void Page_Init(object sender, EventArgs e) { CheckPower("order"); }
+        protected void Page_Init(object sender, EventArgs e) { CheckPower("order_list"); }
         protected void Page_Load(object sender, EventArgs e)
         {
             string strSearch = " WebGroup_Id=" + ManageBasePage.Get_WebGroupId() + " ";

@@ -19,7 +19,7 @@ namespace Web.Admin.Order
         protected int itemcount;
         protected void Page_Init(object sender, EventArgs e)
         {
-            CheckPower("order_sendtype");
+            CheckPower("SendType");
         }
 
         protected void Page_Load(object sender, EventArgs e)

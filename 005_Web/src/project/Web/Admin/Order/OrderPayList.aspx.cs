@@ -13,7 +13,7 @@ namespace Web.Admin.Order
         protected int itemcount;
         protected void Page_Init(object sender, EventArgs e)
         {
-            CheckPower("pay_list");
+            CheckPower("orderpay_m");
         }
 
         protected void Page_Load(object sender, EventArgs e)

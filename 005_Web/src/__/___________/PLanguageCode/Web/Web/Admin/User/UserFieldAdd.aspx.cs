@@ -37,10 +37,10 @@ namespace Web.Admin.User
             if (CMSRequest.GetQueryInt("menuid") >= 1)
             {
 
-                CheckPower("user_field");
+                CheckPower("Online_Form_Modify");
                 return;//表示有编辑权限
             }
-            CheckPower("user_field");
+            CheckPower("Online_Form_Add");
 
 
         }
