@@ -94,14 +94,12 @@ namespace Web.Admin
         private static string GetAdminWebPower() => CheckIsCreator() ? "" : "web_" + GetWebId() + ",";
 
         /// <summary>
-        /// 管理组的栏目权限，语言|类型|栏目编号 转为 语言_channel_栏目编号，逗号分隔
+        /// 管理组的栏目权限（经授权验证读取），语言|类型|栏目编号 转为 语言_channel_栏目编号，逗号分隔
         /// </summary>
         private static string GetAdminChannelPower()
         {
-            AdminUserInfo admin = new AdminManager().ReturnRowByCookie();
-            AdminGroupInfo group = admin == null ? null : new AdminGroupManager().ReturnRowByID(admin.GroupId);
             List<string> list = new List<string>();
-            foreach (string item in SplitString(group == null ? "" : group.PowerIdList, ","))
+            foreach (string item in SplitString(ManageBasePage.GetPoweridList(), ","))
             {
                 string[] parts = item.Split('|');
                 if (parts.Length == 3 && Utils.IsInt(parts[2]))
