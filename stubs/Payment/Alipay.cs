@@ -9,7 +9,7 @@ using System.Web;
 namespace Plugin.Orders.Alipay
 {
     /// <summary>
-    /// 支付宝配置：合作者身份、密钥、卖家帐号、站点地址（返回/通知页 = 站点地址 + 页名）
+    /// 支付宝配置：合作者身份、密钥、卖家帐号、站点地址（返回/通知页 = 站点地址 + alipay/页名，根目录的 return_url.aspx 是财付通的）
     /// </summary>
     public class Config
     {
@@ -43,17 +43,17 @@ namespace Plugin.Orders.Alipay
         /// <summary>
         /// 页面跳转同步通知页
         /// </summary>
-        public string Return_url { get { return Web_url + "return_url.aspx"; } }
+        public string Return_url { get { return Web_url + "alipay/return_url.aspx"; } }
 
         /// <summary>
         /// 服务器异步通知页
         /// </summary>
-        public string Notify_url { get { return Web_url + "notify_url.aspx"; } }
+        public string Notify_url { get { return Web_url + "alipay/notify_url.aspx"; } }
 
         /// <summary>
-        /// 网关地址
+        /// 网关地址（替身：由设置指向本机）
         /// </summary>
-        public string Gateway { get { return "https://mapi.alipay.com/gateway.do"; } }
+        public string Gateway { get { return PaymentGateway.Url("https://mapi.alipay.com/gateway.do"); } }
     }
 
     /// <summary>

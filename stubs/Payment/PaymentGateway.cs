@@ -1,5 +1,5 @@
 // 支付网关替身（stand-in for the Alipay/Tenpay gateways）：网关是计费服务，不重建；不连网，一律答复“未支付”，
-// 只有测试自己调用 SetPaid 登记过的交易才答复“已支付”。
+// 只有测试自己调用 SetPaid 登记过的交易才答复“已支付”。网关地址由 Web.config 的 PaymentGateway 设置指向本机。
 using System;
 using System.Collections.Generic;
 
@@ -23,6 +23,15 @@ namespace Plugin.Orders
                 paid[tradeNo] = new string[] { id, key ?? "" };
                 return id;
             }
+        }
+
+        /// <summary>
+        /// 网关地址：设置 PaymentGateway（指向本机，缺省 http://127.0.0.1）加上原网关地址的路径
+        /// </summary>
+        public static string Url(string gateway)
+        {
+            string local = System.Web.Configuration.WebConfigurationManager.AppSettings["PaymentGateway"] ?? "http://127.0.0.1";
+            return local.TrimEnd('/') + new Uri(gateway).PathAndQuery;
         }
 
         /// <summary>

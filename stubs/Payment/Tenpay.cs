@@ -17,7 +17,7 @@ namespace Plugin.Orders.Tenpay
     {
         protected HttpContext httpContext;
         protected Hashtable parameters = new Hashtable();
-        private string gateUrl = "https://www.tenpay.com/cgi-bin/v3.0/payment_gate.cgi";
+        private string gateUrl = PaymentGateway.Url("https://www.tenpay.com/cgi-bin/v3.0/payment_gate.cgi");
         private string key = "";
 
         public RequestHandler(HttpContext httpContext)
@@ -38,9 +38,12 @@ namespace Plugin.Orders.Tenpay
             return gateUrl;
         }
 
+        /// <summary>
+        /// 设网关地址（替身：由设置指向本机）
+        /// </summary>
         public void setGateUrl(string gateUrl)
         {
-            this.gateUrl = gateUrl ?? "";
+            this.gateUrl = PaymentGateway.Url(gateUrl);
         }
 
         public string getKey()
@@ -134,11 +137,11 @@ namespace Plugin.Orders.Tenpay
         }
 
         /// <summary>
-        /// 签名是否相符
+        /// 签名相符且交易号是网关发出的（替身：测试登记为已支付）才返回 true
         /// </summary>
         public bool isTenpaySign()
         {
-            return TenpayUtil.IsSigned(parameters, key);
+            return TenpayUtil.IsSigned(parameters, key) && PaymentGateway.Find(getParameter("transaction_id")) != null;
         }
     }
 

@@ -67,13 +67,13 @@ namespace Plugin.Orders.Tenpay
 
             XmlDocumentExtender xml_ext = new XmlDocumentExtender();
             xml_ext.LoadXml(payttypemodel.PayCode);
-            XmlNode node = xml_ext.SelectSingleNode("/xml");
+            XmlNode node = xml_ext.SelectSingleNode("root");
 
             Config confg = new Config();
 
-            confg.Bargainor_id = xml_ext.GetSingleNodeValue(node,"bargainor_id");
-            confg.Tenpay_key = xml_ext.GetSingleNodeValue(node,"tenpay_key");
-            confg.Goodstype = xml_ext.GetSingleNodeValue(node,"goodstype");
+            confg.Bargainor_id = xml_ext.GetSingleNodeValue(node,"Bargainor_id");
+            confg.Tenpay_key = xml_ext.GetSingleNodeValue(node,"Tenpay_key");
+            confg.Goodstype = xml_ext.GetSingleNodeValue(node,"Goodstype");
 
             confg.Web_url = vweb.WebUrl;
 
@@ -89,9 +89,9 @@ namespace Plugin.Orders.Tenpay
         public IList<Module_FieldInfo> GetInputSetting()
         {
             IList<Module_FieldInfo> infolist = new List<Module_FieldInfo>();
-            infolist.Add(Service.AddModuleField("财付通商户号", "bargainor_id", "", "", ""));
-            infolist.Add(Service.AddModuleField("财付通密钥", "tenpay_key", "", "", ""));
-            infolist.Add(Service.AddModuleField("商品类型", "goodstype", "", "", "0|虚拟类商品,1|实物类商品"));
+            infolist.Add(Service.AddModuleField("财付通商户号", "Bargainor_id", "", "", ""));
+            infolist.Add(Service.AddModuleField("财付通密钥", "Tenpay_key", "", "", ""));
+            infolist.Add(Service.AddModuleField("商品类型", "Goodstype", "", "", "0|虚拟类商品,1|实物类商品"));
             return infolist;
         }
         #endregion
@@ -132,10 +132,10 @@ namespace Plugin.Orders.Tenpay
                     {
                         Common.XmlDocumentExtender xml_ext = new Common.XmlDocumentExtender();
                         xml_ext.LoadXml(payttypemodel.PayCode);
-                        XmlNode node = xml_ext.SelectSingleNode("/xml");
+                        XmlNode node = xml_ext.SelectSingleNode("root");
 
-                        confg.Tenpay_key = xml_ext.GetSingleNodeValue(node, "tenpay_key");
-                        confg.Bargainor_id = xml_ext.GetSingleNodeValue(node, "bargainor_id");
+                        confg.Tenpay_key = xml_ext.GetSingleNodeValue(node, "Tenpay_key");
+                        confg.Bargainor_id = xml_ext.GetSingleNodeValue(node, "Bargainor_id");
                         confg.Web_url = "";
                     }
                     catch { return null; }

@@ -72,8 +72,8 @@ namespace Plugin.Orders.Tenpay
 
 			Config config = new Config();
 
-			config.Tenpay_key = docx.GetSingleNodeValue(node, "tenpay_key");
-			config.Bargainor_id = docx.GetSingleNodeValue(node, "bargainor_id");
+			config.Tenpay_key = docx.GetSingleNodeValue(node, "partner_key");
+			config.Bargainor_id = docx.GetSingleNodeValue(node, "partner");
 			config.Goodstype = docx.GetSingleNodeValue(node, "goodstype");
 			//网站域名
 			config.Web_url = vweb.WebUrl;
@@ -91,9 +91,9 @@ namespace Plugin.Orders.Tenpay
 		public IList<Entity.Module_FieldInfo> GetInputSetting()
 		{
 			IList<Entity.Module_FieldInfo> model = new List<Entity.Module_FieldInfo>();
-			model.Add(Service.AddModuleField("商户号(partner)","bargainor_id","","",""));
-			model.Add(Service.AddModuleField("商户密钥(partner_key)", "tenpay_key", "", "", ""));
-            model.Add(Service.AddModuleField("商品类型", "goodstype", "", "", "0|虚拟类商品,1|实物类商品"));
+			model.Add(Service.AddModuleField("商户号(partner)","partner","","",""));
+			model.Add(Service.AddModuleField("商户密钥(partner_key)", "partner_key", "", "", ""));
+            model.Add(Service.AddModuleField("服务器通知(notify_url)", "notify_url", "", "", "不填写则不采用服务器通知"));
 			return model;
 		}
 
@@ -140,9 +140,9 @@ namespace Plugin.Orders.Tenpay
 			docx.LoadXml(payttypemodel.PayCode);
 			node = docx.SelectSingleNode("xml");
 
-			config.Tenpay_key = docx.GetSingleNodeValue(node, "tenpay_key");
+			config.Tenpay_key = docx.GetSingleNodeValue(node, "partner_key");
 			//商户号
-			config.Bargainor_id = docx.GetSingleNodeValue(node, "bargainor_id");
+			config.Bargainor_id = docx.GetSingleNodeValue(node, "partner");
 			config.Web_url = "";
 			}catch{
 			return null;

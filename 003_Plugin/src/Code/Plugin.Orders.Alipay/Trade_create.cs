@@ -119,9 +119,9 @@ namespace Plugin.Orders.Alipay
         public IList<Module_FieldInfo> GetInputSetting()
         {
             IList<Module_FieldInfo> fieldlist = new List<Module_FieldInfo>();
-            fieldlist.Add(Service.AddModuleField("支付宝账户", "account", "", "", ""));
-            fieldlist.Add(Service.AddModuleField("商户ID", "partner", "", "", ""));
-            fieldlist.Add(Service.AddModuleField("KEY", "key", "", "", ""));
+            fieldlist.Add(Service.AddModuleField("account", "支付宝账户", "支付宝账户", "", ""));
+            fieldlist.Add(Service.AddModuleField("partner", "商户ID", "商户ID", "", ""));
+            fieldlist.Add(Service.AddModuleField("key", "KEY", "KEY", "", ""));
 
             return fieldlist;
         }

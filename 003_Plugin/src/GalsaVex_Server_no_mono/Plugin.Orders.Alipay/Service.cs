@@ -362,7 +362,7 @@ namespace Plugin.Orders.Alipay
         /// <param name="tips">提示</param>
         /// <param name="value">字段值或默认值</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public static Entity.Module_FieldInfo AddModuleField(string destitle, string fieldname, string fieldtype, string tips, string value)
+        public static Entity.Module_FieldInfo AddModuleField(string fieldname, string destitle, string fieldtype, string tips, string value)
         {
             Entity.Module_FieldInfo fieldinfo = new Entity.Module_FieldInfo();
             fieldinfo.DesTitle = destitle;

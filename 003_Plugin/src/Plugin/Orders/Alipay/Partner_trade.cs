@@ -71,11 +71,11 @@ namespace Plugin.Orders.Alipay
 
             XmlDocumentExtender xmlDoc = new XmlDocumentExtender();
             xmlDoc.LoadXml(payttypemodel.PayCode);
-            System.Xml.XmlNode node = xmlDoc.SelectSingleNode("/xml");
+            System.Xml.XmlNode node = xmlDoc.SelectSingleNode("/SerializableDictionary/string[@name='Uploadfilenames']");
             Config alipay_config = new Config();
-            alipay_config.Key = xmlDoc.GetSingleNodeValue(node, "key");
-            alipay_config.Partner = xmlDoc.GetSingleNodeValue(node, "partner");
-            alipay_config.Seller_email = xmlDoc.GetSingleNodeValue(node, "account");
+            alipay_config.Key = xmlDoc.GetSingleNodeValue(node, "SerializableDictionary/string[@name='Key']");
+            alipay_config.Partner = xmlDoc.GetSingleNodeValue(node, "SerializableDictionary/string[@name='Partner']");
+            alipay_config.Seller_email = xmlDoc.GetSingleNodeValue(node, "SerializableDictionary/string[@name='Seller_email']");
             alipay_config.Web_url = vweb.WebUrl;
             Service alipayService = new Service(alipay_config);
             string result = alipayService.Create_partner_trade_by_buyer(sArray);
@@ -98,11 +98,11 @@ namespace Plugin.Orders.Alipay
 
             XmlDocumentExtender xmlDoc = new XmlDocumentExtender();
             xmlDoc.LoadXml(payttypemodel.PayCode);
-            System.Xml.XmlNode node = xmlDoc.SelectSingleNode("/xml");
+            System.Xml.XmlNode node = xmlDoc.SelectSingleNode("/SerializableDictionary/string[@name='Uploadfilenames']");
             Config alipay_config = new Config();
-            alipay_config.Key = xmlDoc.GetSingleNodeValue(node, "key");
-            alipay_config.Partner = xmlDoc.GetSingleNodeValue(node, "partner");
-            alipay_config.Seller_email = xmlDoc.GetSingleNodeValue(node, "account");
+            alipay_config.Key = xmlDoc.GetSingleNodeValue(node, "SerializableDictionary/string[@name='Key']");
+            alipay_config.Partner = xmlDoc.GetSingleNodeValue(node, "SerializableDictionary/string[@name='Partner']");
+            alipay_config.Seller_email = xmlDoc.GetSingleNodeValue(node, "SerializableDictionary/string[@name='Seller_email']");
             alipay_config.Web_url = vweb.WebUrl;
             Service alipayService = new Service(alipay_config);
             return alipayService.Send_goods_confirm_by_platform(sPara);
@@ -114,9 +114,9 @@ namespace Plugin.Orders.Alipay
         public IList<Module_FieldInfo> GetInputSetting()
         {
             IList<Module_FieldInfo> list = new List<Module_FieldInfo>();
-            list.Add(Service.AddModuleField("合作身份者ID", "partner", "", "以2088开头纯16位数字", ""));
-            list.Add(Service.AddModuleField("安全检验码", "key", "", "以数字和字母组成的字符", ""));
-            list.Add(Service.AddModuleField("支付帐号", "account", "", "支付宝账号", ""));
+            list.Add(Service.AddModuleField("Partner", "合作身份者ID", "以2088开头纯16位数字", "", ""));
+            list.Add(Service.AddModuleField("Key", "安全检验码", "以数字和字母组成的字符", "", ""));
+            list.Add(Service.AddModuleField("Seller_email", "支付帐号", ",支付宝账号", "", ""));
             return list;
         }
         /// <summary>
@@ -161,10 +161,10 @@ namespace Plugin.Orders.Alipay
                     {
                         XmlDocumentExtender xmlDoc = new XmlDocumentExtender();
                         xmlDoc.LoadXml(paymodel.PayCode);
-                        System.Xml.XmlNode node = xmlDoc.SelectSingleNode("/xml");
-                        alipay_config.Key = xmlDoc.GetSingleNodeValue(node, "key");
-                        alipay_config.Partner = xmlDoc.GetSingleNodeValue(node, "partner");
-                        alipay_config.Seller_email = xmlDoc.GetSingleNodeValue(node, "account");
+                        System.Xml.XmlNode node = xmlDoc.SelectSingleNode("/SerializableDictionary/string[@name='Uploadfilenames']");
+                        alipay_config.Key = xmlDoc.GetSingleNodeValue(node, "SerializableDictionary/string[@name='Key']");
+                        alipay_config.Partner = xmlDoc.GetSingleNodeValue(node, "SerializableDictionary/string[@name='Partner']");
+                        alipay_config.Seller_email = xmlDoc.GetSingleNodeValue(node, "SerializableDictionary/string[@name='Seller_email']");
                         alipay_config.Web_url="";
                     }
                     catch

@@ -52,11 +52,11 @@ namespace Plugin.Orders.Tenpay
 			}
 			Common.XmlDocumentExtender xml=new Common.XmlDocumentExtender();
 			xml.LoadXml(payttypemodel.PayCode);
-			XmlNode node=(XmlNode)xml.SelectSingleNode("/xml");
+			XmlNode node=(XmlNode)xml.SelectSingleNode("/ExpressConfig");
 			Config config = new Config();
-			config.Tenpay_key = xml.GetSingleNodeValue(node,"tenpay_key");
-			config.Bargainor_id = xml.GetSingleNodeValue(node,"bargainor_id");
-			config.Goodstype = xml.GetSingleNodeValue(node,"goodstype");
+			config.Tenpay_key = xml.GetSingleNodeValue(node,"Key");
+			config.Bargainor_id = xml.GetSingleNodeValue(node,"BargainorID");
+			config.Goodstype = xml.GetSingleNodeValue(node,"Goodstype");
 			config.Web_url = vweb.WebUrl;
 			Service timeService = new Service(config);
 			string requrl = (string)timeService.Trade_create_by_buyer(reqHandler);
@@ -82,9 +82,9 @@ namespace Plugin.Orders.Tenpay
 		public IList<Module_FieldInfo> GetInputSetting()
 		{
 			IList<Module_FieldInfo> ls = new List<Module_FieldInfo>();
-			ls.Add(Service.AddModuleField("财付通账号", "bargainor_id","", "", ""));
-			ls.Add(Service.AddModuleField("密钥", "tenpay_key", "", "", ""));
-			ls.Add(Service.AddModuleField("货物类型", "goodstype", "","1：实物，2：虚拟类","1"));
+			ls.Add(Service.AddModuleField("财付通账号", "BargainorID","", "", ""));
+			ls.Add(Service.AddModuleField("密钥", "Key", "", "", ""));
+			ls.Add(Service.AddModuleField("货物类型", "Goodstype", "1","","1：实物，2：虚拟类"));
 			return ls;
 		}
 		/// <summary>
@@ -117,9 +117,9 @@ namespace Plugin.Orders.Tenpay
 			{
 				Common.XmlDocumentExtender xml=new Common.XmlDocumentExtender();
 				xml.LoadXml(Order_PayType_Model.PayCode);
-				XmlNode node=(XmlNode)xml.SelectSingleNode("/xml");
-				config.Tenpay_key = xml.GetSingleNodeValue(node,"tenpay_key");
-				config.Bargainor_id = xml.GetSingleNodeValue(node, "bargainor_id");
+				XmlNode node=(XmlNode)xml.SelectSingleNode("/ExpressConfig");
+				config.Tenpay_key = xml.GetSingleNodeValue(node,"Key");
+				config.Bargainor_id = xml.GetSingleNodeValue(node, "BargainorID");
 				config.Web_url = "";
 			}
 			catch

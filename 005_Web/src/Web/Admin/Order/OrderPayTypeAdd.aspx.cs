@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
@@ -14,7 +15,7 @@ namespace Web.Admin.Order
 {
     /// <summary>
     /// 添加/修改支付方式（id）：名称、说明、手续费、货到付款、启用；支付插件从 PlugIn.dll 的 [OrderOperate] 类中选择，
-    /// 类名存 PayVersion，插件 GetInputSetting() 列出的设置项以 &lt;xml&gt;&lt;字段名&gt;值&lt;/字段名&gt;…&lt;/xml&gt; 存 PayCode（插件按此读回）
+    /// 类名存 PayVersion，插件 GetInputSetting() 列出的设置项按该插件读取 PayCode 的 XPath 存 PayCode（PayCodePaths）
     /// </summary>
     public class OrderPayTypeAdd : ManageBasePage
     {
@@ -33,6 +34,17 @@ namespace Web.Admin.Order
         /// 支付插件所在程序集
         /// </summary>
         private const string DllFileName = "PlugIn.dll";
+
+        /// <summary>
+        /// 各支付插件读取 PayCode 设置项的 XPath（{0} 为 GetInputSetting 的字段名），未列出的插件读 /xml/字段名
+        /// </summary>
+        private static readonly Dictionary<string, string> PayCodePaths = new Dictionary<string, string>
+        {
+            { "Plugin.Orders.Alipay.Direct_pay", "/config/params/item/{0}" },
+            { "Plugin.Orders.Alipay.Partner_trade", "/SerializableDictionary/string[@name='Uploadfilenames']/SerializableDictionary/string[@name='{0}']" },
+            { "Plugin.Orders.Tenpay.Partner_trade", "/root/{0}" },
+            { "Plugin.Orders.Tenpay.Trade_create", "/ExpressConfig/{0}" },
+        };
 
         protected void Page_Init(object sender, EventArgs e)
         {
@@ -125,7 +137,7 @@ namespace Web.Admin.Order
             StringBuilder sb = new StringBuilder();
             foreach (Module_FieldInfo f in plugin.GetInputSetting())
             {
-                XmlNode node = doc.SelectSingleNode("/xml/" + f.FieldName);
+                XmlNode node = doc.SelectSingleNode(PayCodePath(typeName, f.FieldName));
                 string value = paycode == null ? CMSRequest.GetFormString("pay_" + f.FieldName) : node != null ? node.InnerText : (f.Values ?? "").Contains("|") ? "" : f.Values;
                 sb.Append("<tr><td>" + HttpUtility.HtmlEncode(f.DesTitle) + "</td><td>");
                 if ((f.Values ?? "").Contains("|"))
@@ -145,6 +157,39 @@ namespace Web.Admin.Order
                 sb.Append(" " + HttpUtility.HtmlEncode(f.Tips) + "</td></tr>");
             }
             return sb.ToString();
+        }
+
+        /// <summary>
+        /// 插件 typeName 读取设置项 fieldName 的 XPath
+        /// </summary>
+        private static string PayCodePath(string typeName, string fieldName)
+        {
+            string path;
+            return string.Format(PayCodePaths.TryGetValue(typeName ?? "", out path) ? path : "/xml/{0}", fieldName);
+        }
+
+        /// <summary>
+        /// 按 XPath（逐级为 名称 或 名称[@属性='值']）找到节点，没有的逐级建立
+        /// </summary>
+        private static XmlNode MakeNode(XmlDocument doc, string xpath)
+        {
+            XmlNode node = doc;
+            foreach (string step in xpath.Trim('/').Split('/'))
+            {
+                XmlNode child = node.SelectSingleNode(step);
+                if (child == null)
+                {
+                    Match m = Regex.Match(step, @"^([^\[]+)(\[@(\w+)='([^']*)'\])?$");
+                    XmlElement element = doc.CreateElement(m.Groups[1].Value);
+                    if (m.Groups[2].Success)
+                    {
+                        element.SetAttribute(m.Groups[3].Value, m.Groups[4].Value);
+                    }
+                    child = node.AppendChild(element);
+                }
+                node = child;
+            }
+            return node;
         }
 
         protected void lnbBtn_Click(object sender, EventArgs e)
@@ -169,15 +214,14 @@ namespace Web.Admin.Order
                 }
             }
             XmlDocument doc = new XmlDocument();
-            XmlElement root = doc.CreateElement("xml");
-            doc.AppendChild(root);
             foreach (Module_FieldInfo f in plugin.GetInputSetting())
             {
-                root.AppendChild(doc.CreateElement(f.FieldName)).InnerText = CMSRequest.GetFormString("pay_" + f.FieldName).Trim();
+                MakeNode(doc, PayCodePath(plugin.GetType().FullName, f.FieldName)).InnerText = CMSRequest.GetFormString("pay_" + f.FieldName).Trim();
             }
             model.PayName = txbPayName.Text.Trim();
             model.PayVersion = ddlPlugin.SelectedValue;
-            model.PayType = ((OrderOperateAttribute)plugin.GetType().GetCustomAttributes(typeof(OrderOperateAttribute), false)[0]).Marked;
+            //返回页按 PayType 认接口（Alipay、Tenpay）：取插件命名空间的末段
+            model.PayType = plugin.GetType().Namespace.Substring(plugin.GetType().Namespace.LastIndexOf('.') + 1);
             model.PayCode = doc.OuterXml;
             model.Content = txbContent.Text;
             model.Payfees = Utils.StrToFloat(txbPayfees.Text);

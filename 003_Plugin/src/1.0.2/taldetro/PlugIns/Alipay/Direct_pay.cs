@@ -63,11 +63,11 @@ namespace Plugin.Orders.Alipay
             XmlDocumentExtender xmlDoc = new XmlDocumentExtender();
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(payttypemodel.PayCode);
-            System.Xml.XmlNode node = xmlDoc.SelectSingleNode("/xml");
+            System.Xml.XmlNode node = xmlDoc.SelectSingleNode("/config/params/item");
             Config projkey = new Config();
-            projkey.Key = xmlDoc.GetSingleNodeValue(node, "key");
-            projkey.Partner = xmlDoc.GetSingleNodeValue(node, "partner");
-            projkey.Seller_email = xmlDoc.GetSingleNodeValue(node, "account");
+            projkey.Key = xmlDoc.GetSingleNodeValue(node, "config/key");
+            projkey.Partner = xmlDoc.GetSingleNodeValue(node, "config/partner");
+            projkey.Seller_email = xmlDoc.GetSingleNodeValue(node, "config/seller_email");
             projkey.Web_url = vweb.WebUrl;
             Service alipay = new Service(projkey);
             string sHtmlText = alipay.Create_direct_pay_by_user(sParaTemp);
@@ -90,9 +90,9 @@ namespace Plugin.Orders.Alipay
         public IList<Module_FieldInfo> GetInputSetting()
         {
             IList<Module_FieldInfo> list = new List<Module_FieldInfo>();
-            list.Add(Service.AddModuleField("安全检验码(key)", "key", "", "", ""));
-            list.Add(Service.AddModuleField("合作商(partner)", "partner", "", "", ""));
-            list.Add(Service.AddModuleField("商家邮箱", "account", "", "", ""));
+            list.Add(Service.AddModuleField("config/key", "安全检验码(key)", "", "", ""));
+            list.Add(Service.AddModuleField("config/partner", "合作商(partner)", "", "", ""));
+            list.Add(Service.AddModuleField("config/seller_email", "商家邮箱", "", "", ""));
 
             return list;
         }
@@ -137,10 +137,10 @@ namespace Plugin.Orders.Alipay
                             {
                                 xmlDoc.LoadXml(ordertypemodel.PayCode);
                                 System.Xml.XmlNode node;
-                                node = xmlDoc.SelectSingleNode("/xml");
-                                keys.Key = xmlDoc.GetSingleNodeValue(node, "key");
-                                keys.Partner = xmlDoc.GetSingleNodeValue(node, "partner");
-                                keys.Seller_email = xmlDoc.GetSingleNodeValue(node, "account");
+                                node = xmlDoc.SelectSingleNode("/config/params/item");
+                                keys.Key = xmlDoc.GetSingleNodeValue(node, "config/key");
+                                keys.Partner = xmlDoc.GetSingleNodeValue(node, "config/partner");
+                                keys.Seller_email = xmlDoc.GetSingleNodeValue(node, "config/seller_email");
                                 keys.Web_url = "";
                             }
                             catch

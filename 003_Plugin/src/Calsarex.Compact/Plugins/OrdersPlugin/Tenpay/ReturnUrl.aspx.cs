@@ -46,8 +46,8 @@ namespace Plugin.Orders.Tenpay
                 XmlDocumentExtender XmlDoc = new XmlDocumentExtender();
                 XmlDoc.LoadXml(model.PayCode);
                 XmlNode xmlNode = XmlDoc.SelectSingleNode("/xml");
-                config.Bargainor_id = XmlDoc.GetSingleNodeValue(xmlNode, "bargainor_id");
-                config.Tenpay_key = XmlDoc.GetSingleNodeValue(xmlNode, "tenpay_key");
+                config.Bargainor_id = XmlDoc.GetSingleNodeValue(xmlNode, "partner");
+                config.Tenpay_key = XmlDoc.GetSingleNodeValue(xmlNode, "partner_key");
                 config.Web_url = "";
             }
             catch

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="Plugin.Orders.Tenpay.Return_Url" %>
