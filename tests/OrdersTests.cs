@@ -82,10 +82,31 @@ namespace Tests
             Assert.Equal("<xml><account>a@b.cn</account><partner>2088</partner><key>k1</key></xml>", SitePayCode(id));
             string edit = Get("admin/Order/OrderPayTypeAdd.aspx?id=" + id);
             Assert.Contains("name=\"pay_partner\" value=\"2088\"", edit);
-            Assert.Contains("修改支付方式成功", Post("admin/Order/OrderPayTypeAdd.aspx?id=" + id, "txbPayName=" + E("财付通") + "&ddlPlugin=Plugin.Orders.Tenpay.Trade_create&pay_bargainor_id=1900&pay_tenpay_key=t&pay_goodstype=1&txbPayfees=0"));
-            Assert.Equal("<xml><bargainor_id>1900</bargainor_id><tenpay_key>t</tenpay_key><goodstype>1</goodstype></xml>", SitePayCode(id));
+            Assert.Contains("修改支付方式成功", Post("admin/Order/OrderPayTypeAdd.aspx?id=" + id, "txbPayName=" + E("担保交易") + "&ddlPlugin=Plugin.Orders.Alipay.Partner_trade&pay_Partner=2088&pay_Key=k2&pay_Seller_email=s%40b.cn&txbPayfees=0"));
+            Assert.Equal("<SerializableDictionary><string name=\"Uploadfilenames\"><SerializableDictionary><string name=\"Partner\">2088</string><string name=\"Key\">k2</string><string name=\"Seller_email\">s@b.cn</string></SerializableDictionary></string></SerializableDictionary>", SitePayCode(id));
+            Assert.Contains("name=\"pay_Key\" value=\"k2\"", Get("admin/Order/OrderPayTypeAdd.aspx?id=" + id));
             Assert.Equal("删除成功!", Act("PayType_Delete&id=" + id));
-            Assert.DoesNotContain("财付通", Get("admin/Order/OrderPayTypeList.aspx"));
+            Assert.DoesNotContain("担保交易", Get("admin/Order/OrderPayTypeList.aspx"));
+        }
+
+        [Fact]
+        public void PayPage_BalancePaysFromTheMemberBalanceOnce()
+        {
+            // Pay.aspx 是前台的替身：订单与会员由前台生成
+            Assert.Contains("添加支付方式成功", Post("admin/Order/OrderPayTypeAdd.aspx", "txbPayName=" + E("余额支付") + "&ddlPlugin=Plugin.Orders.Balance.Balance_Pay&txbPayfees=0&chbIsUsed=on"));
+            int type = IdOf(Get("admin/Order/OrderPayTypeList.aspx"), "余额支付");
+            int a = AddOrder("NO3001", 15), b = AddOrder("NO3002", 15);
+            int user = OnSiteDb(() =>
+            {
+                int id = Data.User.User_Add(new Entity.UserInfo { UserName = "payer", Balance = 20, WebGroup_Id = 1, Language_Id = 1, Addtime = DateTime.Now });
+                DbHelper.ExecuteNonQuery("UPDATE [cms_Order] SET [User_Id]=" + id + ",[PayTypeID]=" + type + " WHERE [ID] IN (" + a + "," + b + ")");
+                return id;
+            });
+            Assert.Equal("status=1&NO=NO3001", Get("Pay.aspx?no=NO3001").Trim());
+            Assert.Equal("status=0&NO=NO3002", Get("Pay.aspx?no=NO3002").Trim());
+            Assert.Equal(5f, OnSiteDb(() => Data.User.User_GetModel(user).Balance));
+            Assert.True(OnSiteDb(() => Data.Order.Order_GetModel(a).IsPay));
+            Assert.False(OnSiteDb(() => Data.Order.Order_GetModel(b).IsPay));
         }
 
         [Fact]

@@ -52,6 +52,17 @@ namespace Tests
         }
 
         /// <summary>
+        /// 订单的支付方式改用 payCode（各插件读自己的 PayCode 格式）
+        /// </summary>
+        private static IOrderOperate Use(OrderInfo order, IOrderOperate plugin, string payCode)
+        {
+            Order_PayTypeInfo t = Order_PayType.Order_PayType_GetModel(order.PayTypeID);
+            t.PayCode = payCode;
+            Order_PayType.Order_PayType_Update(t);
+            return plugin;
+        }
+
+        /// <summary>
         /// 当前请求 = 网关跳回的返回页，带这些查询参数
         /// </summary>
         private static void Return(IDictionary<string, string> query)
@@ -105,33 +116,36 @@ namespace Tests
         public void Alipay_ReturnIsRefusedUnlessTheGatewayStandInSaysPaid()
         {
             const string key = "alikey";
-            OrderInfo order = MakeOrder("A1", 19.99f, 0f, "<xml><key>" + key + "</key><partner>2088000000000000</partner><account>shop@example.com</account></xml>");
+            OrderInfo order = MakeOrder("A1", 19.99f, 0f, "");
             IOrderOperate[] plugins = { new Plugin.Orders.Alipay.Direct_pay(), new Plugin.Orders.Alipay.Trade_create(), new Plugin.Orders.Alipay.Partner_trade() };
+            string[] codes = { "<config><params><item><config><key>" + key + "</key><partner>2088000000000000</partner><seller_email>shop@example.com</seller_email></config></item></params></config>",
+                "<xml><key>" + key + "</key><partner>2088000000000000</partner><account>shop@example.com</account></xml>",
+                "<SerializableDictionary><string name=\"Uploadfilenames\"><SerializableDictionary><string name=\"Key\">" + key + "</string><string name=\"Partner\">2088000000000000</string><string name=\"Seller_email\">shop@example.com</string></SerializableDictionary></string></SerializableDictionary>" };
             SortedDictionary<string, string> query = new SortedDictionary<string, string> { { "out_trade_no", "A1" }, { "notify_id", "forged" }, { "trade_status", "TRADE_SUCCESS" } };
             query["sign"] = Plugin.Orders.Alipay.Submit.BuildMysign(query, key);
             Return(query);
-            foreach (IOrderOperate p in plugins)
-                Assert.Null(p.PayReturn(_web));     // 签名对，但网关替身答未支付
+            for (int i = 0; i < plugins.Length; i++)
+                Assert.Null(Use(order, plugins[i], codes[i]).PayReturn(_web));     // 签名对，但网关替身答未支付
 
             string notifyId = PaymentGateway.SetPaid("A1", key);
             query = new SortedDictionary<string, string> { { "out_trade_no", "A1" }, { "notify_id", notifyId }, { "trade_status", "TRADE_SUCCESS" } };
             query["sign"] = "0123456789abcdef0123456789abcdef";
             Return(query);
-            foreach (IOrderOperate p in plugins)
-                Assert.Null(p.PayReturn(_web));     // 签名错
+            for (int i = 0; i < plugins.Length; i++)
+                Assert.Null(Use(order, plugins[i], codes[i]).PayReturn(_web));     // 签名错
             query["sign"] = Plugin.Orders.Alipay.Submit.BuildMysign(query, key);
             Return(query);
-            foreach (IOrderOperate p in plugins)
-                Assert.Equal(order.ID, p.PayReturn(_web).ID);   // 只有测试自己登记的交易才通过
+            for (int i = 0; i < plugins.Length; i++)
+                Assert.Equal(order.ID, Use(order, plugins[i], codes[i]).PayReturn(_web).ID);   // 只有测试自己登记的交易才通过
             Assert.False(Data.Order.Order_GetModel(order.ID).IsPay);
 
             // 支付请求：表单带 MD5 签名，发货确认按网关的答复
-            string html = plugins[0].GetToPayHtml(order, _web, Order_PayType.Order_PayType_GetModel(order.PayTypeID));
+            string html = Use(order, plugins[0], codes[0]).GetToPayHtml(order, _web, Order_PayType.Order_PayType_GetModel(order.PayTypeID));
             Assert.Contains("name=\"sign_type\" value=\"MD5\"", html);
             Assert.Contains("name=\"seller_email\" value=\"shop@example.com\"", html);
             Assert.Contains("name=\"total_fee\" value=\"19.99\"", html);
             order.Status = 2;
-            Assert.True(plugins[1].SendGoods(order, _web, new Order_SendInfoInfo { ExpressCompany = "EMS", SendNo = "E1" }, Order_PayType.Order_PayType_GetModel(order.PayTypeID)));
+            Assert.True(Use(order, plugins[1], codes[1]).SendGoods(order, _web, new Order_SendInfoInfo { ExpressCompany = "EMS", SendNo = "E1" }, Order_PayType.Order_PayType_GetModel(order.PayTypeID)));
             PaymentGateway.Reset();
             Assert.False(plugins[1].SendGoods(order, _web, new Order_SendInfoInfo { ExpressCompany = "EMS", SendNo = "E1" }, Order_PayType.Order_PayType_GetModel(order.PayTypeID)));
         }
@@ -140,8 +154,11 @@ namespace Tests
         public void Tenpay_ReturnIsRefusedUnlessTheGatewayStandInSaysPaid()
         {
             const string key = "tenkey";
-            OrderInfo order = MakeOrder("T1", 19.99f, 0f, "<xml><bargainor_id>1900000109</bargainor_id><tenpay_key>" + key + "</tenpay_key><goodstype>1</goodstype></xml>");
+            OrderInfo order = MakeOrder("T1", 19.99f, 0f, "");
             IOrderOperate[] plugins = { new Plugin.Orders.Tenpay.Direct_pay(), new Plugin.Orders.Tenpay.Trade_create(), new Plugin.Orders.Tenpay.Partner_trade() };
+            string[] codes = { "<xml><partner>1900000109</partner><partner_key>" + key + "</partner_key><notify_url></notify_url></xml>",
+                "<ExpressConfig><BargainorID>1900000109</BargainorID><Key>" + key + "</Key><Goodstype>1</Goodstype></ExpressConfig>",
+                "<root><Bargainor_id>1900000109</Bargainor_id><Tenpay_key>" + key + "</Tenpay_key><Goodstype>1</Goodstype></root>" };
             Func<string, Hashtable> signed = tid =>
             {
                 Hashtable h = new Hashtable { { "out_trade_no", "T1" }, { "sp_billno", "T1" }, { "transaction_id", tid }, { "total_fee", "1999" }, { "trade_state", "0" } };
@@ -149,18 +166,18 @@ namespace Tests
                 return h;
             };
             Return(signed("1900000109201").Cast<DictionaryEntry>().ToDictionary(e => (string)e.Key, e => (string)e.Value));
-            foreach (IOrderOperate p in plugins)
-                Assert.Null(p.PayReturn(_web));
+            for (int i = 0; i < plugins.Length; i++)
+                Assert.Null(Use(order, plugins[i], codes[i]).PayReturn(_web));
 
             string tid2 = PaymentGateway.SetPaid("T1", key);
             Hashtable forged = signed(tid2);
             forged["total_fee"] = "1";
             Return(forged.Cast<DictionaryEntry>().ToDictionary(e => (string)e.Key, e => (string)e.Value));
-            foreach (IOrderOperate p in plugins)
-                Assert.Null(p.PayReturn(_web));
+            for (int i = 0; i < plugins.Length; i++)
+                Assert.Null(Use(order, plugins[i], codes[i]).PayReturn(_web));
             Return(signed(tid2).Cast<DictionaryEntry>().ToDictionary(e => (string)e.Key, e => (string)e.Value));
-            foreach (IOrderOperate p in plugins)
-                Assert.Equal(order.ID, p.PayReturn(_web).ID);
+            for (int i = 0; i < plugins.Length; i++)
+                Assert.Equal(order.ID, Use(order, plugins[i], codes[i]).PayReturn(_web).ID);
             Assert.False(Data.Order.Order_GetModel(order.ID).IsPay);
 
             // 支付请求：金额以分计、带签名、交易模式为数字

@@ -30,7 +30,8 @@ namespace Plugin.Orders
         /// </summary>
         public static string Url(string gateway)
         {
-            string local = System.Web.Configuration.WebConfigurationManager.AppSettings["PaymentGateway"] ?? "http://127.0.0.1";
+            //站点外（测试直接调用插件）没有 Web.config 可读
+            string local = (System.Web.Hosting.HostingEnvironment.IsHosted ? System.Web.Configuration.WebConfigurationManager.AppSettings["PaymentGateway"] : null) ?? "http://127.0.0.1";
             return local.TrimEnd('/') + new Uri(gateway).PathAndQuery;
         }
 
