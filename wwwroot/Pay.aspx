@@ -1,4 +1,4 @@
-<%@ Page Language="C#" %>
+<%@ Page Language="C#" ContentType="text/html; charset=utf-8" %>
 <%-- 商城前台的替身（示例，前台不在本项目中）：按订单号 no 载入订单的支付方式插件（同后台：PlugIn.dll 中 PayVersion 所指的类），输出插件 GetToPayHtml 的结果 --%>
 <script runat="server">
     protected void Page_Load(object sender, EventArgs e)

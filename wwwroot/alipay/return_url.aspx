@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Inherits="Plugin.Orders.Alipay.Return_Url" %>
+<%@ Page Language="C#" ContentType="text/html; charset=utf-8" Inherits="Plugin.Orders.Alipay.Return_Url" %>
