@@ -1,0 +1,1 @@
+<%@ Page Language="C#" ContentType="text/html; charset=utf-8" Inherits="Plugin.Orders.Tenpay.Return_Url" %>
