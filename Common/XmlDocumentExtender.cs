@@ -17,12 +17,12 @@ namespace Common
         }
 
         /// <summary>
-        /// 取节点的属性值，不存在为 null
+        /// 取节点的属性值，没有该属性时取同名子元素的文本（标签设置按子元素保存），都不存在为 null
         /// </summary>
         public object GetAttrValue(XmlNode node, string attrName)
         {
             XmlAttribute attr = node == null || node.Attributes == null ? null : node.Attributes[attrName];
-            return attr == null ? null : attr.Value;
+            return attr == null ? GetSingleNodeValue(node, attrName) : attr.Value;
         }
 
         /// <summary>

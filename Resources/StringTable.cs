@@ -40,7 +40,7 @@ namespace Web.Admin
             { 315446, "ok" },
             { 315454, "Package_Im_Recall" },
             { 315520, "ok" },
-            { 349502, "/root/label" }, // 标签设置节点，属性见下
+            { 349502, "/config" }, // 标签设置节点（GetContentPost 所写），子元素见下
             { 349528, "ChannelID" },
             { 349550, "TopNum" },
             { 349568, "TitleLen" },

@@ -459,7 +459,7 @@ namespace WebSite
         #region 详细页
 
         /// <summary>
-        /// 生成一篇内容的详细页
+        /// 生成一篇内容的详细页（单页的正文保存在栏目简介 Intro 中）
         /// </summary>
         private static void CreatDetail(HtmlJob job, ChannelInfo channel, Module_ContentInfo content)
         {
@@ -476,7 +476,7 @@ namespace WebSite
                     p.SetValue(shown, p.GetValue(content, null), null);
                 }
             }
-            shown.Content = ReplaceTags(content.Content, job.Language.ID);
+            shown.Content = ReplaceTags(content.IsSinglePage ? channel.Intro : content.Content, job.Language.ID);
             WriteHtml(DetailFile(job, channel, content), ReplaceLabels(html, job, channel, shown, null));
         }
 

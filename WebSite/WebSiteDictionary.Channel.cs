@@ -243,7 +243,7 @@ namespace WebSite
         }
 
         /// <summary>
-        /// 模型 ContentXml（root/field/item_values[@name]）中的字段，ID 自 1000001 起
+        /// 模型 ContentXml（root/field 的子元素，同 ResetModule_ContentXml 所写）中的字段，ID 自 1000001 起
         /// </summary>
         private static IList<Module_FieldInfo> XmlModuleFields(ModuleInfo model)
         {
@@ -259,7 +259,7 @@ namespace WebSite
             {
                 Func<string, string> v = delegate (string name)
                 {
-                    XmlNode n = node.SelectSingleNode("item_values[@name='" + name + "']");
+                    XmlNode n = node.SelectSingleNode(name);
                     return n == null ? "" : n.InnerText;
                 };
                 Module_FieldInfo f = new Module_FieldInfo();
@@ -271,10 +271,10 @@ namespace WebSite
                 f.FileType = v("FileType");
                 f.Tips = v("Tips");
                 f.Values = v("Values");
-                f.CanSearch = v("CanSearch") == "1";
-                f.IsShow = v("IsShow") == "1";
-                f.UsedTag = v("UsedTag") == "1";
-                f.IsNull = v("IsNull") == "1";
+                f.CanSearch = v("CanSearch") == "true";
+                f.IsShow = v("IsShow") == "true";
+                f.UsedTag = v("UsedTag") == "true";
+                f.IsNull = v("IsNull") == "true";
                 f.OpenRegex = v("OpenRegex");
                 f.RegexHtml = v("RegexHtml");
                 f.ErrorTips = v("ErrorTips");

@@ -16,9 +16,17 @@ namespace Data
         public static int Form_Content_Add(Form_ContentInfo model) => EntityTable<Form_ContentInfo>.Add(model);
 
         /// <summary>
-        /// 按编号取一条记录，没有时返回 null
+        /// 按编号取一条记录（连同字段值 Valuelist），没有时返回 null
         /// </summary>
-        public static Form_ContentInfo Form_Content_GetModel(int id) => EntityTable<Form_ContentInfo>.Get(id);
+        public static Form_ContentInfo Form_Content_GetModel(int id)
+        {
+            Form_ContentInfo model = EntityTable<Form_ContentInfo>.Get(id);
+            if (model != null)
+            {
+                model.Valuelist = Form_Value.Form_ValueFieldName_Search_Reader(1000, 1000, 1, "Content_ID=" + id, "Field_ID", "asc");
+            }
+            return model;
+        }
 
         /// <summary>
         /// 按条件计数（条件可带 where / and 开头）

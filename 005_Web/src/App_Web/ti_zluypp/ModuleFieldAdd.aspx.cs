@@ -77,6 +77,13 @@ namespace Web.Admin.Content
                 }
                 #endregion
 
+                #region 绑定附件数量
+                for (int i = 0; i <= 10; i++)
+                {
+                    ddlFileAgreeCount.Items.Add(new ListItem(i == 0 ? "不限" : i.ToString(), i.ToString()));
+                }
+                #endregion
+
                 if (id == 0)
                 {
                     if (Utils.StrIsNullOrEmpty(CMSRequest.GetString("fieldname")))//新增
@@ -198,6 +205,7 @@ namespace Web.Admin.Content
             txbFieldName.Text = modelfield.FieldName;
             //文件上传类型
             hidFileType.Value = modelfield.FileType;
+            txbFileTypeOrther.Text = modelfield.FileType;
             //控件类型
             ddlFieldType.SelectedValue = modelfield.FieldType;
             //长度
@@ -339,6 +347,7 @@ namespace Web.Admin.Content
             }
             field.IsNull = chbIsNull.Checked;
             field.FileAgreeCount = Utils.StrToInt(ddlFileAgreeCount.SelectedValue);
+            field.FileType = txbFileTypeOrther.Text.Trim();
 
             if (id > 0)//编辑
             {
@@ -372,7 +381,6 @@ namespace Web.Admin.Content
             else//新增
             {
                 field.FieldName = txbFieldName.Text;
-                field.FileType = string.IsNullOrEmpty(Request["FileType"]) ? "" : Request["FileType"].Replace(",", "") + "|" + txbFileTypeOrther.Text;
                 field.Module_ID = mid;
                 //找出最大的排序值再加1,最小为17
                 int maxorderid = Data.Module_Field.Module_Field_GetMaxOrderID("Module_ID=" + mid);

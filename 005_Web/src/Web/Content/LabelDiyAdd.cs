@@ -50,68 +50,68 @@ namespace Web.Admin.Content
             string htmlAList = string.Empty;
 
             //所有表单值
-            typeAList = Utils.GetFormInt("lblType");
-            isTreeAList = Utils.GetFormInt("lblIsTree", -1);
-            columnIdAList = Utils.GetFormInt("lblColumnID", -1);
-            originAList = Utils.GetFormInt("lblOrigin");
-            idAList = Utils.GetFormInt("lblID");
-            numAList = Utils.GetFormInt("lblNum");
-            imgWidthAList = Utils.GetFormInt("lblImgWidth");
-            imgHeightAList = Utils.GetFormInt("lblImgHeight");
-            titleLenAList = Utils.GetFormInt("lblTitleLen");
-            contentLenAList = Utils.GetFormInt("lblContentLen");
-            summaryLenAList = Utils.GetFormInt("lblSummaryLen");
-            descLenAList = Utils.GetFormInt("lblDescLen");
-            dateLenAList = Utils.GetFormInt("lblDateLen");
-            classCssAList = Utils.GetFormString("lblClassCss");
-            propertyAList = Utils.GetFormString("lblProperty");
-            newMarkAList = Utils.GetFormString("lblNewMark");
-            dateFormatAList = Utils.GetFormString("lblDateFormat");
-            linkHrefAList = Utils.GetFormString("lblLinkHref");
-            imgUrlAList = Utils.GetFormString("lblImgUrl");
-            targetAList = Utils.GetFormString("lblTarget");
-            extend1AList = Utils.GetFormString("lblExtend1");
-            extend2AList = Utils.GetFormString("lblExtend2");
-            extend3AList = Utils.GetFormString("lblExtend3");
-            extend4AList = Utils.GetFormString("lblExtend4");
-            extend5AList = Utils.GetFormString("lblExtend5");
-            extend6AList = Utils.GetFormString("lblExtend6");
-            extend7AList = Utils.GetFormString("lblExtend7");
-            extend8AList = Utils.GetFormString("lblExtend8");
-            htmlAList = Utils.GetFormString("lblHtml");
+            typeAList = Utils.GetFormInt("ModuleID");
+            isTreeAList = Utils.GetFormInt("ShowNum", -1);
+            columnIdAList = Utils.GetFormInt("ChannelID", -1);
+            originAList = Utils.GetFormInt("Skip");
+            idAList = Utils.GetFormInt("Days");
+            numAList = Utils.GetFormInt("TopNum");
+            imgWidthAList = Utils.GetFormInt("ImgWidth");
+            imgHeightAList = Utils.GetFormInt("ImgHeight");
+            titleLenAList = Utils.GetFormInt("TitleLen");
+            contentLenAList = Utils.GetFormInt("ContentLen");
+            summaryLenAList = Utils.GetFormInt("SummaryLen");
+            descLenAList = Utils.GetFormInt("Columns");
+            dateLenAList = Utils.GetFormInt("Cache");
+            classCssAList = Utils.GetFormString("CssClass");
+            propertyAList = Utils.GetFormString("OrderType");
+            newMarkAList = Utils.GetFormString("ShowMore");
+            dateFormatAList = Utils.GetFormString("DateFormat");
+            linkHrefAList = Utils.GetFormString("MoreText");
+            imgUrlAList = Utils.GetFormString("Style");
+            targetAList = Utils.GetFormString("Target");
+            extend1AList = Utils.GetFormString("IsPic");
+            extend2AList = Utils.GetFormString("IsRecommend");
+            extend3AList = Utils.GetFormString("IsHot");
+            extend4AList = Utils.GetFormString("IsTop");
+            extend5AList = Utils.GetFormString("IsColor");
+            extend6AList = Utils.GetFormString("ShowDate");
+            extend7AList = Utils.GetFormString("ShowTitle");
+            extend8AList = Utils.GetFormString("Align");
+            htmlAList = Utils.GetFormString("Template");
 
 			var xmlExtender = new XmlDocumentExtender();
             var node = xmlExtender.InsertRootNode("config");
 
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblType", typeAList.ToString(), false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblIsTree", isTreeAList.ToString(), false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblColumnID", columnIdAList.ToString(), false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblOrigin", originAList.ToString(), false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblID", idAList.ToString(), false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblNum", numAList.ToString(), false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblImgWidth", imgWidthAList.ToString(), false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblImgHeight", imgHeightAList.ToString(), false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblTitleLen", titleLenAList.ToString(), false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblContentLen", contentLenAList.ToString(), false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblSummaryLen", summaryLenAList.ToString(), false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblDescLen", descLenAList.ToString(), false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblDateLen", dateLenAList.ToString(), false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblClassCss", classCssAList, false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblProperty", propertyAList, false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblNewMark", newMarkAList, false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblDateFormat", dateFormatAList, false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblLinkHref", linkHrefAList, false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblImgUrl", imgUrlAList, false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblTarget", targetAList, false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblExtend1", extend1AList, false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblExtend2", extend2AList, false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblExtend3", extend3AList, false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblExtend4", extend4AList, false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblExtend5", extend5AList, false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblExtend6", extend6AList, false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblExtend7", extend7AList, false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblExtend8", extend8AList, false);
-            xmlExtender.AppendChildElementByNameValue(ref node, "lblHtml", htmlAList, true);
+            xmlExtender.AppendChildElementByNameValue(ref node, "ModuleID", typeAList.ToString(), false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "ShowNum", isTreeAList.ToString(), false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "ChannelID", columnIdAList.ToString(), false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "Skip", originAList.ToString(), false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "Days", idAList.ToString(), false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "TopNum", numAList.ToString(), false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "ImgWidth", imgWidthAList.ToString(), false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "ImgHeight", imgHeightAList.ToString(), false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "TitleLen", titleLenAList.ToString(), false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "ContentLen", contentLenAList.ToString(), false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "SummaryLen", summaryLenAList.ToString(), false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "Columns", descLenAList.ToString(), false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "Cache", dateLenAList.ToString(), false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "CssClass", classCssAList, false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "OrderType", propertyAList, false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "ShowMore", newMarkAList, false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "DateFormat", dateFormatAList, false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "MoreText", linkHrefAList, false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "Style", imgUrlAList, false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "Target", targetAList, false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "IsPic", extend1AList, false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "IsRecommend", extend2AList, false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "IsHot", extend3AList, false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "IsTop", extend4AList, false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "IsColor", extend5AList, false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "ShowDate", extend6AList, false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "ShowTitle", extend7AList, false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "Align", extend8AList, false);
+            xmlExtender.AppendChildElementByNameValue(ref node, "Template", htmlAList, true);
 
             //生成标签代码
             node = xmlExtender.InsertNode("template");
@@ -119,27 +119,27 @@ namespace Web.Admin.Content
             sCode.Append("{label:diy");
             if (typeAList > 0)
             {
-                sCode.Append(" type=" + typeAList);
+                sCode.Append(" moduleid=" + typeAList);
             }
             if (isTreeAList > 0)
             {
-                sCode.Append(" istree=" + isTreeAList);
+                sCode.Append(" shownum=" + isTreeAList);
             }
             if (columnIdAList > 0)
             {
-                sCode.Append(" columnid=" + columnIdAList);
+                sCode.Append(" channelid=" + columnIdAList);
             }
             if (originAList > 0)
             {
-                sCode.Append(" origin=" + originAList);
+                sCode.Append(" skip=" + originAList);
             }
             if (idAList > 0)
             {
-                sCode.Append(" id=" + idAList);
+                sCode.Append(" days=" + idAList);
             }
             if (numAList > 0)
             {
-                sCode.Append(" num=" + numAList);
+                sCode.Append(" topnum=" + numAList);
             }
             if (imgWidthAList > 0)
             {
@@ -163,23 +163,23 @@ namespace Web.Admin.Content
             }
             if (descLenAList > 0)
             {
-                sCode.Append(" desclen=" + descLenAList);
+                sCode.Append(" columns=" + descLenAList);
             }
             if (dateLenAList > 0)
             {
-                sCode.Append(" datelen=" + dateLenAList);
+                sCode.Append(" cache=" + dateLenAList);
             }
             if (!string.IsNullOrEmpty(classCssAList))
             {
-                sCode.Append(" classcss=" + classCssAList);
+                sCode.Append(" cssclass=" + classCssAList);
             }
             if (!string.IsNullOrEmpty(propertyAList))
             {
-                sCode.Append(" property=" + propertyAList);
+                sCode.Append(" ordertype=" + propertyAList);
             }
             if (!string.IsNullOrEmpty(newMarkAList))
             {
-                sCode.Append(" newmark=" + newMarkAList);
+                sCode.Append(" showmore=" + newMarkAList);
             }
             if (!string.IsNullOrEmpty(dateFormatAList))
             {
@@ -187,11 +187,11 @@ namespace Web.Admin.Content
             }
             if (!string.IsNullOrEmpty(linkHrefAList))
             {
-                sCode.Append(" linkhref=" + linkHrefAList);
+                sCode.Append(" moretext=" + linkHrefAList);
             }
             if (!string.IsNullOrEmpty(imgUrlAList))
             {
-                sCode.Append(" imgurl=" + imgUrlAList);
+                sCode.Append(" style=" + imgUrlAList);
             }
             if (!string.IsNullOrEmpty(targetAList))
             {
@@ -199,35 +199,35 @@ namespace Web.Admin.Content
             }
             if (!string.IsNullOrEmpty(extend1AList))
             {
-                sCode.Append(" extend1=" + extend1AList);
+                sCode.Append(" ispic=" + extend1AList);
             }
             if (!string.IsNullOrEmpty(extend2AList))
             {
-                sCode.Append(" extend2=" + extend2AList);
+                sCode.Append(" isrecommend=" + extend2AList);
             }
             if (!string.IsNullOrEmpty(extend3AList))
             {
-                sCode.Append(" extend3=" + extend3AList);
+                sCode.Append(" ishot=" + extend3AList);
             }
             if (!string.IsNullOrEmpty(extend4AList))
             {
-                sCode.Append(" extend4=" + extend4AList);
+                sCode.Append(" istop=" + extend4AList);
             }
             if (!string.IsNullOrEmpty(extend5AList))
             {
-                sCode.Append(" extend5=" + extend5AList);
+                sCode.Append(" iscolor=" + extend5AList);
             }
             if (!string.IsNullOrEmpty(extend6AList))
             {
-                sCode.Append(" extend6=" + extend6AList);
+                sCode.Append(" showdate=" + extend6AList);
             }
             if (!string.IsNullOrEmpty(extend7AList))
             {
-                sCode.Append(" extend7=" + extend7AList);
+                sCode.Append(" showtitle=" + extend7AList);
             }
             if (!string.IsNullOrEmpty(extend8AList))
             {
-                sCode.Append(" extend8=" + extend8AList);
+                sCode.Append(" align=" + extend8AList);
             }
             sCode.Append("}");
             if (!string.IsNullOrEmpty(htmlAList))

@@ -142,6 +142,7 @@ namespace Web.Admin
                     item.InnerText = fieldmodel.Order_ID.ToString();
                 }
                 m_model.ContentXml = doc.OuterXml;
+                Data.Module.Module_Update(m_model);
             }
         }
 
@@ -185,8 +186,8 @@ namespace Web.Admin
                 fieldmodel.ErrorTips = doc.GetSingleNodeValue(node, "ErrorTips");
                 fieldmodel.Height = Utils.StrToInt(doc.GetSingleNodeValue(node, "height"));
                 fieldmodel.Width = Utils.StrToInt(doc.GetSingleNodeValue(node, "Width"));
-                fieldmodel.DateFormat = doc.GetSingleNodeValue(node, "item_values[@name='DateFormat']");
-                fieldmodel.Order_ID = Utils.StrToInt(doc.GetSingleNodeValue(node, "item_values[@name='Order_ID']"));
+                fieldmodel.DateFormat = doc.GetSingleNodeValue(node, "DateFormat");
+                fieldmodel.Order_ID = Utils.StrToInt(doc.GetSingleNodeValue(node, "Order_ID"));
                 arr.Add(fieldmodel);
                 t++;
             }
