@@ -91,6 +91,11 @@ namespace Tests
             Assert.Contains("source", list);
             Assert.True(list.Contains("来源"), list);
             Assert.Contains("字段名称不能为空", Post("admin/Content/ModuleFieldAdd.aspx?mid=" + mid, "txbFieldName=&txbDesTitle=x&ddlFieldType=String"));
+            // 文件字段的类型与个数随字段保存，修改页读回
+            Assert.Contains("字段信息成功", Post("admin/Content/ModuleFieldAdd.aspx?mid=" + mid, "txbFieldName=att&txbDesTitle=" + E("附件") + "&ddlFieldType=File&txbFileTypeOrther=pdf&ddlFileAgreeCount=3"));
+            string att = Send("admin/Content/ModuleFieldAdd.aspx?id=" + Regex.Match(Send("admin/Content/ModuleFieldList.aspx?mid=" + mid).Item2, "<td>(\\d+)</td><td>att</td>").Groups[1].Value).Item2;
+            Assert.Contains("value=\"pdf\" name=\"txbFileTypeOrther\"", att);
+            Assert.Contains("selected=\"selected\" value=\"3\"", att);
             string fid = Regex.Match(list, "DeleteModuleField&amp;id=(\\d+)").Groups[1].Value;
             Assert.Equal("ok", Send("admin/Action.ashx?action=DeleteModuleField&id=" + fid).Item2);
             Assert.DoesNotContain("来源", Send("admin/Content/ModuleFieldList.aspx?mid=" + mid).Item2);
@@ -225,6 +230,24 @@ namespace Tests
         }
 
         /// <summary>
+        /// 栏目标签、内容标签：保存表单所填的设置，修改页按所存设置打开
+        /// </summary>
+        [Fact]
+        public void LabelDiy_ChannelAndContent_ReopenWithPostedSettings()
+        {
+            Assert.Contains("添加成功", Post("admin/Content/LabelDiyAdd.aspx?type=nodediy", "txbLblName=" + E("栏目导航") + "&ChannelID=0&Depth=2&MaxNum=10&isOutLink=1&OrderField=Hits"));
+            Assert.Contains("添加成功", Post("admin/Content/LabelDiyAdd.aspx?type=Contentdiy", "txbLblName=" + E("最新内容") + "&ChannelID=0&TopNum=5&IsRecommend=1&Template=" + E("<li>{title}</li>")));
+            Func<string, string> edit = type => Send("admin/Content/LabelDiyAdd.aspx?id=" + Regex.Match(Send("admin/Content/LabelDiyList.aspx?type=" + type).Item2, "DeleteLabel&amp;id=(\\d+)").Groups[1].Value).Item2;
+            string node = edit("nodediy"), content = edit("Contentdiy");
+            Assert.Contains("id=\"MaxNum\" value=\"10\"", node);
+            Assert.Contains("<option value=\"2\" selected>2</option>", node);
+            Assert.Contains("value=\"1\" checked id=\"isOutLink\"", node);
+            Assert.Contains("<option value=\"5\" selected=\"selected\">5</option>", content);
+            Assert.Contains("id=\"IsRecommend\" value=\"1\" checked=\"checked\"", content);
+            Assert.Contains("<li>{title}</li></textarea>", content);
+        }
+
+        /// <summary>
         /// 选用随网站附带的默认模板（/templet/zh-cn），后台生成静态页：首页、栏目页、详细页
         /// </summary>
         [Fact]
@@ -235,11 +258,12 @@ namespace Tests
             int mid = AddModule("静态页模型");
             int c = int.Parse(Regex.Match(Post("admin/Content/ChannelAdd.aspx", "txbChannel_Name=" + E("静态栏目") + "&txbIndex=st&ddlP_id=0&ddlModule_id=" + mid
                 + "&rdbFolderIsDiy=1&txbDirName=static&txbIntro=" + E("栏目简介") + "&chbIsShow=on&rdbPageType=html&ddlRewriteList=&ddlRewriteDetail="), "栏目\\(ID:(\\d+)\\)").Groups[1].Value);
-            int id = int.Parse(Regex.Match(Post("admin/Content/ModuleContentAdd.aspx?channelid=" + c, "ddlChannel_id=" + c + "&txbChannel_Name=" + E("静态内容") + "&chbIsShow=on&rdbPageType=html"), "内容\\(ID:(\\d+)\\)").Groups[1].Value);
+            int id = int.Parse(Regex.Match(Post("admin/Content/ModuleContentAdd.aspx?channelid=" + c, "ddlChannel_id=" + c + "&txbChannel_Name=" + E("静态内容") + "&Module_Field_Content=" + E("<p>文章正文</p>") + "&chbIsShow=on&rdbPageType=html"), "内容\\(ID:(\\d+)\\)").Groups[1].Value);
             string home = Path.Combine(_site.Home, "wwwroot/index.html"), list = Path.Combine(_site.Home, "wwwroot/static/index.html"), detail = Path.Combine(_site.Home, "wwwroot/static/detail_" + id + ".html");
             Func<string, string> read = f => { for (int i = 0; i < 50 && !File.Exists(f); i++) System.Threading.Thread.Sleep(100); return File.ReadAllText(f); };
             Assert.Contains("添加成功", Post("admin/Content/ChannelAddSingle.aspx", "txbChannel_Name=" + E("公司简介") + "&txbIndex=intro&ddlP_id=0&ddlModule_id=" + mid
-                + "&chbIsShow=on&chbShowIndex=on&rdbPageType=html&txbAspxHomeFileName=intro&txbPageHomeTemplate=detail.html"));
+                + "&txbIntro=" + E("单页正文") + "&chbIsShow=on&chbShowIndex=on&rdbPageType=html&txbAspxHomeFileName=intro&txbPageHomeTemplate=detail.html"));
+            Assert.True(System.Threading.SpinWait.SpinUntil(() => read(Path.Combine(_site.Home, "wwwroot/intro.html")).Contains("<div>单页正文</div>"), 5000));
             read(detail);
             File.Delete(detail);
             Assert.Contains("首页生成完毕", Post("admin/Sys/CreatHtml.aspx?action=home", "", "lnbHome"));
@@ -249,6 +273,7 @@ namespace Tests
             Assert.Contains("<a href=\"/intro.html\">公司简介</a>", read(home));
             Assert.Matches("<h1>静态栏目</h1>[\\s\\S]*栏目简介[\\s\\S]*<a href=\"/static/detail_" + id + ".html\">静态内容</a>", read(list));
             Assert.Contains("<title>静态内容 - 测试站</title>", read(detail));
+            Assert.Contains("<div><p>文章正文</p></div>", read(detail));
         }
     }
 }

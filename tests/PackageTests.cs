@@ -90,6 +90,10 @@ namespace Tests
             Assert.Contains("xingming", Page("admin/Package/FormFieldList.aspx?form_id=" + form));
             Assert.Contains(">姓名</option>", Page("admin/Package/FormAdd.aspx?id=" + form));
             Assert.Contains("姓名", Page("admin/Package/FormContentAdd.aspx?formid=" + form));
+            // 修改一条内容（审核、回复）时显示已存的字段值
+            Assert.Contains("添加成功", PostBack("admin/Package/FormContentAdd.aspx?formid=" + form, "lnbBtn", "field_xingming", "李四", "txbAddtime", "2026-01-01 10:00:00"));
+            string entry = Regex.Match(Page("admin/Package/FormContentList.aspx?id=" + form), "FormContentAdd.aspx\\?id=(\\d+)").Groups[1].Value;
+            Assert.Contains("value=\"李四\"", Page("admin/Package/FormContentAdd.aspx?id=" + entry));
         }
 
         [Fact]

@@ -85,19 +85,11 @@ namespace Web.Admin
         }
 
         /// <summary>
-        /// 新建模型的字段 XML：模型类型的系统字段（内容表的列，排序 1-16，数据库字段自 17 起），以 root/field 子元素保存，见 ResetModule_ContentXml
+        /// 新建模型的字段 XML：系统字段 内容（Content，内容表的列），以 root/field 子元素保存，见 ResetModule_ContentXml
         /// </summary>
         protected string ResetModule_ContentXml(ModuleInfo m_model)
         {
-            string fields = (m_model.ModuleType == "product" ? "ProductNo|产品编号|String,Price|价格|Money," : "") + "ThumbPic|缩略图|Image,Author|作者|String,CopyFrom|来源|String,Summary|简介|MultipleString,Content|内容|Content";
-            string xml = "<root>";
-            int order = 1;
-            foreach (string field in fields.Split(','))
-            {
-                string[] f = field.Split('|');
-                xml += "<field><FieldName>" + f[0] + "</FieldName><DesTitle>" + f[1] + "</DesTitle><FieldType>" + f[2] + "</FieldType><IsShow>true</IsShow><IsNull>true</IsNull><Order_ID>" + order++ + "</Order_ID></field>";
-            }
-            return xml + "</root>";
+            return "<root><field><FieldName>Content</FieldName><DesTitle>内容</DesTitle><FieldType>Content</FieldType><IsShow>true</IsShow><IsNull>true</IsNull><Order_ID>1</Order_ID></field></root>";
         }
 
         /// <summary>
