@@ -235,14 +235,16 @@ namespace Tests
         [Fact]
         public void LabelDiy_ChannelAndContent_ReopenWithPostedSettings()
         {
-            Assert.Contains("添加成功", Post("admin/Content/LabelDiyAdd.aspx?type=nodediy", "txbLblName=" + E("栏目导航") + "&ChannelID=0&Depth=2&MaxNum=10&isOutLink=1&OrderField=Hits"));
-            Assert.Contains("添加成功", Post("admin/Content/LabelDiyAdd.aspx?type=Contentdiy", "txbLblName=" + E("最新内容") + "&ChannelID=0&TopNum=5&IsRecommend=1&Template=" + E("<li>{title}</li>")));
+            Assert.Contains("添加成功", Post("admin/Content/LabelDiyAdd.aspx?type=nodediy", "txbLblName=" + E("栏目导航") + "&ChannelID=0&Depth=2&SonDepth=3&MaxNum=10&isOutLink=1&OrderField=Hits"));
+            Assert.Contains("添加成功", Post("admin/Content/LabelDiyAdd.aspx?type=Contentdiy", "txbLblName=" + E("最新内容") + "&ChannelID=0&TopNum=5&ShowNum=7&IsRecommend=1&Template=" + E("<li>{title}</li>")));
             Func<string, string> edit = type => Send("admin/Content/LabelDiyAdd.aspx?id=" + Regex.Match(Send("admin/Content/LabelDiyList.aspx?type=" + type).Item2, "DeleteLabel&amp;id=(\\d+)").Groups[1].Value).Item2;
             string node = edit("nodediy"), content = edit("Contentdiy");
             Assert.Contains("id=\"MaxNum\" value=\"10\"", node);
             Assert.Contains("<option value=\"2\" selected>2</option>", node);
+            Assert.Contains("<option value=\"3\" selected>3</option>", node);
             Assert.Contains("value=\"1\" checked id=\"isOutLink\"", node);
             Assert.Contains("<option value=\"5\" selected=\"selected\">5</option>", content);
+            Assert.Contains("<option value=\"7\" selected=\"selected\">7</option>", content);
             Assert.Contains("id=\"IsRecommend\" value=\"1\" checked=\"checked\"", content);
             Assert.Contains("<li>{title}</li></textarea>", content);
         }

@@ -19,7 +19,7 @@ namespace Web.Admin.Content
         {
             bool hasModel = model != null;
             int channelId = -1;
-            int selectedNumber = -1;
+            int selectedNumber = -1, showNumber = -1;
             int value1 = 0, value2 = 0, value3 = 0, value4 = 0, value5 = 0,
                 value6 = 0, value7 = 0, value8 = 0, value9 = 0, value10 = 0;
             string text1 = "", text2 = "", text3 = "", text4 = "", text5 = "", text6 = "",
@@ -36,6 +36,7 @@ namespace Web.Admin.Content
                     {
                         channelId = Convert.ToInt32(doc.GetAttrValue(node, StringTable.Get(349528)));
                         selectedNumber = BLL.Util.GetIntParam(doc.GetAttrValue(node, StringTable.Get(349550)), -1);
+                        showNumber = BLL.Util.GetIntParam(doc.GetAttrValue(node, StringTable.Get(352528)), -1);
                         value1 = Convert.ToInt32(doc.GetAttrValue(node, StringTable.Get(349568)));
                         value2 = Convert.ToInt32(doc.GetAttrValue(node, StringTable.Get(349588)));
                         value3 = Convert.ToInt32(doc.GetAttrValue(node, StringTable.Get(349608)));
@@ -137,7 +138,7 @@ namespace Web.Admin.Content
                         for (int number = 0; number <= 20; number++)
                         {
                             sbHtml.Append(StringTable.Get(353584) + number + StringTable.Get(353618)
-                                + (number == selectedNumber ? StringTable.Get(353624) : "")
+                                + (number == showNumber ? StringTable.Get(353624) : "")
                                 + StringTable.Get(353646) + number + StringTable.Get(353652));
                         }
                         sbHtml.Append(StringTable.Get(353674));

@@ -23,6 +23,7 @@ namespace Web.Admin.Content
             bool isHaveArrayList = model != null;
             int channelID = -1;
             int depth = -1;
+            int sonDepth = -1;
             int maxNum = 0;
             int nodeNum = 0;
             int titleLen = 0;
@@ -56,7 +57,7 @@ namespace Web.Admin.Content
                     {
                         channelID = Utils.StrToInt(doc.GetText(node, "ChannelID"), 0);
                         depth = Utils.StrToInt(doc.GetText(node, "Depth"), -1);
-                        Utils.StrToInt(doc.GetText(node, "IsSingle"), -1);
+                        sonDepth = Utils.StrToInt(doc.GetText(node, "SonDepth"), -1);
                         maxNum = Utils.StrToInt(doc.GetText(node, "MaxNum"), 0);
                         nodeNum = Utils.StrToInt(doc.GetText(node, "NodeNum"), 0);
                         titleLen = Utils.StrToInt(doc.GetText(node, "TitleLen"), 0);
@@ -124,7 +125,7 @@ namespace Web.Admin.Content
                         builder.Append("            <option value=\"-1\">不限</option>\n");
                         for (int num = 0; num <= 20; num++)
                         {
-                            builder.Append("<option value=\"" + num + "\"" + (num == depth ? " selected" : "") + ">" + num + "</option>\n");
+                            builder.Append("<option value=\"" + num + "\"" + (num == sonDepth ? " selected" : "") + ">" + num + "</option>\n");
                         }
                         builder.Append("          </select>\n");
                         break;
