@@ -85,11 +85,11 @@ namespace Web.Admin
         }
 
         /// <summary>
-        /// 新建模型的字段 XML：空的 root（字段以 root/field 子元素保存，见 ResetModule_ContentXml）
+        /// 新建模型的字段 XML：系统字段 内容（Content，内容表的列），以 root/field 子元素保存，见 ResetModule_ContentXml
         /// </summary>
         protected string ResetModule_ContentXml(ModuleInfo m_model)
         {
-            return "<root></root>";
+            return "<root><field><FieldName>Content</FieldName><DesTitle>内容</DesTitle><FieldType>Content</FieldType><IsShow>true</IsShow><IsNull>true</IsNull><Order_ID>1</Order_ID></field></root>";
         }
 
         /// <summary>
