@@ -102,6 +102,30 @@ namespace Config
             set { _file_size = value; }
         }
 
+        /// <summary>
+        /// 上传文件存放的网址目录（/上传目录/）
+        /// </summary>
+        public String StoreDomain
+        {
+            get { return "/" + (_folder ?? "").Trim('/') + "/"; }
+        }
+
+        /// <summary>
+        /// 全部允许的扩展名（图片、视频、文件，| 分隔）
+        /// </summary>
+        public String FileAll
+        {
+            get { return (_img_ext + "," + _video_ext + "," + _file_ext).Replace(',', '|'); }
+        }
+
+        /// <summary>
+        /// 图片大小上限（MB）
+        /// </summary>
+        public double FileSize
+        {
+            get { return _img_size / 1024.0; }
+        }
+
     }
 
 }

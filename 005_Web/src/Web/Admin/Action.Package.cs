@@ -125,7 +125,8 @@ namespace Web.Admin
         }
 
         /// <summary>
-        /// 上传文件（表单 FolderId，文件域任意名）到 /UploadFiles/年月/，记入文件表
+        /// 上传文件（表单 FolderId，文件域任意名）：按上传设置（Sys/Upload）的图片、视频、文件扩展名与大小（KB）检查，
+        /// 存到设置的上传目录/年/月日/，记入文件表
         /// </summary>
         private static void FilesUpload(HttpContext context)
         {
@@ -140,17 +141,22 @@ namespace Web.Admin
             {
                 WriteMessage("请选择要上传的文件!");
             }
-            const string allowed = ",jpg,jpeg,gif,png,bmp,swf,flv,mp3,mp4,txt,pdf,doc,docx,xls,xlsx,ppt,pptx,zip,rar,7z,";
+            Config.UploadConfigInfo config = Data.ClassSpace.Upload_Config_GetModel();
             StringBuilder saved = new StringBuilder();
             for (int i = 0; i < context.Request.Files.Count; i++)
             {
                 HttpPostedFile posted = context.Request.Files[i];
                 string ext = Path.GetExtension(posted.FileName).TrimStart('.').ToLower();
-                if (!allowed.Contains("," + ext + ","))
+                int maxSize = InExtList(config.Img_ext, ext) ? config.Img_size : InExtList(config.Video_ext, ext) ? config.Video_size : InExtList(config.File_ext, ext) ? config.File_size : -1;
+                if (maxSize < 0)
                 {
                     WriteMessage("不允许上传 ." + ext + " 文件!");
                 }
-                string dir = "/UploadFiles/" + DateTime.Now.ToString("yyyyMM") + "/";
+                if (posted.ContentLength > maxSize * 1024)
+                {
+                    WriteMessage("文件超过 " + maxSize + "KB，不能上传!");
+                }
+                string dir = config.StoreDomain + DateTime.Now.ToString("yyyy") + "/" + DateTime.Now.ToString("MMdd") + "/";
                 string name = DateTime.Now.ToString("yyyyMMddHHmmssfff") + i + "." + ext;
                 Directory.CreateDirectory(Utils.GetMapPath(dir));
                 posted.SaveAs(Utils.GetMapPath(dir + name));
@@ -165,13 +171,21 @@ namespace Web.Admin
                 file.Folder_Id = folderId;
                 file.WebGroup_Id = GetSiteId();
                 file.Addtime = DateTime.Now;
-                file.IsImg = ",jpg,jpeg,gif,png,bmp,".Contains("," + ext + ",");
+                file.IsImg = InExtList(config.Img_ext, ext);
                 file.Store = "";
                 file.CIDList = "";
                 Data.Files.Files_Add(file);
                 saved.Append(file.FilePath + " ");
             }
             WriteMessage("上传成功! " + saved.ToString().Trim());
+        }
+
+        /// <summary>
+        /// 扩展名是否在上传设置的扩展名列表（逗号分隔）中；列表空白时全部开放
+        /// </summary>
+        private static bool InExtList(string list, string ext)
+        {
+            return string.IsNullOrEmpty(list) || ("," + list.ToLower() + ",").Contains("," + ext + ",");
         }
 
         /// <summary>

@@ -35,7 +35,6 @@ namespace Web.Admin
             return string.Join("|", (string[])arr.ToArray(typeof(string)));
         }
 
-#if FOREIGN // 远程图片本地化与附件链接过滤依赖其他产品的 Tools、Config.DataContent，只有缺失的内容编辑页调用：不编入
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         //远程图片本地化
         protected string RemotImg(string str)
@@ -83,15 +82,16 @@ namespace Web.Admin
                         continue;
                     }
                     myResp.Close();
+                    System.IO.Directory.CreateDirectory(Server.MapPath(savepath));
                     string newfilepath = savepath + DateTime.Now.ToString("yyyyMMdd") + Tools.GetRandom(6) + "." + suffix;
                     c.DownloadFile(fileurl, Server.MapPath(newfilepath));
 
                     //写入附件数据库
                     Entity.FilesInfo setstock = new Entity.FilesInfo();
-                    setstock.AddTime = DateTime.Now;
+                    setstock.Addtime = DateTime.Now;
                     setstock.FileName = Tools.GetStrValue(suffix, "") + "/";
                     setstock.FilePath = newfilepath;
-                    setstock.FileLen = Tools.GetFileLenght(Server.MapPath(savepath));
+                    setstock.FileLen = Tools.GetFileLenght(Server.MapPath(newfilepath));
                     string[] newpath = (fileurl.Split(new char[] { '/' }));
                     setstock.OldName = Tools.StrToHtml(newpath[newpath.Length - 1]);
                     setstock.KeepDay = 0;
@@ -122,9 +122,9 @@ namespace Web.Admin
             Dictionary<string, int> arr = new Dictionary<string, int>();
             while (m.Success)
             {
-                if (m.Groups[2].Success)
+                if (m.Groups[1].Success)
                 {
-                    string href = Tools.StrToHtml(m.Groups[2].ToString());
+                    string href = Tools.StrToHtml(m.Groups[1].ToString());
                     if (!string.IsNullOrEmpty(href) && href.IndexOf("http://") != 0 && !arr.ContainsKey(href))
                     {
                         arr.Add(href, 0);
@@ -163,9 +163,9 @@ namespace Web.Admin
             m = first;
             while (m.Success)
             {
-                if (m.Groups[2].Success)
+                if (m.Groups[1].Success)
                 {
-                    string href = Tools.StrToHtml(m.Groups[2].ToString());
+                    string href = Tools.StrToHtml(m.Groups[1].ToString());
                     if (arr.ContainsKey(href) && arr[href] > 0)
                     {
                         string replacestr = Tools.StrToHtml(m.Groups[0].ToString());
@@ -177,6 +177,5 @@ namespace Web.Admin
             }
             return str;
         }
-#endif
     }
 }

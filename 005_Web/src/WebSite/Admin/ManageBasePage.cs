@@ -22,7 +22,6 @@ namespace Web.Admin
         /// </summary>
         /// <param name="str"></param>
         /// <returns></returns>
-#if FOREIGN
         protected string Revert_Attachment(string str)
         {
             string[] strArr = str.Split(new string[] { "http://" }, StringSplitOptions.None);
@@ -63,7 +62,7 @@ namespace Web.Admin
             //获取取得的图片地址            
             foreach (var l in lis)
             {
-                dic[l.Id.ToString()] = l.OldName;
+                dic[l.ID.ToString()] = l.OldName;
             }
             ArrayList al = new ArrayList();
             //修改替换图片
@@ -96,7 +95,6 @@ namespace Web.Admin
             return str;
 
         }
-#endif
 
 
 

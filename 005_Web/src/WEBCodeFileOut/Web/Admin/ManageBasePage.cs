@@ -91,19 +91,21 @@ namespace Web.Admin
         }
         protected void PrintPress(string presstype, string e, int percentage)
         {
-                        router.Write(bodyhtml + @"
+            VisitWebInfo visitwebinfo = WebSiteDictionary.GetWebLanguageInfo(Get_LanguageId());
+            router.Write(bodyhtml + @"
 <div align=""center"" style=""position:relative; top:100px"">
 <div align=""left"" style=""width:400px"">
 <table width=""350"" border=""0"" cellpadding=""2"" cellspacing=""1"" bgcolor=""#FFFFFF"">
   <tr>
-    <td align=""center"" background=""images/bg_table.jpg""><div align=""center"" class=""style2""><strong>" + e + @"...</strong></div></td>
+    <td align=""center"" background="""+visitwebinfo.TemplatePath +@"images/bg_table.jpg""><div align=""center"" class=""style2""><strong>文件上傳檔集成包中...</strong></div></td>
   </tr>
   <tr>
-    <td height=""100"" align=""left"">已完成 <span id=""" + presstype + @""">" + percentage + @"%</span><br>
+    <td height=""100"" align=""left"">共" + presstype + @"個文件：<br><font color=""#FF0000"">" + e + @"</font><br>
+      正在抓取:<br>
       <br>
       <br>
 
-        <div style=""background:#3c78d8 url(images/scolbar.gif) repeat-x; width:" + percentage * 3 + @"px;"">
+        <div style=""background:#3c78d8 url("+visitwebinfo.TemplatePath +@"images/scolbar.gif) repeat-x; width:" + percentage + @"px;"">
         <br>
       </div></td>
   </tr>

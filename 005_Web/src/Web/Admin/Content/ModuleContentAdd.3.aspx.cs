@@ -69,6 +69,10 @@ namespace Web.Admin.Content
                             CheckFilesAddOrDel("", GetFilePathList(valuemodel.Field_Value), ref files_add_list, ref files_del_list);
                         }
                     }
+                    if (fieldmodel.FieldType == "Option")
+                    {
+                        valuemodel.Field_Value = Filter_Attachment(valuemodel.Field_Value);
+                    }
                     if (fieldmodel.FieldType == "Image")//图片
                     {
                         if (!string.IsNullOrEmpty(valuemodel.Field_Value))

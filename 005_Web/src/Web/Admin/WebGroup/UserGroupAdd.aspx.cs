@@ -47,7 +47,7 @@ namespace Web.Admin.WebGroup
             userGroupInfo.Index = Request["Index"];
             userGroupInfo.Integral = Convert.ToInt32(Request["Integral"]);
 
-            userGroupInfo.IsUsed = Common.Utils.StrToBool(Request.Form["IsUsed"], false);
+            userGroupInfo.IsUsed = false;
             userGroupInfo.Language_Id = Convert.ToInt32(Request.Form["AreaCategory"]);
             userGroupInfo.WebGroup_Id = Convert.ToInt32(Request.Form["WebCategory"]);
 

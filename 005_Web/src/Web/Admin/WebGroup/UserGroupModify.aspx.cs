@@ -31,12 +31,12 @@ namespace Web.Admin.WebGroup
         /// </summary>
         public void Update_UserGroup(int ID)
         {
-            UserGroupInfo userGroupInfo = Data.UserGroup.UserGroup_GetModel(ID) ?? new UserGroupInfo();
+            UserGroupInfo userGroupInfo = new UserGroupInfo();
             userGroupInfo.ID = ID;
             userGroupInfo.GroupName = Request["GroupName"];
             userGroupInfo.Index = Request["Index"];
             userGroupInfo.Integral = Convert.ToInt32(Request["Integral"]);
-            userGroupInfo.IsUsed = Request.Form["IsUsed"] == null ? userGroupInfo.IsUsed : Common.Utils.StrToBool(Request.Form["IsUsed"], false);
+            userGroupInfo.IsUsed = false;
             userGroupInfo.Language_Id = Convert.ToInt32(Request.Form["AreaCategory"]);
             userGroupInfo.WebGroup_Id = Convert.ToInt32(Request.Form["WebCategory"]);
 

@@ -24,7 +24,7 @@ namespace Web.Admin
                     string url = mc.Groups[2].ToString().Trim();
                     if (!string.IsNullOrEmpty(url) && url.IndexOf("/DownFiles/Item/") == 0)
                     {
-                        int tableID = TypeConverter.StrToInt(url.Replace("/DownFiles/Item/", ""));
+                        int tableID = Utils.StrToInt(url.Replace("/DownFiles/Item/", ""));
                         if (tableID > 0 && !urlList.ContainsKey(tableID))
                         {
                             urlList.Add(tableID, "");
@@ -45,12 +45,12 @@ namespace Web.Admin
             }
             filesid = filesid.Remove(filesid.Length - 2, 2);
 
-            IList<FilesInfo> filesInfoList = Files.Files_Search_IList(urlList.Count, urlList.Count, 1, filesid, "Files_id", "asc");
+            IList<FilesInfo> filesInfoList = Files.Files_Search_IList(urlList.Count, urlList.Count, 1, filesid, "ID", "asc");
             if (filesInfoList != null)
             {
                 foreach (FilesInfo filesInfo in filesInfoList)
                 {
-                    urlList[filesInfo.Files_id] = filesInfo.Files_FileName;
+                    urlList[filesInfo.ID] = filesInfo.FileName;
                 }
             }
 
@@ -60,7 +60,7 @@ namespace Web.Admin
                 if (mc.Groups[2].Success)
                 {
                     string url = mc.Groups[2].ToString().Trim();
-                    int tableID = TypeConverter.StrToInt(url.Replace("/DownFiles/Item/", ""));
+                    int tableID = Utils.StrToInt(url.Replace("/DownFiles/Item/", ""));
                     if (tableID > 0 && urlList.ContainsKey(tableID) && urlList[tableID] != "")
                     {
                         string aURL = mc.Groups[0].ToString();
@@ -111,16 +111,16 @@ namespace Web.Admin
 
             string filesID = string.Empty;
             string fieldName = "";
-            switch (SiteConfig.DataBaseType)
+            switch (BaseConfig.GetDbType)
             {
                 case "Access":
-                    fieldName = "Files_FileName";
+                    fieldName = "FileName";
                     break;
                 case "SqlServer":
-                    fieldName = "[Files_FileName]";
+                    fieldName = "[FileName]";
                     break;
                 case "MySql":
-                    fieldName = "`Files_FileName`";
+                    fieldName = "`FileName`";
                     break;
             }
             foreach (KeyValuePair<string, int> kvp in urlIDs)
@@ -129,12 +129,12 @@ namespace Web.Admin
             }
             filesID = filesID.Remove(filesID.Length - 2, 2);
 
-            IList<FilesInfo> filesInfoList = Files.Files_Search_IList(urlIDs.Count, urlIDs.Count, 1, filesID, "Files_id", "asc");
+            IList<FilesInfo> filesInfoList = Files.Files_Search_IList(urlIDs.Count, urlIDs.Count, 1, filesID, "ID", "asc");
             if (filesInfoList != null)
             {
                 foreach (FilesInfo filesInfo in filesInfoList)
                 {
-                    urlIDs[filesInfo.Files_FileName] = filesInfo.Files_id;
+                    urlIDs[filesInfo.FileName] = filesInfo.ID;
                 }
             }
 
@@ -162,7 +162,7 @@ namespace Web.Admin
 
         private static string ToSqlLiteral(string value)
         {
-            if (SiteConfig.DataBaseType == "MySql")
+            if (BaseConfig.GetDbType == "MySql")
             {
                 value = value.Replace("\\", "\\\\");
             }

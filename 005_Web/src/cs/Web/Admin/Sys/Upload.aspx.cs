@@ -72,7 +72,7 @@ namespace Web.Admin.Sys
                 //返回错误
                 PrintErrorGoBack("", false);
             }
-            if (Utils.InArray(folder.ToUpper(), sysfilename))
+            if (Utils.InArray(folder.ToLower(), sysfilename))
             {
 				//返回错误
                 PrintErrorGoBack("上传文件夹名与系统敏感目录或文件名冲突", false);
