@@ -250,5 +250,36 @@ namespace Tests
             Assert.Matches("<h1>静态栏目</h1>[\\s\\S]*栏目简介[\\s\\S]*<a href=\"/static/detail_" + id + ".html\">静态内容</a>", read(list));
             Assert.Contains("<title>静态内容 - 测试站</title>", read(detail));
         }
+
+        /// <summary>
+        /// 正文勾选下载远程图片：本机 HTTP 上的图片存到上传目录（/UploadFiles/年/月日/）；指向文件表里附件的链接改为 /download.aspx?id=编号
+        /// </summary>
+        [Fact]
+        public void ModuleContent_RemoteImageStored_AttachmentLinked()
+        {
+            var tcp = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            tcp.Start();
+            int port = ((IPEndPoint)tcp.LocalEndpoint).Port;
+            tcp.Stop();
+            byte[] png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4z8AAAAMBAQDJ/pLvAAAAAElFTkSuQmCC");
+            using (var http = new HttpListener())
+            {
+                http.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                http.Start();
+                System.Threading.Tasks.Task.Run(() => { while (true) { var ctx = http.GetContext(); ctx.Response.ContentType = "image/png"; ctx.Response.OutputStream.Write(png, 0, png.Length); ctx.Response.Close(); } });
+                int mid = AddModule("远程图片内容模型");
+                Assert.Contains("字段信息成功", Post("admin/Content/ModuleFieldAdd.aspx?mid=" + mid, "txbFieldName=body&txbDesTitle=" + E("正文") + "&ddlFieldType=Content&chbIsShow=on"));
+                int c = int.Parse(Regex.Match(Post("admin/Content/ChannelAdd.aspx", "txbChannel_Name=" + E("远程") + "&txbIndex=rm&ddlP_id=0&ddlModule_id=" + mid
+                    + "&rdbFolderIsDiy=1&txbDirName=remote&chbIsShow=on&rdbPageType=html&ddlRewriteList=&ddlRewriteDetail="), "栏目\\(ID:(\\d+)\\)").Groups[1].Value);
+                int fid = OnSiteDb(() => Data.Files.Files_Add(new Entity.FilesInfo { FilePath = "/UploadFiles/t/c.txt", CIDList = "", Addtime = DateTime.Now }));
+                string body = "<img src=\"http://127.0.0.1:" + port + "/r.png\" /><a href=\"/UploadFiles/t/c.txt\">附件</a>";
+                int id = int.Parse(Regex.Match(Post("admin/Content/ModuleContentAdd.aspx?channelid=" + c, "ddlChannel_id=" + c + "&txbChannel_Name=" + E("远程图片")
+                    + "&Module_Field_body=" + E(body) + "&Module_Field_body_RemotImg=1&chbIsShow=on&rdbPageType=html"), "内容\\(ID:(\\d+)\\)").Groups[1].Value);
+                string edit = WebUtility.HtmlDecode(Send("admin/Content/ModuleContentAdd.aspx?id=" + id).Item2);
+                Assert.Contains("<a href=\"/download.aspx?id=" + fid + "\">附件</a>", edit);
+                string saved = Regex.Match(edit, "<img src=\"(/UploadFiles/" + DateTime.Now.ToString("yyyy/MMdd") + "/\\w+\\.png)\"").Groups[1].Value;
+                Assert.Equal(png, File.ReadAllBytes(Path.Combine(_site.Home, "wwwroot" + saved)));
+            }
+        }
     }
 }

@@ -88,6 +88,11 @@ namespace Tests
         {
             Assert.Contains("保存信息成功", PostBack("admin/Sys/Upload.aspx", "lnbBtn", "txbFolder", "/upload/", "txbImgExt", "jpg,png", "txbImgSize", "512", "txbVideoExt", "mp4", "txbVideoSize", "2048", "txbFileExt", "zip", "txbFileSize", "1024"));
             Assert.Contains("jpg,png", Get("admin/Sys/Upload.aspx"));
+            Assert.Contains("上传文件夹名与系统敏感目录或文件名冲突", PostBack("admin/Sys/Upload.aspx", "lnbBtn", "txbFolder", "admin", "txbImgExt", "jpg,png", "txbImgSize", "512", "txbVideoExt", "mp4", "txbVideoSize", "2048", "txbFileExt", "zip", "txbFileSize", "1024"));
+            string upload = "admin/Action.ashx?action=Files_Upload&FolderId=0";
+            Assert.Equal("不允许上传 .txt 文件!", _client.Upload(upload, "a.txt", "text/plain", new byte[10]));
+            Assert.Equal("文件超过 1024KB，不能上传!", _client.Upload(upload, "a.zip", "application/zip", new byte[1024 * 1024 + 1]));
+            Assert.StartsWith("上传成功! /upload/" + DateTime.Now.ToString("yyyy/MMdd") + "/", _client.Upload(upload, "a.zip", "application/zip", new byte[10]));
             Assert.Contains("系统数据修改成功", PostBack("admin/Sys/Filter.aspx", "lnbBtn", "chbIsUsed", "on", "txbFilter", "坏词|脏话"));
             Assert.Contains("坏词|脏话", Get("admin/Sys/Filter.aspx"));
             Assert.Contains("修改水印成功", PostBack("admin/Sys/Watermark.aspx", "lnbBtn", "chbIsUsed", "on", "rdbType", "2", "txbFontText", "测试水印", "txbFontSize", "20", "txbQuality", "90", "txbTrans", "5", "txbMinWidth", "10", "txbMinHeight", "10", "hidPosition", "9"));
@@ -214,7 +219,7 @@ namespace Tests
                 bmp.Save(png, ImageFormat.Png);
             }
             string reply = _client.Upload("admin/Action.ashx?action=Files_Upload&FolderId=0", "pic.png", "image/png", png.ToArray());
-            string saved = Regex.Match(reply, @"/UploadFiles/\S+\.png").Value;
+            string saved = Regex.Match(reply, @"/\S+\.png").Value;
             Assert.True(saved != "", reply);
             int changed = 0;
             using (var pic = new Bitmap(Path.Combine(_site.Home, "wwwroot" + saved)))
