@@ -279,7 +279,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// 正文勾选下载远程图片：本机 HTTP 上的图片存到上传目录（/UploadFiles/年/月日/）；指向文件表里附件的链接改为 /download.aspx?id=编号
+        /// 正文勾选下载远程图片：本机 HTTP 上的图片存到上传目录（/UploadFiles/年/月日/）；指向文件表里附件的链接改为 /download.aspx?id=编号，它转到附件
         /// </summary>
         [Fact]
         public void ModuleContent_RemoteImageStored_AttachmentLinked()
@@ -304,6 +304,7 @@ namespace Tests
                     + "&Module_Field_body=" + E(body) + "&Module_Field_body_RemotImg=1&chbIsShow=on&rdbPageType=html"), "内容\\(ID:(\\d+)\\)").Groups[1].Value);
                 string edit = WebUtility.HtmlDecode(Send("admin/Content/ModuleContentAdd.aspx?id=" + id).Item2);
                 Assert.Contains("<a href=\"/download.aspx?id=" + fid + "\">附件</a>", edit);
+                Assert.Contains("/UploadFiles/t/c.txt\">here</a>", Send("download.aspx?id=" + fid).Item2);
                 string saved = Regex.Match(edit, "<img src=\"(/UploadFiles/" + DateTime.Now.ToString("yyyy/MMdd") + "/\\w+\\.png)\"").Groups[1].Value;
                 Assert.Equal(png, File.ReadAllBytes(Path.Combine(_site.Home, "wwwroot" + saved)));
             }

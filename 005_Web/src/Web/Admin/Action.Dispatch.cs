@@ -18,7 +18,7 @@ namespace Web.Admin
         /// </summary>
         public void ProcessRequest(HttpContext context)
         {
-            context.Response.ContentType = "text/plain";
+            context.Response.ContentType = "text/plain; charset=utf-8";
             string action = CMSRequest.GetString("action");
             if (action == "Logout")
             {
