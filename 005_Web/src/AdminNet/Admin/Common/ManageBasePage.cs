@@ -24,7 +24,7 @@ namespace Web.Admin
         /// </summary>
         public ManageBasePage()
         {
-            BtnName = "";
+            BtnName = "添加";
             pager = new Pager();  //分页类
             fieldtypearray = new string[] 
             { "Hidden", "String", "MultipleString", "Content", "Html", "Select", "Check", "Radio", "Image", "Flash", "Media", "File", "Int", "Numeric", "Money", "Date", "Time", "DateTime", "Area" }; //字段类型
