@@ -122,9 +122,11 @@ namespace Tests
             Directory.CreateDirectory(Path.Combine(_site.Home, "wwwroot/Plugins/demo"));
             File.WriteAllText(Path.Combine(_site.Home, "wwwroot/Plugins/demo/plugin.xml"), "<plugin><Name>演示插件</Name><Author>测试</Author><Database>all</Database><files><file filename=\"a.txt\" destination=\"UploadFiles/demo_a.txt\" /></files></plugin>");
             File.WriteAllText(Path.Combine(_site.Home, "wwwroot/Plugins/demo/a.txt"), "demo");
-            Assert.Contains("演示插件", Get("admin/Sys/PluginList.aspx"));
-            Assert.Contains("插件安装完成", PostBack("admin/Sys/PluginAction.aspx?folder=demo&action=install", "lnbBtn"));
-            Assert.Contains("安装：True", Get("admin/Sys/PluginList.aspx"));
+            Assert.Contains("href='PluginAction.aspx?action=install&folder=demo'>Install", Get("admin/Sys/PluginList.aspx"));
+            string installed = PostBack("admin/Sys/PluginAction.aspx?folder=demo&action=install", "lnbBtn");
+            Assert.Contains("function setProgress(", installed);
+            Assert.Contains("setProgress('插件安装完成！',100)", installed);
+            Assert.Contains("href='PluginAction.aspx?action=uninstall&folder=demo'>Uninstall", Get("admin/Sys/PluginList.aspx"));
             Assert.True(File.Exists(Path.Combine(_site.Home, "wwwroot/UploadFiles/demo_a.txt")));
             Assert.Contains("不能重复安装", PostBack("admin/Sys/PluginAction.aspx?folder=demo&action=install", "lnbBtn"));
             Assert.Contains("卸载完成", PostBack("admin/Sys/PluginAction.aspx?folder=demo&action=uninstall", "lnbBtn"));
@@ -151,6 +153,10 @@ namespace Tests
             Assert.Contains("共", Get("admin/Sys/ErrorLogList.aspx"));
             Assert.Contains("Powered by", Get("admin/Sys/Upgrade.aspx"));
             Assert.Contains("生成首页", Get("admin/Sys/CreatHtml.aspx?action=home"));
+            Assert.Contains("href=\"CreatHtml.aspx?action=detail\"", Get("admin/Sys/CreatHtml.aspx"));
+            Assert.Contains("href=\"TemplateAdd.aspx\"", Get("admin/Sys/TemplateList.aspx"));
+            Assert.Contains("name=\"TemplatePath\"", Get("admin/Sys/TemplateAdd.aspx"));
+            Assert.Contains("添加成功", _client.Send("admin/Sys/TemplateAdd.aspx?action=add", "TemplateType=0&WebGroup_Id=1&language=1&TemplateName=tpl2&TemplatePath=zh-cn").Item3);
         }
 
         [Fact]

@@ -134,7 +134,7 @@ namespace Web.Admin.Sys
                 }
                 if (!plugin.IsInstall)
                 {
-                    NewVersionLabel.Text = "<a href='PluginInstall.aspx?folder=" + Utils.UrlEncode(plugin.Folder) + "'>Install</a>";
+                    NewVersionLabel.Text = "<a href='PluginAction.aspx?action=install&folder=" + Utils.UrlEncode(plugin.Folder) + "'>Install</a>";
                     return;
                 }
                 if (this.dlldic.ContainsKey(plugin.Folder))
@@ -162,14 +162,14 @@ namespace Web.Admin.Sys
                         }
                         if (isUpdateLinkShow)
                         {
-                            NewVersionLabel.Text = NewVersionLabel.Text + " <a href='PluginUpdate.aspx?folder=" + Utils.UrlEncode(plugin.Folder) + "'>Update</a>";
+                            NewVersionLabel.Text = NewVersionLabel.Text + " <a href='PluginAction.aspx?action=upgrade&folder=" + Utils.UrlEncode(plugin.Folder) + "'>Update</a>";
                         }
                     }
                     catch
                     {
                     }
                 }
-                NewVersionLabel.Text = NewVersionLabel.Text + " <a href='PluginUninstall.aspx?folder=" + Utils.UrlEncode(plugin.Folder) + "'>Uninstall</a>";
+                NewVersionLabel.Text = NewVersionLabel.Text + " <a href='PluginAction.aspx?action=uninstall&folder=" + Utils.UrlEncode(plugin.Folder) + "'>Uninstall</a>";
             }
         }
     }
