@@ -83,9 +83,14 @@ namespace Tests
         [Fact]
         public void Form_FieldAndContent_AddAndList()
         {
+            string add = Page("admin/Package/FormAdd.aspx");
+            Assert.Contains("src=\"../js/jquery.min.js\"></script></head>", add);
+            Assert.Contains("<a id=\"lnbBtn\" href=\"javascript:__doPostBack(&#39;lnbBtn&#39;,&#39;&#39;)\"><span>添加</span></a>", add);
+            Assert.StartsWith("/*! jQuery v1.12.4", Page("admin/js/jquery.min.js"));
             Assert.Contains("添加成功", PostBack("admin/Package/FormAdd.aspx", "lnbBtn", "txbForm_Name", "留言", "rdbIsOpen", "true", "rdbNeedAudit", "true", "rdbNeedReply", "false",
-                "rdbNeedCode", "false", "rdbNoLogin", "true", "rdbRefreshPage", "false", "rdbTemplateSysType", "true", "rdbSendEmail", "false", "ddlEmailType", "0", "rdbEmailSysBody", "true"));
+                "rdbNeedCode", "false", "rdbNoLogin", "true", "rdbRefreshPage", "false", "rdbTemplateSysType", "true", "rdbSendEmail", "true", "ddlEmailType", "0", "txbEmailTitle", "新留言", "rdbEmailSysBody", "true"));
             string form = RowId(Page("admin/Package/FormList.aspx"), "留言");
+            Assert.Contains("value=\"新留言\"", Page("admin/Package/FormAdd.aspx?id=" + form));
             Assert.Contains("成功保存", PostBack("admin/Package/FormFieldAdd.aspx?mid=" + form, "lnbBtn", "txbDesTitle", "姓名", "txbFieldName", "xingming", "ddlFieldType", "text", "chbIsShow", "on"));
             Assert.Contains("xingming", Page("admin/Package/FormFieldList.aspx?form_id=" + form));
             Assert.Contains(">姓名</option>", Page("admin/Package/FormAdd.aspx?id=" + form));
@@ -251,6 +256,7 @@ namespace Tests
                 string account = Regex.Match(Page("admin/Package/SendMailHistoryAdd.aspx?sendid=" + send), "<option value=\"(\\d+)\">news@127.0.0.1</option>").Groups[1].Value;
                 string added = PostBack("admin/Package/SendMailHistoryAdd.aspx?sendid=" + send, "lnbBtn", "ddlEmail_id", account, "ddlEmailType", "", "txbDiyEmail", "x@127.0.0.1,y@127.0.0.1", "txbIntervalTime", "0");
                 string task = Regex.Match(added, "SendMailReturnList.aspx\\?sid=(\\d+)").Groups[1].Value;
+                Assert.Contains("href=\"SendMailReturnList.aspx?sid=" + task + "\"", Page("admin/Package/SendMaillist.aspx"));
                 Assert.Equal("发送任务不存在!", Act("E_Work&id=999"));
                 Assert.Equal("邮件发送任务已启动", Act("E_Work&id=" + task));
                 string list = "";

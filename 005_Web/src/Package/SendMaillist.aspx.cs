@@ -44,5 +44,14 @@ namespace Web.Admin.Package
                 litPage.Text = pager.AdminPageList;
             }
         }
+
+        /// <summary>
+        /// 群发邮件最近一个发送任务的ID（没有任务时为0）
+        /// </summary>
+        protected int TaskId(object sendMailId)
+        {
+            IList<SendMailReturnInfo> list = SendMailReturn.SendMailReturn_Search_IList(1, 1, 1, "SendMail_Id=" + sendMailId, "History_Id", "desc");
+            return list.Count > 0 ? list[0].History_Id : 0;
+        }
     }
 }

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" Inherits="Web.Admin.Package.FormAdd" %>
 <!DOCTYPE html>
-<html><head><meta charset="utf-8" /><title>FormAdd</title></head>
+<html><head><meta charset="utf-8" /><title>FormAdd</title><script type="text/javascript" src="../js/jquery.min.js"></script></head>
 <body>
 <form id="Form1" runat="server">
 <asp:Literal ID="litActionName" runat="server" />

@@ -156,18 +156,18 @@ namespace Web.Admin.Package
                 model.AssociateModule_ID = Utils.StrToInt(ddlAssociateModule_ID.SelectedValue);
                 model.AddIntegral = Utils.StrToInt(txbAddIntegral.Text);
                 model.NeedCode = rdbNeedCode.SelectedValue == "true" ? true : false;
-                model.TemplateSysType = true;
-                model.TemplateHtml = "";
-                model.TemplateCss = "";
-                model.TemplateJs = "";
-                model.SendEmail = false;
-                model.EmailType = 0;
-                model.EmailAddress = "";
-                model.EmailField = "";
-                model.EmailTitle = "";
-                model.EmailSysBody = true;
-                model.EmailBody = "";
-                model.EmailID = 0;
+                model.TemplateSysType = rdbTemplateSysType.SelectedValue == "true" ? true : false;
+                model.TemplateHtml = txbTemplateHtml.Text;
+                model.TemplateCss = txbTemplateCss.Text;
+                model.TemplateJs = txbTemplateJs.Text;
+                model.SendEmail = rdbSendEmail.SelectedValue == "true" ? true : false;
+                model.EmailType = Utils.StrToInt(ddlEmailType.SelectedValue);
+                model.EmailAddress = txbEmailAddress.Text;
+                model.EmailField = ddlEmailField.SelectedValue;
+                model.EmailTitle = txbEmailTitle.Text;
+                model.EmailSysBody = rdbEmailSysBody.SelectedValue == "true" ? true : false;
+                model.EmailBody = txbEmailBody.Text;
+                model.EmailID = Utils.StrToInt(ddlEmailID.SelectedValue);
                 model.WebGroup_Id = Get_WebGroupId();//分站ID
                 model.Language_Id = Get_LanguageId();
 
