@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Text.RegularExpressions;
-using System.Threading;
 using System.Xml;
 using Config;
 using Data;
@@ -106,7 +104,7 @@ namespace Tests
     }
 
     /// <summary>
-    /// 后台外壳：登录、首页菜单、未登录转登录页、管理组权限、Action.ashx
+    /// 后台外壳：登录、首页菜单、未登录转登录页、Action.ashx
     /// </summary>
     [Collection("Database")]
     public class AdminShellTests : IClassFixture<InstalledSite>
@@ -121,7 +119,7 @@ namespace Tests
         /// <summary>
         /// 带 Cookie 容器的请求，不跟随跳转；返回状态码、Location 与内容
         /// </summary>
-        private Tuple<int, string, string> Send(CookieContainer cookies, string path, string form = null, SiteFixture site = null) => new AdminClient(site ?? _site, cookies).Send(path, form);
+        private Tuple<int, string, string> Send(CookieContainer cookies, string path, string form = null) => new AdminClient(_site, cookies).Send(path, form);
 
         private CookieContainer LoginAs(string name, string password)
         {
@@ -182,22 +180,6 @@ namespace Tests
         }
 
         [Fact]
-        public void GroupWithoutPower_IsRefused()
-        {
-            var cookies = LoginAs("editor", "editor888");
-            var home = Send(cookies, "admin/Index.aspx");
-            Assert.Equal(200, home.Item1);
-            Assert.DoesNotContain("Content/ChannelList.aspx", home.Item3);
-
-            var cache = Send(cookies, "admin/Action.ashx?action=ClearCache");
-            Assert.Contains("只有创始人管理员可以操作!", cache.Item3);
-            var creator = Send(cookies, "admin/Action.ashx?action=DeleteAdmin&uin=1");
-            Assert.Contains("不能操作创始人!", creator.Item3);
-            var delete = Send(cookies, "admin/Action.ashx?action=DeleteAdmin&uin=2");
-            Assert.Contains("没有权限!", delete.Item3);
-        }
-
-        [Fact]
         public void Action_AnswersLoggedInAdmin_AndRefusesAnonymous()
         {
             var anonymous = Send(new CookieContainer(), "admin/Action.ashx?action=ClearCache");
@@ -208,35 +190,6 @@ namespace Tests
             var cache = Send(cookies, "admin/Action.ashx?action=ClearCache");
             Assert.Equal(200, cache.Item1);
             Assert.Equal("缓存已清除!", cache.Item3);
-        }
-
-        /// <summary>
-        /// 经安装向导（Access）安装、登录，逐个打开首页上的链接（Setup4 写的菜单等）：无 404/500，也不掉回登录页
-        /// </summary>
-        [Fact]
-        public void WizardInstall_EveryHomeLinkAnswers()
-        {
-            using (var site = new SiteFixture())
-            {
-                var cookies = new CookieContainer();
-                Assert.Equal(302, Send(cookies, "Install/Setup2.aspx", "dbtype=2&accessfile=cms.mdb&prefix=cms_", site).Item1);
-                for (int i = 1; i < 120 && !Regex.IsMatch(Send(cookies, "Install/Setup3.aspx", "step=" + i, site).Item3, @"创建(\d+)/\1,"); i++)
-                    Thread.Sleep(500);
-                for (int i = 0; i < 20 && !File.Exists(Path.Combine(site.Home, "wwwroot/Config/DB.config")); i++)
-                    Thread.Sleep(500);
-                var setup4 = Send(cookies, "Install/Setup4.aspx", "webname=site&webicp=&webmanage=admin&weburl=" + new Uri(site.Url).Authority
-                    + "&username=boss&password=secret1&password_two=secret1&email=a%40b.c&addtest=1", site);
-                Assert.True(setup4.Item1 == 302, setup4.Item3);
-                Assert.Equal(302, Send(cookies, "admin/Login.aspx", "username=boss&password=secret1", site).Item1);
-                string home = Send(cookies, "admin/Index.aspx", null, site).Item3;
-                List<string> links = Regex.Matches(home, "href=\"([^\"#]+)\"").Cast<Match>().Select(m => WebUtility.HtmlDecode(m.Groups[1].Value))
-                    .Where(l => !l.Contains("logout")).ToList();
-                Assert.True(links.Count > 60, home);
-                Assert.Contains("Sys/TemplateFileList.aspx", links);
-                List<string> failed = links.Select(l => Tuple.Create(l, Send(cookies, "admin/" + l, null, site)))
-                    .Where(r => r.Item2.Item1 == 404 || r.Item2.Item1 >= 500 || r.Item2.Item2.Contains("Login.aspx")).Select(r => r.Item1 + " " + r.Item2.Item1).ToList();
-                Assert.Empty(failed);
-            }
         }
     }
 }

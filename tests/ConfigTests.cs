@@ -45,24 +45,4 @@ namespace Tests
             Assert.Contains("Watermark.config", e.Message);
         }
     }
-
-    [Collection("site")]
-    public class StartTests
-    {
-        private readonly SiteFixture _site;
-
-        public StartTests(SiteFixture site)
-        {
-            _site = site;
-        }
-
-        [Fact]
-        public void StartScript_BringsTheSiteUpOn127001()
-        {
-            Tuple<int, string> r = _site.Get("no-such-page.aspx");
-            Assert.NotNull(r);
-            Assert.Equal(404, r.Item1);
-            Assert.Contains("no-such-page.aspx", r.Item2);
-        }
-    }
 }

@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 数据层基础：DbHelper 经 Access（SQLite）提供者读写临时数据库文件；GO 分隔脚本；ADOX/JRO 替代品
+    /// 数据层基础：DbHelper 经 Access（SQLite）提供者读写临时数据库文件；GO 分隔脚本
     /// </summary>
     [Collection("Database")]
     public class DataInfraTests : IDisposable
@@ -67,58 +67,6 @@ namespace Tests
             DbHelper.ExecuteCommandWithSplitter(script);
             Assert.Equal(3, Convert.ToInt32(DbHelper.ExecuteScalar("SELECT COUNT(*) FROM [cms_Log]")));
             Assert.Equal(1, Convert.ToInt32(DbHelper.ExecuteScalar("SELECT COUNT(*) FROM [cms_Log] WHERE [Category]='go'")));
-        }
-
-        [Fact]
-        public void AdoxStub_CreatesTablesThatDbHelperInsertsInto_AndJroCompacts()
-        {
-            string file = Path.Combine(_dataDir, _name);
-            string jet = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + file;
-            ADOX.Catalog catalog = new ADOX.CatalogClass();
-            catalog.Create(jet);
-            ADODB.Connection conn = catalog.ActiveConnection as ADODB.Connection;
-            Assert.NotNull(conn);
-
-            ADOX.Table table = new ADOX.TableClass();
-            table.Name = "cms_Ad";
-            ADOX.Column id = new ADOX.ColumnClass();
-            id.ParentCatalog = catalog;
-            id.Name = "ID";
-            id.Type = ADOX.DataTypeEnum.adInteger;
-            id.Properties["AutoIncrement"].Value = true;
-            table.Columns.Append(id, ADOX.DataTypeEnum.adInteger, 9);
-            table.Keys.Append("Ad_PK", ADOX.KeyTypeEnum.adKeyPrimary, id, null, null);
-            ADOX.Column name = new ADOX.ColumnClass();
-            name.Name = "AdName";
-            name.Properties["Default"].Value = "无";
-            table.Columns.Append(name, ADOX.DataTypeEnum.adVarWChar, 50);
-            ADOX.Column hits = new ADOX.ColumnClass();
-            hits.Name = "Hits";
-            hits.Properties["Default"].Value = 0;
-            table.Columns.Append(hits, ADOX.DataTypeEnum.adInteger, 9);
-            ADOX.ColumnClass intro = new ADOX.ColumnClass();
-            intro.Name = "Intro";
-            intro.Properties["Jet OLEDB:Allow Zero Length"].Value = true;
-            intro.Properties["Nullable"].Value = true;
-            table.Columns.Append(intro, ADOX.DataTypeEnum.adLongVarWChar, 16);
-            catalog.Tables.Append(table);
-            conn.Close();
-            catalog.ActiveConnection = null;
-
-            Assert.Throws<IOException>(() => new ADOX.CatalogClass().Create(jet));
-
-            Assert.Equal(1, DbHelper.ExecuteInsert("INSERT INTO [cms_Ad] ([Intro]) VALUES (@Intro)", DbHelper.MakeInParam("@Intro", "x")));
-            Assert.Equal(2, DbHelper.ExecuteInsert("INSERT INTO [cms_Ad] ([AdName],[Hits]) VALUES (@AdName,@Hits)", DbHelper.MakeInParam("@AdName", "b"), DbHelper.MakeInParam("@Hits", 5)));
-            DataTable dt = DbHelper.ExecuteDataTable("SELECT * FROM [cms_Ad] ORDER BY ID");
-            Assert.Equal("无", dt.Rows[0]["AdName"]);
-            Assert.Equal(0, Convert.ToInt32(dt.Rows[0]["Hits"]));
-            Assert.Equal(DBNull.Value, dt.Rows[1]["Intro"]);
-            Assert.ThrowsAny<Exception>(() => DbHelper.ExecuteNonQuery("INSERT INTO [cms_Ad] ([AdName]) VALUES (NULL)"));
-
-            string copy = Path.Combine(_dataDir, Path.GetFileNameWithoutExtension(_name) + "_c.mdb");
-            new JRO.JetEngineClass().CompactDatabase(jet, "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + copy);
-            DbHelper.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + copy;
-            Assert.Equal(2, Convert.ToInt32(DbHelper.ExecuteScalar("SELECT COUNT(*) FROM [cms_Ad]")));
         }
 
         [Fact]

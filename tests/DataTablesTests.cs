@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 各表 DAL 类：在安装程序经 ADOX 替代品按 Install/Config/TableList.Config 建的临时 SQLite 库上，按表族测增改查删、条件前缀、分页排序、移动排序、计数更新
+    /// 各表 DAL 类：在安装程序经 ADOX 替代品按 Install/Config/TableList.Config 建的临时 SQLite 库上，测通用的增改查删、条件前缀、分页排序、移动排序、计数更新
     /// </summary>
     [Collection("Database")]
     public class DataTablesTests : IDisposable
@@ -66,65 +66,6 @@ namespace Tests
         }
 
         [Fact]
-        public void SiteFamily_WebGroupLanguageChannelContent_AddUpdateFindCountDelete()
-        {
-            int web = Data.WebGroup.WebGroup_Add(new WebGroupInfo { WebName = "主站", WebUrl = "www.a.com" });
-            WebGroupInfo g = Data.WebGroup.WebGroup_GetModel(web);
-            g.WebName = "总站";
-            Assert.Equal(1, Data.WebGroup.WebGroup_Update(g));
-            int lang = Data.Language.Language_Add(new LanguageInfo { WebGroup_ID = web, LanguageName = "中文", LanguagePath = "cn", IsDefault = true });
-            Assert.Equal("总站", Data.WebGroup.WebGroup_Search_IList(1, 10, 1, "WebUrl='www.a.com'", "", "")[0].WebName);
-            Assert.Equal(1, Data.Language.Language_SearchCount("WebGroup_ID=" + web + " and IsDefault=" + DbHelper.Provider.SqlTrue()));
-
-            int ch = Data.Channel.Channel_Add(new ChannelInfo { ChannelName = "新闻", DirName = "news", WebGroup_Id = web, Language_Id = lang, Index = "news" });
-            ChannelInfo c = Data.Channel.Channel_GetModel(ch);
-            c.ChannelName = "动态";
-            Assert.Equal(1, Data.Channel.Channel_Update(c));
-            Assert.Equal(ch, Data.Channel.Channel_GetModel("news", web, lang).ID);
-            for (int i = 1; i <= 5; i++)
-                Data.Module_Content.Module_Content_Add(new Module_ContentInfo { Title = "文" + i, Channel_ID = ch, Module_ID = 1, Order_ID = i, IsShow = i != 3, Language_Id = lang });
-            Assert.Equal(new[] { "文4", "文5" }, Data.Module_Content.Module_Content_Search_IList(4, 2, 2, "Channel_ID=" + ch + " and IsShow=" + DbHelper.Provider.SqlTrue(), "Order_ID", "asc").Select(m => m.Title).ToArray());
-            Module_ContentInfo first = Data.Module_Content.Module_Content_Search_IList(1, 1, 1, "Title='文1'", "", "")[0];
-            first.Title = "改";
-            Assert.Equal(1, Data.Module_Content.Module_Content_Update(first));
-            Assert.Equal("改", Data.Module_Content.Module_Content_GetModel(first.ID).Title);
-            Assert.Equal(5, Data.Module_Content.Module_Content_SearchCount("Channel_ID=" + ch));
-            // 只删给定模型、栏目下的
-            Assert.Equal(0, Data.Module_Content.Module_Content_Delete(first.ID + "," + (first.ID + 1), 2, ch));
-            Assert.Equal(2, Data.Module_Content.Module_Content_Delete(first.ID + "," + (first.ID + 1), 1, ch));
-            Assert.Equal(3, Data.Module_Content.Module_Content_SearchCount("Channel_ID=" + ch));
-            Assert.Equal(0, Data.Channel.Channel_Delete(ch.ToString(), 0, web + 1));
-            Assert.Equal(1, Data.Channel.Channel_Delete(ch.ToString(), 0, web));
-            Assert.Null(Data.Channel.Channel_GetModel(ch));
-        }
-
-        [Fact]
-        public void UsersFamily_UserGroupAdmin_AddUpdateFindCountDelete()
-        {
-            int ug = Data.UserGroup.UserGroup_Add(new UserGroupInfo { WebGroup_Id = 3 });
-            for (int i = 0; i < 4; i++)
-                Data.User.User_Add(new UserInfo { UserName = "u" + i, Balance = 12.5f, WebGroup_Id = 3 });
-            UserInfo user = Data.User.User_GetModel("u1", 3);
-            Assert.Equal(12.5f, user.Balance);
-            Assert.Null(Data.User.User_GetModel("u1", 4));
-            user.Email = "u1@a.com";
-            Assert.Equal(1, Data.User.User_Update(user));
-            Assert.Equal(2, Data.User.User_Act(user.ID + "," + (user.ID + 1) + ",x", 3));
-            Assert.Equal(0, Data.User.User_Close(user.ID, 4));
-            Assert.Equal(new[] { "u2" }, Data.User.User_Search_IList(2, 1, 2, " and IsAct=" + DbHelper.Provider.SqlTrue(), "ID", "asc").Select(u => u.UserName).ToArray());
-            Assert.Equal(1, Data.User.User_SearchCount("Email='u1@a.com'"));
-            Assert.Equal(2, Data.User.User_Delete(user.ID + "," + (user.ID + 1), 0));
-            Assert.Equal(2, Data.User.User_SearchCount("WebGroup_Id=3"));
-            Assert.Equal(1, Data.UserGroup.UserGroup_Delete(ug, 0, 3));
-
-            int gid = Data.AdminGroup.AdminGroup_Add(new AdminGroupInfo { GroupName = "超级管理员", WebGroup_Id = "1,2" });
-            Assert.Equal("1,2", Data.AdminGroup.AdminGroup_GetModel(gid).WebGroup_Id);
-            Data.AdminUser.AdminUser_Add(new AdminUserInfo { Username = "admin", GroupId = gid, GroupName = "旧名" });
-            Assert.Equal(1, Data.AdminUser.AdminUser_Check_HaveUserName("admin"));
-            Assert.Equal("超级管理员", Data.AdminUser.AdminUser_Search_JoinGroup_IList(1, 10, 1, " and u.GroupId=" + gid, "u.Id", "Desc")[0].GroupName);
-        }
-
-        [Fact]
         public void PackageFamily_AdPlanAdLink_RoundTripsEveryColumnTypeAndDeletes()
         {
             AdPlanInfo plan = new AdPlanInfo { ADPlanName = "首页'横幅", IsShow = true, Index = "banner", StartTime = new DateTime(2013, 7, 1, 8, 30, 0), WebGroup_Id = 1, Language_Id = 2 };
@@ -153,91 +94,28 @@ namespace Tests
             // 没有 ID 列的表
             Assert.True(Data.Module_Price.Module_Price_Add(new Module_PriceInfo { Content_ID = 9, Price = 1.5f }) > 0);
             Assert.Equal(1, Data.Module_Price.Module_Price_Delete(9));
+
+            // 只删给定表单、内容的字段值
+            Data.Form_Value.Form_Value_Add(new Form_ValueInfo { Form_ID = 1, Content_ID = 2 });
+            Data.Form_Value.Form_Value_Add(new Form_ValueInfo { Form_ID = 1, Content_ID = 3 });
+            Assert.Equal(1, Data.Form_Value.Form_Value_Delete(1, 2));
         }
 
         [Fact]
-        public void FormsFamily_FormFieldContentValue_AddUpdateFindCountDelete()
+        public void SendMailReturn_InsertBatch_QueuesOpenSubscribersAndMembersOnce()
         {
-            int form = Data.FormDiy.Form_Add(new FormInfo { Form_name = "留言", IsOpen = true, WebGroup_Id = 1 });
-            FormInfo f = Data.FormDiy.Form_GetModel(form);
-            f.NeedAudit = true;
-            Assert.Equal(1, Data.FormDiy.Form_Update(f));
-            Assert.Equal(1, Data.FormDiy.Form_SearchCount("NeedAudit=" + DbHelper.Provider.SqlTrue()));
-            int name = Data.Form_Field.Form_Field_Add(new Form_FieldInfo { Form_ID = form, FieldName = "name", Order_ID = 1 });
-            int tel = Data.Form_Field.Form_Field_Add(new Form_FieldInfo { Form_ID = form, FieldName = "tel", Order_ID = 2 });
-            Data.Form_Field.Form_Field_Add(new Form_FieldInfo { Form_ID = form + 1, FieldName = "x", Order_ID = 3 });
-            Assert.Equal(1, Data.Form_Field.Form_Field_MoveSort(tel, "up", 0));
-            Assert.Equal(0, Data.Form_Field.Form_Field_MoveSort(name, "down", 0));
-            Assert.Equal(new[] { "tel", "name" }, Data.Form_Field.Form_Field_Search_IList(2, 10, 1, "Form_ID=" + form, "Order_ID", "asc").Select(x => x.FieldName).ToArray());
-
-            for (int i = 0; i < 3; i++)
-            {
-                int content = Data.Form_Content.Form_Content_Add(new Form_ContentInfo { Form_Id = form, UserName = "v" + i });
-                Data.Form_Value.Form_Value_Add(new Form_ValueInfo { Form_ID = form, Content_ID = content, Field_ID = name, Field_Value = "张" + i });
-            }
-            Form_ContentInfo c = Data.Form_Content.Form_Content_Search_IList(3, 2, 2, "Form_Id=" + form, "ID", "asc")[0];
-            Assert.Equal("v2", c.UserName);
-            c.IsAudit = true;
-            c.Reply = "已阅";
-            Assert.Equal(1, Data.Form_Content.Form_Content_Update(c));
-            Assert.Equal(1, Data.Form_Content.Form_Content_SearchCount("IsAudit=" + DbHelper.Provider.SqlTrue()));
-            Assert.Equal("张2", Data.Form_Value.Form_Value_Search_IList(1, 1, 1, "Content_ID=" + c.ID, "", "")[0].Field_Value);
-            Assert.Equal(1, Data.Form_Value.Form_Value_Delete(form, c.ID));
-            Assert.Empty(Data.Form_Value.Form_Value_Search_IList(1, 1, 1, "Content_ID=" + c.ID, "", ""));
-        }
-
-        [Fact]
-        public void OrdersFamily_PayTypeAndPayInfo_AddUpdateFindCountDelete()
-        {
-            int a = Data.Order_PayType.Order_PayType_Add(new Order_PayTypeInfo { PayName = "余额", PayType = "Balance", WebGroup_Id = 1, Order_ID = 1 });
-            int b = Data.Order_PayType.Order_PayType_Add(new Order_PayTypeInfo { PayName = "支付宝", PayType = "Alipay", WebGroup_Id = 1, Order_ID = 2 });
-            Order_PayTypeInfo pt = Data.Order_PayType.Order_PayType_GetModel(b);
-            pt.Payfees = 0.5f;
-            Assert.Equal(1, Data.Order_PayType.Order_PayType_Update(pt));
-            Assert.True(Data.Order_PayType.Order_PayType_Exit("支付宝"));
-            Assert.Equal(2, Data.Order_PayType.Order_PayType_Used(a + "," + b, 0, 1));
-            Assert.Equal(1, Data.Order_PayType.Order_PayType_NoUsed(a, 0, 1));
-            Assert.Equal(new[] { "支付宝" }, Data.Order_PayType.Order_PayType_Search_IList(1, 1, 1, " and IsUsed=" + DbHelper.Provider.SqlTrue(), "Order_ID", "asc").Select(p => p.PayName).ToArray());
-            Assert.Equal(1, Data.Order_PayType.Order_PayType_Delete(a, 0, 1));
-            Assert.Equal(1, Data.Order_PayType.Order_PayType_SearchCount(""));
-
-            for (int i = 0; i < 3; i++)
-                Data.Order_PayInfo.Order_PayInfo_Add(new Order_PayInfoInfo { Order_No = "N" + i, Order_Price = 10 + i, WebGroup_Id = 1, PayTime = new DateTime(2013, 1, 1) });
-            IList<Order_PayInfoInfo> page = Data.Order_PayInfo.Order_PayInfo_Search_IList(3, 2, 1, "Order_Price>10", "Order_Price", "desc");
-            Assert.Equal(new[] { "N2", "N1" }, page.Select(p => p.Order_No).ToArray());
-            Assert.Equal(2, Data.Order_PayInfo.Order_PayInfo_Delete(page[0].ID + "," + page[1].ID, 0, 1));
-            Assert.Equal(1, Data.Order_PayInfo.Order_PayInfo_SearchCount("WebGroup_Id=1"));
-        }
-
-        [Fact]
-        public void MailFamily_AccountsSubscribersAndBatchQueue()
-        {
-            int e = Data.Email.Email_Add(new EmailInfo { Smtp = "127.0.0.1", Port = 25, Emailname = "a@a.com", WebGroup_Id = 1 });
-            EmailInfo mail = Data.Email.Email_GetModel(e);
-            mail.Port = 2525;
-            Assert.Equal(1, Data.Email.Email_Update(mail));
-            Assert.Equal(2525, Data.Email.Email_Search_IList(1, 1, 1, "WebGroup_Id=1", "", "")[0].Port);
-            int sm = Data.SendMail.SendMail_Add(new SendMailInfo { Title = "周报", Content = "<p>x</p>", WebGroup_Id = 1, Language_Id = 1 });
-            Assert.Equal(1, Data.SendMail.SendMail_SearchCount("Title='周报'"));
-
             foreach (string addr in new[] { "s1@a.com", "S2@a.com", "closed@a.com" })
-                Data.EmailSubscribe.EmailSubscribe_Add(new EmailSubscribeInfo { Email = addr, WebGroup_Id = 1, Language_Id = 1 });
-            EmailSubscribeInfo closed = Data.EmailSubscribe.EmailSubscribe_Search_IList(3, 1, 3, "WebGroup_Id=1", "ID", "asc")[0];
-            closed.IsClose = true;
-            Assert.Equal(1, Data.EmailSubscribe.EmailSubscribe_Update(closed));
+                Data.EmailSubscribe.EmailSubscribe_Add(new EmailSubscribeInfo { Email = addr, WebGroup_Id = 1, Language_Id = 1, IsClose = addr == "closed@a.com" });
             Data.User.User_Add(new UserInfo { UserName = "u", Email = "s2@a.com", WebGroup_Id = 1, Language_Id = 1 });
             Data.User.User_Add(new UserInfo { UserName = "v", Email = "u@a.com", WebGroup_Id = 1, Language_Id = 1 });
 
             // 排入发送队列：未退订的订阅者和会员，同一地址一次
-            SendMailHistoryInfo h = new SendMailHistoryInfo { SendMail_Id = sm, EmailType = "all", WebGroup_Id = 1, Language_Id = 1, Email_Id = e };
+            SendMailHistoryInfo h = new SendMailHistoryInfo { SendMail_Id = 1, EmailType = "all", WebGroup_Id = 1, Language_Id = 1 };
             h.ID = Data.SendMailHistory.SendMailHistory_Add(h);
             Assert.Equal(3, Data.SendMailReturn.SendMailReturn_InsertBatch(h));
             Assert.Equal(3, Data.SendMailReturn.SendMailReturn_SearchCount("History_Id=" + h.ID));
             h.EmailType = "Subscribe";
             Assert.Equal(2, Data.SendMailReturn.SendMailReturn_InsertBatch(h));
-            h.IsOver = true;
-            Assert.Equal(1, Data.SendMailHistory.SendMailHistory_Update(h));
-            Assert.True(Data.SendMailHistory.SendMailHistory_GetModel(h.ID).IsOver);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Data.Common;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
@@ -108,6 +109,17 @@ namespace Tests
                 Assert.Equal(302, again.Item1);
                 Assert.Equal("http://" + host + "/", again.Item2.TrimEnd('/') + "/");
                 Assert.Equal(302, Send(site, "Install/Setup4.aspx", null).Item1);
+
+                // 以安装的管理员登录，逐个打开首页上的链接（Setup4 写的菜单等）：无 404/500，也不掉回登录页
+                Assert.Equal(302, Send(site, "admin/Login.aspx", "username=boss&password=secret1").Item1);
+                string home = Send(site, "admin/Index.aspx", null).Item3;
+                var links = Regex.Matches(home, "href=\"([^\"#]+)\"").Cast<Match>().Select(m => WebUtility.HtmlDecode(m.Groups[1].Value))
+                    .Where(l => !l.Contains("logout")).ToList();
+                Assert.True(links.Count > 60, home);
+                Assert.Contains("Sys/TemplateFileList.aspx", links);
+                var failed = links.Select(l => Tuple.Create(l, Send(site, "admin/" + l, null)))
+                    .Where(r => r.Item2.Item1 == 404 || r.Item2.Item1 >= 500 || r.Item2.Item2.Contains("Login.aspx")).Select(r => r.Item1 + " " + r.Item2.Item1).ToList();
+                Assert.Empty(failed);
             }
         }
 

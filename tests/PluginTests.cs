@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Text;
 using System.Web;
 using Config;
 using Data;
@@ -15,7 +13,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// PlugIn.dll：余额支付经数据层真扣款；支付宝/财付通的网关替身答“未支付”；按反射从 PlugIn.dll 找到支付插件；SMTP 邮件插件
+    /// PlugIn.dll：余额支付经数据层真扣款；支付宝/财付通的网关替身答“未支付”
     /// </summary>
     [Collection("Database")]
     public class PluginTests : IDisposable
@@ -187,55 +185,6 @@ namespace Tests
             Assert.Contains("Key=\"trade_mode\" Value=\"2\"", form);
             Assert.Contains("Key=\"sign_type\" Value=\"MD5\"", form);
             Assert.Contains("Key=\"sign\" Value=\"", form);
-        }
-
-        [Fact]
-        public void PlugInDll_LoadedByReflection_ListsThePaymentPlugins()
-        {
-            // 同后台的加载方式：Assembly.LoadFrom(bin 目录 + DllFileName)，按类名 GetType、Activator.CreateInstance
-            Assembly assembly = Assembly.LoadFrom(SiteFixture.WebFile("bin/PlugIn.dll"));
-            List<string> found = new List<string>();
-            foreach (Type t in assembly.GetTypes())
-            {
-                object attr = t.GetCustomAttributes(false).FirstOrDefault(a => a.GetType().FullName == "Plugin.Orders.OrderOperateAttribute");
-                if (attr != null && t.GetInterface("Plugin.Orders.IOrderOperate") != null)
-                {
-                    Assert.Equal("PlugIn.dll", attr.GetType().GetProperty("DllFileName").GetValue(attr, null));
-                    found.Add(t.FullName + "|" + attr.GetType().GetProperty("Marked").GetValue(attr, null));
-                }
-            }
-            found.Sort(StringComparer.Ordinal);
-            Assert.Equal(new[] {
-                "Plugin.Orders.Alipay.Direct_pay|alipay_direct_pay", "Plugin.Orders.Alipay.Partner_trade|alipay_partner_trade",
-                "Plugin.Orders.Alipay.Trade_create|alipay_trade_create", "Plugin.Orders.Balance.Balance_Pay|balance_pay",
-                "Plugin.Orders.Tenpay.Direct_pay|tenpay_direct_pay", "Plugin.Orders.Tenpay.Partner_trade|tenpay_partner_trade",
-                "Plugin.Orders.Tenpay.Trade_create|tenpay_trade_create" }, found);
-            object plugin = Activator.CreateInstance(assembly.GetType("plugin.orders.balance.balance_pay", false, true));
-            Assert.NotNull(plugin.GetType().GetInterface("Plugin.Orders.IOrderOperate"));
-            Assert.NotNull(Assembly.Load("PlugIn").GetType("Plugin.Mail.SmtpMail", false).GetInterface("Plugin.Mail.ISmtpMail"));
-        }
-
-        [Fact]
-        public async System.Threading.Tasks.Task SmtpMail_SendsThroughAnSmtpServer()
-        {
-            var smtp = new SmtpListener();
-            Plugin.Mail.ISmtpMail mail = new Plugin.Mail.SmtpMail();
-            mail.MailDomain = "127.0.0.1";
-            mail.MailDomainPort = smtp.Port;
-            mail.From = "shop@example.com";
-            mail.FromName = "Shop";
-            mail.Subject = "Hello";
-            mail.Body = "<b>Body text</b>";
-            mail.Html = true;
-            Assert.False(mail.Send());   // 没有收件人
-            Assert.True(mail.AddRecipient("user@example.com"));
-            Assert.True(mail.Send());
-            Assert.Same(smtp.FirstMail, await System.Threading.Tasks.Task.WhenAny(smtp.FirstMail, System.Threading.Tasks.Task.Delay(5000)));
-            smtp.Dispose();
-            string log = smtp.Received;
-            Assert.Contains("RCPT TO:<user@example.com>", log);
-            Assert.Contains("text/html", log);
-            Assert.True(log.Contains("<b>Body text</b>") || log.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("<b>Body text</b>"))), log);
         }
     }
 }

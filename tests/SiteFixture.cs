@@ -95,9 +95,4 @@ namespace Tests
             return dir;
         }
     }
-
-    [CollectionDefinition("site")]
-    public class SiteCollection : ICollectionFixture<SiteFixture>
-    {
-    }
 }

@@ -41,7 +41,10 @@ namespace Tests
         public void AdminUsers_AddListDuplicate_AndOwnPasswordChecksOld()
         {
             Assert.Contains("添加用户成功", PostBack("admin/Sys/AdminUserAdd.aspx", "lnbBtn", "ddlGroupid", "2", "txbUserName", "writer1", "txbPassword", "pw123456", "txbPasswordSure", "pw123456", "ddlSex", "男", "txbInfo", "作者"));
-            Assert.Contains("writer1", Get("admin/Sys/AdminUserList.aspx"));
+            string admins = Get("admin/Sys/AdminUserList.aspx");
+            Assert.Contains("writer1", admins);
+            // 组名取自管理组表（编辑的记录里组名为空）
+            Assert.Contains("<td>editor</td><td>编辑</td>", admins);
             Assert.Contains("此用户名已经存在", PostBack("admin/Sys/AdminUserAdd.aspx", "lnbBtn", "ddlGroupid", "2", "txbUserName", "writer1", "txbPassword", "x", "txbPasswordSure", "x"));
             Assert.Contains("原密码错误", PostBack("admin/Sys/Password.aspx", "lnbBtn", "txbOldPassword", "wrong", "txbPassword", "n1", "txbPasswordSure", "n1"));
         }
@@ -56,8 +59,10 @@ namespace Tests
             Assert.Contains("请输入管理员组名称", PostBack("admin/Sys/AdminGroupAdd.aspx", "lnbBtn", "txbGroupName", ""));
             var editor = new CookieContainer();
             Assert.Equal(302, Send(editor, "admin/Login.aspx", "username=editor&password=editor888").Item1);
-            Assert.Contains("没有权限", Send(editor, "admin/Sys/TemplateFileList.aspx").Item3);
-            Assert.Contains("只有创始人管理员可以操作", Send(editor, "admin/Sys/AdminGroupList.aspx").Item3);
+            Assert.DoesNotContain("Content/ChannelList.aspx", Send(editor, "admin/Index.aspx").Item3);
+            Assert.Contains("只有创始人管理员可以操作!", Send(editor, "admin/Action.ashx?action=ClearCache").Item3);
+            Assert.Contains("不能操作创始人!", Send(editor, "admin/Action.ashx?action=DeleteAdmin&uin=1").Item3);
+            Assert.Contains("没有权限!", Send(editor, "admin/Action.ashx?action=DeleteAdmin&uin=2").Item3);
         }
 
         [Fact]
@@ -144,7 +149,7 @@ namespace Tests
         {
             string r = PostBack("admin/Sys/Authorize.aspx", "lnbBtn", "txbAuthorize", "0123456789abcdef0123456789abcdef");
             Assert.Contains("授权码不合法", r);
-            Assert.DoesNotContain("授权码成功", r);
+            Assert.DoesNotContain("0123456789abcdef", File.ReadAllText(Path.Combine(_site.Home, "wwwroot/Config/Authorize.config")));
         }
 
         [Fact]

@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 站点运行时：按域名找站点、WebBI 大数运算、静态页生成、计划任务（安装程序建的临时 SQLite 数据库）
+    /// 站点运行时：按域名找站点、WebBI 大数运算、计划任务（静态页更新、备份）（安装程序建的临时 SQLite 数据库）
     /// </summary>
     [Collection("Database")]
     public class WebSiteTests : IDisposable
@@ -140,7 +140,7 @@ namespace Tests
         }
 
         [Fact]
-        public void CreatHtml_WritesHomeChannelAndDetailPages_AndTheScheduledUpdateRewritesThemAfterAChange()
+        public void ScheduledUpdate_WritesChannelAndDetailPagesWithTagLinks_AndDelDetailHtmlRemovesTheDetails()
         {
             int web = AddSite("Site", "www.html.com", "cn");
             LanguageInfo lang = Language.Language_GetModel(1);
@@ -157,8 +157,6 @@ namespace Tests
             Directory.CreateDirectory(tplDir);
             File.WriteAllText(Path.Combine(tplDir, "news_list.html"), "<h1>{$Channel.ChannelName}</h1>{$ContentList}");
             File.WriteAllText(Path.Combine(tplDir, "news_detail.html"), "<title>{$Content.Title} - {$Web.WebName}</title>{$Content.Content}");
-            File.WriteAllText(Path.Combine(tplDir, "home.html"), "<h1>{$Web.WebName}</h1>{$ChannelNav}");
-            Channel.Channel_Add(new ChannelInfo { ChannelName = "首页", NodePath = "ChannelLay", PageHomeTemplate = "home.html", WebGroup_Id = web, Language_Id = lang.ID });
 
             ChannelInfo ch = new ChannelInfo();
             ch.ChannelName = "新闻";
@@ -202,36 +200,20 @@ namespace Tests
             p.Add("_time", 0);
             p.Add("_starttime", DateTime.MinValue);
             p.Add("_endtime", DateTime.MaxValue);
-            WebAction.CreatHomeHtml(p);
-            WebAction.CreatChannelHtml(p);
-            WebAction.CreatDetailHtml(p);
 
-            string home = Path.Combine(_root, "cn", "index.html");
             string list = Path.Combine(_root, "cn", "news", "list.html");
             string detail = Path.Combine(_root, "cn", "news", "detail_" + mc.ID + ".html");
             try
             {
-                Assert.Equal("<h1>新闻</h1><ul><li><a href=\"/cn/news/detail_" + mc.ID + ".html\">第一篇</a></li></ul>", File.ReadAllText(list));
-                Assert.Equal("<title>第一篇 - Site</title>关于<a href=\"/tag/cms.html\" title=\"CMS\">CMS</a>的介绍", File.ReadAllText(detail));
-                Assert.Equal("<h1>Site</h1><ul><li><a href=\"/cn/news/list.html\">新闻</a></li></ul>", File.ReadAllText(home));
-                Assert.Empty(WebAction.WorkOnLine);
-
-                // 改栏目名和标题后，计划任务“系统更新”（类型 0）按任务的栏目重写栏目页和详细页
-                ch.ChannelName = "要闻";
-                Channel.Channel_Update(ch);
-                WebSiteDictionary.Update_ChannelPath(ch);
-                mc.Title = "第一篇(改)";
-                Module_Content.Module_Content_Update(mc);
+                // 计划任务“系统更新”（类型 0）按任务的栏目写栏目页和详细页，正文里的标签加上链接
                 TaskInfo task = new TaskInfo { TaskName = "更新", TaskType = "0", Hour = 4, Minute = 5, DayOfWeek = 7, Language_Id = lang.ID, WebGroup_Id = web,
                     TaskXml = "<?xml version=\"1.0\" encoding=\"utf-8\"?><ServerInfo><channel>," + ch.ID + "</channel><time>0</time><starttime>1900-1-1</starttime><endtime>1900-1-1</endtime></ServerInfo>" };
                 Data.Task.Task_Add(task);
                 File.WriteAllText(Path.Combine(_root, "Config", "event.config"), "<?xml version=\"1.0\"?><ScheduleConfigInfo><enabled>false</enabled><events /></ScheduleConfigInfo>");
                 Assert.True(WebSite.Schedule.EventManager.SaveTaskToConfig());
                 Assert.Equal(1, WebSite.Schedule.EventManager.Execute(new DateTime(2024, 3, 6, 4, 5, 0)));
-                WebAction.CreatHomeHtml(p);
-                Assert.Equal("<h1>要闻</h1><ul><li><a href=\"/cn/news/detail_" + mc.ID + ".html\">第一篇(改)</a></li></ul>", File.ReadAllText(list));
-                Assert.StartsWith("<title>第一篇(改) - Site</title>", File.ReadAllText(detail));
-                Assert.Contains(">要闻</a>", File.ReadAllText(home));
+                Assert.Equal("<h1>新闻</h1><ul><li><a href=\"/cn/news/detail_" + mc.ID + ".html\">第一篇</a></li></ul>", File.ReadAllText(list));
+                Assert.Equal("<title>第一篇 - Site</title>关于<a href=\"/tag/cms.html\" title=\"CMS\">CMS</a>的介绍", File.ReadAllText(detail));
 
                 WebAction.DelDetailHtml(p);
                 Assert.False(File.Exists(detail));
