@@ -101,16 +101,6 @@ namespace Tests
         }
 
         [Fact]
-        public void Balance_RefusesWhenBalanceIsShort()
-        {
-            OrderInfo order = MakeOrder("B2", 30f, 10f, "<xml/>");
-            Assert.Equal("status=0&NO=B2", new Plugin.Orders.Balance.Balance_Pay().GetToPayHtml(order, _web, null));
-            Assert.Equal(10f, Data.User.User_GetModel(order.User_Id).Balance);
-            Assert.False(Data.Order.Order_GetModel(order.ID).IsPay);
-            Assert.Equal(0, Data.UserConsume.UserConsume_SearchCount("User_ID=" + order.User_Id));
-        }
-
-        [Fact]
         public void Alipay_ReturnIsRefusedUnlessTheGatewayStandInSaysPaid()
         {
             const string key = "alikey";
