@@ -102,14 +102,6 @@ namespace Common
         }
 
         /// <summary>
-        /// 查询串整数值，失败为 defValue
-        /// </summary>
-        public static int GetQueryIntValue(string name, int defValue)
-        {
-            return Utils.StrToInt(GetQueryString(name), defValue);
-        }
-
-        /// <summary>
         /// 表单整数值，失败为 0
         /// </summary>
         public static int GetFormInt(string name)

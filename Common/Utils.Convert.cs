@@ -40,14 +40,6 @@ namespace Common
         }
 
         /// <summary>
-        /// 对象转为整数，失败为 0
-        /// </summary>
-        public static int StrToInt(object obj)
-        {
-            return StrToInt(obj, 0);
-        }
-
-        /// <summary>
         /// 对象转为整数，失败为 defValue
         /// </summary>
         public static int StrToInt(object obj, int defValue)
@@ -69,23 +61,6 @@ namespace Common
         public static int ToInt(string str)
         {
             return StrToInt(str, 0);
-        }
-
-        /// <summary>
-        /// 转为整数，失败为 0
-        /// </summary>
-        public static int Int32TryParse(string str)
-        {
-            return StrToInt(str, 0);
-        }
-
-        /// <summary>
-        /// 转为短整数，失败为 defValue
-        /// </summary>
-        public static short StrToShort(string str, short defValue)
-        {
-            short result;
-            return short.TryParse((str ?? "").Trim(), out result) ? result : defValue;
         }
 
         /// <summary>

@@ -41,30 +41,6 @@ namespace Common
         }
 
         /// <summary>
-        /// 批量排序：按 sortText（逗号分隔的内容 ID）顺序，对 dt 中存在的 ID 依次给出 [序号, ID, 序号, ID ...]
-        /// </summary>
-        public static string[] GetSortList(DataTable dt, string sortText)
-        {
-            string column = dt.Columns.Contains("Content_ID") ? "Content_ID" : dt.Columns[0].ColumnName;
-            HashSet<string> ids = new HashSet<string>(dt.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[column])));
-            List<string> list = new List<string>();
-            foreach (string id in SplitString(sortText, ",").Select(s => s.Trim()).Where(ids.Contains))
-            {
-                list.Add((list.Count / 2 + 1).ToString());
-                list.Add(id);
-            }
-            return list.ToArray();
-        }
-
-        /// <summary>
-        /// 由 XML 字符串反序列化对象
-        /// </summary>
-        public static T XmlDeserialize<T>(string xml)
-        {
-            return (T)SerializationHelper.DeSerialize(typeof(T), xml);
-        }
-
-        /// <summary>
         /// 可按属性名排序、可绑定的业务对象列表
         /// </summary>
         public class BaseBusinessObjectList<T> : List<T>

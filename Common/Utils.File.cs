@@ -6,7 +6,7 @@ using System.Text;
 namespace Common
 {
     /// <summary>
-    /// 通用工具类：文件与目录（参数为物理路径，CreateFolder/CreatFile/CopyFolder 另接受虚拟路径）
+    /// 通用工具类：文件与目录（参数为物理路径，CreateFolder/CreatFile 另接受虚拟路径）
     /// </summary>
     public static partial class Utils
     {
@@ -16,22 +16,6 @@ namespace Common
         public static bool FileExists(string filename)
         {
             return File.Exists(filename);
-        }
-
-        /// <summary>
-        /// 目录是否存在
-        /// </summary>
-        public static bool FolderExists(string folder)
-        {
-            return Directory.Exists(folder);
-        }
-
-        /// <summary>
-        /// 目录是否存在（同 FolderExists）
-        /// </summary>
-        public static bool DirectoryExists(string folder)
-        {
-            return Directory.Exists(folder);
         }
 
         /// <summary>
@@ -55,14 +39,6 @@ namespace Common
             {
                 File.Delete(filename);
             }
-        }
-
-        /// <summary>
-        /// 删除文件（同 DelFile）
-        /// </summary>
-        public static void FileDelete(string filename)
-        {
-            DelFile(filename);
         }
 
         /// <summary>
@@ -91,76 +67,27 @@ namespace Common
         }
 
         /// <summary>
-        /// 复制目录（虚拟或物理路径），overwrite 为是否覆盖已有文件
+        /// 目录下全部文件名（不含目录，按名称排序，以 "|" 连接）
         /// </summary>
-        public static void CopyFolder(string sourcePath, string destPath, bool overwrite)
+        public static string GetAllFile(string folder)
         {
-            string src = GetMapPath(sourcePath), dst = GetMapPath(destPath);
-            if (!Directory.Exists(src))
-            {
-                return;
-            }
-            Directory.CreateDirectory(dst);
-            foreach (string file in Directory.GetFiles(src))
-            {
-                string target = Path.Combine(dst, Path.GetFileName(file));
-                if (overwrite || !File.Exists(target))
-                {
-                    File.Copy(file, target, true);
-                }
-            }
-            foreach (string dir in Directory.GetDirectories(src))
-            {
-                CopyFolder(dir, Path.Combine(dst, Path.GetFileName(dir)), overwrite);
-            }
+            return JoinNames(Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0]);
         }
 
         /// <summary>
-        /// 目录下全部文件名（ToString() 为 "|" 连接的名称，可隐式转为 string[] 完整路径）
+        /// 目录下全部子目录名（不含目录，按名称排序，以 "|" 连接）
         /// </summary>
-        public static NameList GetAllFile(string folder)
+        public static string GetAllFolder(string folder)
         {
-            return new NameList(Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0]);
+            return JoinNames(Directory.Exists(folder) ? Directory.GetDirectories(folder) : new string[0]);
         }
 
         /// <summary>
-        /// 目录下全部子目录名（ToString() 为 "|" 连接的名称，可隐式转为 string[] 完整路径）
+        /// 完整路径按名称排序，以 "|" 连接名称
         /// </summary>
-        public static NameList GetAllFolder(string folder)
+        private static string JoinNames(string[] fullPaths)
         {
-            return new NameList(Directory.Exists(folder) ? Directory.GetDirectories(folder) : new string[0]);
-        }
-
-        /// <summary>
-        /// 文件或目录列表
-        /// </summary>
-        public sealed class NameList
-        {
-            private readonly string[] paths;
-
-            /// <summary>
-            /// 以完整路径构造（按名称排序）
-            /// </summary>
-            public NameList(string[] fullPaths)
-            {
-                paths = fullPaths.OrderBy(p => p, StringComparer.Ordinal).ToArray();
-            }
-
-            /// <summary>
-            /// 以 "|" 连接的名称（不含目录）
-            /// </summary>
-            public override string ToString()
-            {
-                return string.Join("|", paths.Select(Path.GetFileName).ToArray());
-            }
-
-            /// <summary>
-            /// 转为完整路径数组
-            /// </summary>
-            public static implicit operator string[](NameList list)
-            {
-                return (string[])list.paths.Clone();
-            }
+            return string.Join("|", fullPaths.OrderBy(p => p, StringComparer.Ordinal).Select(Path.GetFileName).ToArray());
         }
 
         /// <summary>
@@ -181,14 +108,6 @@ namespace Common
         public static long GetFileSize(string filename)
         {
             return File.Exists(filename) ? new FileInfo(filename).Length : 0;
-        }
-
-        /// <summary>
-        /// 文件上传（创建）时间
-        /// </summary>
-        public static DateTime GetFileUploadDateTime(string filename)
-        {
-            return File.Exists(filename) ? File.GetCreationTime(filename) : DateTime.Now;
         }
 
         /// <summary>
@@ -217,14 +136,6 @@ namespace Common
         }
 
         /// <summary>
-        /// 读取文本文件（物理路径，UTF-8）
-        /// </summary>
-        public static string ReadFile(string filename)
-        {
-            return File.Exists(filename) ? File.ReadAllText(filename, Encoding.UTF8) : "";
-        }
-
-        /// <summary>
         /// 写入文本文件（物理路径，UTF-8，覆盖）
         /// </summary>
         public static void WriteFile(string content, string filename)
@@ -239,17 +150,6 @@ namespace Common
         public static void CreatFile(string path, string content)
         {
             WriteFile(content, GetMapPath(path));
-        }
-
-        /// <summary>
-        /// 写日志到 App_Data/Log/yyyyMMdd.log
-        /// </summary>
-        public static void WriteLog(string message, string category)
-        {
-            string file = GetMapPath("/App_Data/Log/" + DateTime.Now.ToString("yyyyMMdd") + ".log");
-            Directory.CreateDirectory(Path.GetDirectoryName(file));
-            string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\t" + category + "\t" + message + Environment.NewLine;
-            File.AppendAllText(file, line, Encoding.UTF8);
         }
 
         /// <summary>

@@ -5,7 +5,7 @@ using System.Text;
 namespace Common
 {
     /// <summary>
-    /// 通用工具类：随机串与 GUID
+    /// 通用工具类：随机串
     /// </summary>
     public static partial class Utils
     {
@@ -35,22 +35,6 @@ namespace Common
         public static string CreateRandom
         {
             get { return CreateAuthStr(32); }
-        }
-
-        /// <summary>
-        /// 新 GUID（带连字符）
-        /// </summary>
-        public static string GetGuid()
-        {
-            return Guid.NewGuid().ToString();
-        }
-
-        /// <summary>
-        /// 新 GUID（32 位无连字符）
-        /// </summary>
-        public static string PagerGuid()
-        {
-            return Guid.NewGuid().ToString("N");
         }
     }
 }

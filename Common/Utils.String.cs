@@ -22,27 +22,11 @@ namespace Common
         }
 
         /// <summary>
-        /// 字符串是否为 null 或空（同 StrIsNullOrEmpty）
-        /// </summary>
-        public static bool isNull(string str)
-        {
-            return string.IsNullOrEmpty(str);
-        }
-
-        /// <summary>
         /// 字符串是否为 null、空或只有空白
         /// </summary>
         public static bool StrIsNullOrEmptyNoSpace(string str)
         {
             return string.IsNullOrWhiteSpace(str);
-        }
-
-        /// <summary>
-        /// 字符串长度是否不小于 minLength
-        /// </summary>
-        public static bool CheckStrLength(string str, int minLength)
-        {
-            return str != null && str.Length >= minLength;
         }
 
         /// <summary>
@@ -59,38 +43,6 @@ namespace Common
                 return new[] { strContent };
             }
             return strContent.Split(new[] { strSplit }, StringSplitOptions.None);
-        }
-
-        /// <summary>
-        /// 按分隔符拆分字符串（同 SplitString）
-        /// </summary>
-        public static string[] Split(string strContent, string strSplit)
-        {
-            return SplitString(strContent, strSplit);
-        }
-
-        /// <summary>
-        /// 以逗号拆分字符串
-        /// </summary>
-        public static string[] JoinToArray(string str)
-        {
-            return SplitString(str, ",");
-        }
-
-        /// <summary>
-        /// 以分隔符连接数组元素
-        /// </summary>
-        public static string JoinString(object[] array, string separator)
-        {
-            return array == null ? "" : string.Join(separator, array);
-        }
-
-        /// <summary>
-        /// 以逗号连接数组元素
-        /// </summary>
-        public static string ConvertArrayToString(Array array)
-        {
-            return ConvertArrayToString(array, ",");
         }
 
         /// <summary>
@@ -226,14 +178,6 @@ namespace Common
         }
 
         /// <summary>
-        /// Cookie 值编码（UTF-8 的 Base64）
-        /// </summary>
-        public static string Encode(string str)
-        {
-            return Convert.ToBase64String(Encoding.UTF8.GetBytes(str ?? ""));
-        }
-
-        /// <summary>
         /// MD5（UTF-8 字节，32 位小写十六进制，不加盐）
         /// </summary>
         public static string MD5(string str)
@@ -243,26 +187,6 @@ namespace Common
                 byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(str ?? ""));
                 return string.Concat(hash.Select(b => b.ToString("x2")));
             }
-        }
-
-        /// <summary>
-        /// 截短 StringBuilder（长度不变小于 0）
-        /// </summary>
-        public static void SetStringBuilderLength(StringBuilder sb, int length)
-        {
-            if (length >= 0 && length < sb.Length)
-            {
-                sb.Length = length;
-            }
-        }
-
-        /// <summary>
-        /// 栏目发布路径中的目录节点：目录名加 "/"
-        /// </summary>
-        public static string AddNode(int channelPageType, string dirName)
-        {
-            string dir = (dirName ?? "").Trim('/');
-            return dir == "" ? "" : dir + "/";
         }
     }
 }

@@ -26,14 +26,6 @@ namespace Common
         }
 
         /// <summary>
-        /// 数组各项是否都为整数（同 IsIntArray）
-        /// </summary>
-        public static bool IsNumberArray(string[] array)
-        {
-            return IsIntArray(array);
-        }
-
-        /// <summary>
         /// 是否为以逗号分隔的整数列表
         /// </summary>
         public static bool IsNumberList(string str)

@@ -43,21 +43,5 @@ namespace Common
         {
             return HttpContext.Current == null ? "" : HttpContext.Current.Request.RawUrl;
         }
-
-        /// <summary>
-        /// 当前请求的主机名
-        /// </summary>
-        public static string GetServerDomain()
-        {
-            return HttpContext.Current == null ? "" : HttpContext.Current.Request.Url.Host.ToLower();
-        }
-
-        /// <summary>
-        /// 服务器本机 IP
-        /// </summary>
-        public static string GetServerIP()
-        {
-            return HttpContext.Current == null ? "" : HttpContext.Current.Request.ServerVariables["LOCAL_ADDR"] ?? "";
-        }
     }
 }

@@ -3,7 +3,7 @@ using System.Xml;
 namespace Common
 {
     /// <summary>
-    /// XmlDocument 扩展基类：按 XPath 取值、建节点（方法形式的 InnerText/OuterXml）
+    /// XmlDocument 扩展基类：按 XPath 取值、建节点（方法形式的 OuterXml）
     /// </summary>
     public class XmlDocumentExtenderBase : XmlDocument
     {
@@ -31,22 +31,6 @@ namespace Common
         public object GetText(XmlNode node, string xpath)
         {
             return GetSingleNodeValue(node, xpath);
-        }
-
-        /// <summary>
-        /// 取 node 下 xpath 所指节点的文本，不存在为空串
-        /// </summary>
-        public string InnerText(XmlNode node, string xpath)
-        {
-            return GetSingleNodeValue(node, xpath) ?? "";
-        }
-
-        /// <summary>
-        /// 取 node 下 xpath 所指节点的文本，不存在为空串
-        /// </summary>
-        public string GetXmlNodeTextIndexOf(XmlNode node, string xpath)
-        {
-            return GetSingleNodeValue(node, xpath) ?? "";
         }
 
         /// <summary>
@@ -108,15 +92,6 @@ namespace Common
         public new string OuterXml
         {
             get { return ((XmlDocument)this).OuterXml; }
-        }
-
-        /// <summary>
-        /// 文档文本（属性形式）
-        /// </summary>
-        public new string InnerText
-        {
-            get { return ((XmlDocument)this).InnerText; }
-            set { ((XmlDocument)this).InnerText = value; }
         }
     }
 }

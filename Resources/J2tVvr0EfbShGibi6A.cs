@@ -542,13 +542,5 @@ namespace dFltg49fFeKb9Pt6jt
             string value;
             return _table.TryGetValue(id, out value) ? value : "";
         }
-
-        /// <summary>
-        /// 混淆器运行时的就绪检查，始终可用
-        /// </summary>
-        public static bool RLDcQe2NL2(int id)
-        {
-            return true;
-        }
     }
 }

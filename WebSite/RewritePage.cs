@@ -28,22 +28,6 @@ namespace WebSite
         }
 
         /// <summary>
-        /// 后台当前语言 ID
-        /// </summary>
-        public static int LanguageID
-        {
-            get { return CallChannel.LanguageID; }
-        }
-
-        /// <summary>
-        /// 后台当前站点 ID
-        /// </summary>
-        public static int GroupID
-        {
-            get { return CallChannel.WebGroupID; }
-        }
-
-        /// <summary>
         /// "http://" + 当前访问的域名（含非默认端口）
         /// </summary>
         public string HTTPRUSH

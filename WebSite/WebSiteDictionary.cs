@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using System.Web;
 using Config;
@@ -414,14 +413,6 @@ namespace WebSite
         }
 
         /// <summary>
-        /// 重新载入（同 ResetWebSite）
-        /// </summary>
-        public static void Reload()
-        {
-            ResetWebSite();
-        }
-
-        /// <summary>
         /// 重建站点字典并返回站点列表
         /// </summary>
         public static Dictionary<string, VisitWebInfo> GetWebSiteDictionaryService()
@@ -502,41 +493,6 @@ namespace WebSite
         public static bool WriteData(WebSiteConfigInfo info)
         {
             return WebSiteConfig.SaveConfig(info);
-        }
-
-        #endregion
-
-        #region 目录
-
-        /// <summary>
-        /// 复制目录（含子目录，覆盖同名文件）
-        /// </summary>
-        public static void DirectoryCopy(string sourcePath, string destPath)
-        {
-            if (!Directory.Exists(sourcePath))
-            {
-                return;
-            }
-            Directory.CreateDirectory(destPath);
-            foreach (string file in Directory.GetFiles(sourcePath))
-            {
-                File.Copy(file, Path.Combine(destPath, Path.GetFileName(file)), true);
-            }
-            foreach (string dir in Directory.GetDirectories(sourcePath))
-            {
-                DirectoryCopy(dir, Path.Combine(destPath, Path.GetFileName(dir)));
-            }
-        }
-
-        /// <summary>
-        /// 删除目录（含内容）
-        /// </summary>
-        public static void DeleteDirectory(string path)
-        {
-            if (Directory.Exists(path))
-            {
-                Directory.Delete(path, true);
-            }
         }
 
         #endregion

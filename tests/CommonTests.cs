@@ -122,7 +122,6 @@ namespace Tests
             doc.AppendChildElementByNameValue(ref node, "lblNum", "10", false);
             Assert.Equal("<b>x</b>", doc.GetSingleNodeValue(doc.DocumentElement, "lblHtml"));
             Assert.Null(doc.GetSingleNodeValue(doc.DocumentElement, "missing"));
-            Assert.Equal("", doc.InnerText(doc.DocumentElement, "missing"));
             Assert.Equal(doc.OuterXml, doc.OuterXml());
             Assert.Contains("<![CDATA[<b>x</b>]]>", doc.OuterXml);
         }
@@ -142,8 +141,6 @@ namespace Tests
             File.WriteAllText(Path.Combine(dir, "b.txt"), "");
             File.WriteAllText(Path.Combine(dir, "a.txt"), "");
             Assert.Equal("a.txt|b.txt", Utils.GetAllFile(dir).ToString());
-            string[] paths = Utils.GetAllFile(dir);
-            Assert.Equal(Path.Combine(dir, "a.txt"), paths[0]);
             Directory.Delete(dir, true);
         }
     }

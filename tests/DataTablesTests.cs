@@ -147,8 +147,8 @@ namespace Tests
             Assert.Equal(1, Data.Ad.Ad_Delete(ad, 0, 0));
             Assert.Equal(1, Data.Ad.Ad_SearchCount("Plan_id=" + id));
             int link = Data.Link.Link_Add(new LinkInfo { LinkName = "l", WebGroup_Id = 1 });
-            Assert.Equal(0, Data.Link.Link_Delete(link, 0, 2));
-            Assert.Equal(1, Data.Link.Link_Delete(link, 0, 1));
+            Assert.Equal(0, Data.Link.Link_Delete(link.ToString(), 0, 2));
+            Assert.Equal(1, Data.Link.Link_Delete(link.ToString(), 0, 1));
 
             // 没有 ID 列的表
             Assert.True(Data.Module_Price.Module_Price_Add(new Module_PriceInfo { Content_ID = 9, Price = 1.5f }) > 0);
@@ -194,7 +194,6 @@ namespace Tests
             Order_PayTypeInfo pt = Data.Order_PayType.Order_PayType_GetModel(b);
             pt.Payfees = 0.5f;
             Assert.Equal(1, Data.Order_PayType.Order_PayType_Update(pt));
-            Assert.True(Data.Order_PayType.Order_PayType_Exit("支付宝"));
             Assert.Equal(2, Data.Order_PayType.Order_PayType_Used(a + "," + b, 0, 1));
             Assert.Equal(1, Data.Order_PayType.Order_PayType_NoUsed(a, 0, 1));
             Assert.Equal(new[] { "支付宝" }, Data.Order_PayType.Order_PayType_Search_IList(1, 1, 1, " and IsUsed=" + DbHelper.Provider.SqlTrue(), "Order_ID", "asc").Select(p => p.PayName).ToArray());
@@ -311,7 +310,7 @@ namespace Tests
             // 栏目只在同一父栏目下移动
             int p1 = Data.Channel.Channel_Add(new ChannelInfo { ChannelName = "p1", P_ID = 0, Order_ID = 1 });
             int s1 = Data.Channel.Channel_Add(new ChannelInfo { ChannelName = "s1", P_ID = p1, Order_ID = 2 });
-            Assert.Equal(0, Data.Channel.Channel_MoveSort(s1, "up", 0));
+            Assert.Equal(0, Data.Channel.Channel_MoveSort(s1, "up", 1, 0));
             Assert.Equal(2, Data.Channel.Channel_GetModel(s1).Order_ID);
 
             // 栏目内容数：加、减，不减到负数

@@ -36,11 +36,6 @@ namespace Data
         public static int Ad_Update(AdInfo model) => EntityTable<AdInfo>.Update(model);
 
         /// <summary>
-        /// 按编号取一条记录（Ad_GetModel 的另一名称）
-        /// </summary>
-        public static AdInfo Ad_GetInfo(int id) => EntityTable<AdInfo>.Get(id);
-
-        /// <summary>
         /// 按条件取最大排序号
         /// </summary>
         public static int Ad_GetMaxOrderID(string where) => EntityTable<AdInfo>.MaxOrder(where);

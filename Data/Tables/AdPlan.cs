@@ -36,11 +36,6 @@ namespace Data
         public static int AdPlan_Update(AdPlanInfo model) => EntityTable<AdPlanInfo>.Update(model);
 
         /// <summary>
-        /// 按编号取一条记录（AdPlan_GetModel 的另一名称）
-        /// </summary>
-        public static AdPlanInfo AdPlan_GetInfo(int id) => EntityTable<AdPlanInfo>.Get(id);
-
-        /// <summary>
         /// 按编号（或逗号分隔的编号列表）删除，webGroupId&gt;0 时只删该分站的
         /// </summary>
         public static int AdPlan_Delete(string ids, int is_all, int webGroupId) => EntityTable<AdPlanInfo>.Delete(EntityTable<AdPlanInfo>.Ids(ids, webGroupId));

@@ -36,16 +36,6 @@ namespace Data
         public static int Channel_Update(ChannelInfo model) => EntityTable<ChannelInfo>.Update(model);
 
         /// <summary>
-        /// 按编号取一条记录（Channel_GetModel 的另一名称）
-        /// </summary>
-        public static ChannelInfo Channel_GetInfo(int id) => EntityTable<ChannelInfo>.Get(id);
-
-        /// <summary>
-        /// 按编号取一条记录（Channel_GetModel 的另一名称）
-        /// </summary>
-        public static ChannelInfo GetChannelCache(int id) => EntityTable<ChannelInfo>.Get(id);
-
-        /// <summary>
         /// 按条件计数（Channel_SearchCount 的另一名称）
         /// </summary>
         public static int Channel_Count(string where) => EntityTable<ChannelInfo>.Count(where);
@@ -69,11 +59,6 @@ namespace Data
         /// 移动排序：dir 为 up/down/top/bottom，移动 step 位
         /// </summary>
         public static int Channel_MoveSort(int id, string dir, int step, int lang) => EntityTable<ChannelInfo>.MoveSort(id, dir, step, lang, "P_ID");
-
-        /// <summary>
-        /// 移动排序：dir 为 up/down/top/bottom，移动一位
-        /// </summary>
-        public static int Channel_MoveSort(int id, string dir, int lang) => EntityTable<ChannelInfo>.MoveSort(id, dir, 1, lang, "P_ID");
 
         /// <summary>
         /// 按调用标识、分站、语言取栏目，没有时返回 null

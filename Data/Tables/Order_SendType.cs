@@ -84,15 +84,5 @@ namespace Data
         /// 按编号（或逗号分隔的编号列表）把 IsUsed 设为 false，webGroupId&gt;0 时只改该分站的
         /// </summary>
         public static int Order_SendType_NoUsed(string ids, int is_all, int webGroupId) => EntityTable<Order_SendTypeInfo>.SetBool("IsUsed", false, EntityTable<Order_SendTypeInfo>.Ids(ids, webGroupId));
-
-        /// <summary>
-        /// 名称是否已有
-        /// </summary>
-        public static bool Order_SendType_Exit(string name) => EntityTable<Order_SendTypeInfo>.Count("[TypeName]=@Name", DbHelper.MakeInParam("@Name", name)) > 0;
-
-        /// <summary>
-        /// 按一个整数列的值取列表（column 只许字母、数字、下划线）
-        /// </summary>
-        public static IList<Order_SendTypeInfo> Order_SendType_Wherein(string column, int value) => EntityTable<Order_SendTypeInfo>.List(0, 0, 1, "[" + System.Text.RegularExpressions.Regex.Replace(column ?? "", @"\W", "") + "]=" + value, "", "");
     }
 }

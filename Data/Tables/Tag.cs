@@ -58,11 +58,6 @@ namespace Data
         /// <summary>
         /// 按编号（或逗号分隔的编号列表）删除，webGroupId&gt;0 时只删该分站的
         /// </summary>
-        public static int Tag_Delete(int id, int is_all, int webGroupId) => EntityTable<TagInfo>.Delete(EntityTable<TagInfo>.Ids(id.ToString(), webGroupId));
-
-        /// <summary>
-        /// 按编号（或逗号分隔的编号列表）删除，webGroupId&gt;0 时只删该分站的
-        /// </summary>
         public static int Tag_Delete(string ids, int is_all, int webGroupId) => EntityTable<TagInfo>.Delete(EntityTable<TagInfo>.Ids(ids, webGroupId));
     }
 }

@@ -16,11 +16,6 @@ namespace Data
         public static int Template_Add(TemplateInfo model) => EntityTable<TemplateInfo>.Add(model);
 
         /// <summary>
-        /// 按编号取一条记录，没有时返回 null
-        /// </summary>
-        public static TemplateInfo Template_GetModel(int id) => EntityTable<TemplateInfo>.Get(id);
-
-        /// <summary>
         /// 按条件计数（条件可带 where / and 开头）
         /// </summary>
         public static int Template_SearchCount(string where) => EntityTable<TemplateInfo>.Count(where);

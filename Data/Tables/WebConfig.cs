@@ -16,11 +16,6 @@ namespace Data
         public static int WebConfig_Add(WebConfigInfo model) => EntityTable<WebConfigInfo>.Add(model);
 
         /// <summary>
-        /// 按编号取一条记录，没有时返回 null
-        /// </summary>
-        public static WebConfigInfo WebConfig_GetModel(int id) => EntityTable<WebConfigInfo>.Get(id);
-
-        /// <summary>
         /// 分页列表
         /// </summary>
         public static IList<WebConfigInfo> WebConfig_Search_IList(int count, int pagesize, int pageno, string where, string orderby, string sort) => EntityTable<WebConfigInfo>.List(count, pagesize, pageno, where, orderby, sort);

@@ -50,21 +50,6 @@ namespace WebSite.Schedule
         }
 
         /// <summary>
-        /// 立即执行给定键的事件
-        /// </summary>
-        public static void Execute(string[] keys)
-        {
-            List<string> list = new List<string>(keys ?? new string[0]);
-            foreach (Event e in ScheduleConfigs.GetConfig().Events ?? new Event[0])
-            {
-                if (list.Contains(e.Key))
-                {
-                    Run(e, DateTime.Now);
-                }
-            }
-        }
-
-        /// <summary>
         /// 是否到点：时、分相同（时为 -1 每小时），日为 0 或当天，星期为每天或当天。
         /// 星期的写法随写入的页面：数据库备份页（DataBase）0 不限、1–7 为周日到周六；任务页 7 每天、0–6 为周日到周六
         /// </summary>

@@ -199,10 +199,6 @@ namespace Web.Admin.Sys
         /// </summary>
         public const string webgroupmanagetext = "站点";
         /// <summary>
-        /// 成功提示的标题
-        /// </summary>
-        public const string WebSiteManageOkText1 = "成功";
-        /// <summary>
         /// 成功提示的结尾
         /// </summary>
         public const string WebSiteManageOkText2 = "成功";
