@@ -10,8 +10,6 @@ namespace Web.Admin
     /// </summary>
     internal static class Tools
     {
-        private static readonly Random random = new Random();
-
         /// <summary>
         /// 转整数，不能转时为 0
         /// </summary>
@@ -21,20 +19,11 @@ namespace Web.Admin
         }
 
         /// <summary>
-        /// 随机的小写字母与数字串
+        /// 随机的小写字母与数字串（用作文件名、目录名）
         /// </summary>
         public static string GetRandom(int length)
         {
-            const string chars = "abcdefghijklmnopqrstuvwxyz0123456789";
-            char[] s = new char[length];
-            lock (random)
-            {
-                for (int i = 0; i < length; i++)
-                {
-                    s[i] = chars[random.Next(chars.Length)];
-                }
-            }
-            return new string(s);
+            return Utils.CreateAuthStr(length).ToLower();
         }
 
         /// <summary>
@@ -61,14 +50,8 @@ namespace Web.Admin
         /// </summary>
         public static void DelFile(string path)
         {
-            if (Directory.Exists(path))
-            {
-                Directory.Delete(path, true);
-            }
-            else if (File.Exists(path))
-            {
-                File.Delete(path);
-            }
+            Utils.DelFolder(path);
+            Utils.DelFile(path);
         }
         /// <summary>
         /// HTML 编码
@@ -99,7 +82,7 @@ namespace Web.Admin
         /// </summary>
         public static long GetFileLenght(string path)
         {
-            return File.Exists(path) ? new FileInfo(path).Length : 0;
+            return Utils.GetFileSize(path);
         }
     }
 }
