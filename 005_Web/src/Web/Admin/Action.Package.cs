@@ -114,11 +114,7 @@ namespace Web.Admin
                 {
                     continue;
                 }
-                string path = Utils.GetMapPath(file.FilePath);
-                if (!string.IsNullOrEmpty(file.FilePath) && File.Exists(path))
-                {
-                    File.Delete(path);
-                }
+                Utils.DelFile(Utils.GetMapPath(file.FilePath));
                 n += Files_Delete(file.ID);
             }
             WriteMessage(n > 0 ? "删除成功!" : "删除失败，记录不存在!");
