@@ -60,8 +60,7 @@ namespace Web.Admin
         /// <summary>
         /// 拆分字符串，空串得到空数组
         /// </summary>
-        private static string[] SplitString(string text, string separator) =>
-            string.IsNullOrEmpty(text) ? new string[0] : text.Split(new string[] { separator }, StringSplitOptions.None);
+        private static string[] SplitString(string text, string separator) => Utils.SplitString(text, separator);
 
         private static string[] SplitText(string text, string separator) => SplitString(text, separator);
 
@@ -384,14 +383,12 @@ namespace Web.Admin
         /// <summary>
         /// 目录下的文件名，| 分隔；目录不存在为空串
         /// </summary>
-        private static string GetFileList(string folder) =>
-            Directory.Exists(folder) ? string.Join("|", Array.ConvertAll(Directory.GetFiles(folder), f => Path.GetFileName(f))) : "";
+        private static string GetFileList(string folder) => Utils.GetAllFile(folder);
 
         /// <summary>
         /// 目录下的子目录名，| 分隔
         /// </summary>
-        private static string GetFolderList(string folder) =>
-            Directory.Exists(folder) ? string.Join("|", Array.ConvertAll(Directory.GetDirectories(folder), f => Path.GetFileName(f))) : "";
+        private static string GetFolderList(string folder) => Utils.GetAllFolder(folder);
         #endregion
     }
 }
