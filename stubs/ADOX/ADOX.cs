@@ -206,8 +206,6 @@ namespace ADOX
         public string Name { get; set; }
         public DataTypeEnum Type { get; set; }
         public int DefinedSize { get; set; }
-        public byte Precision { get; set; }
-        public int NumericScale { get; set; }
         public object ParentCatalog { get; set; }
 
         /// <summary>

@@ -46,11 +46,6 @@ namespace Plugin.Orders.Tenpay
             this.gateUrl = PaymentGateway.Url(gateUrl);
         }
 
-        public string getKey()
-        {
-            return key;
-        }
-
         public void setKey(string key)
         {
             this.key = key ?? "";

@@ -57,11 +57,6 @@ namespace Config
             return UploadConfigFileManager.LoadConfig(true);
         }
 
-        public static UploadConfigInfo GetUploadConfig
-        {
-            get { return GetConfig(); }
-        }
-
         /// <summary>
         /// 强制重新读取
         /// </summary>
