@@ -28,6 +28,14 @@ namespace WebSite
         }
 
         /// <summary>
+        /// 输出不缩进：Mono 在服务器控件（如 Panel）内按层级加制表符，多行文本框的内容因此多出前导制表符，每次保存累加
+        /// </summary>
+        protected override HtmlTextWriter CreateHtmlTextWriter(System.IO.TextWriter tw)
+        {
+            return new HtmlTextWriter(tw, "");
+        }
+
+        /// <summary>
         /// "http://" + 当前访问的域名（含非默认端口）
         /// </summary>
         public string HTTPRUSH

@@ -225,6 +225,8 @@ namespace Tests
             Assert.Contains("新闻列表", list);
             Assert.Contains("标签名称已存在", Post("admin/Content/LabelDiyAdd.aspx?type=listdiy", "txbLblName=" + E("新闻列表") + "&txbLblXml=x"));
             string id = Regex.Match(list, "DeleteLabel&amp;id=(\\d+)").Groups[1].Value;
+            // 修改页的多行文本框原样打开（不多出前导制表符）
+            Assert.Contains("id=\"txbLblXml\">\r\n&lt;label&gt;", Send("admin/Content/LabelDiyAdd.aspx?id=" + id + "&type=listdiy").Item2);
             Assert.Equal("ok", Send("admin/Action.ashx?action=DeleteLabel&id=" + id).Item2);
             Assert.DoesNotContain("新闻列表", Send("admin/Content/LabelDiyList.aspx?type=listdiy").Item2);
         }
