@@ -226,6 +226,7 @@ namespace Web.Admin.Package
                             break;
                         case "editor":
                             input.Append("<textarea name=\"field_" + item.FieldName + "\" id=\"field_" + item.FieldName + "\" class=\"editor" + (item.IsNull ? "" : " required") + "\">" + fieldvalue + "</textarea>");
+                            input.Append("<label><input type=\"checkbox\" name=\"field_" + item.FieldName + "_remote\" value=\"1\" />下载远程图片</label>");
                             break;
                         case "password":
                             input.Append("<input type=\"password\"" + style + " name=\"field_" + item.FieldName + "\" id=\"field_" + item.FieldName + "\" value=\"" + fieldvalue + "\"" + (item.IsNull ? "" : " class=\"required\"") + " />");
