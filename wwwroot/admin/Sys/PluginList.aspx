@@ -5,7 +5,7 @@
 <body>
 <asp:Repeater ID="repList" runat="server" OnItemDataBound="repList_ItemDataBound">
 <HeaderTemplate><table></HeaderTemplate>
-<ItemTemplate><tr><td><%# Eval("Name") %></td><td><%# Eval("Folder") %></td><td><%# Eval("Author") %></td><td>安装：<%# Eval("IsInstall") %></td><td><%# Eval("IsUsed") %></td><td><asp:Literal ID="NewVersionLabel" runat="server" /></td><td><a href="PluginAction.aspx?action=install&folder=<%# Eval("Folder") %>">安装</a> <a href="PluginAction.aspx?action=uninstall&folder=<%# Eval("Folder") %>">卸载</a></td></tr></ItemTemplate>
+<ItemTemplate><tr><td><%# Eval("Name") %></td><td><%# Eval("Folder") %></td><td><%# Eval("Author") %></td><td>安装：<%# Eval("IsInstall") %></td><td><%# Eval("IsUsed") %></td><td><asp:Literal ID="NewVersionLabel" runat="server" /></td></tr></ItemTemplate>
 <FooterTemplate></table></FooterTemplate>
 </asp:Repeater>
 </body>
