@@ -134,7 +134,7 @@ namespace Tests
         }
 
         [Fact]
-        public void GetAllFile_ListsNamesAndPaths()
+        public void GetAllFile_ListsTheFileNamesInOrder()
         {
             string dir = Path.Combine(Path.GetTempPath(), "common-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
