@@ -148,7 +148,7 @@ namespace Config
         {
             PList = (PluginConfigListInfo)PluginConfigManager.LoadPluginConfig();
 
-            Paspxdic = new Dictionary<string, PluginFrontConfigInfo>();
+            Dictionary<string, PluginFrontConfigInfo> Paspxdic = new Dictionary<string, PluginFrontConfigInfo>();
             PluginConfigInfoDic PdiCI = new PluginConfigInfoDic();
 
             foreach (PluginConfigInfo itemInfo4 in PList.PluginList)
@@ -166,6 +166,7 @@ namespace Config
 
             }
 
+            PluginConfig.Paspxdic = Paspxdic;
             PdiC = PdiCI;
 
 
@@ -182,7 +183,7 @@ namespace Config
 
             PList = (PluginConfigListInfo)PluginConfigManager.LoadPluginConfigUncached();
 
-            Paspxdic = new Dictionary<string, PluginFrontConfigInfo>();
+            Dictionary<string, PluginFrontConfigInfo> Paspxdic = new Dictionary<string, PluginFrontConfigInfo>();
             PluginConfigInfoDic PdiCI = new PluginConfigInfoDic();
 
             foreach (PluginConfigInfo itemInfo4 in PList.PluginList)
@@ -201,6 +202,7 @@ namespace Config
 
             }
 
+            PluginConfig.Paspxdic = Paspxdic;
             PdiC = PdiCI;
 
 
