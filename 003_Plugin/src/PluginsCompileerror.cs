@@ -142,7 +142,7 @@ namespace Plugin.Orders.Tenpay
             Hashtable parameters = reqHandler.getAllParameters();
             foreach (DictionaryEntry de in parameters)
             {
-                sb.Append("<Param Key=\"" + de.Key + "\" Value=\"" + de.Value + "\"/>");
+                sb.Append("<Param Key=\"" + System.Security.SecurityElement.Escape(Convert.ToString(de.Key)) + "\" Value=\"" + System.Security.SecurityElement.Escape(Convert.ToString(de.Value)) + "\"/>");
             }
             sb.Append("</Form>");
 
