@@ -85,7 +85,7 @@ namespace Web.Admin.Package
             {
                 litFormIsSearch.Text = "IsSearch=1";
             }
-            litFormIsSearch.Text = litFormIsSearch.Text + "&Email=" + Email + "&Name=" + Name + "&Key=" + Key + "&IsChecked=" + IsChecked + "&FromDate=" + FromDate + "&ToDate=" + ToDate;
+            litFormIsSearch.Text = litFormIsSearch.Text + "&Email=" + HttpUtility.UrlEncode(Email) + "&Name=" + HttpUtility.UrlEncode(Name) + "&Key=" + HttpUtility.UrlEncode(Key) + "&IsChecked=" + HttpUtility.UrlEncode(IsChecked) + "&FromDate=" + HttpUtility.UrlEncode(FromDate) + "&ToDate=" + HttpUtility.UrlEncode(ToDate);
 
             pager.Itemcount = Data.EmailSubscribe.EmailSubscribe_SearchCount(strWhere);
             IList<EmailSubscribeInfo> expertlist_Search = Data.EmailSubscribe.EmailSubscribe_Search_IList(pager.Itemcount, pager.Pagesize, pager.Pageno, strWhere, "", "EmailId desc");
