@@ -26,6 +26,7 @@ namespace Web.Admin.WebGroup
             #region 增加广告
             if (Request.QueryString["action"] != null)
             {
+                if (Request.QueryString["ID"] != null) ADPlanID = Convert.ToInt32(Request.QueryString["ID"]);
                 switch (Request.QueryString["action"])
                 {
                     case "AdAdd":
