@@ -15,6 +15,7 @@ namespace Web.Admin
 			if (val == "")
 			{
 				Write("[]");
+				return;
 			}
 			string[] arr = Common.Utils.SplitString(val, ",");
 			if (!Common.Utils.IsNumberArray(arr))
@@ -36,7 +37,7 @@ namespace Web.Admin
 				sb.Append("{\"value\":\"" + dr["channel_id"].ToString() + "\",\"text\":\"" + dr["channel_name"].ToString().Replace("\"", "'") + "\",\"url\":\"" + GetPageUrl(Convert.ToString(dr["channel_dir"]), Convert.ToString(dr["channel_url"]), dr["channel_id"].ToString(), Convert.ToInt32(dr["site_id"]), Common.Utils.StrToBool(dr["channel_turn"], false), dr["channel_path"].ToString()) + "\"}");
 				i++;
 			}
-			sb.Append("]})");
+			sb.Append("]}");
 
 			Write(sb.ToString());
 		}
