@@ -259,7 +259,8 @@ namespace Web.Admin
 
             string DesTitle = Utils.GetFormValue("DesTitle");
             #region 重复判断
-            if (Form_Field_SearchCount(field_fieldname, fid) != 0)
+            Form_FieldInfo existing = Form_Field.Form_Field_GetModel(id);
+            if ((existing == null || existing.FieldName != field_fieldname) && Form_Field_SearchCount(field_fieldname, fid) != 0)
             {
                 return "{\"result\":\"0\",\"msg\":\"该表单字段名已经存在\"}";
             }
