@@ -55,7 +55,7 @@ namespace Web.Admin
         private string Webgroup_NoShow()
         {
             string id = Utils.GetQueryStringValue("id");
-            var info = Data.WebGroup.WebGroup_GetModel(Utils.StrToInt(id).ToString());
+            var info = Data.Menus_Web.Menus_Web_GetModel(Utils.StrToInt(id));
             if (info != null)
             {
                 if (Data.Menus_Web.Menus_Web_UpdateStatus(Utils.StrToInt(id,0), 0) > 0)
@@ -71,7 +71,7 @@ namespace Web.Admin
         private string Webgroup_Show()
         {
             string id = Utils.GetQueryStringValue("id");
-            var info = Data.WebGroup.WebGroup_GetModel(Utils.StrToInt(id).ToString());
+            var info = Data.Menus_Web.Menus_Web_GetModel(Utils.StrToInt(id));
             if (info != null)
             {
                 if (Data.Menus_Web.Menus_Web_UpdateStatus(Utils.StrToInt(id, 0), 1) > 0)
