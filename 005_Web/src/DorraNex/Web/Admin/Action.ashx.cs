@@ -49,7 +49,7 @@ if(!IsValidIds(ids)){
 
 string[] idArr = Regex.Split(ids, ",");
 
-IList<FormInfo>  formList=  Data.FormDiy.Form_Search_IList(idArr.Length,idArr.Length,1,"Member='"+Pub.ShowMember()+"' and RoleId='"+Pub.ShowMemberRoleId()+"'","FormId","desc");
+IList<FormInfo>  formList=  Data.FormDiy.Form_Search_IList(idArr.Length,idArr.Length,1,"FormId in("+ids+") and Member='"+Pub.ShowMember()+"' and RoleId='"+Pub.ShowMemberRoleId()+"'","FormId","desc");
 
 string formIds="0";
 
