@@ -15,7 +15,8 @@ namespace Web.Admin.Content
 
             foreach (var item in listContent)
             {
-                this.TreeBoundContent(item.ModuleId, chanelType, siteId);
+                if (item.ModuleId != parentId)
+                    this.TreeBoundContent(item.ModuleId, chanelType, siteId);
             }
         }
     }
