@@ -58,6 +58,10 @@ namespace Web.Admin.User
                                 {
                                     break;
                                 }
+                                if (!found)
+                                {
+                                    neworder = oldorder;
+                                }
                             }
                             else if (model.ID == targetid)
                             {
