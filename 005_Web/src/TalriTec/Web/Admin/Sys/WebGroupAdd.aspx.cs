@@ -110,9 +110,9 @@ namespace Web.Admin.Sys
                 txbTongji.Text = model.Tongji;
 
                 WebGroupConfigInfo configmodel = new WebGroupConfigInfo();
-                if (WebGroupConfig.GetWebGroupDic.ContainsKey(ManageBasePage.Get_WebGroupId()))
+                if (WebGroupConfig.GetWebGroupDic.ContainsKey(id))
                 {
-                    configmodel = WebGroupConfig.GetWebGroupDic[ManageBasePage.Get_WebGroupId()];
+                    configmodel = WebGroupConfig.GetWebGroupDic[id];
                     chbUeditorRemotImg.Checked = configmodel.UeditorRemotImg;
                     txbUeditorImageMaxWidth.Text = configmodel.UeditorImageMaxWidth.ToString();
                 }
@@ -410,6 +410,12 @@ namespace Web.Admin.Sys
                 {
                     Utils.CreateFolder("/" + model.WebFolder + "/");
                     Utils.BackupFile(Utils.GetMapPath("/index.html"), Utils.GetMapPath("/" + model.WebFolder + "/") + "index.html");
+                    Utils.CreateFolder("/" + model.WebFolder + "/" + model.WebManagePath + "/");
+                    string newmanagefile = Utils.GetMapPath("/" + model.WebFolder + "/" + model.WebManagePath + "/") + "index.html";
+                    if (!Utils.FileExists(newmanagefile))
+                    {
+                        Utils.CreatFile(newmanagefile, ConstValue.DefaultFileContent);
+                    }
                 }
             }
 
