@@ -120,11 +120,35 @@ namespace Web.Admin
             string idList = Utility.GetRequest("idList");
             if (id > 0)
             {
-                Data.Im.Im_Archive(new string[] { id.ToString() });
+                Entity.ImInfo info = Data.Im.Im_Get(id);
+                if (info.ImLocalUserId == GetUserId() && info.ImLocalUserType == GetUserType())
+                {
+                    Data.Im.Im_Archive(new string[] { id.ToString() });
+                }
             }
             else if (!string.IsNullOrEmpty(idList))
             {
-                Data.Im.Im_Archive(Regex.Split(idList, StringTable.Get(315202)));
+                string[] idArray = Regex.Split(idList, StringTable.Get(315202));
+                List<string> safeIds = new List<string>();
+                foreach (string part in idArray)
+                {
+                    int value;
+                    if (int.TryParse(part, out value))
+                    {
+                        safeIds.Add(value.ToString());
+                    }
+                }
+                string safeIdList = safeIds.Count > 0 ? string.Join(StringTable.Get(314776), safeIds) : "0";
+                IList<Entity.ImInfo> list = Data.Im.Im_Search_IList(idArray.Length, idArray.Length, 1, StringTable.Get(314782) + safeIdList + StringTable.Get(314812) + GetUserId() + StringTable.Get(314852) + GetUserType(), StringTable.Get(314890), StringTable.Get(314898));
+                List<string> ownedIds = new List<string>();
+                foreach (Entity.ImInfo item in list)
+                {
+                    ownedIds.Add(item.ImId.ToString());
+                }
+                if (ownedIds.Count > 0)
+                {
+                    Data.Im.Im_Archive(ownedIds.ToArray());
+                }
             }
             WriteResult(StringTable.Get(315208));
         }
