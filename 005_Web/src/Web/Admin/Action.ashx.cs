@@ -48,10 +48,10 @@ namespace Web.Admin
                 Utils.ResponseWrite("no permission");
             }
             object[] s = new object[4];
-            s[0] = "str";
+            s[0] = "SiteID=";
             s[1] = Web.WebSite.ImageUrlSite();
-            s[2] = "name";
-            s[3] = Web.WebSite.WebUrl();
+            s[2] = " and name='";
+            s[3] = Web.WebSite.WebUrl() + "'";
             string strWhere = string.Concat(s);
             int id = KeywordGroup.KeywordGroup_Count(strWhere);
             IList<KeywordGroupInfo> list = KeywordGroup.KeywordGroup_Search_IList(id, id, 1, strWhere, "Sort", "DESC");
