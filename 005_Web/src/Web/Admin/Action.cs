@@ -159,7 +159,10 @@ namespace Web.Admin
             e = e.Replace("]", "");
             foreach (Entity.FilesInfo s in info)
             {
-                s.F_file = s.F_file.Replace("[" + e + "]", "");
+                foreach (string n in number)
+                {
+                    s.F_file = s.F_file.Replace(n, "");
+                }
                 Data.Files.Files_Update(s);
             }
         }
