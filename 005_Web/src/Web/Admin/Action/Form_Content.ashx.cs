@@ -43,7 +43,7 @@ namespace Web.Admin
                 string[] ids = key.Split(',');
                 string safeKey = string.Join(",", Array.ConvertAll(ids, id => DataConvert.ToInt(id).ToString()));
 
-                IList<Form_ContentInfo> model = Data.Form_Content.Form_Content_Search_IList(ids.Length, ids.Length, 1, "  Form_ListID in(" + safeKey + ")  And UserID=" + GetUserID() + " And SiteID=" + GetSiteID() + "", " isNew Desc", " Form_ContentID,Form_Content ");
+                IList<Form_ContentInfo> model = Data.Form_Content.Form_Content_Search_IList(ids.Length, ids.Length, 1, "  Form_ListID in(" + safeKey + ")  And UserID=" + GetUserID() + " And SiteID=" + GetSiteID() + "", " isNew Desc", " Form_ContentID,Form_Content,Form_ListID ");
 
 
                 string logText = "";
