@@ -365,6 +365,13 @@ namespace Web.Admin.Content
             {
                 if (model.P_ID != Utils.StrToInt(ddlP_id.SelectedValue))
                 {
+                    int newParentId = Utils.StrToInt(ddlP_id.SelectedValue);
+                    Entity.ChannelInfo newParent = Data.Channel.Channel_GetModel(newParentId);
+                    if (newParentId == id || (newParent != null && ("," + newParent.NodePath + ",").IndexOf("," + id + ",") >= 0))
+                    {
+                        PrintErrorGoBack("不能将栏目移动到自身或其下级栏目", false);
+                        return;
+                    }
                     parentChanged = true;
                 }
                 oldNodePath = model.NodePath;
@@ -624,7 +631,7 @@ namespace Web.Admin.Content
                 {
                     dirName = dirName + "1";
                 }
-                dirName = pmodel.DirName + "/" + dirName;
+                dirName = (Utils.StrIsNullOrEmpty(pmodel.DirName) ? "" : pmodel.DirName + "/") + dirName;
                 string newDirName = dirName;
                 int number = 0;
                 while (Data.Channel.Channel_SearchCount(" and [DirName]='" + SqlSafe(newDirName) + "' and [WebGroup_Id]=" + Get_WebGroupId() + " and [Language_Id]=" + Get_LanguageId()) > 0)
