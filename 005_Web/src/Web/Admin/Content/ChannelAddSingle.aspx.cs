@@ -103,7 +103,7 @@ namespace Web.Admin.Content
                     System.Web.HttpContext.Current.Response.End();
                 }
 
-                rdbPageType.SelectedValue = webGroup.PageType;
+                rdbPageType.SelectedValue = webGroup.PageType == "both" ? "html" : webGroup.PageType;
                 chbIsShow.Checked = true;
                 chbShowIndex.Checked = true;
                 chbShowAbout.Checked = true;
@@ -524,11 +524,11 @@ namespace Web.Admin.Content
             IList<Entity.AdminGroupInfo> adminGroups = Data.AdminGroup.AdminGroup_Search_IList(1000, 1000, 1, groupWhere, "ID", "Ascending");
             foreach (Entity.AdminGroupInfo adminGroup in adminGroups)
             {
-                if (adminGroup.PowerIdList.IndexOf(string.Concat(new object[] { ",", channel.Language_Id, "|channel|", channel.P_ID })) > -1)
+                if ((adminGroup.PowerIdList + ",").IndexOf(string.Concat(new object[] { ",", channel.Language_Id, "|channel|", channel.P_ID, "," })) > -1)
                 {
                     adminGroup.PowerIdList = string.Concat(new object[] { adminGroup.PowerIdList, ",", channel.Language_Id, "|channel|", channel.ID });
                 }
-                if (adminGroup.PowerIdList.IndexOf(string.Concat(new object[] { ",", channel.Language_Id, "|content|", channel.P_ID })) > -1)
+                if ((adminGroup.PowerIdList + ",").IndexOf(string.Concat(new object[] { ",", channel.Language_Id, "|content|", channel.P_ID, "," })) > -1)
                 {
                     adminGroup.PowerIdList = string.Concat(new object[] { adminGroup.PowerIdList, ",", channel.Language_Id, "|content|", channel.ID });
                 }
