@@ -248,7 +248,7 @@ namespace Tests
             Assert.Contains("<option value=\"5\" selected=\"selected\">5</option>", content);
             Assert.Contains("<option value=\"7\" selected=\"selected\">7</option>", content);
             Assert.Contains("id=\"IsRecommend\" value=\"1\" checked=\"checked\"", content);
-            Assert.Contains("<li>{title}</li></textarea>", content);
+            Assert.Contains("&lt;li&gt;{title}&lt;/li&gt;</textarea>", content);
         }
 
         /// <summary>

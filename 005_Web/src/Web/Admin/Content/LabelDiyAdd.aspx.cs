@@ -228,11 +228,11 @@ namespace Web.Admin.Content
                         }
                         break;
                     case 17:
-                        sbHtml.Append(StringTable.Get(357258) + text4 + StringTable.Get(357398));
+                        sbHtml.Append(StringTable.Get(357258) + HttpUtility.HtmlEncode(text4) + StringTable.Get(357398));
                         break;
                     case 18:
                         {
-                            sbHtml.Append(StringTable.Get(357432) + text5 + StringTable.Get(357576));
+                            sbHtml.Append(StringTable.Get(357432) + HttpUtility.HtmlEncode(text5) + StringTable.Get(357576));
                             sbHtml.Append(StringTable.Get(357610));
                             sbHtml.Append(StringTable.Get(357796));
                             string[] optionValues = new string[] { StringTable.Get(357856), StringTable.Get(357870), StringTable.Get(357886), StringTable.Get(357904) };
@@ -311,10 +311,10 @@ namespace Web.Admin.Content
                         }
                         break;
                     case 28:
-                        sbHtml.Append(StringTable.Get(360610) + text9 + StringTable.Get(360766));
+                        sbHtml.Append(StringTable.Get(360610) + HttpUtility.HtmlEncode(text9) + StringTable.Get(360766));
                         break;
                     case 29:
-                        sbHtml.Append(StringTable.Get(360800) + text16 + StringTable.Get(361066));
+                        sbHtml.Append(StringTable.Get(360800) + HttpUtility.HtmlEncode(text16) + StringTable.Get(361066));
                         break;
                 }
                 sbHtml.Append(StringTable.Get(361092) + tips[count] + StringTable.Get(361184));
