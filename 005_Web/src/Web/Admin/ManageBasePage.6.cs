@@ -95,6 +95,7 @@ namespace Web.Admin
                     string[] newpath = (fileurl.Split(new char[] { '/' }));
                     setstock.OldName = Tools.StrToHtml(newpath[newpath.Length - 1]);
                     setstock.KeepDay = 0;
+                    setstock.CIDList = "";
                     setstock.Store = Config.DataContent.GetStoreTypes(Config.DataContent.StoreType.远程图片下载入库);
                     setstock.Alt = Files.Files_Add(setstock);
                     /* 图片本地化 */

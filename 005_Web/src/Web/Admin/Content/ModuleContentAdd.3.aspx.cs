@@ -90,6 +90,10 @@ namespace Web.Admin.Content
                         {
                             CheckContentFilesAddOrDel(exfield[fieldmodel.ID], valuemodel.Field_Value, ref files_add_list, ref files_del_list);
                         }
+                        else
+                        {
+                            CheckContentFilesAddOrDel("", valuemodel.Field_Value, ref files_add_list, ref files_del_list);
+                        }
                         if (HasImage(valuemodel.Field_Value))
                         {
                             ispic = true;
