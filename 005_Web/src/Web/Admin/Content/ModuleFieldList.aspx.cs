@@ -74,6 +74,8 @@ namespace Web.Admin.Content
                         if (field.ID == id)
                         {
                             top = field.Order_ID;
+                            if (action == "after" || !targetFound)
+                                tail = top;
                             if (tail > 0 && targetFound)
                             {
                                 action = "up";
@@ -85,7 +87,7 @@ namespace Web.Admin.Content
                             if (top <= 0)
                             {
                                 tail = field.Order_ID;
-                                action = "up";
+                                action = after ? "after" : "up";
                                 targetFound = true;
                             }
                             else
@@ -96,9 +98,11 @@ namespace Web.Admin.Content
                                 break;
                             }
                         }
-                        else if (action == "drag")
+                        else if (action == "drag" || action == "after")
                         {
                             tail = field.Order_ID;
+                            if (action == "after")
+                                action = "up";
                         }
                     }
                 }
