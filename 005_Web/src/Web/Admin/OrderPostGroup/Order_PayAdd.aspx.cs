@@ -69,6 +69,10 @@ namespace Web.Admin.OrderPostGroup
 
                 model.PayName = Request.Form["payname"].Trim();
 
+                model.Language_Id = Convert.ToInt32(Request.Form["AreaCategory"]);
+
+                model.WebGroup_Id = Convert.ToInt32(Request.Form["WebCategory"]);
+
                 Order_PayType.Order_PayType_Add(model);
 
                 Response.Write("<script language='javascript'>alert('复制订单支付方式成功！');window.location='Order_Paytype.aspx';</script>");
@@ -95,7 +99,7 @@ namespace Web.Admin.OrderPostGroup
             model.Language_Id = Convert.ToInt32(Request.Form["AreaCategory"]);
             model.WebGroup_Id = Convert.ToInt32(Request.Form["WebCategory"]);
 
-            if (Request.Form["languageAdd"] != "" && Request.Form["languageAdd"] != "选择要复制的语言相同部分")
+            if (!string.IsNullOrEmpty(Request.Form["languageAdd"]) && Request.Form["languageAdd"] != "选择要复制的语言相同部分")
             {
                 String[] sArray = Request.Form["languageAdd"].ToString().Split(',');
 
