@@ -69,6 +69,10 @@ namespace Web.Admin.OrderPostGroup
 
                 model.TypeName = Request.Form["typename"].Trim();
 
+                model.Language_Id = Convert.ToInt32(Request.Form["AreaCategory"]);
+
+                model.WebGroup_Id = Convert.ToInt32(Request.Form["WebCategory"]);
+
                 Data.Order_SendType.Order_SendType_Add(model);
 
                 Response.Write("<script language='javascript'>alert('复制订单配送方式成功！');window.location='Order_SendtypeList.aspx';</script>");
@@ -99,7 +103,7 @@ namespace Web.Admin.OrderPostGroup
 
             model.WebGroup_Id = Convert.ToInt32(Request.Form["WebCategory"]);
 
-            if (Request.Form["languageAdd"] != "" && Request.Form["languageAdd"] != "选择要复制的语言相同部分")
+            if (!string.IsNullOrEmpty(Request.Form["languageAdd"]) && Request.Form["languageAdd"] != "选择要复制的语言相同部分")
             {
                 String[] sArray = Request.Form["languageAdd"].ToString().Split(',');
 
