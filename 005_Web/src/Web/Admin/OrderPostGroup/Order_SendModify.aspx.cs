@@ -62,7 +62,7 @@ namespace Web.Admin.OrderPostGroup
             model.WebGroup_Id = Convert.ToInt32(Request.Form["WebCategory"]);
 
             //在这里完成 多语言功能
-            if (Request.Form["languageAdd"] != "" && Request.Form["languageAdd"] != "选择要复制的语言相同部分")
+            if (!string.IsNullOrEmpty(Request.Form["languageAdd"]) && Request.Form["languageAdd"] != "选择要复制的语言相同部分")
             {
                 String[] sArray = Request.Form["languageAdd"].ToString().Split(',');//,和顺序
 
