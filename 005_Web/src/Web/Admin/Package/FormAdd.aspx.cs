@@ -94,7 +94,7 @@ namespace Web.Admin.Package
                     rdbEmailSysBody.SelectedValue = model.EmailSysBody ? "true" : "false";
                     txbEmailBody.Text = model.EmailBody;
                     ddlEmailID.SelectedValue = model.EmailID.ToString();
-                    ddlAssociateModule_ID.SelectedValue = model.AssociateModule_ID.ToString();
+                    ddlAssociateModule_ID.SelectedValue = model.AssociateModule_ID > 0 ? model.AssociateModule_ID.ToString() : "";
                     txbAddIntegral.Text = model.AddIntegral.ToString();
                     rdbNeedCode.SelectedValue = model.NeedCode.ToString().ToLower();
                     BtnName = "修改";
