@@ -135,10 +135,10 @@ namespace Web.Admin.Package
                     {
                         PrintError("[ContentID CallError]", Request.UrlReferrer.ToString(), true);
                     }
-                    pageorderstr = "&contentid=" + contentid + "&returnpage=" + CMSRequest.GetInt("returnpage") + "&returnid=" + CMSRequest.GetInt("returnid") + "&returnorderby=" + CMSRequest.GetString("returnorderby") + "&returnordersort=" + CMSRequest.GetString("returnordersort");
+                    pageorderstr = "&contentid=" + contentid + "&returnpage=" + CMSRequest.GetInt("returnpage") + "&returnid=" + CMSRequest.GetInt("returnid") + "&returnorderby=" + UrlPart(CMSRequest.GetString("returnorderby")) + "&returnordersort=" + UrlPart(CMSRequest.GetString("returnordersort"));
                     where = where + " and Content_Id=" + contentid;
                     LitFormName.Text = "<span title=\"" + content.Title + "\">" + Utils.GetSubString(content.Title, 20, "") + "</span> 和\"" + model.Form_name + "\"相关内容";
-                    litReturnContentList.Text = "<input type='button' value='返回' onclick=\"location='module_contentlist.aspx?page=" + CMSRequest.GetInt("returnpage") + "&id=" + CMSRequest.GetInt("returnid") + "&orderby=" + CMSRequest.GetString("returnorderby") + "&ordersort=" + CMSRequest.GetString("returnordersort") + "'\" class=\"asBtn\" />";
+                    litReturnContentList.Text = "<input type='button' value='返回' onclick=\"location='module_contentlist.aspx?page=" + CMSRequest.GetInt("returnpage") + "&id=" + CMSRequest.GetInt("returnid") + "&orderby=" + UrlPart(CMSRequest.GetString("returnorderby")) + "&ordersort=" + UrlPart(CMSRequest.GetString("returnordersort")) + "'\" class=\"asBtn\" />";
                     litAdd.Text = "<div class=\"LocationAdd\" onclick=\"self.location.href='?type=content&id=" + id + pageorderstr + "'\"><img class=\"op_bigico_img\" src=\"images/icon_content.gif\" border=\"0\" align=\"absmiddle\" />内容管理</div>";//内容管理
                 }
                 else
@@ -155,6 +155,11 @@ namespace Web.Admin.Package
                 this.replist.DataBind();
                 litPage.Text = pager.AdminPageList;
             }
+        }
+
+        private static string UrlPart(string s)
+        {
+            return System.Web.HttpUtility.UrlEncode(s ?? "").Replace("'", "%27");
         }
 
         protected void replist_ItemDataBound(object sender, RepeaterItemEventArgs e)
@@ -221,15 +226,15 @@ namespace Web.Admin.Package
                     }
                     else if (!filesfield.ContainsKey(field.Key))
                     {
-                        sb.Append("<td align=\"center\" nowrap=\"nowrap\" bgcolor=\"#FFFFFF\">" + form[field.Key] + "</td>");
+                        sb.Append("<td align=\"center\" nowrap=\"nowrap\" bgcolor=\"#FFFFFF\">" + System.Web.HttpUtility.HtmlEncode(form[field.Key]) + "</td>");
                     }
                     else if (filesfield[field.Key] == "image")
                     {
-                        sb.Append("<td align=\"center\" nowrap=\"nowrap\" bgcolor=\"#FFFFFF\"><a href=\"" + form[field.Key] + "\" target=\"_blank\"><img src=\"" + form[field.Key] + "\" height=\"40\" border=\"0\" /></a></td>");
+                        sb.Append("<td align=\"center\" nowrap=\"nowrap\" bgcolor=\"#FFFFFF\"><a href=\"" + System.Web.HttpUtility.HtmlEncode(form[field.Key]) + "\" target=\"_blank\"><img src=\"" + System.Web.HttpUtility.HtmlEncode(form[field.Key]) + "\" height=\"40\" border=\"0\" /></a></td>");
                     }
                     else
                     {
-                        sb.Append("<td align=\"center\" nowrap=\"nowrap\" bgcolor=\"#FFFFFF\"><a href=\"" + form[field.Key] + "\" target=\"_blank\">下载[" + Utils.GetFileExtName(form[field.Key]) + "]</a></td>");
+                        sb.Append("<td align=\"center\" nowrap=\"nowrap\" bgcolor=\"#FFFFFF\"><a href=\"" + System.Web.HttpUtility.HtmlEncode(form[field.Key]) + "\" target=\"_blank\">下载[" + System.Web.HttpUtility.HtmlEncode(Utils.GetFileExtName(form[field.Key])) + "]</a></td>");
                     }
                 }
                 if (model.NeedAudit)
