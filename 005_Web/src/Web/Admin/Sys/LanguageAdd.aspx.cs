@@ -39,7 +39,7 @@ namespace Web.Admin.Sys
             //模板所属分组
             int WebGroup_Id = 1;//模板组
 
-            logic.Language_Add(WebGroup_Id, title.Text.Trim(), isgued.Checked);
+            int languageId = logic.Language_Add(WebGroup_Id, title.Text.Trim(), isgued.Checked);
             //增加栏目 左边
             #region
             ChannelInfo left_channelinfo = new ChannelInfo();
@@ -61,7 +61,7 @@ namespace Web.Admin.Sys
             left_channelinfo.NodePath = "";
             left_channelinfo.ChildCount = 0;
             left_channelinfo.WebGroup_Id = 2;//默认
-            left_channelinfo.Language_Id = 1;
+            left_channelinfo.Language_Id = languageId;
             left_channelinfo.IsSinglePage = true;
             left_channelinfo.LastEditTime = DateTime.Now;
 
@@ -88,7 +88,7 @@ namespace Web.Admin.Sys
             right_channelinfo.NodePath = "";
             right_channelinfo.ChildCount = 0;
             right_channelinfo.WebGroup_Id = 2;//默认
-            right_channelinfo.Language_Id = i;
+            right_channelinfo.Language_Id = languageId;
             right_channelinfo.IsSinglePage = true;
             right_channelinfo.LastEditTime = DateTime.Now;
 
@@ -98,14 +98,14 @@ namespace Web.Admin.Sys
             //更新字典
 
 
-            WebSite.WebSiteDictionary.Update_WebLanguage_Language(logic.Get_Language_Info_Model(i));
+            WebSite.WebSiteDictionary.Update_WebLanguage_Language(logic.Get_Language_Info_Model(languageId));
             WebSite.WebSiteDictionary.Update_ChannelPath(Data.Channel.Channel_GetInfo(i));
             WebSite.WebSiteDictionary.Update_ChannelPath(Data.Channel.Channel_GetInfo(j));
 
             //模板,左边
             #region
             TemplateInfo left_templateinfo = new TemplateInfo();
-            left_templateinfo.Language_Id = i;//右边左边栏目编号一致
+            left_templateinfo.Language_Id = languageId;//右边左边栏目编号一致
             left_templateinfo.TemplateName = "left.html";
             left_templateinfo.TemplatePath = "left.html";
             left_templateinfo.WebGroup_Id = 1;
@@ -115,7 +115,7 @@ namespace Web.Admin.Sys
             //模板，右边
             #region
             TemplateInfo right_templateinfo = new TemplateInfo();
-            right_templateinfo.Language_Id = i;
+            right_templateinfo.Language_Id = languageId;
             right_templateinfo.TemplateName = "right.html";
             right_templateinfo.TemplatePath = "right.html";
             right_templateinfo.WebGroup_Id = 1;
