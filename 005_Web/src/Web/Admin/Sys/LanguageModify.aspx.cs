@@ -24,10 +24,11 @@ namespace Web.Admin.Sys
         {
             //增加判断
             #region
-            if (Request["ID"]!= null)
+            if (Request["action"] == null && Request["ID"]!= null)
             {
                 ID = Convert.ToInt32(Request["ID"]);
-                UpdateWebSiteStructure();
+                if (IsPostBack)
+                    UpdateWebSiteStructure();
                 return;
             }
             if (Request["action"] != null)
@@ -101,6 +102,19 @@ namespace Web.Admin.Sys
             string FilePath_old = Common.Utils.GetMapPath(Config.BaseConfig.GetUploadFilesPath + "/Ad/" + Data.Language.Get_Language_Info(Convert.ToInt32(ID)).Title);//广告组
             string FilePath_new = Common.Utils.GetMapPath(Config.BaseConfig.GetUploadFilesPath + "/Ad/" + title.Text.Trim());
 
+            string[] pathList = new string[] { FolderPath_TemplateBuild, FolderPath_targetTemplateBuild, FolderPath_ChannelBuild, FolderPath_targetChannelBuild,FilePath_old,FilePath_new };
+
+            foreach (string v in pathList)
+            {
+                if (v != FilePath_new && Common.Utils.FolderExists(v) == false)
+                {
+                    Response.Write("<script language='javascript'>alert('更改失败,原因:" + v + "路径不存在。请联系我们的服务人员。或者到我们的讨论区发帖问问。');window.location='webSite_list.aspx';</script>");
+                    return;
+                }
+            }
+
+            string replaceString1 = "/" + Data.Language.Get_Language_Info(Convert.ToInt32(ID)).Title + "/";
+
             //更新到 数据库 
             Language_Model_buslogic busslogic = new Language_Model_buslogic();
             busslogic.Language_Model(ID, title.Text.Trim(), false);
@@ -119,16 +133,6 @@ namespace Web.Admin.Sys
             templatei_buslogci.Template_Model_WebGroup_Language(title.Text.Trim(), "right.html", Convert.ToInt32(ID));
 
 
-            string[] pathList = new string[] { FolderPath_TemplateBuild, FolderPath_targetTemplateBuild, FolderPath_ChannelBuild, FolderPath_targetChannelBuild,FilePath_old,FilePath_new };
-
-            foreach (string v in pathList)
-            {
-                if (Common.Utils.FolderExists(v) == false)
-                {
-                    Response.Write("<script language='javascript'>alert('更改失败,原因:" + v + "路径不存在。请联系我们的服务人员。或者到我们的讨论区发帖问问。');window.location='webSite_list.aspx';</script>");
-                    return;
-                }
-            }
             if (Common.Utils.DirectoryExists(FilePath_new) == false)
             {
                 WebSite.WebSiteDictionary.DirectoryCopy(FilePath_old, FilePath_new);//经测试可行
@@ -147,7 +151,6 @@ namespace Web.Admin.Sys
             //处理 已经生成的文件
             string[] v_news = Common.Utils.GetAllFile(FolderPath_targetChannelBuild);
 
-            string replaceString1 = "/" + Data.Language.Get_Language_Info(Convert.ToInt32(ID)).Title + "/";
             string replaceString2 = "/" + title.Text.Trim() + "/";
 
             foreach (string ss in v_news)
