@@ -36,17 +36,17 @@ namespace Web.Admin.User
             string endtime = CMSRequest.GetString("endtime");
             bool flag = false;
             List<string> list = new List<string>();
-            IList<UserGroupInfo> list2 = Data.UserGroup.UserGroup_Search_IList(100, 100, 1, "IsUsed=" + Data.DbHelper.Provider.SqlTrue() + " and Language_Id=" + ManageBasePage.Get_LanguageId(), "Integral", "asc");
+            IList<UserGroupInfo> list2 = Data.UserGroup.UserGroup_Search_IList(100, 100, 1, "IsUsed=" + Data.DbHelper.Provider.SqlTrue() + " and Language_Id=" + ManageBasePage.Get_LanguageId() + " and WebGroup_Id=" + ManageBasePage.Get_WebGroupId(), "Integral", "asc");
             List<string> list4 = new List<string>();
             foreach (UserGroupInfo info in list2)
             {
-                list.Add("<option value=\"" + info.ID + "\">" + info.GroupName + "</option>");
+                list.Add("<option value=\"" + info.ID + "\">" + HttpUtility.HtmlEncode(info.GroupName) + "</option>");
                 this.usergroup[info.Integral] = info.GroupName;
             }
             IList<UserTypeInfo> list5 = Data.UserType.UserType_Search_IList(100, 100, 1, "WebGroup_Id=" + ManageBasePage.Get_WebGroupId(), "TypeName", "desc");
             foreach (UserTypeInfo info2 in list5)
             {
-                list4.Add("<option value=\"" + info2.ID + "\">" + info2.TypeName + "</option>");
+                list4.Add("<option value=\"" + info2.ID + "\">" + HttpUtility.HtmlEncode(info2.TypeName) + "</option>");
                 this.usertype.Add(info2.ID, info2.TypeName);
             }
             this.usertype.Add(0, "无类型");
@@ -156,7 +156,7 @@ namespace Web.Admin.User
                 litFormIsSearch.Text = "\r\n<script>\r\nvar FormIsSearch = true;\r\n</script>\r\n";
             }
 
-            litFormIsSearch.Text = litFormIsSearch.Text + "\r\n<script>\r\nvar SearchIcc = '" + HttpUtility.JavaScriptStringEncode(keyword) + "';\r\nvar SearchGroupID = '" + groupid + "';\r\nvar SearchGroupIDInt = '" + integralGroupId + "';\r\nvar SearchKeyName = '" + HttpUtility.JavaScriptStringEncode(islock) + "';\r\nvar SearchKeyText = '" + HttpUtility.JavaScriptStringEncode(isverify) + "';\r\nvar SearchTypeID = '" + HttpUtility.JavaScriptStringEncode(starttime) + "';\r\nvar SearchRegTime = '" + HttpUtility.JavaScriptStringEncode(endtime) + "';\r\nvar SearchGroupHtml = '" + Utils.ConvertArrayToString(list.ToArray(), "") + "';\r\nvar SearchTypeHtml = '" + Utils.ConvertArrayToString(list4.ToArray(), "") + "';\r\n</script>\r\n";
+            litFormIsSearch.Text = litFormIsSearch.Text + "\r\n<script>\r\nvar SearchIcc = '" + HttpUtility.JavaScriptStringEncode(keyword) + "';\r\nvar SearchGroupID = '" + groupid + "';\r\nvar SearchGroupIDInt = '" + integralGroupId + "';\r\nvar SearchKeyName = '" + HttpUtility.JavaScriptStringEncode(islock) + "';\r\nvar SearchKeyText = '" + HttpUtility.JavaScriptStringEncode(isverify) + "';\r\nvar SearchTypeID = '" + HttpUtility.JavaScriptStringEncode(starttime) + "';\r\nvar SearchRegTime = '" + HttpUtility.JavaScriptStringEncode(endtime) + "';\r\nvar SearchGroupHtml = '" + HttpUtility.JavaScriptStringEncode(Utils.ConvertArrayToString(list.ToArray(), "")) + "';\r\nvar SearchTypeHtml = '" + HttpUtility.JavaScriptStringEncode(Utils.ConvertArrayToString(list4.ToArray(), "")) + "';\r\n</script>\r\n";
             if (Utils.StrIsNullOrEmpty(GetOrderBy))
             {
                 GetOrderBy = "ID";
