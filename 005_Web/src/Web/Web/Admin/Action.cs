@@ -28,7 +28,7 @@ namespace Web.Admin
             {
                 strXml.Append("<epitem ");
                 strXml.Append("ExpressID=\"" + list[i].ExpressID + "\" ");
-                strXml.Append("ExpressName=\"" + list[i].ExpressName.Replace("\"", "") + "\" ");
+                strXml.Append("ExpressName=\"" + System.Security.SecurityElement.Escape(list[i].ExpressName.Replace("\"", "")) + "\" ");
 
                 strXml.Append("/>");
                 if (i < list.Count - 1)
