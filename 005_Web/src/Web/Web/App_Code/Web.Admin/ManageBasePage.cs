@@ -19,9 +19,9 @@ namespace Web.Admin
             Dictionary<int, string> urlList = new Dictionary<int, string>();
             while (mc.Success)
             {
-                if (mc.Groups[2].Success)
+                if (mc.Groups[1].Success)
                 {
-                    string url = mc.Groups[2].ToString().Trim();
+                    string url = mc.Groups[1].ToString().Trim();
                     if (!string.IsNullOrEmpty(url) && url.IndexOf("/DownFiles/Item/") == 0)
                     {
                         int tableID = Utils.StrToInt(url.Replace("/DownFiles/Item/", ""));
@@ -57,9 +57,9 @@ namespace Web.Admin
             mc = match;
             while (mc.Success)
             {
-                if (mc.Groups[2].Success)
+                if (mc.Groups[1].Success)
                 {
-                    string url = mc.Groups[2].ToString().Trim();
+                    string url = mc.Groups[1].ToString().Trim();
                     int tableID = Utils.StrToInt(url.Replace("/DownFiles/Item/", ""));
                     if (tableID > 0 && urlList.ContainsKey(tableID) && urlList[tableID] != "")
                     {
@@ -145,13 +145,13 @@ namespace Web.Admin
                 string[] urlStringArray = url.Split(new char[] { '/' });
                 if (urlStringArray.Length > 0)
                 {
-                    if (urlIDs.ContainsKey(urlStringArray[0]))
+                    if (urlIDs.ContainsKey(urlStringArray[0]) && urlIDs[urlStringArray[0]] > 0)
                     {
                         fileids.Add("/DownFiles/Item/" + urlIDs[urlStringArray[0]] + "/" + fileNames[index]);
                     }
                     else
                     {
-                        fileids.Add(url + "/" + fileNames[index]);
+                        fileids.Add(url);
                     }
                 }
                 index++;
