@@ -112,7 +112,7 @@ namespace Web.Admin
             }
 
             FolderInfo cInfo = Data.FolderInfos.FolderInfo_Model(id);
-            if (cInfo == null)
+            if (cInfo == null || cInfo.AdminId != Session.Admin.AdminId)
             {
                 Utils.WriteEnd("-1");
             }
