@@ -55,7 +55,7 @@ namespace Web.Admin
             }
             if (upName.Length > 1)
             {
-                upName = upName.Substring(0, upName.Length - 2);
+                upName = upName.Substring(0, upName.Length - 1);
             }
             IList<FilesInfo> lis = Data.Files.Files_Search_IList(dic.Count, dic.Count, 1, upName, ManageAction.SysOrderId, ManageAction.SysSortId);
 
