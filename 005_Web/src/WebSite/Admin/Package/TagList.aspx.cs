@@ -56,7 +56,7 @@ namespace Web.Admin.Package
                 Data.Tag.Tag_MoveSort(tagId, targetId, Get_LanguageId(), CMSRequest.GetString("Position") == "after");
                 WebSiteDictionary.Reset_TagList(Get_LanguageId());
                 urlReferrer = CMSRequest.GetUrlReferrer();
-                PrintOk("标签排序成功，<a href=\"" + urlReferrer + "\">返回</a>", urlReferrer ?? "", false);
+                PrintOk("标签排序成功，<a href=\"" + HttpUtility.HtmlAttributeEncode(urlReferrer) + "\">返回</a>", urlReferrer ?? "", false);
             }
             else if (action == "up")
             {
@@ -75,7 +75,7 @@ namespace Web.Admin.Package
                 }
                 WebSiteDictionary.Reset_TagList(Get_LanguageId());
                 urlReferrer = CMSRequest.GetUrlReferrer();
-                PrintOk("标签上移成功，<a href=\"" + urlReferrer + "\">返回</a>", urlReferrer ?? "", false);
+                PrintOk("标签上移成功，<a href=\"" + HttpUtility.HtmlAttributeEncode(urlReferrer) + "\">返回</a>", urlReferrer ?? "", false);
             }
             else if (action == "down")
             {
@@ -94,7 +94,7 @@ namespace Web.Admin.Package
                 }
                 WebSiteDictionary.Reset_TagList(Get_LanguageId());
                 urlReferrer = CMSRequest.GetUrlReferrer();
-                PrintOk("标签下移成功，<a href=\"" + urlReferrer + "\">返回</a>", urlReferrer ?? "", false);
+                PrintOk("标签下移成功，<a href=\"" + HttpUtility.HtmlAttributeEncode(urlReferrer) + "\">返回</a>", urlReferrer ?? "", false);
             }
 
             if (Utils.StrIsNullOrEmpty(GetOrderBy))
@@ -139,7 +139,7 @@ namespace Web.Admin.Package
                 }
                 WebSiteDictionary.Reset_TagList(Get_LanguageId());
                 urlReferrer = CMSRequest.GetUrlReferrer();
-                PrintOk("标签排序成功，<a href=\"" + urlReferrer + "\">返回</a>", urlReferrer ?? "", false);
+                PrintOk("标签排序成功，<a href=\"" + HttpUtility.HtmlAttributeEncode(urlReferrer) + "\">返回</a>", urlReferrer ?? "", false);
             }
         }
         protected void replist_ItemDataBound(object sender, System.Web.UI.WebControls.RepeaterItemEventArgs e)
