@@ -460,6 +460,8 @@ namespace Web.Admin.Sys
                 nodelist = xder.SelectNodes("cls_Channel57");
                 foreach (XmlNode node in nodelist)
                 {
+                    try
+                    {
                     ChannelInfo parent = null;
                     ChannelInfo model = new ChannelInfo();
                     if (xder.InnerText(node, "cls_Channel25").ToLower() == "index")
@@ -560,6 +562,11 @@ namespace Web.Admin.Sys
                     {
                         channels.Add(model.Unique.ToLower(), model);
                     }
+                    }
+                    catch (Exception exp)
+                    {
+                        this.WriteLog(this.ToString(), exp.ToString());
+                    }
                 }
 
                 //栏目内容
@@ -612,7 +619,7 @@ namespace Web.Admin.Sys
                                 {
                                     if (channels.ContainsKey(id.ToLower()))
                                     {
-                                        linkColumns.Add(channels[id.ToLower()]);
+                                        linkColumns.Add(channels[id.ToLower()].Id);
                                     }
                                 }
                                 dle_model.LinkColumnIds = Utils.JoinString(linkColumns.ToArray(), ",");
@@ -681,7 +688,7 @@ namespace Web.Admin.Sys
                                         {
                                             if (channels.ContainsKey(id.ToLower()))
                                             {
-                                                odn_linkColumns.Add(channels[id.ToLower()]);
+                                                odn_linkColumns.Add(channels[id.ToLower()].Id);
                                             }
                                         }
                                         odnw_value_model.LinkColumnIds = Utils.JoinString(odn_linkColumns.ToArray(), ",");
