@@ -474,6 +474,8 @@ namespace Web.Admin
                     return;
                 }
                 Form_Check.Form_ResubmitCheck(pass);
+                try
+                {
                 if (conn.State.ToString() == "Closed")
                 {
                     conn.Open();
@@ -481,7 +483,7 @@ namespace Web.Admin
                 OleDbCommand comm = new OleDbCommand();
                 comm.CommandText = "SELECT PassWord FROM Form_Form WHERE  FormId=" + formId;
                 comm.Connection = conn;
-              string result = comm.ExecuteScalar().ToString();
+              string result = Convert.ToString(comm.ExecuteScalar());
                 if (pass == result)
                 {
                     comm.Dispose();
@@ -492,6 +494,11 @@ namespace Web.Admin
                 context.Response.Write("-2");
                 comm.Dispose();
                 conn.Close();
+                }
+                finally
+                {
+                    conn.Dispose();
+                }
             }
             else if (actionType == "Payment_Add")
             {
