@@ -646,7 +646,7 @@ namespace Web.Admin
                 //附件信息
                 ModelClass.Attach_SaveFileName = WebSiteConvert.FormateFullPath(ModelClass.Attach_SaveFileName);
 
-                jsonText = "{\"type\":\"1\",\"info\":" + Json.GetJson(ModelClass, ObVUIuXxcvAMXMcTKC.Se7fAaabSGUMJjSkChz.sXWY8iAAaLheEJhjkpN(0x00,0x07,0x04,0x0A,0x0F,0x17)) + ",\"namevalue\":{" + Utils.ConvertArrayToString(KeyList) + ":" + Utils.ConvertArrayToString(ValueList) + "}}";
+                jsonText = "{\"type\":\"1\",\"info\":" + Json.GetJson(ModelClass, ObVUIuXxcvAMXMcTKC.Se7fAaabSGUMJjSkChz.sXWY8iAAaLheEJhjkpN(0x00,0x07,0x04,0x0A,0x0F,0x17)) + ",\"namevalue\":{" + JoinKeyValue(KeyList, ValueList) + "}}";
 
                 string Message_MessageTitle = ModelClass.Message_MessageTitle;//标题
                 string Message_MessageUrl = ModelClass.Message_MessageUrl;//URL
@@ -657,6 +657,15 @@ namespace Web.Admin
             }
             this.Out("{\"type\":\"2\",\"info\":\"未找到符合条件的数据_修改信息_失败!\"}");
 
+        }
+        private static string JoinKeyValue(string[] keys, string[] values)
+        {
+            string[] pairs = new string[keys.Length];
+            for (int i = 0; i < keys.Length; i++)
+            {
+                pairs[i] = "\"" + keys[i] + "\":" + values[i];
+            }
+            return string.Join(",", pairs);
         }
         /// <summary>
         /// 更改是否显示
@@ -933,7 +942,10 @@ namespace Web.Admin
 
                         }
 
-                        ParamManager.SetValue(Language_ID, WebSiteDictionary.Param_Register, Request("isOpenRegister").ToString());
+                        if (Request("isOpenRegister") != null)
+                        {
+                            ParamManager.SetValue(Language_ID, WebSiteDictionary.Param_Register, Request("isOpenRegister").ToString());
+                        }
                         //记录信息开始
                         string paramtext = "首页广告：" + Request("indexImg") + "<br>" +
                                 "代理费用：" + Request("attesMoney") + "<br>" +
