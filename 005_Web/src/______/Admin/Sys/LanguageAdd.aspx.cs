@@ -32,9 +32,9 @@ namespace Web.Admin.Sys
                     LanguageInfo languageInfo = Language.Language_GetModel(id);
                     if (CMSRequest.GetQueryString("cmd") == "2")
                     {
-                        string requestUrl = Request.UrlReferrer.ToString();
+                        string requestUrl = Request.UrlReferrer != null ? Request.UrlReferrer.ToString() : "";
                         string[] strArray = requestUrl.Split('/');
-                        middleUrl.Text = "/" + strArray[strArray.Length - 1];
+                        if (requestUrl != "") middleUrl.Text = "/" + strArray[strArray.Length - 1];
                         txt_LanguageName.Text = languageInfo.LanguageName;
                         txt_LanguagePath.Text = languageInfo.LanguagePath;
                         txt_LanguageMark.Text = languageInfo.LanguageMark;
