@@ -59,7 +59,7 @@ namespace Web.Admin.User
                 userInfo = Data.User.User_GetModel(item.User_ID);
                 if (userInfo != null)
                 {
-                    tempLiteral.Text = userInfo.UserName;
+                    tempLiteral.Text = HttpUtility.HtmlEncode(userInfo.UserName);
                 }
                 else
                 {
