@@ -108,7 +108,7 @@ namespace Web.Admin.Sys
             strwhere = "";
             if (!CheckCreatorPowerBool())
             {
-                strwhere = strwhere + " AND ID IN (" + FilterIdList(groupmodel.WebGroup_Id) + ")";
+                strwhere = strwhere + (FilterIdList(groupmodel.WebGroup_Id) == "" ? " AND 1=0" : " AND ID IN (" + FilterIdList(groupmodel.WebGroup_Id) + ")");
             }
             totalcount = Data.WebGroup.WebGroup_SearchCount(strwhere);
             grouplist = Data.WebGroup.WebGroup_Search_IList(totalcount, totalcount, 1, strwhere, "AddTime", "DESC");
@@ -120,7 +120,7 @@ namespace Web.Admin.Sys
                 }
                 else
                 {
-                    strwhere = " AND ID IN (" + FilterIdList(groupmodel.Language_Id) + ")";
+                    strwhere = FilterIdList(groupmodel.Language_Id) == "" ? " AND 1=0" : " AND ID IN (" + FilterIdList(groupmodel.Language_Id) + ")";
                 }
                 foreach (WebGroupInfo item in grouplist)
                 {
