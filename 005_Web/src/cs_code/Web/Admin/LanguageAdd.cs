@@ -199,7 +199,8 @@ namespace Web.Admin.Sys
                             filesInfo.WebGroup_Id = WebUserID;
                             int filesId = Data.Files.Files_Add(filesInfo);
                             string NPath = Server.MapPath("/UploadFiles/Image/") + 1 + "/" + name11;
-                            File.Copy(Path.ToString(), NPath);
+                            if (!string.Equals(System.IO.Path.GetFullPath(Path.ToString()), System.IO.Path.GetFullPath(NPath), StringComparison.OrdinalIgnoreCase))
+                                File.Copy(Path.ToString(), NPath);
                             Module_ContentInfo module_ContentImage = new Module_ContentInfo();
                             Module_ValueInfo module_ValueInfoImage = new Module_ValueInfo();
                             module_ContentImage.IsPic = true;
