@@ -1,6 +1,8 @@
 using System;
 using System.Text;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Web;
 
 using Entity;
 using WebSite;
@@ -87,7 +89,7 @@ namespace Web.Admin.Content
 						string rule = string.IsNullOrEmpty(af.FieldRule) ? "" : " data-rule=\"" + af.FieldRule.Replace("\"", "'") + "\"";
 						string size = af.Width > 0 || af.Height > 0 ? " style='" + (af.Width > 0 ? "width:" + af.Width + "px;" : "") + (af.Height > 0 ? "height:" + af.Height + "px;" : "") + "'" : "";
 						string required = af.AllowNull ? "" : " required='required'";
-						string value = ht.ContainsKey(af.FieldName) ? ht[af.FieldName] : "";
+						string value = ht.ContainsKey(af.FieldName) ? HttpUtility.HtmlEncode(ht[af.FieldName]) : "";
 
 						switch (af.InputType)
 						{
@@ -100,7 +102,7 @@ namespace Web.Admin.Content
 								{
 									buStr.Append($@"
 				<div class='col-sm-6'>
-					<button onClick=""$('#{ModuleId}_{info.Id}_Title').val(focusWords(ClearHTML($('#{ModuleId}_{info.Id}_Title').val()),'{(ht.ContainsKey("CommonIntroduce") ? ht["CommonIntroduce"] : "")}',{(ht.ContainsKey("GapYear") ? ht["GapYear"] : "")}));$('#{ModuleId}_{info.Id}_UrlTitle').val(pinyin.getCamelChars($(this).closest('.form-group').find('input').val()));"" class='btn btn-primary' type='button'><i class='fa fa-cog'></i>&nbsp;智能关键字及URL获取</button>
+					<button onClick=""$('#{ModuleId}_{info.Id}_Title').val(focusWords(ClearHTML($('#{ModuleId}_{info.Id}_Title').val()),'{(ht.ContainsKey("CommonIntroduce") ? JsArg(ht["CommonIntroduce"]) : "")}',{(ht.ContainsKey("GapYear") ? JsNumberArg(ht["GapYear"]) : "")}));$('#{ModuleId}_{info.Id}_UrlTitle').val(pinyin.getCamelChars($(this).closest('.form-group').find('input').val()));"" class='btn btn-primary' type='button'><i class='fa fa-cog'></i>&nbsp;智能关键字及URL获取</button>
 				</div>");
 								}
 								break;
@@ -113,7 +115,7 @@ namespace Web.Admin.Content
 							case "2":
 								buStr.Append($@"
 				<div class='col-sm-12'>
-					<textarea name='{key}' id='{key}' style='width:{(af.Width > 0 ? af.Width + "px" : "100%")};height:{(af.Height > 0 ? af.Height + "px" : "300px")};' class='form-editor'{required}{onChange}{rule}>{(ht.ContainsKey(af.FieldName) ? RevertDownFiles(ht[af.FieldName]) : "")}</textarea>
+					<textarea name='{key}' id='{key}' style='width:{(af.Width > 0 ? af.Width + "px" : "100%")};height:{(af.Height > 0 ? af.Height + "px" : "300px")};' class='form-editor'{required}{onChange}{rule}>{(ht.ContainsKey(af.FieldName) ? HttpUtility.HtmlEncode(RevertDownFiles(ht[af.FieldName])) : "")}</textarea>
 				</div>");
 								buStr.Append($@"
 				<script type='text/javascript'>createEditor('{key}', document.getElementById('{key}'));</script>");
@@ -163,7 +165,7 @@ namespace Web.Admin.Content
 				</div>");
 								buStr.Append($@"
 				<div class='col-sm-6'{size}>
-					<input name='{key}' type='text' id='{key}' value='{(ht.ContainsKey(af.FieldName) ? Revert_Attachment(ht[af.FieldName]) : "")}' class='form-control'{required} maxsize='{af.MaxSize}' />
+					<input name='{key}' type='text' id='{key}' value='{(ht.ContainsKey(af.FieldName) ? HttpUtility.HtmlEncode(Revert_Attachment(ht[af.FieldName])) : "")}' class='form-control'{required} maxsize='{af.MaxSize}' />
 				</div>");
 								break;
 							case "10":
@@ -171,7 +173,7 @@ namespace Web.Admin.Content
 				<div class='col-sm-12 upload-box' id='{key}_box'>");
 								buStr.Append($@"
 					<div class='col-sm-6'{size}>
-						<input name='{key}' type='text' id='{key}' value='{(ht.ContainsKey(af.FieldName) ? Revert_Attachment(ht[af.FieldName]) : "")}' class='form-control'{required} maxsize='{af.MaxSize}' />
+						<input name='{key}' type='text' id='{key}' value='{(ht.ContainsKey(af.FieldName) ? HttpUtility.HtmlEncode(Revert_Attachment(ht[af.FieldName])) : "")}' class='form-control'{required} maxsize='{af.MaxSize}' />
 					</div>
 					<div class='col-sm-6 input-group'>
 						<span class='input-group-btn'>
@@ -186,7 +188,7 @@ namespace Web.Admin.Content
 				<div class='col-sm-12 upload-box' id='{key}_box'>");
 								buStr.Append($@"
 					<div class='col-sm-6'{size}>
-						<input name='{key}' type='text' id='{key}' value='{(ht.ContainsKey(af.FieldName) ? Revert_Attachment(ht[af.FieldName]) : "")}' class='form-control'{required} maxsize='{af.MaxSize}' />
+						<input name='{key}' type='text' id='{key}' value='{(ht.ContainsKey(af.FieldName) ? HttpUtility.HtmlEncode(Revert_Attachment(ht[af.FieldName])) : "")}' class='form-control'{required} maxsize='{af.MaxSize}' />
 					</div>
 					<div class='col-sm-6 input-group'>
 						<span class='input-group-btn'>
@@ -206,7 +208,7 @@ namespace Web.Admin.Content
 									string[] arry = af.OptionList.Split(',');
 									for (int i = 0; i < arry.Length; i++)
 									{
-										string item = arry[i].Replace("\r\n", "").Trim();
+										string item = HttpUtility.HtmlEncode(arry[i].Replace("\r\n", "").Trim());
 										buStr.Append($"<option value='{item}' {(value == item ? "selected" : "")} >{item}</option>");
 									}
 									buStr.Append(@"
@@ -219,7 +221,7 @@ namespace Web.Admin.Content
 									string[] arry = af.OptionList.Split(',');
 									for (int i = 0; i < arry.Length; i++)
 									{
-										string item = arry[i].Replace("\r\n", "").Trim();
+										string item = HttpUtility.HtmlEncode(arry[i].Replace("\r\n", "").Trim());
 										buStr.Append($@"
 				<span class='radio-inline'><input type='radio' value='{item}' id='{key}_{i}' name='{key}'{(value == item ? " checked" : "")}{required} /><label for='{key}_{i}'>{item}</label></span>");
 									}
@@ -230,7 +232,7 @@ namespace Web.Admin.Content
 									string[] arry = af.OptionList.Split(',');
 									for (int i = 0; i < arry.Length; i++)
 									{
-										string item = arry[i].Replace("\r\n", "").Trim();
+										string item = HttpUtility.HtmlEncode(arry[i].Replace("\r\n", "").Trim());
 										bool isChecked = ("," + value + ",").IndexOf("," + item + ",") > -1;
 										buStr.Append($@"
 				<span class='checkbox-inline'><input type='checkbox' value='{item}' id='{key}_{i}' name='{key}'{(isChecked ? " checked" : "")}{required} /><label for='{key}_{i}'>{item}</label></span>");
@@ -257,7 +259,7 @@ namespace Web.Admin.Content
 						<option value=''></option>");
 									for (int i = 0; i < arry.Length; i++)
 									{
-										string item = arry[i].Replace("\r\n", "").Trim();
+										string item = HttpUtility.HtmlEncode(arry[i].Replace("\r\n", "").Trim());
 										buStr.Append($"<option value='{item}' {(value == item ? "selected" : "")} >{item}</option>");
 									}
 									buStr.Append(@"
@@ -529,6 +531,18 @@ namespace Web.Admin.Content
 ");
 
 			return buStr.ToString();
+		}
+
+		private static string JsArg(string s)
+		{
+			return HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(s));
+		}
+
+		private static string JsNumberArg(string s)
+		{
+			double d;
+			if (string.IsNullOrEmpty(s) || double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out d)) { return s; }
+			return "'" + JsArg(s) + "'";
 		}
 	}
 }
