@@ -42,7 +42,10 @@ namespace Web.Admin.Sys
                 ddlWebGroup_ID.DataBind();
                 if (id == 0)
                 {
-                    ddlWebGroup_ID.SelectedValue = webgroupid.ToString();
+                    if (ddlWebGroup_ID.Items.FindByValue(webgroupid.ToString()) != null)
+                    {
+                        ddlWebGroup_ID.SelectedValue = webgroupid.ToString();
+                    }
                 }
                 else
                 {
