@@ -204,7 +204,7 @@ namespace Web.Admin
                 if (folderList.ContainsKey(key))
                 {
                     string path = channelPath + (string.IsNullOrEmpty(folderList[key]) ? "" : folderList[key] + "/");
-                    if (Directory.GetFiles(Helpers.MapPath(path)).Count() < 1)
+                    if (Directory.Exists(Helpers.MapPath(path)) && Directory.GetFiles(Helpers.MapPath(path)).Count() < 1)
                     {
                         DelChannelFolder(Helpers.MapPath(path));
                     }
