@@ -115,6 +115,10 @@ namespace Tests
             Assert.Contains("新闻中心", tree);
             Assert.Matches("pid=\"" + pid + "\"[^\n]*公司新闻", tree);
             Assert.Contains("栏目名称不能为空", Post("admin/Content/ChannelAdd.aspx", "txbChannel_Name=&txbIndex=x&ddlP_id=0&ddlModule_id=" + mid + form));
+            // 同名顶级栏目自动生成的目录不重复
+            int twin = int.Parse(Regex.Match(Post("admin/Content/ChannelAdd.aspx", "txbChannel_Name=" + E("新闻中心") + "&txbIndex=news2&ddlP_id=0&ddlModule_id=" + mid + form), "栏目\\(ID:(\\d+)\\)").Groups[1].Value);
+            Func<int, string> url = id => Regex.Match(Send("admin/Action.ashx?action=LoadChannelTree").Item2, "value=\"" + id + "\"[^>]*url=\"([^\"]*)\"").Groups[1].Value;
+            Assert.NotEqual(url(pid), url(twin));
             // 安装测试数据的单页栏目也在 Action.ashx 栏目树中
             string[] testData = File.ReadAllLines(Path.Combine(_site.Home, "wwwroot/Install/Sql/TestData/Access.sql"));
             OnSiteDb(() => Data.DbHelper.ExecuteNonQuery(testData[1].Replace("{prefix}", "cms_")) + Data.DbHelper.ExecuteNonQuery(testData[2].Replace("{prefix}", "cms_")));
@@ -146,6 +150,7 @@ namespace Tests
             Assert.True(home.Contains("成功保存栏目"), home);
             Assert.Contains("栏目名称不能为空", Post("admin/Content/ChannelIndexAdd.aspx", "txbChannel_Name=&txbPageHomeTemplate=index.html"));
             Assert.Contains("栏目名称不能为空", Post("admin/Content/ChannelAddSingle.aspx", "txbChannel_Name=&txbIndex=ab2&ddlP_id=" + a + "&ddlModule_id=" + mid + "&rdbPageType=aspx&txbAspxHomeFileName=ab2"));
+            Assert.Contains("不能将栏目移动到自身或其下级栏目", Post("admin/Content/ChannelAdd.aspx?id=" + a, "txbChannel_Name=" + E("甲栏目") + "&txbIndex=ca&ddlP_id=" + b + form));
             Assert.Contains("修改成功", Post("admin/Content/ChannelAdd.aspx?id=" + a, "txbChannel_Name=" + E("甲栏目") + "&txbIndex=ca&ddlP_id=" + c + form));
             Assert.Matches("value=\"" + b + "\"[^>]*depth=\"3\"", tree());
             Func<int, string> url = id => Regex.Match(tree(), "value=\"" + id + "\"[^>]*url=\"([^\"]*)\"").Groups[1].Value;
@@ -306,6 +311,7 @@ namespace Tests
                     + "&Module_Field_body=" + E(body) + "&Module_Field_body_RemotImg=1&chbIsShow=on&rdbPageType=html"), "内容\\(ID:(\\d+)\\)").Groups[1].Value);
                 string edit = WebUtility.HtmlDecode(Send("admin/Content/ModuleContentAdd.aspx?id=" + id).Item2);
                 Assert.Contains("<a href=\"/download.aspx?id=" + fid + "\">附件</a>", edit);
+                Assert.Contains("content[" + id + "]", OnSiteDb(() => Data.Files.Files_GetModel(fid).CIDList));
                 Assert.Contains("/UploadFiles/t/c.txt\">here</a>", Send("download.aspx?id=" + fid).Item2);
                 string saved = Regex.Match(edit, "<img src=\"(/UploadFiles/" + DateTime.Now.ToString("yyyy/MMdd") + "/\\w+\\.png)\"").Groups[1].Value;
                 Assert.Equal(png, File.ReadAllBytes(Path.Combine(_site.Home, "wwwroot" + saved)));

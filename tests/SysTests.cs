@@ -86,6 +86,10 @@ namespace Tests
             Assert.Contains("添加站点成功", PostBack("admin/Sys/WebGroupAdd.aspx", "lnbBtn", "txbWebName", "手机站", "rdbWebType", "mobile", "rdbPageType", "aspx", "txbWebUrl", "127.0.0.1", "txbWebFolder", "m", "txbWebManagePath", "madmin", "txbIcp", "", "txbTongji", "", "txbUeditorImageMaxWidth", "800"));
             Assert.Contains("手机站", Get("admin/Sys/WebGroupList.aspx"));
             Assert.Contains("<td>动态</td>", Get("admin/Sys/WebGroupList.aspx"));
+            // 修改另一站点：编辑器设置随该站点保存、读回
+            string mobile = "admin/Sys/WebGroupAdd.aspx?id=" + Regex.Match(Get("admin/Sys/WebGroupList.aspx"), "<td>(\\d+)</td><td>手机站</td>").Groups[1].Value;
+            Assert.Contains("修改站点成功", PostBack(mobile, "lnbBtn", "txbWebName", "手机站", "rdbWebType", "mobile", "rdbPageType", "aspx", "txbWebUrl", "127.0.0.1", "txbWebFolder", "m", "txbWebManagePath", "madmin", "txbIcp", "", "txbTongji", "", "txbUeditorImageMaxWidth", "640"));
+            Assert.Contains("value=\"640\"", Get(mobile));
             Assert.Contains("站点参数错误", PostBack("admin/Sys/WebGroupAdd.aspx", "lnbBtn", "txbWebName", "坏站", "rdbWebType", "mobile", "rdbPageType", "aspx", "txbWebUrl", "127.0.0.1", "txbWebFolder", "bin", "txbWebManagePath", "x"));
         }
 
