@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 订单区（issue 11）：订单列表/查看/打印/发货/付款/取消，支付方式（插件与设置），配送方式，快递单模板
+    /// 订单区：订单列表/查看/打印/发货/付款/取消，支付方式（插件与设置），配送方式，快递单模板
     /// </summary>
     [Collection("Database")]
     public class OrdersTests : AdminPages, IClassFixture<InstalledSite>

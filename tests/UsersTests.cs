@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 会员区（issue 10）：会员、会员组、会员类型、注册字段、积分与消费记录
+    /// 会员区：会员、会员组、会员类型、注册字段、积分与消费记录
     /// </summary>
     [Collection("Database")]
     public class UsersTests : AdminPages, IClassFixture<InstalledSite>

@@ -4,7 +4,7 @@ using Entity;
 namespace Data
 {
     /// <summary>
-    /// 内容区（issue 7）后台页面另需的读写：内容的会员价格列表
+    /// 内容区后台页面另需的读写：内容的会员价格列表
     /// </summary>
     public static class ContentNeeds
     {

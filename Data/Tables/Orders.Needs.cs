@@ -3,7 +3,7 @@ using Entity;
 namespace Data
 {
     /// <summary>
-    /// 订单区（issue 11）后台页面另需的读写：快递单模板删除
+    /// 订单区后台页面另需的读写：快递单模板删除
     /// </summary>
     public static class OrdersNeeds
     {

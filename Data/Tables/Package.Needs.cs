@@ -4,7 +4,7 @@ using Entity;
 namespace Data
 {
     /// <summary>
-    /// 功能包（issue 8）Action.ashx 操作另需的读写：链接显示/隐藏，关键字组、群发邮件及其任务/收件人、表单内容的删除，添加文件夹
+    /// 功能包 Action.ashx 操作另需的读写：链接显示/隐藏，关键字组、群发邮件及其任务/收件人、表单内容的删除，添加文件夹
     /// </summary>
     public static class PackageNeeds
     {

@@ -3,7 +3,7 @@ using Entity;
 namespace Data
 {
     /// <summary>
-    /// 会员区（issue 10）后台页面另需的读写：站点配置修改、注册字段删除、积分与消费记录删除
+    /// 会员区后台页面另需的读写：站点配置修改、注册字段删除、积分与消费记录删除
     /// </summary>
     public static class UsersNeeds
     {

@@ -11,7 +11,7 @@ using WebSite;
 namespace Web.Admin
 {
     /// <summary>
-    /// Action.ashx 内容区（issue 7）：移动内容/栏目、栏目树、删除栏目、生成/删除内容静态页、后台任务查询
+    /// Action.ashx 内容区：移动内容/栏目、栏目树、删除栏目、生成/删除内容静态页、后台任务查询
     /// </summary>
     public partial class Action
     {

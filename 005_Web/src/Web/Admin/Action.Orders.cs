@@ -6,7 +6,7 @@ using Entity;
 namespace Web.Admin
 {
     /// <summary>
-    /// Action.ashx 订单区（issue 11）：发货、登记付款、取消订单，删除支付/配送方式与快递单模板
+    /// Action.ashx 订单区：发货、登记付款、取消订单，删除支付/配送方式与快递单模板
     /// </summary>
     public partial class Action
     {

@@ -10,7 +10,7 @@ using Entity;
 namespace Web.Admin
 {
     /// <summary>
-    /// Action.ashx 功能包区（issue 8）：链接显示/隐藏/删除，关键字组、标签、广告与广告位、文件与文件夹、表单内容、群发邮件的删除，
+    /// Action.ashx 功能包区：链接显示/隐藏/删除，关键字组、标签、广告与广告位、文件与文件夹、表单内容、群发邮件的删除，
     /// 群发任务的启动/停止，文件上传、添加文件夹、表单内容导出
     /// </summary>
     public partial class Action

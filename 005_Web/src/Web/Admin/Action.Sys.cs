@@ -13,7 +13,7 @@ using Entity;
 namespace Web.Admin
 {
     /// <summary>
-    /// Action.ashx 系统区（issue 9）：在线升级、解压、删除升级备份（Action.3.ashx），系统日志/错误日志删除，邮件账号测试发信；
+    /// Action.ashx 系统区：在线升级、解压、删除升级备份（Action.3.ashx），系统日志/错误日志删除，邮件账号测试发信；
     /// 上传图片加水印（Config.WatermarkConfig）
     /// </summary>
     public partial class Action

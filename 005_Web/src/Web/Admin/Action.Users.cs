@@ -6,7 +6,7 @@ using Entity;
 namespace Web.Admin
 {
     /// <summary>
-    /// Action.ashx 会员区（issue 10）：会员删除/锁定/审核、积分与余额调整、会员组/类型/注册字段删除、积分与消费记录删除
+    /// Action.ashx 会员区：会员删除/锁定/审核、积分与余额调整、会员组/类型/注册字段删除、积分与消费记录删除
     /// </summary>
     public partial class Action
     {
