@@ -1,7 +1,0 @@
-
-namespace Web.Admin.Sys
-{
-    public partial class LanguageAdd : ManageBasePage
-    {
-    }
-}

@@ -1,9 +1,0 @@
-namespace Web.Admin
-{
-    using System.Web;
-    using System.Web.SessionState;
-
-    public partial class Action : IHttpHandler, IRequiresSessionState
-    {
-    }
-}

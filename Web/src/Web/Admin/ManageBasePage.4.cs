@@ -1,8 +1,0 @@
-namespace Web.Admin
-{
-    using WebSite;
-
-    public partial class ManageBasePage : RewritePage
-    {
-    }
-}
