@@ -11,7 +11,7 @@ namespace Install
         /// 实例初始化钩子，不做事
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ynQwbqcMbJEte23aqR1(InstallPage page)
+        internal static void InitializeInstance(InstallPage page)
         {
         }
     }
@@ -27,7 +27,7 @@ namespace Support
         /// <summary>
         /// 启动（无操作）
         /// </summary>
-        internal static void HQv4blLzroIe6()
+        internal static void Start()
         {
         }
     }

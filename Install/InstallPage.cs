@@ -30,19 +30,19 @@ namespace Install
 		{
 			error = false;
 			StringBuilder stringBuilder = new StringBuilder();
-			AppendText(stringBuilder, Resources.StringPool.sHwEMWMAq(258));
+			AppendText(stringBuilder, Resources.StringPool.Get(258));
 			GetHttpContext();
 			AppendText(stringBuilder, IISSystemBINCheck(ref error));
 			if (HasRootDntconfig())
 			{
-				AppendText(stringBuilder, Resources.StringPool.sHwEMWMAq(430));
+				AppendText(stringBuilder, Resources.StringPool.Get(430));
 			}
 			else
 			{
-				AppendText(stringBuilder, Resources.StringPool.sHwEMWMAq(302));
+				AppendText(stringBuilder, Resources.StringPool.Get(302));
 				error = true;
 			}
-			string text = Resources.StringPool.sHwEMWMAq(496);
+			string text = Resources.StringPool.Get(496);
 			string[] array = (string[])SplitString(text, new char[]
 			{
 				','
@@ -52,29 +52,29 @@ namespace Install
 				string text2 = array[i];
 				if (CheckSystemFolder(text2))
 				{
-					AppendText(stringBuilder, ConcatThree(Resources.StringPool.sHwEMWMAq(688), text2, Resources.StringPool.sHwEMWMAq(704)));
+					AppendText(stringBuilder, ConcatThree(Resources.StringPool.Get(688), text2, Resources.StringPool.Get(704)));
 				}
 				else
 				{
-					AppendText(stringBuilder, ConcatThree(Resources.StringPool.sHwEMWMAq(602), text2, Resources.StringPool.sHwEMWMAq(646)));
+					AppendText(stringBuilder, ConcatThree(Resources.StringPool.Get(602), text2, Resources.StringPool.Get(646)));
 					error = true;
 				}
 			}
 			if (!RunTempFileCheck())
 			{
-				AppendText(stringBuilder, ConcatThree(Resources.StringPool.sHwEMWMAq(740), GetTempPath(), Resources.StringPool.sHwEMWMAq(790)));
+				AppendText(stringBuilder, ConcatThree(Resources.StringPool.Get(740), GetTempPath(), Resources.StringPool.Get(790)));
 				error = true;
 			}
 			else if (RunWebSiteConfigCheck())
 			{
-				AppendText(stringBuilder, Resources.StringPool.sHwEMWMAq(944));
+				AppendText(stringBuilder, Resources.StringPool.Get(944));
 			}
 			else
 			{
-				AppendText(stringBuilder, Resources.StringPool.sHwEMWMAq(842));
+				AppendText(stringBuilder, Resources.StringPool.Get(842));
 				error = true;
 			}
-			AppendText(stringBuilder, Resources.StringPool.sHwEMWMAq(986));
+			AppendText(stringBuilder, Resources.StringPool.Get(986));
 			return stringBuilder.ToString();
 		}
 
@@ -88,18 +88,18 @@ namespace Install
 				string text3 = "";
 				string[] array = new string[]
 				{
-					Resources.StringPool.sHwEMWMAq(1000),
-					Resources.StringPool.sHwEMWMAq(1022),
-					Resources.StringPool.sHwEMWMAq(1046),
-					Resources.StringPool.sHwEMWMAq(1070),
-					Resources.StringPool.sHwEMWMAq(1104),
-					Resources.StringPool.sHwEMWMAq(1124),
-					Resources.StringPool.sHwEMWMAq(1148),
-					Resources.StringPool.sHwEMWMAq(1172),
-					Resources.StringPool.sHwEMWMAq(1198),
-					Resources.StringPool.sHwEMWMAq(1216),
-					Resources.StringPool.sHwEMWMAq(1242),
-					Resources.StringPool.sHwEMWMAq(1276)
+					Resources.StringPool.Get(1000),
+					Resources.StringPool.Get(1022),
+					Resources.StringPool.Get(1046),
+					Resources.StringPool.Get(1070),
+					Resources.StringPool.Get(1104),
+					Resources.StringPool.Get(1124),
+					Resources.StringPool.Get(1148),
+					Resources.StringPool.Get(1172),
+					Resources.StringPool.Get(1198),
+					Resources.StringPool.Get(1216),
+					Resources.StringPool.Get(1242),
+					Resources.StringPool.Get(1276)
 				};
 				bool flag = false;
 				System.Collections.ArrayList arraylist = new System.Collections.ArrayList();
@@ -124,11 +124,11 @@ namespace Install
 							string text5 = (string)GetEnumeratorCurrent(enumerator);
 							string[] array3 = new string[6];
 							array3[0] = text3;
-							array3[1] = Resources.StringPool.sHwEMWMAq(1298);
+							array3[1] = Resources.StringPool.Get(1298);
 							array3[2] = text5;
-							array3[3] = Resources.StringPool.sHwEMWMAq(1338);
+							array3[3] = Resources.StringPool.Get(1338);
 							array3[4] = text2;
-							array3[5] = Resources.StringPool.sHwEMWMAq(1402);
+							array3[5] = Resources.StringPool.Get(1402);
 							text3 = (string)ConcatArray(array3);
 						}
 					}
@@ -147,7 +147,7 @@ namespace Install
 			{
 				string text6 = (string)GetBinDirectory();
 				string text7 = "";
-				text7 = (string)ConcatFour(text7, Resources.StringPool.sHwEMWMAq(1422), text6, Resources.StringPool.sHwEMWMAq(1494));
+				text7 = (string)ConcatFour(text7, Resources.StringPool.Get(1422), text6, Resources.StringPool.Get(1494));
 				error = true;
 				text = text7;
 			}
@@ -161,27 +161,27 @@ namespace Install
 			try
 			{
 				HttpContext current = (HttpContext)GetHttpContext();
-				string text = (string)CombinePath(GetBaseDirectory(GetCurrentDomain()), Resources.StringPool.sHwEMWMAq(1516));
+				string text = (string)CombinePath(GetBaseDirectory(GetCurrentDomain()), Resources.StringPool.Get(1516));
 				if (!CommonFileExists(text))
 				{
-					text = (string)CombinePath(GetPhysicalAppPath(GetRequest(current)), Resources.StringPool.sHwEMWMAq(1546));
+					text = (string)CombinePath(GetPhysicalAppPath(GetRequest(current)), Resources.StringPool.Get(1546));
 				}
 				if (!CommonFileExists(text))
 				{
-					text = (string)GetMapPath(Resources.StringPool.sHwEMWMAq(1576));
+					text = (string)GetMapPath(Resources.StringPool.Get(1576));
 				}
 				if (!CommonFileExists(text))
 				{
-					text = (string)GetMapPath(Resources.StringPool.sHwEMWMAq(1612));
+					text = (string)GetMapPath(Resources.StringPool.Get(1612));
 				}
 				if (!CommonFileExists(text))
 				{
-					text = (string)GetMapPath(Resources.StringPool.sHwEMWMAq(1654));
+					text = (string)GetMapPath(Resources.StringPool.Get(1654));
 				}
 				// 在配置文件旁写一个临时文件再删除，以检测目录可写（不改动配置文件本身）
 				text = (string)ConcatStrings(text, NewGuid().ToString());
 				StreamWriter streamWriter = new StreamWriter(text, false);
-				WriteText(streamWriter, Resources.StringPool.sHwEMWMAq(1702));
+				WriteText(streamWriter, Resources.StringPool.Get(1702));
 				CloseWriter(streamWriter);
 				DeleteFile(text);
 				result = true;
@@ -199,9 +199,9 @@ namespace Install
 			bool result;
 			try
 			{
-				string text = (string)GetMapPath(ConcatStrings(Resources.StringPool.sHwEMWMAq(1708), foldername));
-				CreateFolder(ConcatStrings(Resources.StringPool.sHwEMWMAq(1718), foldername));
-				FileStream fileStream = new FileStream((string)ConcatStrings(text, Resources.StringPool.sHwEMWMAq(1724)), FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
+				string text = (string)GetMapPath(ConcatStrings(Resources.StringPool.Get(1708), foldername));
+				CreateFolder(ConcatStrings(Resources.StringPool.Get(1718), foldername));
+				FileStream fileStream = new FileStream((string)ConcatStrings(text, Resources.StringPool.Get(1724)), FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
 				try
 				{
 					CloseStream(fileStream);
@@ -213,9 +213,9 @@ namespace Install
 						DisposeObject(fileStream);
 					}
 				}
-				if (FileExists(ConcatStrings(text, Resources.StringPool.sHwEMWMAq(1740))))
+				if (FileExists(ConcatStrings(text, Resources.StringPool.Get(1740))))
 				{
-					DeleteFile(ConcatStrings(text, Resources.StringPool.sHwEMWMAq(1756)));
+					DeleteFile(ConcatStrings(text, Resources.StringPool.Get(1756)));
 					result = true;
 				}
 				else
@@ -236,12 +236,12 @@ namespace Install
 			bool result;
 			try
 			{
-				filename = (string)GetMapPath(ConcatStrings(Resources.StringPool.sHwEMWMAq(1772), filename));
-				if (IndexOfText(filename, Resources.StringPool.sHwEMWMAq(1782)) == -1 && !FileExists(filename))
+				filename = (string)GetMapPath(ConcatStrings(Resources.StringPool.Get(1772), filename));
+				if (IndexOfText(filename, Resources.StringPool.Get(1782)) == -1 && !FileExists(filename))
 				{
 					result = false;
 				}
-				else if (IndexOfText(filename, Resources.StringPool.sHwEMWMAq(1816)) != -1)
+				else if (IndexOfText(filename, Resources.StringPool.Get(1816)) != -1)
 				{
 					DeleteFile(filename);
 					result = true;
@@ -251,7 +251,7 @@ namespace Install
 					StreamReader streamReader = new StreamReader(filename);
 					string text = (string)ReadToEnd2(streamReader);
 					CloseReader(streamReader);
-					text = (string)ConcatStrings(text, Resources.StringPool.sHwEMWMAq(1850));
+					text = (string)ConcatStrings(text, Resources.StringPool.Get(1850));
 					StreamWriter streamWriter = new StreamWriter(filename, false);
 					WriteText(streamWriter, text);
 					CloseWriter(streamWriter);
@@ -271,10 +271,10 @@ namespace Install
 			bool result;
 			try
 			{
-				string filePath = (string)MapPath2(GetServer(GetHttpContext()), Resources.StringPool.sHwEMWMAq(1856));
+				string filePath = (string)MapPath2(GetServer(GetHttpContext()), Resources.StringPool.Get(1856));
 				WebSiteConfigInfo config = (WebSiteConfigInfo)DeserializeConfig(filePath);
 				SetPasswordKey(config, CreateAuthString(60));
-				SetAdminCookieKey(config, ConcatStrings(CreateAuthString(10), Resources.StringPool.sHwEMWMAq(1908)));
+				SetAdminCookieKey(config, ConcatStrings(CreateAuthString(10), Resources.StringPool.Get(1908)));
 				SaveSerialized(config, filePath);
 				result = true;
 			}
@@ -335,13 +335,13 @@ namespace Install
 			SqlConnection connection = new SqlConnection();
 			if (IsNullOrEmpty(dbName))
 			{
-				dbName = Resources.StringPool.sHwEMWMAq(1914);
+				dbName = Resources.StringPool.Get(1914);
 			}
 			try
 			{
 				try
 				{
-					SetConnectionString(connection, FormatString(Resources.StringPool.sHwEMWMAq(1930), new object[]
+					SetConnectionString(connection, FormatString(Resources.StringPool.Get(1930), new object[]
 					{
 						sqlserver,
 						sqlUsername,
@@ -361,9 +361,9 @@ namespace Install
 			}
 			if (IsNullOrEmpty(errMsg))
 			{
-				return Resources.StringPool.sHwEMWMAq(2094);
+				return Resources.StringPool.Get(2094);
 			}
-			return (string)ReplaceText(errMsg, Resources.StringPool.sHwEMWMAq(2082), Resources.StringPool.sHwEMWMAq(2088));
+			return (string)ReplaceText(errMsg, Resources.StringPool.Get(2082), Resources.StringPool.Get(2088));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -373,8 +373,8 @@ namespace Install
 			try
 			{
 				string safePrefix = Regex.Replace(tablePrefix ?? "", "[^A-Za-z0-9_]", "");
-				object commandText = ConcatThree(Resources.StringPool.sHwEMWMAq(2102), safePrefix, Resources.StringPool.sHwEMWMAq(2150));
-				ExecuteSqlScript(commandText, FormatString(Resources.StringPool.sHwEMWMAq(2168), new object[]
+				object commandText = ConcatThree(Resources.StringPool.Get(2102), safePrefix, Resources.StringPool.Get(2150));
+				ExecuteSqlScript(commandText, FormatString(Resources.StringPool.Get(2168), new object[]
 				{
 					sqlIp,
 					sqlUsername,
@@ -388,9 +388,9 @@ namespace Install
 			}
 			if (IsNullOrEmpty(errMsg))
 			{
-				return Resources.StringPool.sHwEMWMAq(2332);
+				return Resources.StringPool.Get(2332);
 			}
-			return (string)ReplaceText(errMsg, Resources.StringPool.sHwEMWMAq(2320), Resources.StringPool.sHwEMWMAq(2326));
+			return (string)ReplaceText(errMsg, Resources.StringPool.Get(2320), Resources.StringPool.Get(2326));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -426,7 +426,7 @@ namespace Install
 		public static void SaveCMSConfig(string server, string userID, string password, string databaseName, string tablePrefix)
 		{
 			BaseConfigInfo baseConfigInfo = new BaseConfigInfo();
-			string value = (string)FormatString(Resources.StringPool.sHwEMWMAq(2340), new object[]
+			string value = (string)FormatString(Resources.StringPool.Get(2340), new object[]
 			{
 				server,
 				userID,
@@ -435,9 +435,9 @@ namespace Install
 			});
 			SetDbConnectString(baseConfigInfo, value);
 			SetTablePrefix(baseConfigInfo, tablePrefix);
-			SetDbType(baseConfigInfo, Resources.StringPool.sHwEMWMAq(2490));
-			SetDbName(baseConfigInfo, Resources.StringPool.sHwEMWMAq(2512));
-			SetWebPath(baseConfigInfo, Resources.StringPool.sHwEMWMAq(2536));
+			SetDbType(baseConfigInfo, Resources.StringPool.Get(2490));
+			SetDbName(baseConfigInfo, Resources.StringPool.Get(2512));
+			SetWebPath(baseConfigInfo, Resources.StringPool.Get(2536));
 			SaveBaseConfig(baseConfigInfo);
 			ResetBaseConfig();
 			SetDbHelperConnectionString(GetDbConnectString(baseConfigInfo));
@@ -448,7 +448,7 @@ namespace Install
 		public InstallPage()
 		{
 			InitializeWebSite();
-			ynQwbqcMbJEte23aqR1(this);
+			InitializeInstance(this);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -456,7 +456,7 @@ namespace Install
 		{
 			InitializeWebSite();
 			InstallPage.ProductName = (string)GetProductName();
-			InstallPage.FootLink = (string)ConcatWithYear(Resources.StringPool.sHwEMWMAq(2542), (object)GetNow().Year, Resources.StringPool.sHwEMWMAq(2896));
+			InstallPage.FootLink = (string)ConcatWithYear(Resources.StringPool.Get(2542), (object)GetNow().Year, Resources.StringPool.Get(2896));
 			InstallPage.connection = new SqlConnection();
 		}
 
@@ -859,7 +859,7 @@ namespace Install
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void InitializeWebSite()
 		{
-			Support.Bootstrap.HQv4blLzroIe6();
+			Support.Bootstrap.Start();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

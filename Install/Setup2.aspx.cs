@@ -53,12 +53,12 @@ namespace Install
                     return;
                 }
                 string msg = CheckDBConnection(DbServer, UserId, password, DbName);
-                if (msg != Resources.StringPool.sHwEMWMAq(2094))
+                if (msg != Resources.StringPool.Get(2094))
                 {
                     ErrorMsg = "<li>连接数据库失败：" + Server.HtmlEncode(DbServer + " " + msg) + "</li>";
                     return;
                 }
-                if (CheckDBSourceExist(DbServer, UserId, password, DbName, Prefix) == Resources.StringPool.sHwEMWMAq(2332) && CMSRequest.GetFormString("overwrite") != "1")
+                if (CheckDBSourceExist(DbServer, UserId, password, DbName, Prefix) == Resources.StringPool.Get(2332) && CMSRequest.GetFormString("overwrite") != "1")
                 {
                     ErrorMsg = "<li>数据库 " + DbName + " 中已有前缀为 " + Prefix + " 的表，勾选“覆盖已有的表”后再继续。</li>";
                     return;

@@ -26,7 +26,7 @@ namespace Install
                 Entity.VisitWebInfo visitWeb = WebSite.WebSiteDictionary.GetVisitWeb();
                 if (visitWeb != null)
                 {
-                    Response.Redirect(StringPool.sHwEMWMAq(9754) + visitWeb.WebUrl + (Common.Utils.StrIsNullOrEmpty(visitWeb.LanguageInfo.LanguagePath) ? "" : StringPool.sHwEMWMAq(9772) + visitWeb.LanguageInfo.LanguagePath));
+                    Response.Redirect(StringPool.Get(9754) + visitWeb.WebUrl + (Common.Utils.StrIsNullOrEmpty(visitWeb.LanguageInfo.LanguagePath) ? "" : StringPool.Get(9772) + visitWeb.LanguageInfo.LanguagePath));
                 }
                 else if (WebSite.WebSiteDictionary.GetWebList.Count > 0)
                 {
@@ -38,14 +38,14 @@ namespace Install
                             continue;
                         }
                         visitWeb = v.Value;
-                        Response.Redirect(StringPool.sHwEMWMAq(9702) + visitWeb.WebUrl + (Common.Utils.StrIsNullOrEmpty(visitWeb.LanguageInfo.LanguagePath) ? "" : StringPool.sHwEMWMAq(9720) + visitWeb.LanguageInfo.LanguagePath));
+                        Response.Redirect(StringPool.Get(9702) + visitWeb.WebUrl + (Common.Utils.StrIsNullOrEmpty(visitWeb.LanguageInfo.LanguagePath) ? "" : StringPool.Get(9720) + visitWeb.LanguageInfo.LanguagePath));
                     }
-                    Response.Write(StringPool.sHwEMWMAq(9726));
+                    Response.Write(StringPool.Get(9726));
                     Response.End();
                 }
                 else
                 {
-                    Response.Write(StringPool.sHwEMWMAq(9740));
+                    Response.Write(StringPool.Get(9740));
                     Response.End();
                 }
             }
@@ -53,58 +53,58 @@ namespace Install
             if (!Common.CMSRequest.IsPost())
             {
                 Weburl = Common.CMSRequest.GetCurrentFullHost();
-                Webmanage = StringPool.sHwEMWMAq(18026);
-                Username = StringPool.sHwEMWMAq(18040);
-                Addtest = StringPool.sHwEMWMAq(18054);
+                Webmanage = StringPool.Get(18026);
+                Username = StringPool.Get(18040);
+                Addtest = StringPool.Get(18054);
                 return;
             }
 
-            Webname = Common.CMSRequest.GetFormString(StringPool.sHwEMWMAq(9778));
-            Weburl = Common.CMSRequest.GetFormString(StringPool.sHwEMWMAq(9796));
-            Webmanage = Common.CMSRequest.GetFormString(StringPool.sHwEMWMAq(9812)).ToLower().Trim();
-            Webicp = Common.CMSRequest.GetFormString(StringPool.sHwEMWMAq(9834));
-            Username = Common.CMSRequest.GetFormString(StringPool.sHwEMWMAq(9850));
+            Webname = Common.CMSRequest.GetFormString(StringPool.Get(9778));
+            Weburl = Common.CMSRequest.GetFormString(StringPool.Get(9796));
+            Webmanage = Common.CMSRequest.GetFormString(StringPool.Get(9812)).ToLower().Trim();
+            Webicp = Common.CMSRequest.GetFormString(StringPool.Get(9834));
+            Username = Common.CMSRequest.GetFormString(StringPool.Get(9850));
             Email = Common.CMSRequest.GetFormString("email");
 
-            if (string.Equals(Config.BaseConfig.GetDbType, StringPool.sHwEMWMAq(9870), StringComparison.OrdinalIgnoreCase) && !Common.Utils.FileExists(Common.Utils.GetMapPath(Config.BaseConfig.GetDBName)))
+            if (string.Equals(Config.BaseConfig.GetDbType, StringPool.Get(9870), StringComparison.OrdinalIgnoreCase) && !Common.Utils.FileExists(Common.Utils.GetMapPath(Config.BaseConfig.GetDBName)))
             {
-                ErrorMsg = string.Concat(new string[] { StringPool.sHwEMWMAq(9886), Config.BaseConfig.GetDBName, StringPool.sHwEMWMAq(9934), Config.BaseConfig.GetDBName, StringPool.sHwEMWMAq(9980) });
+                ErrorMsg = string.Concat(new string[] { StringPool.Get(9886), Config.BaseConfig.GetDBName, StringPool.Get(9934), Config.BaseConfig.GetDBName, StringPool.Get(9980) });
                 return;
             }
 
-            string password = Common.CMSRequest.GetFormString(StringPool.sHwEMWMAq(9992));
-            string password2 = Common.CMSRequest.GetFormString(StringPool.sHwEMWMAq(10012));
+            string password = Common.CMSRequest.GetFormString(StringPool.Get(9992));
+            string password2 = Common.CMSRequest.GetFormString(StringPool.Get(10012));
             Addtest = Common.CMSRequest.GetFormString("addtest");
-            mulitweb = Common.CMSRequest.GetFormInt(StringPool.sHwEMWMAq(10046));
-            mulitlanguage = Common.CMSRequest.GetFormInt(StringPool.sHwEMWMAq(10066));
+            mulitweb = Common.CMSRequest.GetFormInt(StringPool.Get(10046));
+            mulitlanguage = Common.CMSRequest.GetFormInt(StringPool.Get(10066));
 
             if (Common.Utils.StrIsNullOrEmpty(Webname))
             {
-                ErrorMsg += StringPool.sHwEMWMAq(10096);
+                ErrorMsg += StringPool.Get(10096);
             }
             if (Common.Utils.StrIsNullOrEmpty(Weburl))
             {
-                ErrorMsg += StringPool.sHwEMWMAq(10162);
+                ErrorMsg += StringPool.Get(10162);
             }
             if (Common.Utils.StrIsNullOrEmpty(Webmanage))
             {
-                ErrorMsg += StringPool.sHwEMWMAq(10228);
+                ErrorMsg += StringPool.Get(10228);
             }
             if (Common.Utils.StrIsNullOrEmpty(Username))
             {
-                ErrorMsg += StringPool.sHwEMWMAq(10294);
+                ErrorMsg += StringPool.Get(10294);
             }
             if (Common.Utils.StrIsNullOrEmpty(password))
             {
-                ErrorMsg += StringPool.sHwEMWMAq(10358);
+                ErrorMsg += StringPool.Get(10358);
             }
             if (password != password2)
             {
-                ErrorMsg += StringPool.sHwEMWMAq(10420);
+                ErrorMsg += StringPool.Get(10420);
             }
             if (!string.IsNullOrEmpty(ErrorMsg))
             {
-                ErrorMsg = StringPool.sHwEMWMAq(10492) + ErrorMsg + StringPool.sHwEMWMAq(10538);
+                ErrorMsg = StringPool.Get(10492) + ErrorMsg + StringPool.Get(10538);
                 return;
             }
 
@@ -124,7 +124,7 @@ namespace Install
             Entity.WebGroupInfo webGroup = new Entity.WebGroupInfo();
             webGroup.Addtime = DateTime.Now;
             webGroup.IsClosed = false;
-            webGroup.PageType = StringPool.sHwEMWMAq(10560);
+            webGroup.PageType = StringPool.Get(10560);
             webGroup.WebManagePath = Webmanage;
             webGroup.WebName = Webname;
             webGroup.WebUrl = Weburl;
@@ -133,16 +133,16 @@ namespace Install
             webGroup.ID = Data.WebGroup.WebGroup_Add(webGroup);
             if (webGroup.ID < 1)
             {
-                ErrorMsg = StringPool.sHwEMWMAq(10572);
+                ErrorMsg = StringPool.Get(10572);
                 return;
             }
             WebSite.WebSiteDictionary.Update_WebLanguage_Webgroup(webGroup);
 
-            if (Webmanage != StringPool.sHwEMWMAq(10632))
+            if (Webmanage != StringPool.Get(10632))
             {
-                string folder = webGroup.WebFolder == "" ? "" : StringPool.sHwEMWMAq(10646) + webGroup.WebFolder;
-                Common.Utils.CreateFolder(folder + StringPool.sHwEMWMAq(10652) + webGroup.WebManagePath + StringPool.sHwEMWMAq(10658));
-                Common.Utils.BackupFile(Common.Utils.GetMapPath(StringPool.sHwEMWMAq(10664)), Common.Utils.GetMapPath((webGroup.WebFolder == "" ? "" : StringPool.sHwEMWMAq(10702) + webGroup.WebFolder) + StringPool.sHwEMWMAq(10708) + webGroup.WebManagePath + StringPool.sHwEMWMAq(10714)) + StringPool.sHwEMWMAq(10720));
+                string folder = webGroup.WebFolder == "" ? "" : StringPool.Get(10646) + webGroup.WebFolder;
+                Common.Utils.CreateFolder(folder + StringPool.Get(10652) + webGroup.WebManagePath + StringPool.Get(10658));
+                Common.Utils.BackupFile(Common.Utils.GetMapPath(StringPool.Get(10664)), Common.Utils.GetMapPath((webGroup.WebFolder == "" ? "" : StringPool.Get(10702) + webGroup.WebFolder) + StringPool.Get(10708) + webGroup.WebManagePath + StringPool.Get(10714)) + StringPool.Get(10720));
             }
             #endregion
 
@@ -150,15 +150,15 @@ namespace Install
             Entity.LanguageInfo language = new Entity.LanguageInfo();
             language.Addtime = DateTime.Now;
             language.IsDefault = true;
-            language.LanguageMark = StringPool.sHwEMWMAq(10744);
-            language.LanguageName = StringPool.sHwEMWMAq(10758);
+            language.LanguageMark = StringPool.Get(10744);
+            language.LanguageName = StringPool.Get(10758);
             language.LanguagePath = "";
             language.TemplateId = 0;
             language.WebGroup_ID = webGroup.ID;
             language.ID = Data.Language.Language_Add(language);
             if (language.ID < 1)
             {
-                ErrorMsg = StringPool.sHwEMWMAq(10766);
+                ErrorMsg = StringPool.Get(10766);
                 return;
             }
             WebSite.WebSiteDictionary.Update_WebLanguage_Language(language);
@@ -167,14 +167,14 @@ namespace Install
             #region 建立管理组表
             Entity.AdminGroupInfo admingroup = new Entity.AdminGroupInfo();
             admingroup.AddTime = DateTime.Now;
-            admingroup.GroupName = StringPool.sHwEMWMAq(10832);
+            admingroup.GroupName = StringPool.Get(10832);
             admingroup.Language_Id = language.ID.ToString();
             admingroup.Powerstr = "";
             admingroup.WebGroup_Id = webGroup.ID.ToString();
             admingroup.Id = Data.AdminGroup.AdminGroup_Add(admingroup);
             if (admingroup.Id < 1)
             {
-                ErrorMsg = StringPool.sHwEMWMAq(10846);
+                ErrorMsg = StringPool.Get(10846);
                 return;
             }
             #endregion
@@ -184,10 +184,10 @@ namespace Install
             adminuser.Addtime = DateTime.Now;
             adminuser.DiyHeadMain = "";
             adminuser.GroupId = admingroup.Id;
-            adminuser.GroupName = StringPool.sHwEMWMAq(10912);
+            adminuser.GroupName = StringPool.Get(10912);
             adminuser.Info = "";
             adminuser.Lastloginip = "";
-            adminuser.Lastlogintime = System.Convert.ToDateTime(StringPool.sHwEMWMAq(10922));
+            adminuser.Lastlogintime = System.Convert.ToDateTime(StringPool.Get(10922));
             adminuser.Logincounts = 0;
             adminuser.Password = Common.Utils.MD5(password);
             adminuser.Sex = "";
@@ -203,8 +203,8 @@ namespace Install
             #region 建立模板配置表
             Entity.TemplateInfo template = new Entity.TemplateInfo();
             template.Language_Id = language.ID;
-            template.TemplateName = StringPool.sHwEMWMAq(10964);
-            template.TemplatePath = StringPool.sHwEMWMAq(10976);
+            template.TemplateName = StringPool.Get(10964);
+            template.TemplatePath = StringPool.Get(10976);
             template.WebGroup_Id = webGroup.ID;
             template.ID = Data.Template.Template_Add(template);
             if (template.ID < 1)
@@ -225,7 +225,7 @@ namespace Install
                     if (List[i].WebID == webId)
                     {
                         List[i].IsOpenUser = true;
-                        List[i].NotUserName = StringPool.sHwEMWMAq(10990);
+                        List[i].NotUserName = StringPool.Get(10990);
                         List[i].IsOpenVerify = true;
                         List[i].IsOpenOrder = true;
                     }
@@ -235,7 +235,7 @@ namespace Install
             {
                 Config.WebGroupConfigInfo webConfig = new Config.WebGroupConfigInfo();
                 webConfig.IsOpenUser = true;
-                webConfig.NotUserName = StringPool.sHwEMWMAq(11000);
+                webConfig.NotUserName = StringPool.Get(11000);
                 webConfig.IsOpenVerify = true;
                 webConfig.IsOpenOrder = true;
                 webConfig.WebID = webId;
@@ -256,125 +256,125 @@ namespace Install
             Config.MenuLanguageInfo lan = new Config.MenuLanguageInfo();
             lan.LanguageId = language.ID;
 
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(11010), StringPool.sHwEMWMAq(11022), StringPool.sHwEMWMAq(11060), StringPool.sHwEMWMAq(11072));
-            SubMenuTagAdd(ref tag, StringPool.sHwEMWMAq(11102), StringPool.sHwEMWMAq(11114), StringPool.sHwEMWMAq(11176), StringPool.sHwEMWMAq(11188));
-            SubMenuTagAdd(ref tag, StringPool.sHwEMWMAq(11224), StringPool.sHwEMWMAq(11236), StringPool.sHwEMWMAq(11300), StringPool.sHwEMWMAq(11312));
-            SubMenuTagAdd(ref tag, StringPool.sHwEMWMAq(11350), StringPool.sHwEMWMAq(11362), StringPool.sHwEMWMAq(11412), StringPool.sHwEMWMAq(11424));
-            SubMenuTagAdd(ref tag, StringPool.sHwEMWMAq(11448), StringPool.sHwEMWMAq(11460), StringPool.sHwEMWMAq(11512), StringPool.sHwEMWMAq(11524));
-            SubMenuTagAdd(ref tag, StringPool.sHwEMWMAq(11550), StringPool.sHwEMWMAq(11566), StringPool.sHwEMWMAq(11620), StringPool.sHwEMWMAq(11636));
-            SubMenuTagAdd(ref tag, StringPool.sHwEMWMAq(11664), StringPool.sHwEMWMAq(11680), StringPool.sHwEMWMAq(11686), StringPool.sHwEMWMAq(11702));
+            MenuTagAdd(ref tag, StringPool.Get(11010), StringPool.Get(11022), StringPool.Get(11060), StringPool.Get(11072));
+            SubMenuTagAdd(ref tag, StringPool.Get(11102), StringPool.Get(11114), StringPool.Get(11176), StringPool.Get(11188));
+            SubMenuTagAdd(ref tag, StringPool.Get(11224), StringPool.Get(11236), StringPool.Get(11300), StringPool.Get(11312));
+            SubMenuTagAdd(ref tag, StringPool.Get(11350), StringPool.Get(11362), StringPool.Get(11412), StringPool.Get(11424));
+            SubMenuTagAdd(ref tag, StringPool.Get(11448), StringPool.Get(11460), StringPool.Get(11512), StringPool.Get(11524));
+            SubMenuTagAdd(ref tag, StringPool.Get(11550), StringPool.Get(11566), StringPool.Get(11620), StringPool.Get(11636));
+            SubMenuTagAdd(ref tag, StringPool.Get(11664), StringPool.Get(11680), StringPool.Get(11686), StringPool.Get(11702));
 
             Config.SubMenuListInfo sub = tag.SubMenulist[tag.SubMenulist.Count - 1];
-            ThrMenuTagAdd(ref sub, StringPool.sHwEMWMAq(11724), StringPool.sHwEMWMAq(11744), StringPool.sHwEMWMAq(11802), StringPool.sHwEMWMAq(11822));
-            ThrMenuTagAdd(ref sub, StringPool.sHwEMWMAq(11844), StringPool.sHwEMWMAq(11864), StringPool.sHwEMWMAq(11928), StringPool.sHwEMWMAq(11948));
-            ThrMenuTagAdd(ref sub, StringPool.sHwEMWMAq(11970), StringPool.sHwEMWMAq(11990), StringPool.sHwEMWMAq(12052), StringPool.sHwEMWMAq(12072));
-            ThrMenuTagAdd(ref sub, StringPool.sHwEMWMAq(12094), StringPool.sHwEMWMAq(12110), StringPool.sHwEMWMAq(12166), StringPool.sHwEMWMAq(12182));
+            ThrMenuTagAdd(ref sub, StringPool.Get(11724), StringPool.Get(11744), StringPool.Get(11802), StringPool.Get(11822));
+            ThrMenuTagAdd(ref sub, StringPool.Get(11844), StringPool.Get(11864), StringPool.Get(11928), StringPool.Get(11948));
+            ThrMenuTagAdd(ref sub, StringPool.Get(11970), StringPool.Get(11990), StringPool.Get(12052), StringPool.Get(12072));
+            ThrMenuTagAdd(ref sub, StringPool.Get(12094), StringPool.Get(12110), StringPool.Get(12166), StringPool.Get(12182));
 
-            tag.TagName = StringPool.sHwEMWMAq(12204);
-            tag.Title = StringPool.sHwEMWMAq(12212);
-            tag.Link = StringPool.sHwEMWMAq(12224);
+            tag.TagName = StringPool.Get(12204);
+            tag.Title = StringPool.Get(12212);
+            tag.Link = StringPool.Get(12224);
             lan.MenuTaglist.Add(tag);
 
             tag = new Config.MenuTagInfo();
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(12230), StringPool.sHwEMWMAq(12242), StringPool.sHwEMWMAq(12282), StringPool.sHwEMWMAq(12294));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(12306), StringPool.sHwEMWMAq(12322), StringPool.sHwEMWMAq(12372), StringPool.sHwEMWMAq(12388));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(12410), StringPool.sHwEMWMAq(12426), StringPool.sHwEMWMAq(12474), StringPool.sHwEMWMAq(12490));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(12510), StringPool.sHwEMWMAq(12526), StringPool.sHwEMWMAq(12576), StringPool.sHwEMWMAq(12592));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(12614), StringPool.sHwEMWMAq(12634), StringPool.sHwEMWMAq(12688), StringPool.sHwEMWMAq(12704));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(12730), StringPool.sHwEMWMAq(12750), StringPool.sHwEMWMAq(12806), StringPool.sHwEMWMAq(12822));
-            tag.TagName = StringPool.sHwEMWMAq(12850);
-            tag.Title = StringPool.sHwEMWMAq(12858);
-            tag.Link = StringPool.sHwEMWMAq(12870);
+            MenuTagAdd(ref tag, StringPool.Get(12230), StringPool.Get(12242), StringPool.Get(12282), StringPool.Get(12294));
+            MenuTagAdd(ref tag, StringPool.Get(12306), StringPool.Get(12322), StringPool.Get(12372), StringPool.Get(12388));
+            MenuTagAdd(ref tag, StringPool.Get(12410), StringPool.Get(12426), StringPool.Get(12474), StringPool.Get(12490));
+            MenuTagAdd(ref tag, StringPool.Get(12510), StringPool.Get(12526), StringPool.Get(12576), StringPool.Get(12592));
+            MenuTagAdd(ref tag, StringPool.Get(12614), StringPool.Get(12634), StringPool.Get(12688), StringPool.Get(12704));
+            MenuTagAdd(ref tag, StringPool.Get(12730), StringPool.Get(12750), StringPool.Get(12806), StringPool.Get(12822));
+            tag.TagName = StringPool.Get(12850);
+            tag.Title = StringPool.Get(12858);
+            tag.Link = StringPool.Get(12870);
             lan.MenuTaglist.Add(tag);
 
             tag = new Config.MenuTagInfo();
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(12876), StringPool.sHwEMWMAq(12888), StringPool.sHwEMWMAq(12932), StringPool.sHwEMWMAq(12944));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(12958), StringPool.sHwEMWMAq(12970), StringPool.sHwEMWMAq(13022), StringPool.sHwEMWMAq(13038));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(13060), StringPool.sHwEMWMAq(13072), StringPool.sHwEMWMAq(13122), StringPool.sHwEMWMAq(13138));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(13158), StringPool.sHwEMWMAq(13170), StringPool.sHwEMWMAq(13230), StringPool.sHwEMWMAq(13246));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(13276), StringPool.sHwEMWMAq(13288), StringPool.sHwEMWMAq(13346), StringPool.sHwEMWMAq(13362));
-            tag.TagName = StringPool.sHwEMWMAq(13390);
-            tag.Title = StringPool.sHwEMWMAq(13398);
-            tag.Link = StringPool.sHwEMWMAq(13410);
+            MenuTagAdd(ref tag, StringPool.Get(12876), StringPool.Get(12888), StringPool.Get(12932), StringPool.Get(12944));
+            MenuTagAdd(ref tag, StringPool.Get(12958), StringPool.Get(12970), StringPool.Get(13022), StringPool.Get(13038));
+            MenuTagAdd(ref tag, StringPool.Get(13060), StringPool.Get(13072), StringPool.Get(13122), StringPool.Get(13138));
+            MenuTagAdd(ref tag, StringPool.Get(13158), StringPool.Get(13170), StringPool.Get(13230), StringPool.Get(13246));
+            MenuTagAdd(ref tag, StringPool.Get(13276), StringPool.Get(13288), StringPool.Get(13346), StringPool.Get(13362));
+            tag.TagName = StringPool.Get(13390);
+            tag.Title = StringPool.Get(13398);
+            tag.Link = StringPool.Get(13410);
             lan.MenuTaglist.Add(tag);
 
             tag = new Config.MenuTagInfo();
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(13416), StringPool.sHwEMWMAq(13428), StringPool.sHwEMWMAq(13474), StringPool.sHwEMWMAq(13490));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(13502), StringPool.sHwEMWMAq(13514), StringPool.sHwEMWMAq(13558), StringPool.sHwEMWMAq(13570));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(13580), StringPool.sHwEMWMAq(13594), StringPool.sHwEMWMAq(13640), StringPool.sHwEMWMAq(13658));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(13670), StringPool.sHwEMWMAq(13684), StringPool.sHwEMWMAq(13726), StringPool.sHwEMWMAq(13740));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(13748), StringPool.sHwEMWMAq(13760), StringPool.sHwEMWMAq(13810), StringPool.sHwEMWMAq(13822));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(13838), StringPool.sHwEMWMAq(13850), StringPool.sHwEMWMAq(13900), StringPool.sHwEMWMAq(13912));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(13928), StringPool.sHwEMWMAq(13940), StringPool.sHwEMWMAq(14002), StringPool.sHwEMWMAq(14018));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(14046), StringPool.sHwEMWMAq(14058), StringPool.sHwEMWMAq(14124), StringPool.sHwEMWMAq(14140));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(14172), StringPool.sHwEMWMAq(14184), StringPool.sHwEMWMAq(14238), StringPool.sHwEMWMAq(14254));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(14274), StringPool.sHwEMWMAq(14286), StringPool.sHwEMWMAq(14332), StringPool.sHwEMWMAq(14344));
-            tag.TagName = StringPool.sHwEMWMAq(14356);
-            tag.Title = StringPool.sHwEMWMAq(14364);
-            tag.Link = StringPool.sHwEMWMAq(14376);
+            MenuTagAdd(ref tag, StringPool.Get(13416), StringPool.Get(13428), StringPool.Get(13474), StringPool.Get(13490));
+            MenuTagAdd(ref tag, StringPool.Get(13502), StringPool.Get(13514), StringPool.Get(13558), StringPool.Get(13570));
+            MenuTagAdd(ref tag, StringPool.Get(13580), StringPool.Get(13594), StringPool.Get(13640), StringPool.Get(13658));
+            MenuTagAdd(ref tag, StringPool.Get(13670), StringPool.Get(13684), StringPool.Get(13726), StringPool.Get(13740));
+            MenuTagAdd(ref tag, StringPool.Get(13748), StringPool.Get(13760), StringPool.Get(13810), StringPool.Get(13822));
+            MenuTagAdd(ref tag, StringPool.Get(13838), StringPool.Get(13850), StringPool.Get(13900), StringPool.Get(13912));
+            MenuTagAdd(ref tag, StringPool.Get(13928), StringPool.Get(13940), StringPool.Get(14002), StringPool.Get(14018));
+            MenuTagAdd(ref tag, StringPool.Get(14046), StringPool.Get(14058), StringPool.Get(14124), StringPool.Get(14140));
+            MenuTagAdd(ref tag, StringPool.Get(14172), StringPool.Get(14184), StringPool.Get(14238), StringPool.Get(14254));
+            MenuTagAdd(ref tag, StringPool.Get(14274), StringPool.Get(14286), StringPool.Get(14332), StringPool.Get(14344));
+            tag.TagName = StringPool.Get(14356);
+            tag.Title = StringPool.Get(14364);
+            tag.Link = StringPool.Get(14376);
             lan.MenuTaglist.Add(tag);
 
             tag = new Config.MenuTagInfo();
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(14382), StringPool.sHwEMWMAq(14394), StringPool.sHwEMWMAq(14440), StringPool.sHwEMWMAq(14452));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(14480), StringPool.sHwEMWMAq(14496), StringPool.sHwEMWMAq(14550), StringPool.sHwEMWMAq(14566));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(14594), StringPool.sHwEMWMAq(14606), StringPool.sHwEMWMAq(14670), StringPool.sHwEMWMAq(14686));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(14716), StringPool.sHwEMWMAq(14728), StringPool.sHwEMWMAq(14796), StringPool.sHwEMWMAq(14812));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(14846), "", "", "");
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(14852), StringPool.sHwEMWMAq(14864) + Server.UrlEncode(StringPool.sHwEMWMAq(14930)), StringPool.sHwEMWMAq(14938), StringPool.sHwEMWMAq(14950));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(14970), StringPool.sHwEMWMAq(14982) + Server.UrlEncode(StringPool.sHwEMWMAq(15048)), StringPool.sHwEMWMAq(15056), StringPool.sHwEMWMAq(15068));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(15088), StringPool.sHwEMWMAq(15102) + Server.UrlEncode(StringPool.sHwEMWMAq(15168)), StringPool.sHwEMWMAq(15178), StringPool.sHwEMWMAq(15192));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(15212), "", "", "");
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(15218), StringPool.sHwEMWMAq(15230), StringPool.sHwEMWMAq(15280), StringPool.sHwEMWMAq(15292));
-            tag.TagName = StringPool.sHwEMWMAq(15308);
-            tag.Title = StringPool.sHwEMWMAq(15316);
-            tag.Link = StringPool.sHwEMWMAq(15328);
+            MenuTagAdd(ref tag, StringPool.Get(14382), StringPool.Get(14394), StringPool.Get(14440), StringPool.Get(14452));
+            MenuTagAdd(ref tag, StringPool.Get(14480), StringPool.Get(14496), StringPool.Get(14550), StringPool.Get(14566));
+            MenuTagAdd(ref tag, StringPool.Get(14594), StringPool.Get(14606), StringPool.Get(14670), StringPool.Get(14686));
+            MenuTagAdd(ref tag, StringPool.Get(14716), StringPool.Get(14728), StringPool.Get(14796), StringPool.Get(14812));
+            MenuTagAdd(ref tag, StringPool.Get(14846), "", "", "");
+            MenuTagAdd(ref tag, StringPool.Get(14852), StringPool.Get(14864) + Server.UrlEncode(StringPool.Get(14930)), StringPool.Get(14938), StringPool.Get(14950));
+            MenuTagAdd(ref tag, StringPool.Get(14970), StringPool.Get(14982) + Server.UrlEncode(StringPool.Get(15048)), StringPool.Get(15056), StringPool.Get(15068));
+            MenuTagAdd(ref tag, StringPool.Get(15088), StringPool.Get(15102) + Server.UrlEncode(StringPool.Get(15168)), StringPool.Get(15178), StringPool.Get(15192));
+            MenuTagAdd(ref tag, StringPool.Get(15212), "", "", "");
+            MenuTagAdd(ref tag, StringPool.Get(15218), StringPool.Get(15230), StringPool.Get(15280), StringPool.Get(15292));
+            tag.TagName = StringPool.Get(15308);
+            tag.Title = StringPool.Get(15316);
+            tag.Link = StringPool.Get(15328);
             lan.MenuTaglist.Add(tag);
 
             tag = new Config.MenuTagInfo();
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(15334), StringPool.sHwEMWMAq(15348), StringPool.sHwEMWMAq(15422), StringPool.sHwEMWMAq(15444));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(15466), StringPool.sHwEMWMAq(15478), StringPool.sHwEMWMAq(15544), StringPool.sHwEMWMAq(15560));
+            MenuTagAdd(ref tag, StringPool.Get(15334), StringPool.Get(15348), StringPool.Get(15422), StringPool.Get(15444));
+            MenuTagAdd(ref tag, StringPool.Get(15466), StringPool.Get(15478), StringPool.Get(15544), StringPool.Get(15560));
             if (mulitweb == 1 || mulitlanguage == 1)
             {
-                MenuTagAdd(ref tag, StringPool.sHwEMWMAq(15580), StringPool.sHwEMWMAq(15594), StringPool.sHwEMWMAq(15666), StringPool.sHwEMWMAq(15688));
+                MenuTagAdd(ref tag, StringPool.Get(15580), StringPool.Get(15594), StringPool.Get(15666), StringPool.Get(15688));
             }
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(15708), StringPool.sHwEMWMAq(15728), StringPool.sHwEMWMAq(15768), StringPool.sHwEMWMAq(15798));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(15818), StringPool.sHwEMWMAq(15830), StringPool.sHwEMWMAq(15870), StringPool.sHwEMWMAq(15886));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(15908), StringPool.sHwEMWMAq(15924), StringPool.sHwEMWMAq(15986), StringPool.sHwEMWMAq(16002));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(16028), StringPool.sHwEMWMAq(16044), StringPool.sHwEMWMAq(16108), StringPool.sHwEMWMAq(16124));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(16152), StringPool.sHwEMWMAq(16164), StringPool.sHwEMWMAq(16234), StringPool.sHwEMWMAq(16246));
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(16272), StringPool.sHwEMWMAq(16292), StringPool.sHwEMWMAq(16354), StringPool.sHwEMWMAq(16374));
-            tag.TagName = StringPool.sHwEMWMAq(16400);
-            tag.Title = StringPool.sHwEMWMAq(16408);
-            tag.Link = StringPool.sHwEMWMAq(16424);
+            MenuTagAdd(ref tag, StringPool.Get(15708), StringPool.Get(15728), StringPool.Get(15768), StringPool.Get(15798));
+            MenuTagAdd(ref tag, StringPool.Get(15818), StringPool.Get(15830), StringPool.Get(15870), StringPool.Get(15886));
+            MenuTagAdd(ref tag, StringPool.Get(15908), StringPool.Get(15924), StringPool.Get(15986), StringPool.Get(16002));
+            MenuTagAdd(ref tag, StringPool.Get(16028), StringPool.Get(16044), StringPool.Get(16108), StringPool.Get(16124));
+            MenuTagAdd(ref tag, StringPool.Get(16152), StringPool.Get(16164), StringPool.Get(16234), StringPool.Get(16246));
+            MenuTagAdd(ref tag, StringPool.Get(16272), StringPool.Get(16292), StringPool.Get(16354), StringPool.Get(16374));
+            tag.TagName = StringPool.Get(16400);
+            tag.Title = StringPool.Get(16408);
+            tag.Link = StringPool.Get(16424);
             lan.MenuTaglist.Add(tag);
 
             tag = new Config.MenuTagInfo();
             if (mulitweb == 1)
             {
-                MenuTagAdd(ref tag, StringPool.sHwEMWMAq(16430), StringPool.sHwEMWMAq(16442), StringPool.sHwEMWMAq(16488), "");
-                MenuTagAdd(ref tag, StringPool.sHwEMWMAq(16504), StringPool.sHwEMWMAq(16522), StringPool.sHwEMWMAq(16568), "");
+                MenuTagAdd(ref tag, StringPool.Get(16430), StringPool.Get(16442), StringPool.Get(16488), "");
+                MenuTagAdd(ref tag, StringPool.Get(16504), StringPool.Get(16522), StringPool.Get(16568), "");
             }
-            MenuTagAdd(ref tag, (mulitweb == 1 ? StringPool.sHwEMWMAq(16590) : "") + StringPool.sHwEMWMAq(16598), StringPool.sHwEMWMAq(16610), StringPool.sHwEMWMAq(16660) + (mulitweb == 1 ? StringPool.sHwEMWMAq(16668) : "") + StringPool.sHwEMWMAq(16676), "");
-            MenuTagAdd(ref tag, (mulitweb == 1 ? StringPool.sHwEMWMAq(16688) : "") + StringPool.sHwEMWMAq(16696), StringPool.sHwEMWMAq(16710), StringPool.sHwEMWMAq(16758) + (mulitweb == 1 ? StringPool.sHwEMWMAq(16766) : "") + StringPool.sHwEMWMAq(16774), "");
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(16788), StringPool.sHwEMWMAq(16802), StringPool.sHwEMWMAq(16854), "");
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(16868), StringPool.sHwEMWMAq(16880), StringPool.sHwEMWMAq(16922), "");
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(16934), "", "", "");
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(16940), StringPool.sHwEMWMAq(16952), StringPool.sHwEMWMAq(16982), "");
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(16998), StringPool.sHwEMWMAq(17012), StringPool.sHwEMWMAq(17046), "");
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(17060), StringPool.sHwEMWMAq(17072), StringPool.sHwEMWMAq(17106), "");
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(17118), "", "", "");
+            MenuTagAdd(ref tag, (mulitweb == 1 ? StringPool.Get(16590) : "") + StringPool.Get(16598), StringPool.Get(16610), StringPool.Get(16660) + (mulitweb == 1 ? StringPool.Get(16668) : "") + StringPool.Get(16676), "");
+            MenuTagAdd(ref tag, (mulitweb == 1 ? StringPool.Get(16688) : "") + StringPool.Get(16696), StringPool.Get(16710), StringPool.Get(16758) + (mulitweb == 1 ? StringPool.Get(16766) : "") + StringPool.Get(16774), "");
+            MenuTagAdd(ref tag, StringPool.Get(16788), StringPool.Get(16802), StringPool.Get(16854), "");
+            MenuTagAdd(ref tag, StringPool.Get(16868), StringPool.Get(16880), StringPool.Get(16922), "");
+            MenuTagAdd(ref tag, StringPool.Get(16934), "", "", "");
+            MenuTagAdd(ref tag, StringPool.Get(16940), StringPool.Get(16952), StringPool.Get(16982), "");
+            MenuTagAdd(ref tag, StringPool.Get(16998), StringPool.Get(17012), StringPool.Get(17046), "");
+            MenuTagAdd(ref tag, StringPool.Get(17060), StringPool.Get(17072), StringPool.Get(17106), "");
+            MenuTagAdd(ref tag, StringPool.Get(17118), "", "", "");
             if (Data.DbHelper.Provider.IsBackupDatabase())
             {
-                MenuTagAdd(ref tag, StringPool.sHwEMWMAq(17124), StringPool.sHwEMWMAq(17138), StringPool.sHwEMWMAq(17176), "");
+                MenuTagAdd(ref tag, StringPool.Get(17124), StringPool.Get(17138), StringPool.Get(17176), "");
             }
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(17190), StringPool.sHwEMWMAq(17202), StringPool.sHwEMWMAq(17248), "");
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(17264), StringPool.sHwEMWMAq(17280), StringPool.sHwEMWMAq(17322), "");
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(17342), "", "", "");
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(17348), StringPool.sHwEMWMAq(17360), StringPool.sHwEMWMAq(17396), "");
-            MenuTagAdd(ref tag, StringPool.sHwEMWMAq(17408), StringPool.sHwEMWMAq(17420), StringPool.sHwEMWMAq(17460), "");
-            tag.TagName = StringPool.sHwEMWMAq(17476);
-            tag.Title = StringPool.sHwEMWMAq(17488);
-            tag.Link = StringPool.sHwEMWMAq(17500);
+            MenuTagAdd(ref tag, StringPool.Get(17190), StringPool.Get(17202), StringPool.Get(17248), "");
+            MenuTagAdd(ref tag, StringPool.Get(17264), StringPool.Get(17280), StringPool.Get(17322), "");
+            MenuTagAdd(ref tag, StringPool.Get(17342), "", "", "");
+            MenuTagAdd(ref tag, StringPool.Get(17348), StringPool.Get(17360), StringPool.Get(17396), "");
+            MenuTagAdd(ref tag, StringPool.Get(17408), StringPool.Get(17420), StringPool.Get(17460), "");
+            tag.TagName = StringPool.Get(17476);
+            tag.Title = StringPool.Get(17488);
+            tag.Link = StringPool.Get(17500);
             lan.MenuTaglist.Add(tag);
 
             Config.MenuConfigListInfo info = new Config.MenuConfigListInfo();
@@ -383,29 +383,29 @@ namespace Install
             Config.MenuConfig.ResetRealConfig();
             #endregion
 
-            Session[StringPool.sHwEMWMAq(17506)] = Webname;
-            Session[StringPool.sHwEMWMAq(17524)] = Weburl;
-            Session[StringPool.sHwEMWMAq(17540)] = Webmanage;
-            Session[StringPool.sHwEMWMAq(17562)] = Webicp;
-            Session[StringPool.sHwEMWMAq(17578)] = Username;
-            Session[StringPool.sHwEMWMAq(17598)] = Email;
+            Session[StringPool.Get(17506)] = Webname;
+            Session[StringPool.Get(17524)] = Weburl;
+            Session[StringPool.Get(17540)] = Webmanage;
+            Session[StringPool.Get(17562)] = Webicp;
+            Session[StringPool.Get(17578)] = Username;
+            Session[StringPool.Get(17598)] = Email;
 
             WebSite.WebSiteDictionary.GetWebSiteDictionaryService();
 
-            if (Addtest == StringPool.sHwEMWMAq(17612))
+            if (Addtest == StringPool.Get(17612))
             {
                 string dbType = Config.BaseConfig.GetDbType;
-                if (string.Equals(dbType, StringPool.sHwEMWMAq(17618), StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(dbType, StringPool.Get(17618), StringComparison.OrdinalIgnoreCase))
                 {
                     try
                     {
-                        string tablePre = Common.Utils.GetFileText(StringPool.sHwEMWMAq(17634), System.Text.Encoding.UTF8);
-                        string[] tableStr = Common.Utils.SplitString(tablePre, StringPool.sHwEMWMAq(17696));
+                        string tablePre = Common.Utils.GetFileText(StringPool.Get(17634), System.Text.Encoding.UTF8);
+                        string[] tableStr = Common.Utils.SplitString(tablePre, StringPool.Get(17696));
                         foreach (string str in tableStr)
                         {
                             if (!Common.Utils.StrIsNullOrEmptyNoSpace(str))
                             {
-                                string sql = Common.Utils.ReplaceString(str, StringPool.sHwEMWMAq(17702), StringPool.sHwEMWMAq(17722) + Config.BaseConfig.GetTablePrefix);
+                                string sql = Common.Utils.ReplaceString(str, StringPool.Get(17702), StringPool.Get(17722) + Config.BaseConfig.GetTablePrefix);
                                 Data.DbHelper.ExecuteNonQuery(sql);
                             }
                         }
@@ -419,13 +419,13 @@ namespace Install
                 {
                     try
                     {
-                        string tablePre = Common.Utils.GetFileText(StringPool.sHwEMWMAq(17728), System.Text.Encoding.UTF8);
-                        string[] tableStr = Common.Utils.SplitString(tablePre, StringPool.sHwEMWMAq(17788));
+                        string tablePre = Common.Utils.GetFileText(StringPool.Get(17728), System.Text.Encoding.UTF8);
+                        string[] tableStr = Common.Utils.SplitString(tablePre, StringPool.Get(17788));
                         foreach (string str in tableStr)
                         {
                             if (!Common.Utils.StrIsNullOrEmptyNoSpace(str))
                             {
-                                string sql = Common.Utils.ReplaceString(str, StringPool.sHwEMWMAq(17794), StringPool.sHwEMWMAq(17814) + Config.BaseConfig.GetTablePrefix);
+                                string sql = Common.Utils.ReplaceString(str, StringPool.Get(17794), StringPool.Get(17814) + Config.BaseConfig.GetTablePrefix);
                                 Data.DbHelper.ExecuteNonQuery(sql);
                             }
                         }
@@ -442,29 +442,29 @@ namespace Install
             //重建站点列表
             WebSite.WebSiteDictionary.ResetWebSite();
 
-            string channelIds = StringPool.sHwEMWMAq(17820);
-            using (DataTable dt = Data.Channel.Channel_Search(1000, 1000, 1, "", StringPool.sHwEMWMAq(17826), StringPool.sHwEMWMAq(17834)))
+            string channelIds = StringPool.Get(17820);
+            using (DataTable dt = Data.Channel.Channel_Search(1000, 1000, 1, "", StringPool.Get(17826), StringPool.Get(17834)))
             {
                 foreach (DataRow row in dt.Rows)
                 {
-                    channelIds = string.Concat(channelIds, StringPool.sHwEMWMAq(17844), row[StringPool.sHwEMWMAq(17850)]);
+                    channelIds = string.Concat(channelIds, StringPool.Get(17844), row[StringPool.Get(17850)]);
                 }
             }
 
             Dictionary<string, object> param = new Dictionary<string, object>();
-            param.Add(StringPool.sHwEMWMAq(17858), language);
-            param.Add(StringPool.sHwEMWMAq(17888), WebSite.WebSiteDictionary.GetWebLanguageInfo(language.ID));
-            param.Add(StringPool.sHwEMWMAq(17918), channelIds);
-            param.Add(StringPool.sHwEMWMAq(17948), 0);
-            param.Add(StringPool.sHwEMWMAq(17960), DateTime.MinValue);
-            param.Add(StringPool.sHwEMWMAq(17982), DateTime.MaxValue);
+            param.Add(StringPool.Get(17858), language);
+            param.Add(StringPool.Get(17888), WebSite.WebSiteDictionary.GetWebLanguageInfo(language.ID));
+            param.Add(StringPool.Get(17918), channelIds);
+            param.Add(StringPool.Get(17948), 0);
+            param.Add(StringPool.Get(17960), DateTime.MinValue);
+            param.Add(StringPool.Get(17982), DateTime.MaxValue);
 
             Thread channelThread = new Thread(new ParameterizedThreadStart(WebSite.WebAction.CreatChannelHtml));
             channelThread.Start(param);
             Thread detailThread = new Thread(new ParameterizedThreadStart(WebSite.WebAction.CreatDetailHtml));
             detailThread.Start(param);
 
-            Response.Redirect(StringPool.sHwEMWMAq(18000));
+            Response.Redirect(StringPool.Get(18000));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

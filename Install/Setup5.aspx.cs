@@ -11,12 +11,12 @@ namespace Install
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Webname = Server.HtmlEncode(Convert.ToString(Session[Resources.StringPool.sHwEMWMAq(17506)]));
-            Weburl = Server.HtmlEncode(Convert.ToString(Session[Resources.StringPool.sHwEMWMAq(17524)]));
-            Webmanage = Server.HtmlEncode(Convert.ToString(Session[Resources.StringPool.sHwEMWMAq(17540)]));
-            Webicp = Server.HtmlEncode(Convert.ToString(Session[Resources.StringPool.sHwEMWMAq(17562)]));
-            Username = Server.HtmlEncode(Convert.ToString(Session[Resources.StringPool.sHwEMWMAq(17578)]));
-            Email = Server.HtmlEncode(Convert.ToString(Session[Resources.StringPool.sHwEMWMAq(17598)]));
+            Webname = Server.HtmlEncode(Convert.ToString(Session[Resources.StringPool.Get(17506)]));
+            Weburl = Server.HtmlEncode(Convert.ToString(Session[Resources.StringPool.Get(17524)]));
+            Webmanage = Server.HtmlEncode(Convert.ToString(Session[Resources.StringPool.Get(17540)]));
+            Webicp = Server.HtmlEncode(Convert.ToString(Session[Resources.StringPool.Get(17562)]));
+            Username = Server.HtmlEncode(Convert.ToString(Session[Resources.StringPool.Get(17578)]));
+            Email = Server.HtmlEncode(Convert.ToString(Session[Resources.StringPool.Get(17598)]));
             ErrorMsg = Convert.ToString(Session["installerror"]);
         }
     }

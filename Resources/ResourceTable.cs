@@ -29,7 +29,7 @@ namespace ResourceStrings
         /// <summary>
         /// 按编号取字符串，未知编号返回空串
         /// </summary>
-        public static string ILO8xAeNQ1(int id)
+        public static string Get(int id)
         {
             string value;
             return _table.TryGetValue(id, out value) ? value : "";

@@ -433,7 +433,7 @@ namespace Resources
         /// <summary>
         /// 按编号取字符串，未知编号返回空串
         /// </summary>
-        public static string sHwEMWMAq(int id)
+        public static string Get(int id)
         {
             string value;
             return _table.TryGetValue(id, out value) ? value : "";

@@ -39,21 +39,21 @@ namespace ConfigLoading
 
                 if (context != null)
                 {
-                    configPath = context.Server.MapPath(Resources.StringTable.cKbn6EPaJw(2006));
+                    configPath = context.Server.MapPath(Resources.StringTable.Get(2006));
 
                     if (!File.Exists((string)configPath))
                     {
-                        configPath = context.Server.MapPath(Resources.StringTable.cKbn6EPaJw(2058));
+                        configPath = context.Server.MapPath(Resources.StringTable.Get(2058));
                     }
                 }
                 else
                 {
-                    configPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Resources.StringTable.cKbn6EPaJw(2108));
+                    configPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Resources.StringTable.Get(2108));
                 }
 
                 if (!File.Exists((string)configPath))
                 {
-                    throw new Common.CMSException(Resources.StringTable.cKbn6EPaJw(2156));
+                    throw new Common.CMSException(Resources.StringTable.Get(2156));
                 }
             }
             return (string)configPath;

@@ -5,7 +5,7 @@ namespace Resources
     /// </summary>
     internal static class StringTable
     {
-        public static string cKbn6EPaJw(int id)
+        public static string Get(int id)
         {
             switch (id)
             {

@@ -7,7 +7,7 @@ using Entity;
 using Data;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using dFltg49fFeKb9Pt6jt;
+using Resources;
 
 namespace Web.Admin
 {
@@ -16,29 +16,29 @@ namespace Web.Admin
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void AdListRequest(HttpContext e)
         {
-            y8rTVtpGL(J2tVvr0EfbShGibi6A.hyocxVFp1q(303308));
-            int id = yTE7MccNCuN5A00leTk(J2tVvr0EfbShGibi6A.hyocxVFp1q(303322));
-            string action = CleanIdList((string)qDFvSicCRnM29RnGPfQ(J2tVvr0EfbShGibi6A.hyocxVFp1q(303330)));
+            y8rTVtpGL(AdminStrings.Get(303308));
+            int id = yTE7MccNCuN5A00leTk(AdminStrings.Get(303322));
+            string action = CleanIdList((string)qDFvSicCRnM29RnGPfQ(AdminStrings.Get(303330)));
             if (id > 0)
             {
                 KhyR7n5cubGhtmDNRNA(id, lYeBMacWFrrUxZTcNpt(), WBYvsOchNwBrSjUVWpg());
-                BFmPsTWZhq((string)x4tcfOcVL5LJsjJt841(J2tVvr0EfbShGibi6A.hyocxVFp1q(303354), id, J2tVvr0EfbShGibi6A.hyocxVFp1q(303364)));
+                BFmPsTWZhq((string)x4tcfOcVL5LJsjJt841(AdminStrings.Get(303354), id, AdminStrings.Get(303364)));
             }
             else if (jUAFv6cd4hxxQ7ZQ05n(action))
             {
-                string[] cs = (string[])mUuMluc4m57I9Ep6ci1(action, J2tVvr0EfbShGibi6A.hyocxVFp1q(303370));
-                IList<AdInfo> models = Data.Ad.Ad_Search_IList(cs.Length, cs.Length, 1, (string)l6jWWfcz7nRTPG1sQ6y(new object[] { J2tVvr0EfbShGibi6A.hyocxVFp1q(303376), action, J2tVvr0EfbShGibi6A.hyocxVFp1q(303406), lYeBMacWFrrUxZTcNpt(), J2tVvr0EfbShGibi6A.hyocxVFp1q(303446), WBYvsOchNwBrSjUVWpg() }), J2tVvr0EfbShGibi6A.hyocxVFp1q(303484), J2tVvr0EfbShGibi6A.hyocxVFp1q(303492));
+                string[] cs = (string[])mUuMluc4m57I9Ep6ci1(action, AdminStrings.Get(303370));
+                IList<AdInfo> models = Data.Ad.Ad_Search_IList(cs.Length, cs.Length, 1, (string)l6jWWfcz7nRTPG1sQ6y(new object[] { AdminStrings.Get(303376), action, AdminStrings.Get(303406), lYeBMacWFrrUxZTcNpt(), AdminStrings.Get(303446), WBYvsOchNwBrSjUVWpg() }), AdminStrings.Get(303484), AdminStrings.Get(303492));
                 string values = "";
                 string final = "";
                 foreach (AdInfo item in models)
                 {
                     if (gLb8sATRAHYJblrSXra(values, ""))
                     {
-                        values = (string)GMGvRGTWXPJqfGl3c5D(values, J2tVvr0EfbShGibi6A.hyocxVFp1q(303504));
-                        final = (string)GMGvRGTWXPJqfGl3c5D(final, J2tVvr0EfbShGibi6A.hyocxVFp1q(303510));
+                        values = (string)GMGvRGTWXPJqfGl3c5D(values, AdminStrings.Get(303504));
+                        final = (string)GMGvRGTWXPJqfGl3c5D(final, AdminStrings.Get(303510));
                     }
                     final = (string)mok0J0c5oAhOjTF0bDC(final, oOpF5I5TFQrDjKMc12R(item));
-                    values = (string)l6jWWfcz7nRTPG1sQ6y(new object[] { values, J2tVvr0EfbShGibi6A.hyocxVFp1q(303516), oOpF5I5TFQrDjKMc12R(item), J2tVvr0EfbShGibi6A.hyocxVFp1q(303526) });
+                    values = (string)l6jWWfcz7nRTPG1sQ6y(new object[] { values, AdminStrings.Get(303516), oOpF5I5TFQrDjKMc12R(item), AdminStrings.Get(303526) });
                 }
                 BFmPsTWZhq(values);
                 if (gLb8sATRAHYJblrSXra(final, ""))
@@ -46,15 +46,15 @@ namespace Web.Admin
                     iNpdwv5Agtfdyii3HT0(final, lYeBMacWFrrUxZTcNpt(), WBYvsOchNwBrSjUVWpg());
                 }
             }
-            ktGF1Sl5ff(J2tVvr0EfbShGibi6A.hyocxVFp1q(303532));
+            ktGF1Sl5ff(AdminStrings.Get(303532));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void AdCountRequest(HttpContext e)
         {
-            y8rTVtpGL(J2tVvr0EfbShGibi6A.hyocxVFp1q(303540));
-            int id = yTE7MccNCuN5A00leTk(J2tVvr0EfbShGibi6A.hyocxVFp1q(303562));
-            string action = (string)qDFvSicCRnM29RnGPfQ(J2tVvr0EfbShGibi6A.hyocxVFp1q(303570));
+            y8rTVtpGL(AdminStrings.Get(303540));
+            int id = yTE7MccNCuN5A00leTk(AdminStrings.Get(303562));
+            string action = (string)qDFvSicCRnM29RnGPfQ(AdminStrings.Get(303570));
             if (id > 0)
             {
                 action = id.ToString();
@@ -62,19 +62,19 @@ namespace Web.Admin
             action = CleanIdList(action);
             if (jUAFv6cd4hxxQ7ZQ05n(action))
             {
-                int count = gCvRMj5r7DjUC9x8K6Q(l6jWWfcz7nRTPG1sQ6y(new object[] { J2tVvr0EfbShGibi6A.hyocxVFp1q(303594), action, J2tVvr0EfbShGibi6A.hyocxVFp1q(303634), lYeBMacWFrrUxZTcNpt(), J2tVvr0EfbShGibi6A.hyocxVFp1q(303674), WBYvsOchNwBrSjUVWpg() }));
-                IList<AdInfo> models = Data.Ad.Ad_Search_IList(count, count, 1, (string)l6jWWfcz7nRTPG1sQ6y(new object[] { J2tVvr0EfbShGibi6A.hyocxVFp1q(303712), action, J2tVvr0EfbShGibi6A.hyocxVFp1q(303752), lYeBMacWFrrUxZTcNpt(), J2tVvr0EfbShGibi6A.hyocxVFp1q(303792), WBYvsOchNwBrSjUVWpg() }), J2tVvr0EfbShGibi6A.hyocxVFp1q(303830), J2tVvr0EfbShGibi6A.hyocxVFp1q(303838));
+                int count = gCvRMj5r7DjUC9x8K6Q(l6jWWfcz7nRTPG1sQ6y(new object[] { AdminStrings.Get(303594), action, AdminStrings.Get(303634), lYeBMacWFrrUxZTcNpt(), AdminStrings.Get(303674), WBYvsOchNwBrSjUVWpg() }));
+                IList<AdInfo> models = Data.Ad.Ad_Search_IList(count, count, 1, (string)l6jWWfcz7nRTPG1sQ6y(new object[] { AdminStrings.Get(303712), action, AdminStrings.Get(303752), lYeBMacWFrrUxZTcNpt(), AdminStrings.Get(303792), WBYvsOchNwBrSjUVWpg() }), AdminStrings.Get(303830), AdminStrings.Get(303838));
                 string values = "";
                 string final = "";
                 foreach (AdInfo item in models)
                 {
                     if (gLb8sATRAHYJblrSXra(values, ""))
                     {
-                        values = (string)GMGvRGTWXPJqfGl3c5D(values, J2tVvr0EfbShGibi6A.hyocxVFp1q(303850));
-                        final = (string)GMGvRGTWXPJqfGl3c5D(final, J2tVvr0EfbShGibi6A.hyocxVFp1q(303856));
+                        values = (string)GMGvRGTWXPJqfGl3c5D(values, AdminStrings.Get(303850));
+                        final = (string)GMGvRGTWXPJqfGl3c5D(final, AdminStrings.Get(303856));
                     }
                     final = (string)mok0J0c5oAhOjTF0bDC(final, oOpF5I5TFQrDjKMc12R(item));
-                    values = (string)l6jWWfcz7nRTPG1sQ6y(new object[] { values, J2tVvr0EfbShGibi6A.hyocxVFp1q(303862), oOpF5I5TFQrDjKMc12R(item), J2tVvr0EfbShGibi6A.hyocxVFp1q(303872) });
+                    values = (string)l6jWWfcz7nRTPG1sQ6y(new object[] { values, AdminStrings.Get(303862), oOpF5I5TFQrDjKMc12R(item), AdminStrings.Get(303872) });
                 }
                 BFmPsTWZhq(values);
                 if (gLb8sATRAHYJblrSXra(final, ""))
@@ -83,15 +83,15 @@ namespace Web.Admin
                 }
                 PLBrR45uYbL4CjiQGlo(action, lYeBMacWFrrUxZTcNpt(), WBYvsOchNwBrSjUVWpg());
             }
-            ktGF1Sl5ff(J2tVvr0EfbShGibi6A.hyocxVFp1q(303878));
+            ktGF1Sl5ff(AdminStrings.Get(303878));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ItemRequest(HttpContext e)
         {
-            y8rTVtpGL(J2tVvr0EfbShGibi6A.hyocxVFp1q(303886));
-            int id = yTE7MccNCuN5A00leTk(J2tVvr0EfbShGibi6A.hyocxVFp1q(303910));
-            string model = (string)qDFvSicCRnM29RnGPfQ(J2tVvr0EfbShGibi6A.hyocxVFp1q(303918));
+            y8rTVtpGL(AdminStrings.Get(303886));
+            int id = yTE7MccNCuN5A00leTk(AdminStrings.Get(303910));
+            string model = (string)qDFvSicCRnM29RnGPfQ(AdminStrings.Get(303918));
             if (id > 0)
             {
                 scCod65O9h6XwQiTVi3(id, lYeBMacWFrrUxZTcNpt(), WBYvsOchNwBrSjUVWpg());
@@ -100,15 +100,15 @@ namespace Web.Admin
             {
                 USJU9p55XiX6sEBdMHh(model, lYeBMacWFrrUxZTcNpt(), WBYvsOchNwBrSjUVWpg());
             }
-            ktGF1Sl5ff(J2tVvr0EfbShGibi6A.hyocxVFp1q(303942));
+            ktGF1Sl5ff(AdminStrings.Get(303942));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ItemAltRequest(HttpContext e)
         {
-            y8rTVtpGL(J2tVvr0EfbShGibi6A.hyocxVFp1q(303950));
-            int id = yTE7MccNCuN5A00leTk(J2tVvr0EfbShGibi6A.hyocxVFp1q(303974));
-            string model = (string)qDFvSicCRnM29RnGPfQ(J2tVvr0EfbShGibi6A.hyocxVFp1q(303982));
+            y8rTVtpGL(AdminStrings.Get(303950));
+            int id = yTE7MccNCuN5A00leTk(AdminStrings.Get(303974));
+            string model = (string)qDFvSicCRnM29RnGPfQ(AdminStrings.Get(303982));
             if (id > 0)
             {
                 hUwIOK5hPgK1GwuYMUd(id, lYeBMacWFrrUxZTcNpt(), WBYvsOchNwBrSjUVWpg());
@@ -117,36 +117,36 @@ namespace Web.Admin
             {
                 oMFWpw57jLsX5wrBbwb(model, lYeBMacWFrrUxZTcNpt(), WBYvsOchNwBrSjUVWpg());
             }
-            ktGF1Sl5ff(J2tVvr0EfbShGibi6A.hyocxVFp1q(304006));
+            ktGF1Sl5ff(AdminStrings.Get(304006));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void FileUpdateRequest(HttpContext e)
         {
-            y8rTVtpGL(J2tVvr0EfbShGibi6A.hyocxVFp1q(304014));
-            int personnelSId = yTE7MccNCuN5A00leTk(J2tVvr0EfbShGibi6A.hyocxVFp1q(304034));
-            string stream = (string)qDFvSicCRnM29RnGPfQ(J2tVvr0EfbShGibi6A.hyocxVFp1q(304042));
+            y8rTVtpGL(AdminStrings.Get(304014));
+            int personnelSId = yTE7MccNCuN5A00leTk(AdminStrings.Get(304034));
+            string stream = (string)qDFvSicCRnM29RnGPfQ(AdminStrings.Get(304042));
             if (PAhmv6TmgAEucOJGEvp(stream))
             {
-                ktGF1Sl5ff(J2tVvr0EfbShGibi6A.hyocxVFp1q(304062));
+                ktGF1Sl5ff(AdminStrings.Get(304062));
             }
             if (personnelSId < 1)
             {
-                ktGF1Sl5ff(J2tVvr0EfbShGibi6A.hyocxVFp1q(304084));
+                ktGF1Sl5ff(AdminStrings.Get(304084));
             }
             FilesInfo fileInfo = (FilesInfo)FcyihP5jmEs8oJh8AcU(personnelSId);
             if (fileInfo == null)
             {
-                ktGF1Sl5ff(J2tVvr0EfbShGibi6A.hyocxVFp1q(304096));
+                ktGF1Sl5ff(AdminStrings.Get(304096));
             }
             L1M8V351ywAD22sahiA(fileInfo, stream);
             if (chXe3duNQMBDZcBkXZ1(fileInfo) <= 0)
             {
-                ktGF1Sl5ff(J2tVvr0EfbShGibi6A.hyocxVFp1q(304112));
+                ktGF1Sl5ff(AdminStrings.Get(304112));
             }
             else
             {
-                ktGF1Sl5ff(J2tVvr0EfbShGibi6A.hyocxVFp1q(304104));
+                ktGF1Sl5ff(AdminStrings.Get(304104));
             }
         }
 
@@ -156,7 +156,7 @@ namespace Web.Admin
             {
                 return ids;
             }
-            string separator = J2tVvr0EfbShGibi6A.hyocxVFp1q(303370);
+            string separator = AdminStrings.Get(303370);
             List<string> parts = new List<string>();
             foreach (string part in ids.Split(new string[] { separator }, StringSplitOptions.RemoveEmptyEntries))
             {

@@ -22,7 +22,7 @@ namespace Web.Admin
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void s3yPAG6ACY(int fieldId, string fieldIds, string command)
         {
-            if (!dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.RLDcQe2NL2(716))
+            if (!Resources.AdminStrings.RLDcQe2NL2(716))
             {
                 return;
             }
@@ -33,7 +33,7 @@ namespace Web.Admin
 
             ArrayList fieldKeys = new ArrayList();
             ArrayList fieldIdList = new ArrayList();
-            string[] parts = (string[])mUuMluc4m57I9Ep6ci1(fieldIds, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(297642));
+            string[] parts = (string[])mUuMluc4m57I9Ep6ci1(fieldIds, Resources.AdminStrings.Get(297642));
             for (int i = 0; i < parts.Length; i++)
             {
                 string part = parts[i];
@@ -49,17 +49,17 @@ namespace Web.Admin
 
             if (fieldIdList.Count < 1 && fieldKeys.Count < 1)
             {
-                ktGF1Sl5ff(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(297648));
+                ktGF1Sl5ff(Resources.AdminStrings.Get(297648));
             }
 
             object[] countQuery = new object[4];
-            countQuery[0] = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(297656);
+            countQuery[0] = Resources.AdminStrings.Get(297656);
             countQuery[1] = lYeBMacWFrrUxZTcNpt();
-            countQuery[2] = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(297696);
+            countQuery[2] = Resources.AdminStrings.Get(297696);
             countQuery[3] = WBYvsOchNwBrSjUVWpg();
             int moduleCount = q1ATq8uChPZfIeOtp3P(l6jWWfcz7nRTPG1sQ6y(countQuery));
 
-            IList<Entity.ModuleInfo> modules = Data.Module.Module_Search_IList(moduleCount, moduleCount, 1, (string)l6jWWfcz7nRTPG1sQ6y(new object[] { dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(297734), lYeBMacWFrrUxZTcNpt(), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(297774), WBYvsOchNwBrSjUVWpg() }), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(297812), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(297820));
+            IList<Entity.ModuleInfo> modules = Data.Module.Module_Search_IList(moduleCount, moduleCount, 1, (string)l6jWWfcz7nRTPG1sQ6y(new object[] { Resources.AdminStrings.Get(297734), lYeBMacWFrrUxZTcNpt(), Resources.AdminStrings.Get(297774), WBYvsOchNwBrSjUVWpg() }), Resources.AdminStrings.Get(297812), Resources.AdminStrings.Get(297820));
 
             ArrayList idList = new ArrayList();
             foreach (Entity.ModuleInfo module in modules)
@@ -71,10 +71,10 @@ namespace Web.Admin
 
             if (fieldIdList.Count > 0)
             {
-                fieldIds = (string)kvD0gQTMZF4my78kp9c(mNlLW4T9t1mf7b4CsK0(fieldIdList), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(297832));
+                fieldIds = (string)kvD0gQTMZF4my78kp9c(mNlLW4T9t1mf7b4CsK0(fieldIdList), Resources.AdminStrings.Get(297832));
                 if (idList.Count > 0)
                 {
-                    IList<Entity.Module_FieldInfo> fields = Data.Module_Field.Module_Field_Search_IList(fieldIdList.Count, fieldIdList.Count, 1, (string)cMrHX6TEEYIj2E5frlY(new string[] { dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(297838), (string)kvD0gQTMZF4my78kp9c(mNlLW4T9t1mf7b4CsK0(idList), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(297882)), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(297888), fieldIds, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(297918) }), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(297924), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(297932));
+                    IList<Entity.Module_FieldInfo> fields = Data.Module_Field.Module_Field_Search_IList(fieldIdList.Count, fieldIdList.Count, 1, (string)cMrHX6TEEYIj2E5frlY(new string[] { Resources.AdminStrings.Get(297838), (string)kvD0gQTMZF4my78kp9c(mNlLW4T9t1mf7b4CsK0(idList), Resources.AdminStrings.Get(297882)), Resources.AdminStrings.Get(297888), fieldIds, Resources.AdminStrings.Get(297918) }), Resources.AdminStrings.Get(297924), Resources.AdminStrings.Get(297932));
                     xVGJfruLiT59PlPHPb9(idList);
 
                     foreach (Entity.Module_FieldInfo field in fields)
@@ -92,23 +92,23 @@ namespace Web.Admin
                         }
                     }
 
-                    fieldIds = (string)kvD0gQTMZF4my78kp9c(mNlLW4T9t1mf7b4CsK0(idList), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(297944));
+                    fieldIds = (string)kvD0gQTMZF4my78kp9c(mNlLW4T9t1mf7b4CsK0(idList), Resources.AdminStrings.Get(297944));
 
                     if (command != null)
                     {
-                        if (Gd2HJBcY4cPmTWAa0T0(command, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(297950)))
+                        if (Gd2HJBcY4cPmTWAa0T0(command, Resources.AdminStrings.Get(297950)))
                         {
                             NJtZc2uv50BqNRTocQx(fieldIds, lYeBMacWFrrUxZTcNpt(), WBYvsOchNwBrSjUVWpg());
                         }
-                        else if (Gd2HJBcY4cPmTWAa0T0(command, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(297962)))
+                        else if (Gd2HJBcY4cPmTWAa0T0(command, Resources.AdminStrings.Get(297962)))
                         {
                             Aj34vfubUA1trhDUB0D(fieldIds, lYeBMacWFrrUxZTcNpt(), WBYvsOchNwBrSjUVWpg());
                         }
-                        else if (Gd2HJBcY4cPmTWAa0T0(command, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(297978)))
+                        else if (Gd2HJBcY4cPmTWAa0T0(command, Resources.AdminStrings.Get(297978)))
                         {
                             N9WioruW9upN2XJ3Ayh(fieldIds, lYeBMacWFrrUxZTcNpt(), WBYvsOchNwBrSjUVWpg());
                         }
-                        else if (Gd2HJBcY4cPmTWAa0T0(command, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(297996)))
+                        else if (Gd2HJBcY4cPmTWAa0T0(command, Resources.AdminStrings.Get(297996)))
                         {
                             N9WioruW9upN2XJ3Ayh(fieldIds, lYeBMacWFrrUxZTcNpt(), WBYvsOchNwBrSjUVWpg());
                         }
@@ -121,7 +121,7 @@ namespace Web.Admin
                 int selectedModuleId = 0;
                 foreach (string key in fieldKeys)
                 {
-                    string[] keyParts = (string[])mUuMluc4m57I9Ep6ci1(key, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298018));
+                    string[] keyParts = (string[])mUuMluc4m57I9Ep6ci1(key, Resources.AdminStrings.Get(298018));
                     if (selectedModuleId != Y7YRyjcyFLCIsMW3NyZ(keyParts[0]) && selectedModuleId != 0)
                     {
                         selectedModuleId = 0;
@@ -152,20 +152,20 @@ namespace Web.Admin
                             }
                             int fieldModuleId = M1GVhAukis5Hq5EGleO(field);
                             int currentFieldId = TdCMsmudtXbv2LaIi9k(field);
-                            if (SlloJlTrECv9hngGJJq(hcHbc0cSGk10fPyb51X(fieldModuleId.ToString(), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298024), currentFieldId.ToString()), kvD0gQTMZF4my78kp9c(mNlLW4T9t1mf7b4CsK0(fieldKeys), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298030))))
+                            if (SlloJlTrECv9hngGJJq(hcHbc0cSGk10fPyb51X(fieldModuleId.ToString(), Resources.AdminStrings.Get(298024), currentFieldId.ToString()), kvD0gQTMZF4my78kp9c(mNlLW4T9t1mf7b4CsK0(fieldKeys), Resources.AdminStrings.Get(298030))))
                             {
                                 selectedNames.Add(PnuPnGcXY0Hdb41pZtT(khQsuXuZlCCZiDNugF3(field)));
                             }
                         }
 
-                        string names = (string)kvD0gQTMZF4my78kp9c(mNlLW4T9t1mf7b4CsK0(selectedNames), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298036));
+                        string names = (string)kvD0gQTMZF4my78kp9c(mNlLW4T9t1mf7b4CsK0(selectedNames), Resources.AdminStrings.Get(298036));
                         Common.XmlDocumentExtender document = new Common.XmlDocumentExtender();
                         oHRSkfuI36OguVmuvTT(document, hC3iKiuF0HcmM5ei28q(module));
-                        XmlNodeList fieldNodes = (XmlNodeList)rJ3ErIu6GxGMAGeaGI4(document, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298042));
+                        XmlNodeList fieldNodes = (XmlNodeList)rJ3ErIu6GxGMAGeaGI4(document, Resources.AdminStrings.Get(298042));
 
                         foreach (XmlNode fieldNode in fieldNodes)
                         {
-                            if (!SlloJlTrECv9hngGJJq(PnuPnGcXY0Hdb41pZtT(wSRMO0uxmGGiu8oTi3I(document, fieldNode, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298068))), names))
+                            if (!SlloJlTrECv9hngGJJq(PnuPnGcXY0Hdb41pZtT(wSRMO0uxmGGiu8oTi3I(document, fieldNode, Resources.AdminStrings.Get(298068))), names))
                             {
                                 continue;
                             }
@@ -176,60 +176,60 @@ namespace Web.Admin
 
                             XmlNode setting;
                             XmlElement element;
-                            if (Gd2HJBcY4cPmTWAa0T0(command, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298090)))
+                            if (Gd2HJBcY4cPmTWAa0T0(command, Resources.AdminStrings.Get(298090)))
                             {
-                                setting = (XmlNode)pKd8uhuieFWLPSGuxj6(fieldNode, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298158));
+                                setting = (XmlNode)pKd8uhuieFWLPSGuxj6(fieldNode, Resources.AdminStrings.Get(298158));
                                 if (setting == null)
                                 {
-                                    element = (XmlElement)P1YCRWufOlJuLmckOXg(document, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298186));
-                                    Atf1bfu0U1Lbqg9dbTx(element, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298202));
+                                    element = (XmlElement)P1YCRWufOlJuLmckOXg(document, Resources.AdminStrings.Get(298186));
+                                    Atf1bfu0U1Lbqg9dbTx(element, Resources.AdminStrings.Get(298202));
                                     Pue0eQug1nkQeE7UQFt(fieldNode, element);
                                 }
                                 else
                                 {
-                                    Atf1bfu0U1Lbqg9dbTx(setting, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298174));
+                                    Atf1bfu0U1Lbqg9dbTx(setting, Resources.AdminStrings.Get(298174));
                                 }
                             }
-                            else if (Gd2HJBcY4cPmTWAa0T0(command, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298102)))
+                            else if (Gd2HJBcY4cPmTWAa0T0(command, Resources.AdminStrings.Get(298102)))
                             {
-                                setting = (XmlNode)pKd8uhuieFWLPSGuxj6(fieldNode, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298214));
+                                setting = (XmlNode)pKd8uhuieFWLPSGuxj6(fieldNode, Resources.AdminStrings.Get(298214));
                                 if (setting == null)
                                 {
-                                    element = (XmlElement)P1YCRWufOlJuLmckOXg(document, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298244));
-                                    Atf1bfu0U1Lbqg9dbTx(element, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298260));
+                                    element = (XmlElement)P1YCRWufOlJuLmckOXg(document, Resources.AdminStrings.Get(298244));
+                                    Atf1bfu0U1Lbqg9dbTx(element, Resources.AdminStrings.Get(298260));
                                     Pue0eQug1nkQeE7UQFt(fieldNode, element);
                                 }
                                 else
                                 {
-                                    Atf1bfu0U1Lbqg9dbTx(setting, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298230));
+                                    Atf1bfu0U1Lbqg9dbTx(setting, Resources.AdminStrings.Get(298230));
                                 }
                             }
-                            else if (Gd2HJBcY4cPmTWAa0T0(command, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298118)))
+                            else if (Gd2HJBcY4cPmTWAa0T0(command, Resources.AdminStrings.Get(298118)))
                             {
-                                setting = (XmlNode)pKd8uhuieFWLPSGuxj6(fieldNode, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298274));
+                                setting = (XmlNode)pKd8uhuieFWLPSGuxj6(fieldNode, Resources.AdminStrings.Get(298274));
                                 if (setting == null)
                                 {
-                                    element = (XmlElement)P1YCRWufOlJuLmckOXg(document, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298304));
-                                    Atf1bfu0U1Lbqg9dbTx(element, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298322));
+                                    element = (XmlElement)P1YCRWufOlJuLmckOXg(document, Resources.AdminStrings.Get(298304));
+                                    Atf1bfu0U1Lbqg9dbTx(element, Resources.AdminStrings.Get(298322));
                                     Pue0eQug1nkQeE7UQFt(fieldNode, element);
                                 }
                                 else
                                 {
-                                    Atf1bfu0U1Lbqg9dbTx(setting, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298292));
+                                    Atf1bfu0U1Lbqg9dbTx(setting, Resources.AdminStrings.Get(298292));
                                 }
                             }
-                            else if (Gd2HJBcY4cPmTWAa0T0(command, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298136)))
+                            else if (Gd2HJBcY4cPmTWAa0T0(command, Resources.AdminStrings.Get(298136)))
                             {
-                                setting = (XmlNode)pKd8uhuieFWLPSGuxj6(fieldNode, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298334));
+                                setting = (XmlNode)pKd8uhuieFWLPSGuxj6(fieldNode, Resources.AdminStrings.Get(298334));
                                 if (setting == null)
                                 {
-                                    element = (XmlElement)P1YCRWufOlJuLmckOXg(document, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298366));
-                                    Atf1bfu0U1Lbqg9dbTx(element, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298384));
+                                    element = (XmlElement)P1YCRWufOlJuLmckOXg(document, Resources.AdminStrings.Get(298366));
+                                    Atf1bfu0U1Lbqg9dbTx(element, Resources.AdminStrings.Get(298384));
                                     Pue0eQug1nkQeE7UQFt(fieldNode, element);
                                 }
                                 else
                                 {
-                                    Atf1bfu0U1Lbqg9dbTx(setting, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298352));
+                                    Atf1bfu0U1Lbqg9dbTx(setting, Resources.AdminStrings.Get(298352));
                                 }
                             }
                         }
@@ -255,7 +255,7 @@ namespace Web.Admin
                     existingNames.Add((string)PnuPnGcXY0Hdb41pZtT(khQsuXuZlCCZiDNugF3(field)), "");
                 }
 
-                string[] listedNames = (string[])mUuMluc4m57I9Ep6ci1(jCBCYauG9wuKRipZCUl(module), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298398));
+                string[] listedNames = (string[])mUuMluc4m57I9Ep6ci1(jCBCYauG9wuKRipZCUl(module), Resources.AdminStrings.Get(298398));
                 ArrayList keptNames = new ArrayList();
                 foreach (string name in listedNames)
                 {
@@ -264,7 +264,7 @@ namespace Web.Admin
                         keptNames.Add(PnuPnGcXY0Hdb41pZtT(name));
                     }
                 }
-                DTVlfou8Edkhg0byNdf(module, kvD0gQTMZF4my78kp9c(mNlLW4T9t1mf7b4CsK0(keptNames), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(298404)));
+                DTVlfou8Edkhg0byNdf(module, kvD0gQTMZF4my78kp9c(mNlLW4T9t1mf7b4CsK0(keptNames), Resources.AdminStrings.Get(298404)));
                 yGrLU4uYYeGKUfJjDop(module);
             }
         }

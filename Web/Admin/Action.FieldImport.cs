@@ -10,7 +10,7 @@ namespace Web.Admin
 	using Entity;
 	using Common;
 	using System.Xml;
-	using Strings = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A;
+	using Strings = Resources.AdminStrings;
 
 	public partial class Action : IHttpHandler, IRequiresSessionState
 	{
@@ -23,7 +23,7 @@ namespace Web.Admin
 			}
 			ArrayList nodeIndexArr = new ArrayList();
 			ArrayList formCodeArr = new ArrayList();
-			string[] fieldsArr = SplitString(codes, Strings.hyocxVFp1q(306170));
+			string[] fieldsArr = SplitString(codes, Strings.Get(306170));
 			foreach (string fieldName in fieldsArr)
 			{
 				if (IsNumber(fieldName))
@@ -32,32 +32,32 @@ namespace Web.Admin
 				}
 				else if (fieldName.IndexOf('_') > 0)
 				{
-					nodeIndexArr.Add(SplitString(fieldName, Strings.hyocxVFp1q(306176))[1]);
+					nodeIndexArr.Add(SplitString(fieldName, Strings.Get(306176))[1]);
 				}
 			}
 			if (formCodeArr.Count < 1 && nodeIndexArr.Count < 1)
 			{
-				WriteMessage(Strings.hyocxVFp1q(306182));
+				WriteMessage(Strings.Get(306182));
 			}
 
 			ArrayList idArr = new ArrayList();
-			if (type == Strings.hyocxVFp1q(306190))
+			if (type == Strings.Get(306190))
 			{
-				CheckPermission(Strings.hyocxVFp1q(306202));
+				CheckPermission(Strings.Get(306202));
 				idArr.Add(-1);
 			}
 			else
 			{
-				CheckPermission(Strings.hyocxVFp1q(306258));
+				CheckPermission(Strings.Get(306258));
 			}
 
 			object[] countParts = new object[4];
-			countParts[0] = Strings.hyocxVFp1q(306294);
+			countParts[0] = Strings.Get(306294);
 			countParts[1] = CurrentSite();
-			countParts[2] = Strings.hyocxVFp1q(306334);
+			countParts[2] = Strings.Get(306334);
 			countParts[3] = CurrentLanguage();
 			int formCount = CountForms(string.Concat(countParts));
-			IList<FormInfo> formInfoDiyList = Data.FormDiy.Form_Search_IList(formCount, formCount, 1, string.Concat(new object[] { Strings.hyocxVFp1q(306372), CurrentSite(), Strings.hyocxVFp1q(306412), CurrentLanguage() }), Strings.hyocxVFp1q(306450), Strings.hyocxVFp1q(306458));
+			IList<FormInfo> formInfoDiyList = Data.FormDiy.Form_Search_IList(formCount, formCount, 1, string.Concat(new object[] { Strings.Get(306372), CurrentSite(), Strings.Get(306412), CurrentLanguage() }), Strings.Get(306450), Strings.Get(306458));
 			foreach (FormInfo formInfoDiy in formInfoDiyList)
 			{
 				idArr.Add(GetFormId(formInfoDiy));
@@ -67,10 +67,10 @@ namespace Web.Admin
 			ArrayList titleArr = new ArrayList();
 			if (formCodeArr.Count > 0)
 			{
-				codes = JoinValues(formCodeArr.ToArray(), Strings.hyocxVFp1q(306470));
+				codes = JoinValues(formCodeArr.ToArray(), Strings.Get(306470));
 				if (idArr.Count > 0)
 				{
-					IList<Form_FieldInfo> titleFlist = Data.Form_Field.Form_Field_Search_IList(formCodeArr.Count, formCodeArr.Count, 1, string.Concat(new string[] { Strings.hyocxVFp1q(306476), JoinValues(idArr.ToArray(), Strings.hyocxVFp1q(306516)), Strings.hyocxVFp1q(306522), codes, Strings.hyocxVFp1q(306552) }), Strings.hyocxVFp1q(306558), Strings.hyocxVFp1q(306566));
+					IList<Form_FieldInfo> titleFlist = Data.Form_Field.Form_Field_Search_IList(formCodeArr.Count, formCodeArr.Count, 1, string.Concat(new string[] { Strings.Get(306476), JoinValues(idArr.ToArray(), Strings.Get(306516)), Strings.Get(306522), codes, Strings.Get(306552) }), Strings.Get(306558), Strings.Get(306566));
 					idArr.Clear();
 					foreach (Form_FieldInfo fieldInfo in titleFlist)
 					{
@@ -89,12 +89,12 @@ namespace Web.Admin
 					}
 					if (idArr.Count > 0)
 					{
-						codes = JoinValues(idArr.ToArray(), Strings.hyocxVFp1q(306578));
-						if (action == Strings.hyocxVFp1q(306584))
+						codes = JoinValues(idArr.ToArray(), Strings.Get(306578));
+						if (action == Strings.Get(306584))
 						{
 							RunPrimaryAction(codes, CurrentSite(), CurrentLanguage());
 						}
-						else if (action == Strings.hyocxVFp1q(306596))
+						else if (action == Strings.Get(306596))
 						{
 							RunSecondaryAction(codes, CurrentSite(), CurrentLanguage());
 						}
@@ -104,46 +104,46 @@ namespace Web.Admin
 
 			if (nodeIndexArr.Count > 0)
 			{
-				WebConfigInfo impExpInfo = GetConfig(Strings.hyocxVFp1q(306612), CurrentSite(), CurrentLanguage());
+				WebConfigInfo impExpInfo = GetConfig(Strings.Get(306612), CurrentSite(), CurrentLanguage());
 				if (impExpInfo != null)
 				{
 					XmlDocumentExtender xmlDoc = new XmlDocumentExtender();
 					xmlDoc.XmlResolver = null;
 					xmlDoc.LoadXml(GetConfigXml(impExpInfo));
-					XmlNodeList xmlNodeList = xmlDoc.SelectNodes(Strings.hyocxVFp1q(306634));
+					XmlNodeList xmlNodeList = xmlDoc.SelectNodes(Strings.Get(306634));
 					int nodeIndex = 1000001;
 					foreach (XmlNode node in xmlNodeList)
 					{
 						if (nodeIndexArr.Contains(nodeIndex.ToString()) && nodeIndex > 1000001)
 						{
-							titleArr.Add(NormalizeName(GetNodeValue(xmlDoc, node, Strings.hyocxVFp1q(306660))));
+							titleArr.Add(NormalizeName(GetNodeValue(xmlDoc, node, Strings.Get(306660))));
 							XmlNode firstChild = null;
-							if (action == Strings.hyocxVFp1q(306682))
+							if (action == Strings.Get(306682))
 							{
-								firstChild = node.SelectSingleNode(Strings.hyocxVFp1q(306710));
+								firstChild = node.SelectSingleNode(Strings.Get(306710));
 								if (firstChild == null)
 								{
-									XmlElement nameNode = xmlDoc.CreateElement(Strings.hyocxVFp1q(306738));
-									nameNode.InnerText = Strings.hyocxVFp1q(306754);
+									XmlElement nameNode = xmlDoc.CreateElement(Strings.Get(306738));
+									nameNode.InnerText = Strings.Get(306754);
 									node.AppendChild(nameNode);
 								}
 								else
 								{
-									firstChild.InnerText = Strings.hyocxVFp1q(306726);
+									firstChild.InnerText = Strings.Get(306726);
 								}
 							}
-							else if (action == Strings.hyocxVFp1q(306694))
+							else if (action == Strings.Get(306694))
 							{
-								firstChild = node.SelectSingleNode(Strings.hyocxVFp1q(306766));
+								firstChild = node.SelectSingleNode(Strings.Get(306766));
 								if (firstChild == null)
 								{
-									XmlElement node2 = xmlDoc.CreateElement(Strings.hyocxVFp1q(306796));
-									node2.InnerText = Strings.hyocxVFp1q(306812);
+									XmlElement node2 = xmlDoc.CreateElement(Strings.Get(306796));
+									node2.InnerText = Strings.Get(306812);
 									node.AppendChild(node2);
 								}
 								else
 								{
-									firstChild.InnerText = Strings.hyocxVFp1q(306782);
+									firstChild.InnerText = Strings.Get(306782);
 								}
 							}
 						}
@@ -154,14 +154,14 @@ namespace Web.Admin
 				}
 			}
 
-			if (action != Strings.hyocxVFp1q(306826))
+			if (action != Strings.Get(306826))
 			{
 				return;
 			}
 			foreach (KeyValuePair<int, FormInfo> item in formInfoDic)
 			{
 				FormInfo diyInfo = item.Value;
-				string[] valueArr = SplitString(NormalizeName(GetFormFields(diyInfo)), Strings.hyocxVFp1q(306842));
+				string[] valueArr = SplitString(NormalizeName(GetFormFields(diyInfo)), Strings.Get(306842));
 				ArrayList fieldIdArr = new ArrayList();
 				foreach (string field in valueArr)
 				{
@@ -170,7 +170,7 @@ namespace Web.Admin
 						fieldIdArr.Add(NormalizeName(field));
 					}
 				}
-				SetFormFields(diyInfo, JoinValues(fieldIdArr.ToArray(), Strings.hyocxVFp1q(306848)));
+				SetFormFields(diyInfo, JoinValues(fieldIdArr.ToArray(), Strings.Get(306848)));
 				UpdateForm(diyInfo);
 			}
 		}
@@ -178,19 +178,19 @@ namespace Web.Admin
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void Output(HttpContext context)
 		{
-			int number = QueryInt(Strings.hyocxVFp1q(306854));
-			string codes = QueryString(Strings.hyocxVFp1q(306862));
-			UpdateFields(number, codes, Strings.hyocxVFp1q(306886), Strings.hyocxVFp1q(306898));
-			WriteMessage(Strings.hyocxVFp1q(306910));
+			int number = QueryInt(Strings.Get(306854));
+			string codes = QueryString(Strings.Get(306862));
+			UpdateFields(number, codes, Strings.Get(306886), Strings.Get(306898));
+			WriteMessage(Strings.Get(306910));
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void Import(HttpContext context)
 		{
-			int number = QueryInt(Strings.hyocxVFp1q(306918));
-			string codes = QueryString(Strings.hyocxVFp1q(306926));
-			UpdateFields(number, codes, Strings.hyocxVFp1q(306950), Strings.hyocxVFp1q(306966));
-			WriteMessage(Strings.hyocxVFp1q(306978));
+			int number = QueryInt(Strings.Get(306918));
+			string codes = QueryString(Strings.Get(306926));
+			UpdateFields(number, codes, Strings.Get(306950), Strings.Get(306966));
+			WriteMessage(Strings.Get(306978));
 		}
 	}
 }

@@ -30,7 +30,7 @@ namespace Web.Admin
         /// <summary>
         /// 后台 Cookie 名前缀
         /// </summary>
-        private static string EaDYNEmkD11wnvbJtVE()
+        private static string CookieNamePrefix()
         {
             return WebSite.CallParamter.CookiePrefix + "_";
         }

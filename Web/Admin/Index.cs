@@ -19,10 +19,10 @@ namespace Web.Admin
             len=HttpContext.Current.Request.Cookies.Count;
             for(i=0;i<len;i++){
                 str=HttpContext.Current.Request.Cookies[i].Name;
-                if(str == EaDYNEmkD11wnvbJtVE() + dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(45358)
-                    || str == EaDYNEmkD11wnvbJtVE() + dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(45390)
-                    || str == EaDYNEmkD11wnvbJtVE() + dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(45416)
-                    || str.StartsWith(EaDYNEmkD11wnvbJtVE())){
+                if(str == CookieNamePrefix() + Resources.AdminStrings.Get(45358)
+                    || str == CookieNamePrefix() + Resources.AdminStrings.Get(45390)
+                    || str == CookieNamePrefix() + Resources.AdminStrings.Get(45416)
+                    || str.StartsWith(CookieNamePrefix())){
                     cooki=new HttpCookie(str);
                     cooki.Expires=DateTime.Now.AddDays(-1);
                     HttpContext.Current.Response.Cookies.Add(cooki);

@@ -27,28 +27,28 @@ namespace Plugin.Orders.Alipay
 			var sortedDictionary = GetRequestGet();
 			if (sortedDictionary.Count <= 0)
 			{
-				Response.Write(ResourceStrings.ResourceTable.ILO8xAeNQ1(16138));
+				Response.Write(ResourceStrings.ResourceTable.Get(16138));
 				return;
 			}
 
-			string orderNo = CMSRequest.GetString(ResourceStrings.ResourceTable.ILO8xAeNQ1(15648));
+			string orderNo = CMSRequest.GetString(ResourceStrings.ResourceTable.Get(15648));
 			OrderInfo orderInfo = Data.Order.Order_GetModel_No(orderNo);
 			if (orderInfo == null)
 			{
-				Response.Write(ResourceStrings.ResourceTable.ILO8xAeNQ1(15676));
+				Response.Write(ResourceStrings.ResourceTable.Get(15676));
 				Response.End();
 			}
 
 			Order_PayTypeInfo payTypeInfo = Data.Order_PayType.Order_PayType_GetModel(orderInfo.PayTypeID);
 			if (payTypeInfo == null)
 			{
-				Response.Write(ResourceStrings.ResourceTable.ILO8xAeNQ1(15692));
+				Response.Write(ResourceStrings.ResourceTable.Get(15692));
 				Response.End();
 			}
 
-			if (payTypeInfo.PayType != ResourceStrings.ResourceTable.ILO8xAeNQ1(15712))
+			if (payTypeInfo.PayType != ResourceStrings.ResourceTable.Get(15712))
 			{
-				Response.Write(ResourceStrings.ResourceTable.ILO8xAeNQ1(15728));
+				Response.Write(ResourceStrings.ResourceTable.Get(15728));
 				Response.End();
 			}
 
@@ -58,27 +58,27 @@ namespace Plugin.Orders.Alipay
 				var xmlDocument = new XmlDocumentExtender();
 				xmlDocument.XmlResolver = null;
 				xmlDocument.LoadXml(payTypeInfo.PayCode);
-				XmlNode node = xmlDocument.SelectSingleNode(ResourceStrings.ResourceTable.ILO8xAeNQ1(15746));
-				config.Key = xmlDocument.GetSingleNodeValue(node, ResourceStrings.ResourceTable.ILO8xAeNQ1(15760));
-				config.Partner = xmlDocument.GetSingleNodeValue(node, ResourceStrings.ResourceTable.ILO8xAeNQ1(15770));
-				config.Seller_email = xmlDocument.GetSingleNodeValue(node, ResourceStrings.ResourceTable.ILO8xAeNQ1(15788));
+				XmlNode node = xmlDocument.SelectSingleNode(ResourceStrings.ResourceTable.Get(15746));
+				config.Key = xmlDocument.GetSingleNodeValue(node, ResourceStrings.ResourceTable.Get(15760));
+				config.Partner = xmlDocument.GetSingleNodeValue(node, ResourceStrings.ResourceTable.Get(15770));
+				config.Seller_email = xmlDocument.GetSingleNodeValue(node, ResourceStrings.ResourceTable.Get(15788));
 				config.Web_url = "";
 			}
 			catch
 			{
-				Response.Write(ResourceStrings.ResourceTable.ILO8xAeNQ1(15814));
+				Response.Write(ResourceStrings.ResourceTable.Get(15814));
 				Response.End();
 			}
 
 			var notify = new Notify(config);
-			bool verified = notify.Verify(sortedDictionary, CMSRequest.GetString(ResourceStrings.ResourceTable.ILO8xAeNQ1(15826)), CMSRequest.GetString(ResourceStrings.ResourceTable.ILO8xAeNQ1(15848)));
+			bool verified = notify.Verify(sortedDictionary, CMSRequest.GetString(ResourceStrings.ResourceTable.Get(15826)), CMSRequest.GetString(ResourceStrings.ResourceTable.Get(15848)));
 			if (!verified)
 			{
-				Response.Write(ResourceStrings.ResourceTable.ILO8xAeNQ1(16126));
+				Response.Write(ResourceStrings.ResourceTable.Get(16126));
 				return;
 			}
 
-			Response.Write(ResourceStrings.ResourceTable.ILO8xAeNQ1(16102));
+			Response.Write(ResourceStrings.ResourceTable.Get(16102));
 		}
 
 		public SortedDictionary<string, string> GetRequestGet()

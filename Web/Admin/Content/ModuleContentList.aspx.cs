@@ -40,7 +40,7 @@ namespace Web.Admin.Content
         protected Literal litJs;
         protected void Page_Init(object sender, EventArgs e) 
         {
-            CheckPower(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(425696));
+            CheckPower(Resources.AdminStrings.Get(425696));
         }
     }
 }

@@ -22,7 +22,7 @@ namespace Web.Admin.Sys
             isset = CheckCreatorPowerBool();
             if (!isset)
             {
-                CheckPower(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(546422));
+                CheckPower(Resources.AdminStrings.Get(546422));
             }
             else
             {
@@ -36,8 +36,8 @@ namespace Web.Admin.Sys
 
             int groupCount = Data.WebGroup.WebGroup_SearchCount("");
             var groups = Data.WebGroup.WebGroup_Search_IList(groupCount, groupCount, 1, "",
-                dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(546450),
-                dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(546458));
+                Resources.AdminStrings.Get(546450),
+                Resources.AdminStrings.Get(546458));
             foreach (var group in groups)
             {
                 dicweb.Add(group.ID.ToString(), new
@@ -45,11 +45,11 @@ namespace Web.Admin.Sys
             }
             if (Utils.StrIsNullOrEmpty(GetOrderBy))
             {
-                GetOrderBy = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(546470);
-                GetOrderSort = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(546478);
+                GetOrderBy = Resources.AdminStrings.Get(546470);
+                GetOrderSort = Resources.AdminStrings.Get(546478);
             }
             string strWhere = "";
-            id = CMSRequest.GetQueryInt(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(546490));
+            id = CMSRequest.GetQueryInt(Resources.AdminStrings.Get(546490));
             if (id > 0)
             {
                 if (ManageBasePage.Get_WebGroupId() != id && !ManageBasePage.CheckCreatorPowerBool())
@@ -57,12 +57,12 @@ namespace Web.Admin.Sys
                     isset = false;
                 }
             }
-            else if (CMSRequest.GetInt(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(546498)) > 0)
+            else if (CMSRequest.GetInt(Resources.AdminStrings.Get(546498)) > 0)
             {
                 isset = false;
-                id = CMSRequest.GetInt(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(546524));
+                id = CMSRequest.GetInt(Resources.AdminStrings.Get(546524));
             }
-            else if (CMSRequest.GetString(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(546550)) == dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(546564))
+            else if (CMSRequest.GetString(Resources.AdminStrings.Get(546550)) == Resources.AdminStrings.Get(546564))
             {
                 isset = false;
             }
@@ -78,7 +78,7 @@ namespace Web.Admin.Sys
 
             if (id > 0)
             {
-                strWhere = strWhere + dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(546576) + id;
+                strWhere = strWhere + Resources.AdminStrings.Get(546576) + id;
                 model = Data.WebGroup.WebGroup_GetModel(id);
                 if (model == null)
                 {
@@ -87,7 +87,7 @@ namespace Web.Admin.Sys
             }
             else
             {
-                model.WebName = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(546616);
+                model.WebName = Resources.AdminStrings.Get(546616);
                 model.ID = 0;
             }
 
@@ -97,24 +97,24 @@ namespace Web.Admin.Sys
             replist.DataBind();
             litPage.Text = pager.AdminPageList;
 
-            if (CMSRequest.GetInt(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(546628)) > 0)
+            if (CMSRequest.GetInt(Resources.AdminStrings.Get(546628)) > 0)
             {
                 litAdd.Text =
-                dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(546654) + id +
-                dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(546734);
+                Resources.AdminStrings.Get(546654) + id +
+                Resources.AdminStrings.Get(546734);
             }
-            else if (CMSRequest.GetInt(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(546902)) > 0 && ManageBasePage.CheckCreatorPowerBool())
+            else if (CMSRequest.GetInt(Resources.AdminStrings.Get(546902)) > 0 && ManageBasePage.CheckCreatorPowerBool())
             {
-                litTopReturn.Text = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(546910);
+                litTopReturn.Text = Resources.AdminStrings.Get(546910);
                 litAdd.Text =
-                dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(547120) + id +
-                dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(547200);
+                Resources.AdminStrings.Get(547120) + id +
+                Resources.AdminStrings.Get(547200);
             }
             else if (ManageBasePage.CheckCreatorPowerBool())
             {
-                litAdd.Text = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(547368);
+                litAdd.Text = Resources.AdminStrings.Get(547368);
             }
-            litLang_Id.Text = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(547586) + ManageBasePage.Get_LanguageId();
+            litLang_Id.Text = Resources.AdminStrings.Get(547586) + ManageBasePage.Get_LanguageId();
         }
         protected string WebName(string webgroupid)
         {
@@ -124,7 +124,7 @@ namespace Web.Admin.Sys
             }
             else
             {
-                return dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(547622);
+                return Resources.AdminStrings.Get(547622);
             }
         }
         protected string Url(string webgroup_id, string languagepath)
@@ -133,18 +133,18 @@ namespace Web.Admin.Sys
             if (dicweb.ContainsKey(webgroup_id))
             {
                 array = new string[7];
-                array[0] = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(547640);
+                array[0] = Resources.AdminStrings.Get(547640);
                 array[1] = dicweb[webgroup_id][1];
-                array[2] = (Utils.StrIsNullOrEmpty(languagepath) ? "" : dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(547676) + languagepath);
-                array[3] = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(547682);
+                array[2] = (Utils.StrIsNullOrEmpty(languagepath) ? "" : Resources.AdminStrings.Get(547676) + languagepath);
+                array[3] = Resources.AdminStrings.Get(547682);
                 array[4] = dicweb[webgroup_id][1];
-                array[5] = (Utils.StrIsNullOrEmpty(languagepath) ? "" : dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(547742) + languagepath);
-                array[6] = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(547748);
+                array[5] = (Utils.StrIsNullOrEmpty(languagepath) ? "" : Resources.AdminStrings.Get(547742) + languagepath);
+                array[6] = Resources.AdminStrings.Get(547748);
                 return string.Concat(array);
             }
             else
             {
-                return dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(547760);
+                return Resources.AdminStrings.Get(547760);
             }
         }
 
@@ -159,9 +159,9 @@ namespace Web.Admin.Sys
                     e.Item.ItemType == ListItemType.AlternatingItem)
             {
                 var m = (LanguageInfo)e.Item.DataItem;
-                Literal httop = (Literal)e.Item.FindControl(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(547778));
+                Literal httop = (Literal)e.Item.FindControl(Resources.AdminStrings.Get(547778));
                 httop.Text = WebName(m.WebGroup_ID.ToString());
-                Literal htitle = (Literal)e.Item.FindControl(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(547802));
+                Literal htitle = (Literal)e.Item.FindControl(Resources.AdminStrings.Get(547802));
                 htitle.Text = Url
                     (m.WebGroup_ID.ToString(), m.LanguagePath);
             }

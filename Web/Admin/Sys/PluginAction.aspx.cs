@@ -36,22 +36,22 @@ namespace Web.Admin.Sys
         {
             if (IsPostBack) return;
 
-            string folder = CMSRequest.GetString(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(201710)).ToLower();
+            string folder = CMSRequest.GetString(Resources.AdminStrings.Get(201710)).ToLower();
             if ((PluginConfig.GetConfigDic() as PluginConfigInfoDic).PluginDic.ContainsKey(folder))
             {
-                lnbBtn.Text = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(201742);
+                lnbBtn.Text = Resources.AdminStrings.Get(201742);
             }
             else
-                lnbBtn.Text = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(201776);
+                lnbBtn.Text = Resources.AdminStrings.Get(201776);
 
             PluginInfo model = new PluginInfo();
             bool validFolder = IsPluginFolderName(folder);
             string configPath = "";
             if (validFolder)
             {
-                configPath = Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(201810) + folder + dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(201832));
+                configPath = Utils.GetMapPath(Resources.AdminStrings.Get(201810) + folder + Resources.AdminStrings.Get(201832));
                 if (!Utils.FileExists(configPath))
-                    configPath = Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(201862) + folder + dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(201884));
+                    configPath = Utils.GetMapPath(Resources.AdminStrings.Get(201862) + folder + Resources.AdminStrings.Get(201884));
             }
 
             if (validFolder && Utils.FileExists(configPath))
@@ -59,50 +59,50 @@ namespace Web.Admin.Sys
                 XmlDocumentExtender xml = new XmlDocumentExtender();
                 xml.Load(configPath);
                 XmlNodeList nodes;
-                nodes = xml.SelectNodes(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(201908));
+                nodes = xml.SelectNodes(Resources.AdminStrings.Get(201908));
                 foreach (XmlNode node in nodes)
                 {
-                    model.Author = (xml.GetSingleNodeValue(node, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(201924)) != null)
-                        ? xml.GetSingleNodeValue(node, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(201940))
+                    model.Author = (xml.GetSingleNodeValue(node, Resources.AdminStrings.Get(201924)) != null)
+                        ? xml.GetSingleNodeValue(node, Resources.AdminStrings.Get(201940))
                         : "";
-                    model.Copyright = (xml.GetSingleNodeValue(node, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(201956)) != null)
-                        ? xml.GetSingleNodeValue(node, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(201978))
+                    model.Copyright = (xml.GetSingleNodeValue(node, Resources.AdminStrings.Get(201956)) != null)
+                        ? xml.GetSingleNodeValue(node, Resources.AdminStrings.Get(201978))
                         : "";
-                    model.CreatDate = (xml.GetSingleNodeValue(node, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202000)) != null)
-                        ? xml.GetSingleNodeValue(node, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202024))
+                    model.CreatDate = (xml.GetSingleNodeValue(node, Resources.AdminStrings.Get(202000)) != null)
+                        ? xml.GetSingleNodeValue(node, Resources.AdminStrings.Get(202024))
                         : "";
-                    model.Forcmsversion = (xml.GetSingleNodeValue(node, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202048)) != null)
-                        ? xml.GetSingleNodeValue(node, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202078))
+                    model.Forcmsversion = (xml.GetSingleNodeValue(node, Resources.AdminStrings.Get(202048)) != null)
+                        ? xml.GetSingleNodeValue(node, Resources.AdminStrings.Get(202078))
                         : "";
-                    model.Name = (xml.GetSingleNodeValue(node, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202108)) != null)
-                        ? xml.GetSingleNodeValue(node, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202120))
+                    model.Name = (xml.GetSingleNodeValue(node, Resources.AdminStrings.Get(202108)) != null)
+                        ? xml.GetSingleNodeValue(node, Resources.AdminStrings.Get(202120))
                         : "";
-                    model.Description = (xml.GetSingleNodeValue(node, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202132)) != null)
-                        ? xml.GetSingleNodeValue(node, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202158))
+                    model.Description = (xml.GetSingleNodeValue(node, Resources.AdminStrings.Get(202132)) != null)
+                        ? xml.GetSingleNodeValue(node, Resources.AdminStrings.Get(202158))
                         : "";
-                    model.IsSys = Utils.StrToBool(xml.GetSingleNodeValue(node, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202184)), false);
-                    model.ThumbPic = (xml.GetSingleNodeValue(node, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202198)) != null)
-                        ? xml.GetSingleNodeValue(node, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202218))
+                    model.IsSys = Utils.StrToBool(xml.GetSingleNodeValue(node, Resources.AdminStrings.Get(202184)), false);
+                    model.ThumbPic = (xml.GetSingleNodeValue(node, Resources.AdminStrings.Get(202198)) != null)
+                        ? xml.GetSingleNodeValue(node, Resources.AdminStrings.Get(202218))
                         : "";
                     if (!Utils.StrIsNullOrEmpty(model.ThumbPic) && !Utils.IsUrl(model.ThumbPic) &&
-                        !model.ThumbPic.StartsWith(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202238)))
+                        !model.ThumbPic.StartsWith(Resources.AdminStrings.Get(202238)))
                     {
-                        model.ThumbPic = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202244) + folder +
-                                         dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202264) + model.ThumbPic;
+                        model.ThumbPic = Resources.AdminStrings.Get(202244) + folder +
+                                         Resources.AdminStrings.Get(202264) + model.ThumbPic;
                     }
 
-                    model.Database = (xml.GetSingleNodeValue(node, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202270)) != null)
-                        ? xml.GetSingleNodeValue(node, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202290)).ToLower()
+                    model.Database = (xml.GetSingleNodeValue(node, Resources.AdminStrings.Get(202270)) != null)
+                        ? xml.GetSingleNodeValue(node, Resources.AdminStrings.Get(202290)).ToLower()
                         : "";
                 }
             }
             else
             {
-                model.Author = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202310);
-                model.Copyright = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202326);
-                model.CreatDate = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202342);
-                model.Forcmsversion = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202358);
-                model.Name = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202374);
+                model.Author = Resources.AdminStrings.Get(202310);
+                model.Copyright = Resources.AdminStrings.Get(202326);
+                model.CreatDate = Resources.AdminStrings.Get(202342);
+                model.Forcmsversion = Resources.AdminStrings.Get(202358);
+                model.Name = Resources.AdminStrings.Get(202374);
                 model.IsSys = false;
                 model.ThumbPic = "";
                 model.Database = "";
@@ -110,18 +110,18 @@ namespace Web.Admin.Sys
 
             litName.Text = model.ThumbPic == ""
                 ? ""
-                : dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202388) + model.ThumbPic +
-                  dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202412) + model.Name;
+                : Resources.AdminStrings.Get(202388) + model.ThumbPic +
+                  Resources.AdminStrings.Get(202412) + model.Name;
             litAuthor.Text = model.Author;
             litCopyright.Text = model.Copyright;
             litDescription.Text = model.Description;
-            if (model.Database != dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202436) &&
+            if (model.Database != Resources.AdminStrings.Get(202436) &&
                 model.Database != BaseConfig.GetDbType.ToLower())
             {
-                litDataBase.Text = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202446);
+                litDataBase.Text = Resources.AdminStrings.Get(202446);
             }
             else
-                litDataBase.Text = dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202466);
+                litDataBase.Text = Resources.AdminStrings.Get(202466);
 
             if (model.IsSys)
                 lnbBtn.Visible = false;
@@ -129,35 +129,35 @@ namespace Web.Admin.Sys
 
         protected void lnbBtn_Click(object sender, EventArgs e)
         {
-            string Folder = CMSRequest.GetString(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202474));
-            string action = CMSRequest.GetString(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202490));
+            string Folder = CMSRequest.GetString(Resources.AdminStrings.Get(202474));
+            string action = CMSRequest.GetString(Resources.AdminStrings.Get(202490));
             if (!IsPluginFolderName(Folder))
             {
-                PrintErrorGoBack(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202678), false);
+                PrintErrorGoBack(Resources.AdminStrings.Get(202678), false);
                 return;
             }
-            string configPath = Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202506) + Folder + dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202528));
+            string configPath = Utils.GetMapPath(Resources.AdminStrings.Get(202506) + Folder + Resources.AdminStrings.Get(202528));
             if (!Utils.FileExists(configPath))
-                configPath = Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202558) + Folder + dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202580));
+                configPath = Utils.GetMapPath(Resources.AdminStrings.Get(202558) + Folder + Resources.AdminStrings.Get(202580));
             if (!Utils.FileExists(configPath))
             {
-                PrintErrorGoBack(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202678), false);
+                PrintErrorGoBack(Resources.AdminStrings.Get(202678), false);
                 return;
             }
 
             XmlDocumentExtender xml = new XmlDocumentExtender();
             xml.Load(configPath);
             XmlNodeList nodes;
-            nodes = xml.SelectNodes(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202604));
-            if (action == dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202620))
+            nodes = xml.SelectNodes(Resources.AdminStrings.Get(202604));
+            if (action == Resources.AdminStrings.Get(202620))
             {
                 Install(Folder, xml, nodes);
             }
-            else if (action == dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202638))
+            else if (action == Resources.AdminStrings.Get(202638))
             {
                 Uninstall(Folder, xml, nodes);
             }
-            else if (action == dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202660))
+            else if (action == Resources.AdminStrings.Get(202660))
             {
                 Upgrade(Folder, xml, nodes);
             }
@@ -166,41 +166,41 @@ namespace Web.Admin.Sys
         private void Install(string folder, XmlDocumentExtender xml, XmlNodeList nodes)
         {
             if ((PluginConfig.GetConfigDic() as PluginConfigInfoDic).PluginDic.ContainsKey(folder))
-                PrintErrorGoBack(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(202920), false);
+                PrintErrorGoBack(Resources.AdminStrings.Get(202920), false);
 
             int total = 0;
             string sql = "";
-            nodes = xml.SelectNodes(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203154));
+            nodes = xml.SelectNodes(Resources.AdminStrings.Get(203154));
             if (nodes.Count > 0)
             {
                 total++;
-                if (string.Equals(BaseConfig.GetDbType, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203178), StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(BaseConfig.GetDbType, Resources.AdminStrings.Get(203178), StringComparison.OrdinalIgnoreCase))
                 {
-                    sql = xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203194)) != null
-                        ? xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203210))
+                    sql = xml.GetSingleNodeValue(nodes[0], Resources.AdminStrings.Get(203194)) != null
+                        ? xml.GetSingleNodeValue(nodes[0], Resources.AdminStrings.Get(203210))
                         : "";
                 }
-                else if (string.Equals(BaseConfig.GetDbType, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203226), StringComparison.OrdinalIgnoreCase))
+                else if (string.Equals(BaseConfig.GetDbType, Resources.AdminStrings.Get(203226), StringComparison.OrdinalIgnoreCase))
                 {
-                    sql = xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203248)) != null
-                        ? xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203270))
+                    sql = xml.GetSingleNodeValue(nodes[0], Resources.AdminStrings.Get(203248)) != null
+                        ? xml.GetSingleNodeValue(nodes[0], Resources.AdminStrings.Get(203270))
                         : "";
                 }
             }
 
             Dictionary<string, string> files = new Dictionary<string, string>();
-            nodes = xml.SelectNodes(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203292));
+            nodes = xml.SelectNodes(Resources.AdminStrings.Get(203292));
             foreach (XmlNode node in nodes)
             {
-                if (node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203340)] != null &&
-                    node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203360)] != null &&
-                    !files.ContainsKey(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203386)].Value) &&
-                    Utils.FileExists(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203406) + folder +
-                                                      dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203426) +
-                                                      node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203432)].Value)))
+                if (node.Attributes[Resources.AdminStrings.Get(203340)] != null &&
+                    node.Attributes[Resources.AdminStrings.Get(203360)] != null &&
+                    !files.ContainsKey(node.Attributes[Resources.AdminStrings.Get(203386)].Value) &&
+                    Utils.FileExists(Utils.GetMapPath(Resources.AdminStrings.Get(203406) + folder +
+                                                      Resources.AdminStrings.Get(203426) +
+                                                      node.Attributes[Resources.AdminStrings.Get(203432)].Value)))
                 {
-                    files.Add(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203452)].Value,
-                        node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203472)].Value);
+                    files.Add(node.Attributes[Resources.AdminStrings.Get(203452)].Value,
+                        node.Attributes[Resources.AdminStrings.Get(203472)].Value);
                 }
             }
 
@@ -208,18 +208,18 @@ namespace Web.Admin.Sys
                 total++;
 
             Dictionary<string, string> assemblies = new Dictionary<string, string>();
-            nodes = xml.SelectNodes(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203498));
+            nodes = xml.SelectNodes(Resources.AdminStrings.Get(203498));
             foreach (XmlNode node in nodes)
             {
-                if (node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203546)] != null &&
-                    node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203566)] != null &&
-                    !assemblies.ContainsKey(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203588)].Value) &&
-                    Utils.FileExists(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203608) + folder +
-                                                      dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203628) +
-                                                      node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203634)].Value)))
+                if (node.Attributes[Resources.AdminStrings.Get(203546)] != null &&
+                    node.Attributes[Resources.AdminStrings.Get(203566)] != null &&
+                    !assemblies.ContainsKey(node.Attributes[Resources.AdminStrings.Get(203588)].Value) &&
+                    Utils.FileExists(Utils.GetMapPath(Resources.AdminStrings.Get(203608) + folder +
+                                                      Resources.AdminStrings.Get(203628) +
+                                                      node.Attributes[Resources.AdminStrings.Get(203634)].Value)))
                 {
-                    assemblies.Add(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203654)].Value,
-                        node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203674)].Value);
+                    assemblies.Add(node.Attributes[Resources.AdminStrings.Get(203654)].Value,
+                        node.Attributes[Resources.AdminStrings.Get(203674)].Value);
                 }
             }
 
@@ -228,20 +228,20 @@ namespace Web.Admin.Sys
 
             Dictionary<string, string> forms = new Dictionary<string, string>();
             Dictionary<string, string> templates = new Dictionary<string, string>();
-            nodes = xml.SelectNodes(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203696));
+            nodes = xml.SelectNodes(Resources.AdminStrings.Get(203696));
             foreach (XmlNode node in nodes)
             {
-                if (node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203744)] != null &&
-                    node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203756)] != null &&
-                    !forms.ContainsKey(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203764)].Value) &&
-                    Utils.FileExists(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203776) + folder +
-                                                      dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203796) +
-                                                      node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203802)].Value)))
+                if (node.Attributes[Resources.AdminStrings.Get(203744)] != null &&
+                    node.Attributes[Resources.AdminStrings.Get(203756)] != null &&
+                    !forms.ContainsKey(node.Attributes[Resources.AdminStrings.Get(203764)].Value) &&
+                    Utils.FileExists(Utils.GetMapPath(Resources.AdminStrings.Get(203776) + folder +
+                                                      Resources.AdminStrings.Get(203796) +
+                                                      node.Attributes[Resources.AdminStrings.Get(203802)].Value)))
                 {
-                    forms.Add(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203814)].Value,
-                        node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203826)].Value);
-                    templates.Add(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203834)].Value,
-                        node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203846)].Value);
+                    forms.Add(node.Attributes[Resources.AdminStrings.Get(203814)].Value,
+                        node.Attributes[Resources.AdminStrings.Get(203826)].Value);
+                    templates.Add(node.Attributes[Resources.AdminStrings.Get(203834)].Value,
+                        node.Attributes[Resources.AdminStrings.Get(203846)].Value);
                 }
             }
 
@@ -249,24 +249,24 @@ namespace Web.Admin.Sys
                 total++;
 
             Dictionary<string, string> resources = new Dictionary<string, string>();
-            nodes = xml.SelectNodes(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203874));
+            nodes = xml.SelectNodes(Resources.AdminStrings.Get(203874));
             foreach (XmlNode node in nodes)
             {
-                if (node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203908)] != null &&
-                    !resources.ContainsKey(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203928)].Value) &&
-                    Utils.FileExists(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203948) + folder +
-                                                      dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203968) +
-                                                      node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203974)].Value)))
+                if (node.Attributes[Resources.AdminStrings.Get(203908)] != null &&
+                    !resources.ContainsKey(node.Attributes[Resources.AdminStrings.Get(203928)].Value) &&
+                    Utils.FileExists(Utils.GetMapPath(Resources.AdminStrings.Get(203948) + folder +
+                                                      Resources.AdminStrings.Get(203968) +
+                                                      node.Attributes[Resources.AdminStrings.Get(203974)].Value)))
                 {
-                    resources.Add(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(203994)].Value,
-                        node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204014)].Value);
+                    resources.Add(node.Attributes[Resources.AdminStrings.Get(203994)].Value,
+                        node.Attributes[Resources.AdminStrings.Get(204014)].Value);
                 }
             }
 
             if (resources.Count > 0)
                 total++;
 
-            Response.Write(bodyhtml + dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204034) + bodyendhtml);
+            Response.Write(bodyhtml + Resources.AdminStrings.Get(204034) + bodyendhtml);
             Response.Flush();
             if (total < 1)
                 total = 1;
@@ -276,19 +276,19 @@ namespace Web.Admin.Sys
             {
                 step++;
                 Response.Clear();
-                Response.Write(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204136) + step * 100 / total +
-                               dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204214));
+                Response.Write(Resources.AdminStrings.Get(204136) + step * 100 / total +
+                               Resources.AdminStrings.Get(204214));
                 Response.Flush();
-                if (BaseConfig.GetTablePrefix.ToLower() == dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204240))
+                if (BaseConfig.GetTablePrefix.ToLower() == Resources.AdminStrings.Get(204240))
                 {
-                    DbHelper.ExecuteCommandWithSplitter(sql.Trim().Replace(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204258),
-                        dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204264)));
+                    DbHelper.ExecuteCommandWithSplitter(sql.Trim().Replace(Resources.AdminStrings.Get(204258),
+                        Resources.AdminStrings.Get(204264)));
                 }
                 else
                 {
                     DbHelper.ExecuteCommandWithSplitter(sql.Trim()
-                        .Replace(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204270), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204276))
-                        .Replace(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204282), BaseConfig.GetTablePrefix));
+                        .Replace(Resources.AdminStrings.Get(204270), Resources.AdminStrings.Get(204276))
+                        .Replace(Resources.AdminStrings.Get(204282), BaseConfig.GetTablePrefix));
                 }
             }
 
@@ -296,15 +296,15 @@ namespace Web.Admin.Sys
             {
                 step++;
                 Response.Clear();
-                Response.Write(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204300) + step * 100 / total +
-                               dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204384));
+                Response.Write(Resources.AdminStrings.Get(204300) + step * 100 / total +
+                               Resources.AdminStrings.Get(204384));
                 Response.Flush();
                 foreach (KeyValuePair<string, string> pair in files)
                 {
                     Utils.BackupFile(
-                        Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204410) + folder +
-                                         dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204430) + pair.Key),
-                        Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204436) + pair.Value));
+                        Utils.GetMapPath(Resources.AdminStrings.Get(204410) + folder +
+                                         Resources.AdminStrings.Get(204430) + pair.Key),
+                        Utils.GetMapPath(Resources.AdminStrings.Get(204436) + pair.Value));
                 }
             }
 
@@ -312,29 +312,29 @@ namespace Web.Admin.Sys
             {
                 step++;
                 Response.Clear();
-                Response.Write(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204454) + step * 100 / total +
-                               dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204534));
+                Response.Write(Resources.AdminStrings.Get(204454) + step * 100 / total +
+                               Resources.AdminStrings.Get(204534));
                 Response.Flush();
                 foreach (KeyValuePair<string, string> pair in assemblies)
                 {
                     try
                     {
-                        Assembly assembly = Assembly.LoadFrom(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204560) + folder +
-                                                                               dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204580) + pair.Key));
+                        Assembly assembly = Assembly.LoadFrom(Utils.GetMapPath(Resources.AdminStrings.Get(204560) + folder +
+                                                                               Resources.AdminStrings.Get(204580) + pair.Key));
                         IPlugin plugin = (IPlugin) Activator.CreateInstance(assembly.GetType(pair.Value, false, true));
-                        string message = plugin.Exec(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204586) + folder +
-                                                                      dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204606)));
+                        string message = plugin.Exec(Utils.GetMapPath(Resources.AdminStrings.Get(204586) + folder +
+                                                                      Resources.AdminStrings.Get(204606)));
                         if (!plugin.Success)
                         {
-                            PrintErrorGoBack(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204612) + message +
-                                             dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204642), false);
+                            PrintErrorGoBack(Resources.AdminStrings.Get(204612) + message +
+                                             Resources.AdminStrings.Get(204642), false);
                             Response.End();
                         }
                     }
                     catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
                     {
-                        PrintErrorGoBack(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204846) + ex.ToString() +
-                                         dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(204876), false);
+                        PrintErrorGoBack(Resources.AdminStrings.Get(204846) + ex.ToString() +
+                                         Resources.AdminStrings.Get(204876), false);
                         Response.End();
                     }
                 }
@@ -343,8 +343,8 @@ namespace Web.Admin.Sys
             {
                 step++;
                 Response.Clear();
-                Response.Write(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205080) + step * 100 / total +
-                               dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205160));
+                Response.Write(Resources.AdminStrings.Get(205080) + step * 100 / total +
+                               Resources.AdminStrings.Get(205160));
                 Response.Flush();
                 PluginConfigListInfo ConfigList = (PluginConfigListInfo) PluginConfig.GetConfig();
                 PluginConfigInfo NewInfo = new PluginConfigInfo();
@@ -370,57 +370,57 @@ namespace Web.Admin.Sys
             {
                 step++;
                 Response.Clear();
-                Response.Write(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205186) + step * 100 / total +
-                               dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205282));
+                Response.Write(Resources.AdminStrings.Get(205186) + step * 100 / total +
+                               Resources.AdminStrings.Get(205282));
                 Response.Flush();
                 foreach (KeyValuePair<string, string> pair in resources)
                 {
                     Utils.BackupFile(
-                        Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205308) + folder +
-                                         dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205328) + pair.Key),
-                        Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205334) + pair.Value));
+                        Utils.GetMapPath(Resources.AdminStrings.Get(205308) + folder +
+                                         Resources.AdminStrings.Get(205328) + pair.Key),
+                        Utils.GetMapPath(Resources.AdminStrings.Get(205334) + pair.Value));
                 }
             }
 
-            Response.Write(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205348));
+            Response.Write(Resources.AdminStrings.Get(205348));
             Response.End();
         }
 
         private void Uninstall(string folder, XmlDocumentExtender xml, XmlNodeList nodes)
         {
             if (!(PluginConfig.GetConfigDic() as PluginConfigInfoDic).PluginDic.ContainsKey(folder))
-                PrintErrorGoBack(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205450), false);
+                PrintErrorGoBack(Resources.AdminStrings.Get(205450), false);
 
             int total = 0;
             string sql = "";
-            nodes = xml.SelectNodes(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205682));
+            nodes = xml.SelectNodes(Resources.AdminStrings.Get(205682));
             if (nodes.Count > 0)
             {
                 total++;
-                if (string.Equals(BaseConfig.GetDbType, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205706), StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(BaseConfig.GetDbType, Resources.AdminStrings.Get(205706), StringComparison.OrdinalIgnoreCase))
                 {
-                    sql = xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205722)) != null
-                        ? xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205738))
+                    sql = xml.GetSingleNodeValue(nodes[0], Resources.AdminStrings.Get(205722)) != null
+                        ? xml.GetSingleNodeValue(nodes[0], Resources.AdminStrings.Get(205738))
                         : "";
                 }
-                else if (string.Equals(BaseConfig.GetDbType, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205754), StringComparison.OrdinalIgnoreCase))
+                else if (string.Equals(BaseConfig.GetDbType, Resources.AdminStrings.Get(205754), StringComparison.OrdinalIgnoreCase))
                 {
-                    sql = xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205776)) != null
-                        ? xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205798))
+                    sql = xml.GetSingleNodeValue(nodes[0], Resources.AdminStrings.Get(205776)) != null
+                        ? xml.GetSingleNodeValue(nodes[0], Resources.AdminStrings.Get(205798))
                         : "";
                 }
             }
 
             Dictionary<string, string> files = new Dictionary<string, string>();
-            nodes = xml.SelectNodes(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205820));
+            nodes = xml.SelectNodes(Resources.AdminStrings.Get(205820));
             foreach (XmlNode node in nodes)
             {
-                if (node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205868)] != null &&
-                    node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205888)] != null &&
-                    !files.ContainsKey(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205914)].Value))
+                if (node.Attributes[Resources.AdminStrings.Get(205868)] != null &&
+                    node.Attributes[Resources.AdminStrings.Get(205888)] != null &&
+                    !files.ContainsKey(node.Attributes[Resources.AdminStrings.Get(205914)].Value))
                 {
-                    files.Add(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205934)].Value,
-                        node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205954)].Value);
+                    files.Add(node.Attributes[Resources.AdminStrings.Get(205934)].Value,
+                        node.Attributes[Resources.AdminStrings.Get(205954)].Value);
                 }
             }
 
@@ -428,15 +428,15 @@ namespace Web.Admin.Sys
                 total++;
 
             Dictionary<string, string> assemblies = new Dictionary<string, string>();
-            nodes = xml.SelectNodes(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(205980));
+            nodes = xml.SelectNodes(Resources.AdminStrings.Get(205980));
             foreach (XmlNode node in nodes)
             {
-                if (node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206032)] != null &&
-                    node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206052)] != null &&
-                    !assemblies.ContainsKey(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206074)].Value))
+                if (node.Attributes[Resources.AdminStrings.Get(206032)] != null &&
+                    node.Attributes[Resources.AdminStrings.Get(206052)] != null &&
+                    !assemblies.ContainsKey(node.Attributes[Resources.AdminStrings.Get(206074)].Value))
                 {
-                    assemblies.Add(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206094)].Value,
-                        node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206114)].Value);
+                    assemblies.Add(node.Attributes[Resources.AdminStrings.Get(206094)].Value,
+                        node.Attributes[Resources.AdminStrings.Get(206114)].Value);
                 }
             }
 
@@ -445,17 +445,17 @@ namespace Web.Admin.Sys
 
             Dictionary<string, string> forms = new Dictionary<string, string>();
             Dictionary<string, string> templates = new Dictionary<string, string>();
-            nodes = xml.SelectNodes(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206136));
+            nodes = xml.SelectNodes(Resources.AdminStrings.Get(206136));
             foreach (XmlNode node in nodes)
             {
-                if (node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206184)] != null &&
-                    node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206196)] != null &&
-                    !forms.ContainsKey(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206204)].Value))
+                if (node.Attributes[Resources.AdminStrings.Get(206184)] != null &&
+                    node.Attributes[Resources.AdminStrings.Get(206196)] != null &&
+                    !forms.ContainsKey(node.Attributes[Resources.AdminStrings.Get(206204)].Value))
                 {
-                    forms.Add(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206216)].Value,
-                        node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206228)].Value);
-                    templates.Add(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206236)].Value,
-                        node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206248)].Value);
+                    forms.Add(node.Attributes[Resources.AdminStrings.Get(206216)].Value,
+                        node.Attributes[Resources.AdminStrings.Get(206228)].Value);
+                    templates.Add(node.Attributes[Resources.AdminStrings.Get(206236)].Value,
+                        node.Attributes[Resources.AdminStrings.Get(206248)].Value);
                 }
             }
 
@@ -463,21 +463,21 @@ namespace Web.Admin.Sys
                 total++;
 
             Dictionary<string, string> resources = new Dictionary<string, string>();
-            nodes = xml.SelectNodes(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206276));
+            nodes = xml.SelectNodes(Resources.AdminStrings.Get(206276));
             foreach (XmlNode node in nodes)
             {
-                if (node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206310)] != null &&
-                    !resources.ContainsKey(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206330)].Value))
+                if (node.Attributes[Resources.AdminStrings.Get(206310)] != null &&
+                    !resources.ContainsKey(node.Attributes[Resources.AdminStrings.Get(206330)].Value))
                 {
-                    resources.Add(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206350)].Value,
-                        node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206370)].Value);
+                    resources.Add(node.Attributes[Resources.AdminStrings.Get(206350)].Value,
+                        node.Attributes[Resources.AdminStrings.Get(206370)].Value);
                 }
             }
 
             if (resources.Count > 0)
                 total++;
 
-            Response.Write(bodyhtml + dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206390) + bodyendhtml);
+            Response.Write(bodyhtml + Resources.AdminStrings.Get(206390) + bodyendhtml);
             Response.Flush();
             if (total < 1)
                 total = 1;
@@ -487,19 +487,19 @@ namespace Web.Admin.Sys
             {
                 step++;
                 Response.Clear();
-                Response.Write(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206492) + step * 100 / total +
-                               dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206574));
+                Response.Write(Resources.AdminStrings.Get(206492) + step * 100 / total +
+                               Resources.AdminStrings.Get(206574));
                 Response.Flush();
-                if (BaseConfig.GetTablePrefix.ToLower() == dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206600))
+                if (BaseConfig.GetTablePrefix.ToLower() == Resources.AdminStrings.Get(206600))
                 {
-                    DbHelper.ExecuteCommandWithSplitter(sql.Trim().Replace(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206618),
-                        dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206624)));
+                    DbHelper.ExecuteCommandWithSplitter(sql.Trim().Replace(Resources.AdminStrings.Get(206618),
+                        Resources.AdminStrings.Get(206624)));
                 }
                 else
                 {
                     DbHelper.ExecuteCommandWithSplitter(sql.Trim()
-                        .Replace(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206630), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206636))
-                        .Replace(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206642), BaseConfig.GetTablePrefix));
+                        .Replace(Resources.AdminStrings.Get(206630), Resources.AdminStrings.Get(206636))
+                        .Replace(Resources.AdminStrings.Get(206642), BaseConfig.GetTablePrefix));
                 }
             }
 
@@ -507,12 +507,12 @@ namespace Web.Admin.Sys
             {
                 step++;
                 Response.Clear();
-                Response.Write(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206660) + step * 100 / total +
-                               dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206744));
+                Response.Write(Resources.AdminStrings.Get(206660) + step * 100 / total +
+                               Resources.AdminStrings.Get(206744));
                 Response.Flush();
                 foreach (KeyValuePair<string, string> pair in files)
                 {
-                    Utils.DelFile(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206770) + pair.Value));
+                    Utils.DelFile(Utils.GetMapPath(Resources.AdminStrings.Get(206770) + pair.Value));
                 }
             }
 
@@ -520,29 +520,29 @@ namespace Web.Admin.Sys
             {
                 step++;
                 Response.Clear();
-                Response.Write(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206788) + step * 100 / total +
-                               dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206868));
+                Response.Write(Resources.AdminStrings.Get(206788) + step * 100 / total +
+                               Resources.AdminStrings.Get(206868));
                 Response.Flush();
                 foreach (KeyValuePair<string, string> pair in assemblies)
                 {
                     try
                     {
-                        Assembly assembly = Assembly.LoadFrom(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206894) + folder +
-                                                                               dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206914) + pair.Key));
+                        Assembly assembly = Assembly.LoadFrom(Utils.GetMapPath(Resources.AdminStrings.Get(206894) + folder +
+                                                                               Resources.AdminStrings.Get(206914) + pair.Key));
                         IPlugin plugin = (IPlugin) Activator.CreateInstance(assembly.GetType(pair.Value, false, true));
-                        string message = plugin.Exec(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206920) + folder +
-                                                                      dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206940)));
+                        string message = plugin.Exec(Utils.GetMapPath(Resources.AdminStrings.Get(206920) + folder +
+                                                                      Resources.AdminStrings.Get(206940)));
                         if (!plugin.Success)
                         {
-                            PrintErrorGoBack(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206946) + message +
-                                             dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(206976), false);
+                            PrintErrorGoBack(Resources.AdminStrings.Get(206946) + message +
+                                             Resources.AdminStrings.Get(206976), false);
                             Response.End();
                         }
                     }
                     catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
                     {
-                        PrintErrorGoBack(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(207180) + ex.ToString() +
-                                         dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(207210), false);
+                        PrintErrorGoBack(Resources.AdminStrings.Get(207180) + ex.ToString() +
+                                         Resources.AdminStrings.Get(207210), false);
                         Response.End();
                     }
                 }
@@ -551,8 +551,8 @@ namespace Web.Admin.Sys
             {
                 step++;
                 Response.Clear();
-                Response.Write(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(207414) + step * 100 / total +
-                               dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(207498));
+                Response.Write(Resources.AdminStrings.Get(207414) + step * 100 / total +
+                               Resources.AdminStrings.Get(207498));
                 Response.Flush();
                 PluginConfigListInfo ConfigList = (PluginConfigListInfo) PluginConfig.GetConfig();
                 PluginConfigListInfo NewList = new PluginConfigListInfo();
@@ -570,56 +570,56 @@ namespace Web.Admin.Sys
             {
                 step++;
                 Response.Clear();
-                Response.Write(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(207524) + step * 100 / total +
-                               dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(207620));
+                Response.Write(Resources.AdminStrings.Get(207524) + step * 100 / total +
+                               Resources.AdminStrings.Get(207620));
                 Response.Flush();
                 foreach (KeyValuePair<string, string> pair in resources)
                 {
-                    Utils.DelFile(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(207646) + pair.Value));
+                    Utils.DelFile(Utils.GetMapPath(Resources.AdminStrings.Get(207646) + pair.Value));
                 }
             }
 
-            Response.Write(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(207660));
+            Response.Write(Resources.AdminStrings.Get(207660));
             Response.End();
         }
 
         private void Upgrade(string folder, XmlDocumentExtender xml, XmlNodeList nodes)
         {
             if (!(PluginConfig.GetConfigDic() as PluginConfigInfoDic).PluginDic.ContainsKey(folder))
-                PrintErrorGoBack(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(207762), false);
+                PrintErrorGoBack(Resources.AdminStrings.Get(207762), false);
 
             int total = 0;
             string sql = "";
-            nodes = xml.SelectNodes(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(207996));
+            nodes = xml.SelectNodes(Resources.AdminStrings.Get(207996));
             if (nodes.Count > 0)
             {
                 total++;
-                if (string.Equals(BaseConfig.GetDbType, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208036), StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(BaseConfig.GetDbType, Resources.AdminStrings.Get(208036), StringComparison.OrdinalIgnoreCase))
                 {
-                    sql = xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208052)) != null
-                        ? xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208068))
+                    sql = xml.GetSingleNodeValue(nodes[0], Resources.AdminStrings.Get(208052)) != null
+                        ? xml.GetSingleNodeValue(nodes[0], Resources.AdminStrings.Get(208068))
                         : "";
                 }
-                else if (string.Equals(BaseConfig.GetDbType, dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208084), StringComparison.OrdinalIgnoreCase))
+                else if (string.Equals(BaseConfig.GetDbType, Resources.AdminStrings.Get(208084), StringComparison.OrdinalIgnoreCase))
                 {
-                    sql = xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208106)) != null
-                        ? xml.GetSingleNodeValue(nodes[0], dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208128))
+                    sql = xml.GetSingleNodeValue(nodes[0], Resources.AdminStrings.Get(208106)) != null
+                        ? xml.GetSingleNodeValue(nodes[0], Resources.AdminStrings.Get(208128))
                         : "";
                 }
             }
 
             Dictionary<string, string> files = new Dictionary<string, string>();
-            nodes = xml.SelectNodes(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208150));
+            nodes = xml.SelectNodes(Resources.AdminStrings.Get(208150));
             foreach (XmlNode node in nodes)
             {
-                if (node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208184)] != null &&
-                    !files.ContainsKey(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208204)].Value) &&
-                    Utils.FileExists(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208224) + folder +
-                                                      dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208244) +
-                                                      node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208250)].Value)))
+                if (node.Attributes[Resources.AdminStrings.Get(208184)] != null &&
+                    !files.ContainsKey(node.Attributes[Resources.AdminStrings.Get(208204)].Value) &&
+                    Utils.FileExists(Utils.GetMapPath(Resources.AdminStrings.Get(208224) + folder +
+                                                      Resources.AdminStrings.Get(208244) +
+                                                      node.Attributes[Resources.AdminStrings.Get(208250)].Value)))
                 {
-                    files.Add(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208270)].Value,
-                        node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208290)].Value);
+                    files.Add(node.Attributes[Resources.AdminStrings.Get(208270)].Value,
+                        node.Attributes[Resources.AdminStrings.Get(208290)].Value);
                 }
             }
 
@@ -627,18 +627,18 @@ namespace Web.Admin.Sys
                 total++;
 
             Dictionary<string, string> assemblies = new Dictionary<string, string>();
-            nodes = xml.SelectNodes(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208310));
+            nodes = xml.SelectNodes(Resources.AdminStrings.Get(208310));
             foreach (XmlNode node in nodes)
             {
-                if (node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208374)] != null &&
-                    node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208394)] != null &&
-                    !assemblies.ContainsKey(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208416)].Value) &&
-                    Utils.FileExists(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208436) + folder +
-                                                      dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208456) +
-                                                      node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208462)].Value)))
+                if (node.Attributes[Resources.AdminStrings.Get(208374)] != null &&
+                    node.Attributes[Resources.AdminStrings.Get(208394)] != null &&
+                    !assemblies.ContainsKey(node.Attributes[Resources.AdminStrings.Get(208416)].Value) &&
+                    Utils.FileExists(Utils.GetMapPath(Resources.AdminStrings.Get(208436) + folder +
+                                                      Resources.AdminStrings.Get(208456) +
+                                                      node.Attributes[Resources.AdminStrings.Get(208462)].Value)))
                 {
-                    assemblies.Add(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208482)].Value,
-                        node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208502)].Value);
+                    assemblies.Add(node.Attributes[Resources.AdminStrings.Get(208482)].Value,
+                        node.Attributes[Resources.AdminStrings.Get(208502)].Value);
                 }
             }
 
@@ -647,20 +647,20 @@ namespace Web.Admin.Sys
 
             Dictionary<string, string> forms = new Dictionary<string, string>();
             Dictionary<string, string> templates = new Dictionary<string, string>();
-            nodes = xml.SelectNodes(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208524));
+            nodes = xml.SelectNodes(Resources.AdminStrings.Get(208524));
             foreach (XmlNode node in nodes)
             {
-                if (node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208572)] != null &&
-                    node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208584)] != null &&
-                    !forms.ContainsKey(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208592)].Value) &&
-                    Utils.FileExists(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208604) + folder +
-                                                      dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208624) +
-                                                      node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208630)].Value)))
+                if (node.Attributes[Resources.AdminStrings.Get(208572)] != null &&
+                    node.Attributes[Resources.AdminStrings.Get(208584)] != null &&
+                    !forms.ContainsKey(node.Attributes[Resources.AdminStrings.Get(208592)].Value) &&
+                    Utils.FileExists(Utils.GetMapPath(Resources.AdminStrings.Get(208604) + folder +
+                                                      Resources.AdminStrings.Get(208624) +
+                                                      node.Attributes[Resources.AdminStrings.Get(208630)].Value)))
                 {
-                    forms.Add(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208642)].Value.ToLower(),
-                        node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208654)].Value);
-                    templates.Add(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208662)].Value.ToLower(),
-                        node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208674)].Value);
+                    forms.Add(node.Attributes[Resources.AdminStrings.Get(208642)].Value.ToLower(),
+                        node.Attributes[Resources.AdminStrings.Get(208654)].Value);
+                    templates.Add(node.Attributes[Resources.AdminStrings.Get(208662)].Value.ToLower(),
+                        node.Attributes[Resources.AdminStrings.Get(208674)].Value);
                 }
             }
 
@@ -668,31 +668,31 @@ namespace Web.Admin.Sys
                 total++;
 
             Dictionary<string, string> resources = new Dictionary<string, string>();
-            nodes = xml.SelectNodes(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208702));
+            nodes = xml.SelectNodes(Resources.AdminStrings.Get(208702));
             foreach (XmlNode node in nodes)
             {
-                if (node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208772)] != null &&
-                    !resources.ContainsKey(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208780)].Value) &&
-                    Utils.FileExists(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208788) + folder +
-                                                      dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208808) +
-                                                      node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208814)].Value)))
+                if (node.Attributes[Resources.AdminStrings.Get(208772)] != null &&
+                    !resources.ContainsKey(node.Attributes[Resources.AdminStrings.Get(208780)].Value) &&
+                    Utils.FileExists(Utils.GetMapPath(Resources.AdminStrings.Get(208788) + folder +
+                                                      Resources.AdminStrings.Get(208808) +
+                                                      node.Attributes[Resources.AdminStrings.Get(208814)].Value)))
                 {
-                    resources.Add(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208822)].Value,
-                        node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208830)].Value);
+                    resources.Add(node.Attributes[Resources.AdminStrings.Get(208822)].Value,
+                        node.Attributes[Resources.AdminStrings.Get(208830)].Value);
                 }
             }
 
-            nodes = xml.SelectNodes(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208838));
+            nodes = xml.SelectNodes(Resources.AdminStrings.Get(208838));
             foreach (XmlNode node in nodes)
             {
-                if (node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208908)] != null &&
-                    !resources.ContainsKey(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208928)].Value) &&
-                    Utils.FileExists(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208948) + folder +
-                                                      dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208968) +
-                                                      node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208974)].Value)))
+                if (node.Attributes[Resources.AdminStrings.Get(208908)] != null &&
+                    !resources.ContainsKey(node.Attributes[Resources.AdminStrings.Get(208928)].Value) &&
+                    Utils.FileExists(Utils.GetMapPath(Resources.AdminStrings.Get(208948) + folder +
+                                                      Resources.AdminStrings.Get(208968) +
+                                                      node.Attributes[Resources.AdminStrings.Get(208974)].Value)))
                 {
-                    resources.Add(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(208994)].Value,
-                        node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209014)].Value);
+                    resources.Add(node.Attributes[Resources.AdminStrings.Get(208994)].Value,
+                        node.Attributes[Resources.AdminStrings.Get(209014)].Value);
                 }
             }
 
@@ -700,38 +700,38 @@ namespace Web.Admin.Sys
                 total++;
 
             Dictionary<string, string> backups = new Dictionary<string, string>();
-            nodes = xml.SelectNodes(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209034));
+            nodes = xml.SelectNodes(Resources.AdminStrings.Get(209034));
             foreach (XmlNode node in nodes)
             {
-                if (node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209110)] != null &&
-                    !backups.ContainsKey(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209118)].Value) &&
-                    Utils.FileExists(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209126) + folder +
-                                                      dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209146) +
-                                                      node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209152)].Value)))
+                if (node.Attributes[Resources.AdminStrings.Get(209110)] != null &&
+                    !backups.ContainsKey(node.Attributes[Resources.AdminStrings.Get(209118)].Value) &&
+                    Utils.FileExists(Utils.GetMapPath(Resources.AdminStrings.Get(209126) + folder +
+                                                      Resources.AdminStrings.Get(209146) +
+                                                      node.Attributes[Resources.AdminStrings.Get(209152)].Value)))
                 {
-                    backups.Add(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209160)].Value,
-                        node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209168)].Value);
+                    backups.Add(node.Attributes[Resources.AdminStrings.Get(209160)].Value,
+                        node.Attributes[Resources.AdminStrings.Get(209168)].Value);
                 }
             }
 
-            nodes = xml.SelectNodes(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209176));
+            nodes = xml.SelectNodes(Resources.AdminStrings.Get(209176));
             foreach (XmlNode node in nodes)
             {
-                if (node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209252)] != null &&
-                    !backups.ContainsKey(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209272)].Value) &&
-                    Utils.FileExists(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209292) + folder +
-                                                      dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209312) +
-                                                      node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209318)].Value)))
+                if (node.Attributes[Resources.AdminStrings.Get(209252)] != null &&
+                    !backups.ContainsKey(node.Attributes[Resources.AdminStrings.Get(209272)].Value) &&
+                    Utils.FileExists(Utils.GetMapPath(Resources.AdminStrings.Get(209292) + folder +
+                                                      Resources.AdminStrings.Get(209312) +
+                                                      node.Attributes[Resources.AdminStrings.Get(209318)].Value)))
                 {
-                    backups.Add(node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209338)].Value,
-                        node.Attributes[dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209358)].Value);
+                    backups.Add(node.Attributes[Resources.AdminStrings.Get(209338)].Value,
+                        node.Attributes[Resources.AdminStrings.Get(209358)].Value);
                 }
             }
 
             if (backups.Count > 0)
                 total++;
 
-            Response.Write(bodyhtml + dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209378) + bodyendhtml);
+            Response.Write(bodyhtml + Resources.AdminStrings.Get(209378) + bodyendhtml);
             Response.Flush();
             if (total < 1)
                 total = 1;
@@ -741,19 +741,19 @@ namespace Web.Admin.Sys
             {
                 step++;
                 Response.Clear();
-                Response.Write(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209480) + step * 100 / total +
-                               dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209558));
+                Response.Write(Resources.AdminStrings.Get(209480) + step * 100 / total +
+                               Resources.AdminStrings.Get(209558));
                 Response.Flush();
-                if (BaseConfig.GetTablePrefix.ToLower() == dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209584))
+                if (BaseConfig.GetTablePrefix.ToLower() == Resources.AdminStrings.Get(209584))
                 {
-                    DbHelper.ExecuteCommandWithSplitter(sql.Trim().Replace(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209602),
-                        dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209608)));
+                    DbHelper.ExecuteCommandWithSplitter(sql.Trim().Replace(Resources.AdminStrings.Get(209602),
+                        Resources.AdminStrings.Get(209608)));
                 }
                 else
                 {
                     DbHelper.ExecuteCommandWithSplitter(sql.Trim()
-                        .Replace(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209614), dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209620))
-                        .Replace(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209626), BaseConfig.GetTablePrefix));
+                        .Replace(Resources.AdminStrings.Get(209614), Resources.AdminStrings.Get(209620))
+                        .Replace(Resources.AdminStrings.Get(209626), BaseConfig.GetTablePrefix));
                 }
             }
 
@@ -761,12 +761,12 @@ namespace Web.Admin.Sys
             {
                 step++;
                 Response.Clear();
-                Response.Write(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209644) + step * 100 / total +
-                               dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209722));
+                Response.Write(Resources.AdminStrings.Get(209644) + step * 100 / total +
+                               Resources.AdminStrings.Get(209722));
                 Response.Flush();
                 foreach (KeyValuePair<string, string> pair in resources)
                 {
-                    Utils.DelFile(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209748) + pair.Value));
+                    Utils.DelFile(Utils.GetMapPath(Resources.AdminStrings.Get(209748) + pair.Value));
                 }
             }
 
@@ -774,12 +774,12 @@ namespace Web.Admin.Sys
             {
                 step++;
                 Response.Clear();
-                Response.Write(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209766) + step * 100 / total +
-                               dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209844));
+                Response.Write(Resources.AdminStrings.Get(209766) + step * 100 / total +
+                               Resources.AdminStrings.Get(209844));
                 Response.Flush();
                 foreach (KeyValuePair<string, string> pair in resources)
                 {
-                    Utils.DelFile(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209870) + pair.Value));
+                    Utils.DelFile(Utils.GetMapPath(Resources.AdminStrings.Get(209870) + pair.Value));
                 }
             }
 
@@ -787,29 +787,29 @@ namespace Web.Admin.Sys
             {
                 step++;
                 Response.Clear();
-                Response.Write(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209888) + step * 100 / total +
-                               dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209968));
+                Response.Write(Resources.AdminStrings.Get(209888) + step * 100 / total +
+                               Resources.AdminStrings.Get(209968));
                 Response.Flush();
                 foreach (KeyValuePair<string, string> pair in assemblies)
                 {
                     try
                     {
-                        Assembly assembly = Assembly.LoadFrom(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(209994) + folder +
-                                                                               dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(210014) + pair.Key));
+                        Assembly assembly = Assembly.LoadFrom(Utils.GetMapPath(Resources.AdminStrings.Get(209994) + folder +
+                                                                               Resources.AdminStrings.Get(210014) + pair.Key));
                         IPlugin plugin = (IPlugin) Activator.CreateInstance(assembly.GetType(pair.Value, false, true));
-                        string message = plugin.Exec(Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(210020) + folder +
-                                                                      dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(210040)));
+                        string message = plugin.Exec(Utils.GetMapPath(Resources.AdminStrings.Get(210020) + folder +
+                                                                      Resources.AdminStrings.Get(210040)));
                         if (!plugin.Success)
                         {
-                            PrintErrorGoBack(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(210046) + message +
-                                             dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(210076), false);
+                            PrintErrorGoBack(Resources.AdminStrings.Get(210046) + message +
+                                             Resources.AdminStrings.Get(210076), false);
                             Response.End();
                         }
                     }
                     catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
                     {
-                        PrintErrorGoBack(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(210280) + ex.ToString() +
-                                         dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(210310), false);
+                        PrintErrorGoBack(Resources.AdminStrings.Get(210280) + ex.ToString() +
+                                         Resources.AdminStrings.Get(210310), false);
                         Response.End();
                     }
                 }
@@ -819,8 +819,8 @@ namespace Web.Admin.Sys
             {
                 step++;
                 Response.Clear();
-                Response.Write(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(210514) + step * 100 / total +
-                               dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(210598));
+                Response.Write(Resources.AdminStrings.Get(210514) + step * 100 / total +
+                               Resources.AdminStrings.Get(210598));
                 Response.Flush();
                 PluginConfigListInfo ConfigList = (PluginConfigListInfo) PluginConfig.GetConfig();
                 for (int i = 0; i < ConfigList.PluginList.Count; i++)
@@ -848,19 +848,19 @@ namespace Web.Admin.Sys
             {
                 step++;
                 Response.Clear();
-                Response.Write(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(210624) + step * 100 / total +
-                               dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(210720));
+                Response.Write(Resources.AdminStrings.Get(210624) + step * 100 / total +
+                               Resources.AdminStrings.Get(210720));
                 Response.Flush();
                 foreach (KeyValuePair<string, string> pair in files)
                 {
                     Utils.BackupFile(
-                        Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(210746) + folder +
-                                         dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(210766) + pair.Key),
-                        Utils.GetMapPath(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(210772) + pair.Value));
+                        Utils.GetMapPath(Resources.AdminStrings.Get(210746) + folder +
+                                         Resources.AdminStrings.Get(210766) + pair.Key),
+                        Utils.GetMapPath(Resources.AdminStrings.Get(210772) + pair.Value));
                 }
             }
 
-            Response.Write(dFltg49fFeKb9Pt6jt.J2tVvr0EfbShGibi6A.hyocxVFp1q(210786));
+            Response.Write(Resources.AdminStrings.Get(210786));
             Response.End();
         }
     }

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 
-namespace dFltg49fFeKb9Pt6jt
+namespace Resources
 {
     /// <summary>
     /// 后台页面（插件安装、语言列表、栏目移动、模型字段、表单字段、广告等）使用的字符串表
     /// </summary>
-    public static class J2tVvr0EfbShGibi6A
+    public static class AdminStrings
     {
         private static readonly Dictionary<int, string> _table = new Dictionary<int, string>
         {
@@ -537,7 +537,7 @@ namespace dFltg49fFeKb9Pt6jt
         /// <summary>
         /// 按编号取字符串，未知编号返回空串
         /// </summary>
-        public static string hyocxVFp1q(int id)
+        public static string Get(int id)
         {
             string value;
             return _table.TryGetValue(id, out value) ? value : "";
