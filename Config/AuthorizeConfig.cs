@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Timers;
 using Common;
-using Persistence2;
+using Persistence;
 
 namespace Config
 {

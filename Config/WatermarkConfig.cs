@@ -92,7 +92,7 @@ namespace Config
             _WatermarkTimer.Start();
 
             //加载xml数据文件(系统启动时加载或者一分钟加载一次)
-            WatermarkConfig._ConfigInfo = (Config.WatermarkConfigListInfo)ConfigStorage2.WatermarkFileManager.LoadWatermarkConfig();
+            WatermarkConfig._ConfigInfo = (Config.WatermarkConfigListInfo)ConfigStorage.WatermarkFileManager.LoadWatermarkConfig();
                       
             //缓冲快速保存
             foreach (Config.WatermarkConfigInfo ContentMode in WatermarkConfig._ConfigInfo.WatermarkList)
@@ -111,7 +111,7 @@ namespace Config
         public static void ResetConfig()
         {
             //重新加载硬盘上的xml数据文件-------
-            WatermarkConfigListInfo ConfigInfo = (WatermarkConfigListInfo)ConfigStorage2.WatermarkFileManager.LoadWatermarkConfig();
+            WatermarkConfigListInfo ConfigInfo = (WatermarkConfigListInfo)ConfigStorage.WatermarkFileManager.LoadWatermarkConfig();
 
             //内存中的模型缓存（配置文件）
             Config.WatermarkConfigInfoDic ConfigInfoDic = new Config.WatermarkConfigInfoDic();
@@ -136,7 +136,7 @@ namespace Config
         public static void ResetRealConfig()
         {
             //重新加载硬盘上的xml数据文件-------
-            WatermarkConfigListInfo ConfigInfo = (WatermarkConfigListInfo)ConfigStorage2.WatermarkFileManager.LoadWatermarkConfigUncached();
+            WatermarkConfigListInfo ConfigInfo = (WatermarkConfigListInfo)ConfigStorage.WatermarkFileManager.LoadWatermarkConfigUncached();
 
             //内存中的模型缓存（配置文件）
             Config.WatermarkConfigInfoDic ConfigInfoDic = new Config.WatermarkConfigInfoDic();
@@ -182,9 +182,9 @@ namespace Config
         /// <returns></returns>
         public static bool SaveConfig(WatermarkConfigListInfo WatermarkConfigInfo)
         {
-            ConfigStorage2.WatermarkFileManager ConfigManager = new ConfigStorage2.WatermarkFileManager();
+            ConfigStorage.WatermarkFileManager ConfigManager = new ConfigStorage.WatermarkFileManager();
 
-            ConfigStorage2.WatermarkFileManager.SetConfigInstance(WatermarkConfigInfo);
+            ConfigStorage.WatermarkFileManager.SetConfigInstance(WatermarkConfigInfo);
 
             //保存到硬盘上的xml文件
             return ConfigManager.SaveConfig();

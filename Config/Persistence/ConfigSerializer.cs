@@ -2,7 +2,7 @@ using System;
 using Common;
 using Config;
 
-namespace Persistence2
+namespace Persistence
 {
     /// <summary>
     /// 授权配置文件管理（/Config/Authorize.config）

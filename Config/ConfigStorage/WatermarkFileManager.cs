@@ -3,7 +3,7 @@ using System.IO;
 using System.Web;
 using Config;
 
-namespace ConfigStorage2
+namespace ConfigStorage
 {
     internal class WatermarkFileManager : DefaultConfigFileManager
     {
