@@ -108,7 +108,7 @@ namespace Plugin.Orders.Tenpay
 			{
 				return null;
 			}
-			Order_PayType_Model = (Order_PayTypeInfo)Data.Order_PayType.Order_PayType_GetModel(orderModel.PayTypeID);
+			Order_PayType_Model = Data.Order_PayType.Order_PayType_GetModel(orderModel.PayTypeID);
 			if(Order_PayType_Model == null)
 			{
 				return null;

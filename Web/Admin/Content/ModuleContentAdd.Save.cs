@@ -113,7 +113,7 @@ namespace Web.Admin.Content
         /// </summary>
         protected void SavePrice(Entity.Module_ContentInfo modulecontent, int module_id, bool isedit)
         {
-            Entity.ModuleInfo modulemodel = ((Entity.ModuleInfo)Data.Module.Module_GetModel(module_id));
+            Entity.ModuleInfo modulemodel = Data.Module.Module_GetModel(module_id);
             //如果启用价格时
             if (modulemodel.ModuleType == "product")
             {

@@ -58,7 +58,7 @@ namespace Web.Admin.Order
                 int id = CMSRequest.GetInt("id");
                 if (id != 0)
                 {
-                    Order_SendTypeInfo model = (Order_SendTypeInfo)Order_SendType.Order_SendType_GetModel(id);
+                    Order_SendTypeInfo model = Order_SendType.Order_SendType_GetModel(id);
                     if (model == null)
                     {
                         PrintError("配送方式不存在或者已被删除！", Request.UrlReferrer.ToString(), true);
@@ -109,7 +109,7 @@ namespace Web.Admin.Order
             Order_SendTypeInfo model = new Order_SendTypeInfo();
             if (id != 0)
             {
-                model = (Order_SendTypeInfo)Order_SendType.Order_SendType_GetModel(id);
+                model = Order_SendType.Order_SendType_GetModel(id);
                 if (model == null)
                 {
                     PrintErrorGoBack("配送方式不存在或者已被删除。", false);

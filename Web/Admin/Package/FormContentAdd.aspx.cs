@@ -128,7 +128,7 @@ namespace Web.Admin.Package
                     //主题
                     if (model.Content_ID > 0)
                     {
-                        Entity.Module_ContentInfo content = (Entity.Module_ContentInfo)Data.Module_Content.Module_Content_GetModel(model.Content_ID);
+                        Entity.Module_ContentInfo content = Data.Module_Content.Module_Content_GetModel(model.Content_ID);
 
                         if (content != null)
                             litContentTitle.Text = content.Title;

@@ -41,7 +41,7 @@ namespace Web.Admin.Package
                 }
                 else
                 {
-                    LinkInfo info = (LinkInfo)Link.Link_GetModel(id);
+                    LinkInfo info = Link.Link_GetModel(id);
                     if (info == null)
                     {
                         PrintError("该记录已被删除，请刷新返回前台再操作！", Request.UrlReferrer == null ? "" : Request.UrlReferrer.ToString(), true);
@@ -83,7 +83,7 @@ namespace Web.Admin.Package
 
             if (id != 0)
             {
-                info = (LinkInfo)Link.Link_GetModel(id);
+                info = Link.Link_GetModel(id);
 
                 if (info == null)
                 {

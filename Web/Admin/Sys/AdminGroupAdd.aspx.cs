@@ -72,8 +72,8 @@ namespace Web.Admin.Sys
             #endregion
 
             //读取当前管理员及其所属的管理员组
-            usermodel = (AdminUserInfo)Data.AdminUser.AdminUser_GetModel(AdminID);
-            groupmodel = (AdminGroupInfo)Data.AdminGroup.AdminGroup_GetModel(usermodel.GroupId);
+            usermodel = Data.AdminUser.AdminUser_GetModel(AdminID);
+            groupmodel = Data.AdminGroup.AdminGroup_GetModel(usermodel.GroupId);
             if (IsPostBack)
             {
                 return;
@@ -84,7 +84,7 @@ namespace Web.Admin.Sys
             #region _model:接收id，判断是否编辑
             if (_id != 0)
             {
-                _model = (AdminGroupInfo)Data.AdminGroup.AdminGroup_GetModel(_id);
+                _model = Data.AdminGroup.AdminGroup_GetModel(_id);
                 if (_model == null)
                 {
                     PrintError("系统或参数错误", Request.UrlReferrer.ToString(), true);
@@ -232,7 +232,7 @@ namespace Web.Admin.Sys
             //判断id是否存在
             if (editvalue != 0)
             {
-                _model = (AdminGroupInfo)Data.AdminGroup.AdminGroup_GetModel(editvalue);
+                _model = Data.AdminGroup.AdminGroup_GetModel(editvalue);
                 if (_model == null)
                 {
                     PrintErrorGoBack("系统或参数错误", false);

@@ -47,7 +47,7 @@ namespace Web.Admin.Sys
             id = Common.CMSRequest.GetQueryInt("id");
             if (id > 0)
             {
-                model = (WebGroupInfo)WebGroup.WebGroup_GetModel(id);
+                model = WebGroup.WebGroup_GetModel(id);
             }
             if (model == null)
             {

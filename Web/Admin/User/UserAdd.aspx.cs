@@ -49,7 +49,7 @@ namespace Web.Admin.User
             int fieldcount = Data.Form_Field.Form_Field_SearchCount("Form_ID=-1");
             Common.Utils.BaseBusinessObjectList<Form_FieldInfo> FieldList_Show = new Common.Utils.BaseBusinessObjectList<Form_FieldInfo>();
             IList<Form_FieldInfo> FieldList = Data.Form_Field.Form_Field_Search_IList(fieldcount, fieldcount, 1, "Form_ID=-1", "Order_ID asc,ID asc", "");
-            WebConfigInfo webconfig = (Entity.WebConfigInfo)Data.WebConfig.WebConfig_GetModel("UserFieldXml", ManageBasePage.Get_WebGroupId(), ManageBasePage.Get_LanguageId());
+            WebConfigInfo webconfig = Data.WebConfig.WebConfig_GetModel("UserFieldXml", ManageBasePage.Get_WebGroupId(), ManageBasePage.Get_LanguageId());
             if (webconfig == null)
             {
                 webconfig = new WebConfigInfo();

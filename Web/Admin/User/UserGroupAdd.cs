@@ -44,7 +44,7 @@ namespace Web.Admin.User
                 else
                 {
                     //编辑操作
-                    Entity.UserGroupInfo modle = (Entity.UserGroupInfo)Data.UserGroup.UserGroup_GetModel(GroupID);
+                    Entity.UserGroupInfo modle = Data.UserGroup.UserGroup_GetModel(GroupID);
                     if (modle == null)
                     {
                         PrintError("未找到对应的用户组！", Request.UrlReferrer.ToString(), true);
@@ -126,7 +126,7 @@ namespace Web.Admin.User
             else
             {
                 //编辑操作
-                Entity.UserGroupInfo modle = (Entity.UserGroupInfo)Data.UserGroup.UserGroup_GetModel(GroupID);
+                Entity.UserGroupInfo modle = Data.UserGroup.UserGroup_GetModel(GroupID);
                 if (modle == null)
                 {
                     PrintErrorGoBack("未找到对应的用户组ID", false);
