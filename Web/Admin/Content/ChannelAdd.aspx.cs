@@ -365,13 +365,6 @@ namespace Web.Admin.Content
             {
                 if (model.P_ID != Utils.StrToInt(ddlP_id.SelectedValue))
                 {
-                    int newParentId = Utils.StrToInt(ddlP_id.SelectedValue);
-                    Entity.ChannelInfo newParent = Data.Channel.Channel_GetModel(newParentId);
-                    if (newParentId == id || (newParent != null && ("," + newParent.NodePath + ",").IndexOf("," + id + ",") >= 0))
-                    {
-                        PrintErrorGoBack("不能将栏目移动到自身或其下级栏目", false);
-                        return;
-                    }
                     parentChanged = true;
                 }
                 oldNodePath = model.NodePath;
@@ -416,6 +409,11 @@ namespace Web.Admin.Content
             if (model.P_ID != 0)
             {
                 pmodel = Data.Channel.Channel_GetModel(model.P_ID);
+                if (parentChanged && pmodel != null && ("," + pmodel.NodePath + ",").IndexOf("," + id + ",") >= 0)
+                {
+                    PrintErrorGoBack("不能将栏目移动到自身或其下级栏目", false);
+                    return;
+                }
             }
             else
             {

@@ -164,16 +164,7 @@ namespace Web.Admin.User
                 mid = -1;
             }
 
-            if (id > 0 || !Utils.StrIsNullOrEmpty(CMSRequest.GetString("dateformat")))
-            {
-                string fieldName = txbFieldName.Text.Replace("'", "''");
-                if (Form_Field.Form_Field_SearchCount(" 1=1 and FieldName='" + fieldName + "' and ID<>" + id + " and Form_ID=" + mid) > 0)
-                {
-                    PrintErrorGoBack("字段名已经注册过，请采用别的名称", false);
-                    return;
-                }
-            }
-            else
+            if (id == 0 && Utils.StrIsNullOrEmpty(CMSRequest.GetString("dateformat")))
             {
                 string[] fluiarry ={"userstate","groupname","faminfo","userid","money","email","scores","userrank","uname","userpwd"};
                 int r = Array.IndexOf(fluiarry, txbFieldName.Text);
@@ -182,12 +173,12 @@ namespace Web.Admin.User
                     PrintErrorGoBack("这个字段名是系统保留的！请换其它的字段名", false);
                     return;
                 }
-                string fieldName = txbFieldName.Text.Replace("'", "''");
-                if (Form_Field.Form_Field_SearchCount(" 1=1 and FieldName='" + fieldName + "' and Form_ID=" + mid) > 0)
-                {
-                    PrintErrorGoBack("字段名已经注册过，请采用别的名称", false);
-                    return;
-                }
+            }
+            string fieldName = txbFieldName.Text.Replace("'", "''");
+            if (Form_Field.Form_Field_SearchCount(" 1=1 and FieldName='" + fieldName + "' and ID<>" + id + " and Form_ID=" + mid) > 0)
+            {
+                PrintErrorGoBack("字段名已经注册过，请采用别的名称", false);
+                return;
             }
 
             fm.Addtime = DateTime.Now;
