@@ -123,6 +123,12 @@ namespace Web.Admin
             System.Text.StringBuilder stringbuilder = new System.Text.StringBuilder();
 
             HttpPostedFile file = e.Request.Files["file"];
+            string ext = Path.GetExtension(file.FileName).TrimStart('.').ToLower();
+            Config.UploadConfigInfo config = Data.ClassSpace.Upload_Config_GetModel();
+            if (!Path.GetFullPath(path + file.FileName).StartsWith(Path.GetFullPath(e.Request.PhysicalApplicationPath)) || !(InExtList(config.Img_ext, ext) || InExtList(config.Video_ext, ext) || InExtList(config.File_ext, ext)))
+            {
+                WriteMessage("不允许上传该文件!");
+            }
 
             stringbuilder.Append("{src:'" + appendToPath + file.FileName + "',path:'" + path.Replace(e.Request.PhysicalApplicationPath.Replace("/", "\\"), "") + file.FileName + "',name:'" + file.FileName + "',ext:'" + Util.File.GetNameOrExt(file.FileName) + "',title:'" + Util.File.GetNameOrExt(file.FileName, false) + "',selected:'』',isDel:'1'}");
             appendToPath = path;
