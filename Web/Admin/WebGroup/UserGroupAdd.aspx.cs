@@ -12,7 +12,7 @@ namespace Web.Admin.WebGroup
     /// <summary>
     /// UserGroupAdd 的摘要说明
     /// </summary>
-    public partial class UserGroupAdd : System.Web.UI.Page
+    public partial class UserGroupAdd : ManageBasePage
     {
         #region 初始加载函数
         public void Page_Load(object sender, System.EventArgs e)
