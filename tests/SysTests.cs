@@ -189,6 +189,20 @@ namespace Tests
                 Assert.Contains("<Version>2.1.3</Version>", File.ReadAllText(Path.Combine(www, "data/WebSite.config")));
             }
             Assert.Contains("下载升级包失败", Send(_admin, "admin/Action.ashx?action=Update", "file=2+1+4").Item3);
+            // 下载到的升级包解压失败：版本号不变，之后仍可重试
+            using (var broken = new HttpListener())
+            {
+                broken.Prefixes.Add("http://127.0.0.1:8091/");
+                broken.Start();
+                System.Threading.Tasks.Task.Run(() =>
+                {
+                    HttpListenerContext c = broken.GetContext();
+                    c.Response.OutputStream.Write(new byte[] { 1, 2, 3 }, 0, 3);
+                    c.Response.Close();
+                });
+                Assert.DoesNotContain("网站备份完成", Send(_admin, "admin/Action.ashx?action=Update", "file=2+1+4").Item3);
+            }
+            Assert.Contains("<Version>2.1.3</Version>", File.ReadAllText(Path.Combine(www, "data/WebSite.config")));
             var editor = new CookieContainer();
             Send(editor, "admin/Login.aspx", "username=editor&password=editor888");
             Assert.Contains("只有创始人管理员可以操作", Send(editor, "admin/Action.ashx?action=Update", "file=2+1+5").Item3);

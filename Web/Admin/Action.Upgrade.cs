@@ -203,13 +203,6 @@ namespace Web.Admin
                 }
             }
 
-            if (keepVersion == 0)
-            {
-                WebSiteConfigInfo config = WebSite.WebSiteDictionary.ReadData();
-                config.Version = version;
-                WebSite.WebSiteDictionary.WriteData(config);
-            }
-
             try
             {
                 FastZip fz = new FastZip();
@@ -222,6 +215,13 @@ namespace Web.Admin
             {
                 Tools.DelFile(HostingEnvironment.MapPath(folder));
                 ShowError(ex.ToString());
+            }
+
+            if (keepVersion == 0)
+            {
+                WebSiteConfigInfo config = WebSite.WebSiteDictionary.ReadData();
+                config.Version = version;
+                WebSite.WebSiteDictionary.WriteData(config);
             }
 
             ShowError("网站备份完成" + name);
