@@ -41,7 +41,7 @@ namespace Web.Admin.Content
                             string[] channelcheckid = adminMod.CheckedChannel.Split(',');
                             foreach (ChannelInfo info in channelList)
                             {
-                                if (Utils.InArray(info.NodePath, channelcheckid))
+                                if (!Utils.InArray(info.ID.ToString(), channelcheckid))
                                 {
                                     continue;
                                 }
@@ -150,7 +150,7 @@ namespace Web.Admin.Content
         /// <param name="id"></param>
         private void fchil(int id,ref List<int> chs)
         {
-            string[] chList = WebSiteDictionary.GetChannel(id).Childs.Split(',');
+            string[] chList = WebSiteDictionary.GetChannel(id).Childs.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             chs.Add(id);
             foreach(string s in chList)
             {
@@ -339,11 +339,11 @@ namespace Web.Admin.Content
                         {
                             if (fieldMod.InputType == "radio")
                             {
-                                strIDComm += fieldMod.DesTitle.Split('|')[Convert.ToInt32(DataRowV[fieldMod.FieldName])] + "  |  ";
+                                strIDComm += "  |  ";
                             }
                             else if (fieldMod.InputType == "select")
                             {
-                                strIDComm += fieldMod.DesTitle.Split(',')[Convert.ToInt32(DataRowV[fieldMod.FieldName])] + "  |  ";
+                                strIDComm += "  |  ";
                             }
                             else if (fieldMod.FieldName == "ChannelName")
                             {
