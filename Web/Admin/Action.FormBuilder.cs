@@ -60,8 +60,9 @@ namespace Web.Admin
                     }
                     if (valueNameList.Count <= 0)
                     {
-                        foreach (string content in ValueField_Get(FormId.ToString()))
+                        foreach (string content in ValueField_Get(FormId.ToString())[1].Split(','))
                         {
+                            if (content == "DataID") continue;
                             cols.Add(content);
                             names.Add(content);
                         }

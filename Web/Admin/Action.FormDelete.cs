@@ -69,7 +69,8 @@ if(formIds=="0"){
 }
 
 if(deleteFiles){
-  IList<Form_ContentInfo>  contentList=  Data.Form_Content.Form_Content_Search_IList(idArr.Length,idArr.Length,1,"FormId in("+formIds+")","ContentID","desc");
+  int contentCount=Data.Form_Content.Form_Content_SearchCount("FormId in("+formIds+")");
+  IList<Form_ContentInfo>  contentList=  Data.Form_Content.Form_Content_Search_IList(contentCount,Math.Max(contentCount,1),1,"FormId in("+formIds+")","ContentID","desc");
 
   string contentKeys="";
   string contentIds="";

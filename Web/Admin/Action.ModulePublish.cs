@@ -149,7 +149,7 @@ namespace Web.Admin
             int Index = 0;
             int count = 0;
             Index = PageValidate.GetQueryInt("Index");
-            IList<ModuleInfo> R = Data.Module.Module_Search_IList(Index, Index, 1, "", "Id", "Desc");
+            IList<ModuleInfo> R = Data.Module.Module_Search_IList(0, new Pager().Pagesize, Index, "", "Id", "Desc");
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
             sb.Append("");
             foreach (ModuleInfo m in R)
