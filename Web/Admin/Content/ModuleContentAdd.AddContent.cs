@@ -235,7 +235,7 @@ namespace Web.Admin.Content
 										string item = HttpUtility.HtmlEncode(arry[i].Replace("\r\n", "").Trim());
 										bool isChecked = ("," + value + ",").IndexOf("," + item + ",") > -1;
 										buStr.Append($@"
-				<span class='checkbox-inline'><input type='checkbox' value='{item}' id='{key}_{i}' name='{key}'{(isChecked ? " checked" : "")}{required} /><label for='{key}_{i}'>{item}</label></span>");
+				<span class='checkbox-inline'><input type='checkbox' value='{item}' id='{key}_{i}' name='{key}'{(isChecked ? " checked" : "")} /><label for='{key}_{i}'>{item}</label></span>");
 									}
 								}
 								break;
@@ -466,7 +466,7 @@ namespace Web.Admin.Content
 								string item = arry[i].Replace("\r\n", "").Trim();
 								bool isChecked = ("," + value + ",").IndexOf("," + item + ",") > -1;
 								buStr.Append($@"
-			<span class='checkbox-inline'><input type='checkbox' value='{item}' id='{key}_{i}' name='{key}'{(isChecked ? " checked" : "")}{required} /><label for='{key}_{i}'>{item}</label></span>");
+			<span class='checkbox-inline'><input type='checkbox' value='{item}' id='{key}_{i}' name='{key}'{(isChecked ? " checked" : "")} /><label for='{key}_{i}'>{item}</label></span>");
 							}
 						}
 						break;
