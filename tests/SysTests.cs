@@ -189,7 +189,7 @@ namespace Tests
                 Assert.Contains("<Version>2.1.3</Version>", File.ReadAllText(Path.Combine(www, "data/WebSite.config")));
             }
             Assert.Contains("下载升级包失败", Send(_admin, "admin/Action.ashx?action=Update", "file=2+1+4").Item3);
-            // 下载到的升级包解压失败：版本号不变，之后仍可重试
+            // 下载到的升级包解压失败：站点配置的版本号不变
             using (var broken = new HttpListener())
             {
                 broken.Prefixes.Add("http://127.0.0.1:8091/");
